@@ -4,30 +4,18 @@ using System.Management;
 using WinflowsCalcDLL.Utility;
 namespace WinflowsCalcDLL .Data 
 {
-    public class Calculation
+    public partial class Calculation
     {
         #region "Variable Declaration"
         /// <summary>
         /// constant maximum value
         /// </summary>
-        private const int MAXVALUES = 50;
-        private const double TINY = 1e-20;
         /// <summary>
         /// Cartridge filter table
         /// </summary>
         public static DataTable filters = null;
-        public static double[] dtComposition;
 
-        public static string CFFlow;
-        public static string CFNumFilter;
-        public static string CFDP;
-        public static string CFFPT;
-        public static string CFFPT_GPM;
-        public static string CFActualFlow;
-        public static string CFOutput;
 
-        public static string filterDetail;
-        public static string dpDetail;
         #endregion
 
         #region "Cartridge Filter Calculation"

@@ -5,7 +5,7 @@ using WinflowsCalcDLL.Utility;
 
 namespace WinflowsCalcDLL.Data
 {
-    public class Calculation
+    public partial class Calculation
     {
         #region Data Read/Write
 

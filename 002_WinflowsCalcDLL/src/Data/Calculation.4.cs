@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Data;
 
-using WinflowsData;
 
 using WinflowsCalcDLL.Utility;
 

@@ -1,13 +1,8 @@
 using System;
 using System.Data;
 using System.ComponentModel; // for BackgroundWorker
-using WinflowsCalcDLL.Compilation;
-using WinflowsCalcDLL.Objects;
 using WinflowsCalcDLL.Data;
-using WinflowsCalcDLL.Management;
-using WinflowsCalcDLL.Financial;
 using WinflowsCalcDLL.Utility;
-using WinflowsData = WinflowsCalcDLL.Management.WinflowsData;
 
 namespace WinflowsCalcDLL.Data
 {

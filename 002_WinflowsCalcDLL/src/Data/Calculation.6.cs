@@ -3,9 +3,7 @@ using System.Windows.Forms;
 using System.Data;
 using System.ComponentModel;
 
-using WinflowsCalcDLL.Sim;
 using WinflowsCalcDLL.Utility;
-using static WinflowsCalcDLL.Data.ConstantsArrays;
 
 namespace WinflowsCalcDLL.Data
 {

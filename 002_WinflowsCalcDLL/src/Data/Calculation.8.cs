@@ -8,11 +8,10 @@ using System.IO;
 
 
 using WinflowsCalcDLL.Utility;
-using ChemistryNameSpace;
 
 namespace WinflowsCalcDLL.Data
 {
-    public class Calculation
+    public partial class Calculation
     {
         /// <summary>
         /// LUDecomposition allocates its row-scale array with this length, so any system passed to

@@ -1,5 +1,3 @@
-using WinflowsCalcDLL.ROEngine;
-using WinflowsCalcDLL.Controller;
 using WinflowsCalcDLL.Utility;
 
 namespace WinflowsCalcDLL.Data

@@ -15,7 +15,7 @@ namespace WinflowsCalcDLL.Data
 		/// temperature, pH, alkalinity and the ions are always copied; flow and name depend on the
 		/// conditions below.
 		/// </summary>
-		public static void CopyStream(int source, int destination, bool copyStreamName)
+		public static void CopyStream(int source, int destination, bool copyStreamName = false)
 		{
 			// Any index outside 0..MAX_INTERNAL_STREAMS-1 makes the call a silent no-op; the
 			// destination is then not touched at all.

@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Configuration;
 using System.Globalization;
-using WinflowsCalcDLL.Data.MySets;
 
 namespace WinflowsCalcDLL.Data
 {
@@ -63,6 +62,18 @@ namespace WinflowsCalcDLL.Data
         public const short UNIT_FLUX = 4;     // Flux is measurement unit 4
         public const short UNIT_POWER = 5;        // Power is measurement unit 5
         public const short UNIT_Volume = 6;       // Volume is Measurement Unit 6
+
+        /// <summary>
+        /// The measurement types as an enum, with the UNIT_* type numbers.
+        /// </summary>
+        public enum UnitTypes
+        {
+            Temp = UNIT_TEMP,
+            Pressure = UNIT_PRES,
+            Flow = UNIT_FLOW,
+            Flux = UNIT_FLUX,
+            Volume = UNIT_Volume
+        }
 
         public const short UNIT_PSI = 1;      // Pounds per Square Inch is pressure unit 1
         public const short UNIT_LBFT2 = 2;        // Pounds per Square Foot is pressure unit 2

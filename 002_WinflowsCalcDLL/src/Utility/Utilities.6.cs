@@ -686,14 +686,14 @@ namespace WinflowsCalcDLL.Utility
            {
                if (TempSpeciesList.Count == 1 || TempSpeciesList.Count == 2)
                {
-                   strSpecies += Argo.GetSpecies(TempSpeciesList[i]);
+                   strSpecies += WinflowsCalcDLL.Data.Argo.GetSpecies(TempSpeciesList[i]);
                }
                else 
                {
                    if (i == TempSpeciesList.Count - 1)
-                       strSpecies += " and " + Argo.GetSpecies(TempSpeciesList[i]);
+                       strSpecies += " and " + WinflowsCalcDLL.Data.Argo.GetSpecies(TempSpeciesList[i]);
                    else
-                       strSpecies += Argo.GetSpecies(TempSpeciesList[i]) + ", ";
+                       strSpecies += WinflowsCalcDLL.Data.Argo.GetSpecies(TempSpeciesList[i]) + ", ";
                }
            }
            return strSpecies;

@@ -1,0 +1,43 @@
+using System;
+using System.Data;
+using WinflowsCalcDLL.Utility;
+using Xunit;
+
+namespace WinflowsCalcDLL.Tests
+{
+    public class UtilitiesTests
+    {
+        [Fact]
+        public void GetValueParsesNumbersAndGivesZeroForBlankOrBadInput()
+        {
+            Assert.Equal(12.5f, Utilities.GetValue("12.5"));
+            Assert.Equal(3f, Utilities.GetValue(3));
+            Assert.Equal(2.25f, Utilities.GetValue(2.25));
+            Assert.Equal(0f, Utilities.GetValue(null));
+            Assert.Equal(0f, Utilities.GetValue(DBNull.Value));
+            Assert.Equal(0f, Utilities.GetValue(""));
+            Assert.Equal(0f, Utilities.GetValue("abc"));
+            Assert.Equal(4, Utilities.Validate("4"));
+        }
+
+        [Fact]
+        public void TdsSumsIonRowsWithoutTotalsAndCO2()
+        {
+            DataTable ions = new DataTable();
+            ions.Columns.Add("IonID", typeof(int));
+            ions.Columns.Add("Ion", typeof(string));
+            ions.Columns.Add("mg/l", typeof(double));
+            ions.Rows.Add(3, "Sodium", 400.0);
+            ions.Rows.Add(10, "Cation total", 400.0);
+            ions.Rows.Add(12, "Chloride", 600.0);
+            ions.Rows.Add(20, "Bicarbonate", 100.0);
+            ions.Rows.Add(21, "CO2", 30.0);
+            ions.Rows.Add(22, "Carbonate", 5.0);
+            ions.Rows.Add(23, "Anion total", 705.0);
+
+            Assert.Equal(1105.0, Utilities.CalculateTDS(ions, 2), 6);
+            Assert.Equal(1105.0, Utilities.CalculateTDS(ions), 6);
+            Assert.Equal(1100.0, Utilities.CalculateTDS_withCO3_Zero(ions, 2), 6);
+        }
+    }
+}
