@@ -7,9 +7,7 @@ using System.Windows.Forms;
 using WinflowsCalcDLL;
 using WinflowsCalcDLL.Utility;
 using WinflowsCalcDLL.Data;
-using WinflowsCalcDLL.Report;
 
-using WinflowsCalcDLL.Base;
 
 namespace AppUI
 {

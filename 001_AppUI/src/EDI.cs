@@ -5,11 +5,10 @@ using System.Windows.Forms;
 using System.Data.OleDb;
 
 using WinflowsCalcDLL;
-using WinflowsCalcDLL.ED;
 using WinflowsCalcDLL.Data;
 using WinflowsCalcDLL.Utility;
-using FlatTabControl;
 using System.Drawing;
+using FlatTabControl;
 using System.Linq;
 
 namespace AppUI

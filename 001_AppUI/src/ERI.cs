@@ -6,11 +6,7 @@ using System.Windows.Forms;
 using WinflowsCalcDLL;
 using WinflowsCalcDLL.Data;
 using WinflowsCalcDLL.Utility;
-using WinflowsCalcDLL.Chemistry;
 using System.Data.SqlClient;
-using WinflowsCalcDLL.Thermo;
-using WinflowsCalcDLL.Design;
-using WinflowsCalcDLL.StabilityIndexUnits;
 using System.Collections.Generic;
 
 namespace AppUI

@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Drawing;
 using System.Windows.Forms;
-using Excel9;
+using Microsoft.Office.Interop.Excel;
 using System.Data;
 
 using WinflowsCalcDLL;

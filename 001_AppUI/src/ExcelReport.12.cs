@@ -3,19 +3,12 @@ using System.Windows.Forms;
 using Excel9 = Microsoft.Office.Interop.Excel;
 using WinflowsCalcDLL;
 using WinflowsCalcDLL.Data;
-using WinflowsCalcDLL.FluxScenario;
 using WinflowsCalcDLL.Utility;
 
 namespace AppUI
 {
-    public class ExcelReport
+    public partial class ExcelReport
     {
-        private int row;
-        private string flowUnit;
-        private string pressUnit;
-        private double TotalPermPass1;
-        private double TotalPermPass2;
-        private double TotalPermPass3;
 
         /// <summary>
         /// Writes five consecutive rows starting at the given row: feed flow, feed pressure,

@@ -5,7 +5,7 @@ using System.Data;
 using WinflowsCalcDLL;
 using WinflowsCalcDLL.Data;
 using WinflowsCalcDLL.Utility;
-using Excel9;
+using Microsoft.Office.Interop.Excel;
 namespace AppUI
 {
     public partial class ExcelReport

@@ -7,9 +7,7 @@ using WinflowsCalcDLL.Data;
 using WinflowsCalcDLL.Utility;
 using WinflowsCalcDLL;
 using System.Configuration;
-using WinflowsCalcDLL.Calc;
 using System.Diagnostics;
-using WinflowsCalcDLL.Chem;
 
 namespace AppUI
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Data;
 using System.Windows.Forms;
-using Excel9;
+using Microsoft.Office.Interop.Excel;
 using WinflowsCalcDLL;
 using WinflowsCalcDLL.Data;
 

@@ -7,9 +7,6 @@ using Excel = Microsoft.Office.Interop.Excel;
 using System.Windows.Forms;
 
 using WinflowsCalcDLL.Data;
-using WinflowsCalcDLL.UnitOps;
-using WinflowsCalcDLL.Objects;
-using WinflowsCalcDLL.DB_Access;
 
 namespace AppUI
 {

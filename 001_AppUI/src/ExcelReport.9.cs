@@ -7,9 +7,8 @@ using WinflowsCalcDLL.Data;
 
 namespace AppUI
 {
-    public class ExcelReport
+    public partial class ExcelReport
     {
-        public string EDIStackModel;
 
         private void EDIFlows_Calculate(Excel9.Worksheet ws)
         {

@@ -4,7 +4,6 @@ using WinflowsCalcDLL.Data;
 using WinflowsCalcDLL.Utility;
 using System.Windows.Forms;
 using System.IO;
-using WinflowsCalcDLL.DTO;
 
 using Excel9 = Microsoft.Office.Interop.Excel;
 using Excel = Microsoft.Office.Interop.Excel;
@@ -13,7 +12,6 @@ using System.Data;
 using System.Diagnostics;
 using System.Threading;
 using System.Globalization;
-using Chart.MathStuff;
 using System.Data.Common;
 using System.Runtime.Remoting.Services;
 

@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using System.Drawing;
 
-using DataGridViewNumericUpDownElements;
 using WinflowsCalcDLL.Data;
 
 namespace AppUI

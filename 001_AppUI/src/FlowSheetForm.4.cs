@@ -5,7 +5,6 @@ using WinflowsCalcDLL;
 using System.Data;
 using WinflowsCalcDLL.Data;
 using AppUI;
-using WinflowsCalcDLL.Classes;
 using System.Diagnostics;
 using System.Linq;
 using System.Reflection;

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using DataGridViewNumericUpDownElements;
 using DataGridViewTextBoxCell = System.Windows.Forms.DataGridViewTextBoxCell;
 using DataGridView = System.Windows.Forms.DataGridView;
 using System.Data;

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 
 namespace AppUI
 {
-    [System.CodeDom.Compiler.GeneratedCode("System.Resources.Tools.StronglyTypedResourceBuilder", "17.0.0.0"), global::System.Diagnostics.DebuggerNonUserCode()]
     public partial class FlowSheetForm : System.Windows.Forms.Form
     {
         private void SetFlowSheetControls()

@@ -8,7 +8,6 @@ using WinflowsCalcDLL.Utility;
 using System.Diagnostics;
 using WinflowsCalcDLL;
 using AppUI.Properties;
-using CapexOpexCostEstimate;
 
 
 namespace AppUI

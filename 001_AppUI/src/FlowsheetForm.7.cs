@@ -5,11 +5,9 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using DataGridViewNumericUpDownElements;
 using WinflowsCalcDLL.Data;
 using WinflowsCalcDLL.Utility;
 using WinflowsCalcDLL;
-using ZedGraph;
 
 namespace AppUI
 {

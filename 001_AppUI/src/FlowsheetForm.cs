@@ -3,9 +3,8 @@ using System.Windows.Forms;
 using WinflowsCalcDLL;
 using System.Media;
 using System.Diagnostics;
-using ZedGraph;
-using FlatTabControl;
 using WinflowsCalcDLL.Data;
+using FlatTabControl;
 
 namespace AppUI
 {

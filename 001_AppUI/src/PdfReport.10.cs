@@ -10,7 +10,6 @@ using System.Drawing;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
 using WinflowsCalcDLL;
-using DataGridViewNumericUpDownElements;
 
 namespace AppUI 
 {

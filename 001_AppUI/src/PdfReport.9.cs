@@ -11,8 +11,6 @@ using System.Drawing;
 using System.Data.Common;
 using System.Data.SqlClient;
 using WinflowsCalcDLL.Utility;
-using WinflowsCalcDLL.Model;
-using WinflowsCalcDLL.FlowsheetTemplate;
 
 namespace AppUI
 {

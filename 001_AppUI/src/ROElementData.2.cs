@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using WinflowsCalcDLL;
 using WinflowsCalcDLL.Data;
 using WinflowsCalcDLL.Utility;
-using WinflowsCalcDLL.Report;
 
 namespace AppUI
 {

@@ -3,13 +3,11 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using ZedGraph;
 using WinflowsCalcDLL;
 using WinflowsCalcDLL.Data;
 using WinflowsCalcDLL.Utility;
 using System.Data;
 using System.Drawing.Drawing2D;
-using DataGridViewNumericUpDownElements;
 using System.Linq;
 
 namespace AppUI

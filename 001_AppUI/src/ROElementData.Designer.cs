@@ -5,8 +5,6 @@ using System.ComponentModel;
 using WinflowsCalcDLL;
 using WinflowsCalcDLL.Data;
 using WinflowsCalcDLL.Utility;
-using WinflowsCalcDLL.Data.DataAccess;
-using DataGridViewNumericUpDownElements;
 
 
 namespace AppUI

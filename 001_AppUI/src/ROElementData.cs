@@ -4,11 +4,9 @@ using System.Data;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using DataGridViewNumericUpDownElements;
 using WinflowsCalcDLL;
 using WinflowsCalcDLL.Data;
 using WinflowsCalcDLL.Utility;
-using WinflowsCalcDLL.Engine;
 
 namespace AppUI
 {

@@ -1,6 +1,5 @@
 using System;
 
-using WinflowsCalc;
 
 
 using System.Runtime.InteropServices;
@@ -9,7 +8,6 @@ namespace AppUI
 {
     public partial class ExcelReport
     {
-        public static Excel9.Application app;
 
         /// <summary>
         /// Rounds to two decimals through the "0.00" format, so 2.718 gives "2.72" and returns
