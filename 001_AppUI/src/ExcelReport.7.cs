@@ -24,7 +24,7 @@ namespace AppUI
             // relative to the named ranges "one", "six", "eleven", "sixteen", "twenty1" and
             // "twenty6", so the template must define them.
             int[] streams;
-            streams = Utility.Utilities.FindStreams();
+            streams = WinflowsCalcDLL.Utility.Utilities.FindStreams();
             double Sg;
             double Sgg;
             Excel9.Range r = null;
@@ -210,7 +210,7 @@ namespace AppUI
                 WinflowsData.streams[31].Pressure = WinflowsData.streams[32].Pressure;
                 // TDS goes into the row just above, which is the last composition row. That row
                 // relies on the composition table ending with a total row, left blank by the loop.
-                ws.Cells[row - 1, numRow] = Utility.Utilities.GetValue(Math.Round(Utility.Utilities.CalculateTDS(theData, 2), 2));
+                ws.Cells[row - 1, numRow] = WinflowsCalcDLL.Utility.Utilities.GetValue(Math.Round(WinflowsCalcDLL.Utility.Utilities.CalculateTDS(theData, 2), 2));
 
                 row = row + 1;
                 // The unit labels sit in column 2 and are written only with the first column of
@@ -270,17 +270,17 @@ namespace AppUI
                 row = row + 3;
                 // Indices 0, 1, 4, 2, 3 and 8 are fractions shown as percentages (0.45 becomes
                 // 45). The order is not ascending and must match the template's row labels.
-                ws.Cells[row, numRow] = Utility.Utilities.GetValue(arrSaturation[0]) * 100;
+                ws.Cells[row, numRow] = WinflowsCalcDLL.Utility.Utilities.GetValue(arrSaturation[0]) * 100;
                 row = row + 1;
-                ws.Cells[row, numRow] = Utility.Utilities.GetValue(arrSaturation[1]) * 100;
+                ws.Cells[row, numRow] = WinflowsCalcDLL.Utility.Utilities.GetValue(arrSaturation[1]) * 100;
                 row = row + 1;
-                ws.Cells[row, numRow] = Utility.Utilities.GetValue(arrSaturation[4]) * 100;
+                ws.Cells[row, numRow] = WinflowsCalcDLL.Utility.Utilities.GetValue(arrSaturation[4]) * 100;
                 row = row + 1;
-                ws.Cells[row, numRow] = Utility.Utilities.GetValue(arrSaturation[2]) * 100;
+                ws.Cells[row, numRow] = WinflowsCalcDLL.Utility.Utilities.GetValue(arrSaturation[2]) * 100;
                 row = row + 1;
-                ws.Cells[row, numRow] = Utility.Utilities.GetValue(arrSaturation[3]) * 100;
+                ws.Cells[row, numRow] = WinflowsCalcDLL.Utility.Utilities.GetValue(arrSaturation[3]) * 100;
                 row = row + 1;
-                ws.Cells[row, numRow] = Utility.Utilities.GetValue(arrSaturation[8]) * 100;
+                ws.Cells[row, numRow] = WinflowsCalcDLL.Utility.Utilities.GetValue(arrSaturation[8]) * 100;
                 row = row + 1;
                 ws.Cells[row, numRow] = arrSaturation[6];
                 row = row + 1;
@@ -566,9 +566,9 @@ namespace AppUI
                         // Conductivity below 10 keeps one decimal, larger values are rounded to
                         // whole numbers, for example 8.37 becomes 8.4 and 153.6 becomes 154.
                         string valconductivity = Data.Chemistry.CalculateConductivityFromPairs(permIons, ionStrengthBank, Globals.Temperature, (double)perm_Ph, true).ToString("0.00");
-                        if (Utility.Utilities.GetValue(valconductivity) < 10)
-                            valconductivity = Utility.Utilities.GetValue(valconductivity).ToString("0.0");
-                        else valconductivity = Utility.Utilities.GetValue(valconductivity).ToString("0");
+                        if (WinflowsCalcDLL.Utility.Utilities.GetValue(valconductivity) < 10)
+                            valconductivity = WinflowsCalcDLL.Utility.Utilities.GetValue(valconductivity).ToString("0.0");
+                        else valconductivity = WinflowsCalcDLL.Utility.Utilities.GetValue(valconductivity).ToString("0");
                         if (Globals.cmbLanguage == "English")
                             ws.Cells[finalRow, 1] = "Conductivity at 25°C";
                         else ws.Cells[finalRow, 1] = "电导率 @ 25°C";

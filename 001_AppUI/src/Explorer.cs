@@ -1357,7 +1357,7 @@ namespace AppUI
 				density = Chemistry.DensityFromMolal(wt, Globals.Temperature);
 
 				// calculate the flux
-				Utilities.DisplayBankData(out avgFlux, pass, stage, i, out density, elementID, out feedTDS, out permTDS, pressure, deltaP, wt);
+				Utilities.DisplayBankData(ref avgFlux, pass, stage, i, ref density, elementID, ref feedTDS, ref permTDS, pressure, deltaP, wt);
 					string flux = avgFlux.ToString("0.0");
 				// Flux in lmh or gfd gets one decimal. Every other unit uses "0.00e00", which
 				// shows a sign only for negative exponents, for example 1.23e03 or 1.23e-03.

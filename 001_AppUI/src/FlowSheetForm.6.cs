@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Windows.Forms;
 using WinflowsCalcDLL;
+using Data = WinflowsCalcDLL.Data;
 
 namespace AppUI
 {
@@ -118,7 +119,7 @@ namespace AppUI
                 txtRecycle.Visible = false;
 
                 if (Data.WinflowsData.ERDLocator.Rows.Count > 0)
-                    if (Utility.Utilities.GetValue(Data.WinflowsData.ERDLocator.Rows[0][0]) == 1)
+                    if (WinflowsCalcDLL.Utility.Utilities.GetValue(Data.WinflowsData.ERDLocator.Rows[0][0]) == 1)
                     {
                         btnERI.Text = "WeX";
                         btnERI.Visible = true;
@@ -378,7 +379,7 @@ namespace AppUI
                 DataRow row = Data.WinflowsData.FlowSpecification.Rows[0];
                 // Stored in internal flow units converted from the current display unit. Flow Spec
                 // 0 marks product as the specified flow.
-                row["Product"] = Data.UnitHelper.ToIntFlow(Utility.Utilities.GetValue(txtProduct.Text), Data.UnitHelper.FlowUnit);
+                row["Product"] = Data.UnitHelper.ToIntFlow(WinflowsCalcDLL.Utility.Utilities.GetValue(txtProduct.Text), Data.UnitHelper.FlowUnit);
                 row["Flow Spec"] = 0;
                 // Moves focus away so the recalculated values can be written back into this text
                 // box.
@@ -400,7 +401,7 @@ namespace AppUI
             {
                 DataRow row = Data.WinflowsData.FlowSpecification.Rows[0];
 
-                row["Concentrate"] = Data.UnitHelper.ToIntFlow(Utility.Utilities.GetValue(txtConcentrate.Text), Data.UnitHelper.FlowUnit);
+                row["Concentrate"] = Data.UnitHelper.ToIntFlow(WinflowsCalcDLL.Utility.Utilities.GetValue(txtConcentrate.Text), Data.UnitHelper.FlowUnit);
                 // Flow Spec 2 marks concentrate as the specified flow.
                 row["Flow Spec"] = 2;
                 btnFeed.Focus();
@@ -419,11 +420,11 @@ namespace AppUI
             if (Data.WinflowsData.FlowSpecification.Rows.Count == 0)
                 Data.WinflowsData.FlowSpecification.Rows.Add(new object[] { 0, 0, 0, 0, 0, false, 0, true, 75, 75, 75, 0, 100, 0, 100 });
             DataRow row = Data.WinflowsData.FlowSpecification.Rows[0];
-            row["bypass"] = Data.UnitHelper.ToIntFlow(Utility.Utilities.GetValue(txtFeedByPass.Text), Data.UnitHelper.FlowUnit);
+            row["bypass"] = Data.UnitHelper.ToIntFlow(WinflowsCalcDLL.Utility.Utilities.GetValue(txtFeedByPass.Text), Data.UnitHelper.FlowUnit);
             row["isByPassPercent"] = false;
             // Any positive bypass turns the bypass path on. The recycle labels are refreshed
             // because they depend on it.
-            FlowsheetData.isFeedByPass = Utility.Utilities.GetValue(row["byPass"]) > 0;
+            FlowsheetData.isFeedByPass = WinflowsCalcDLL.Utility.Utilities.GetValue(row["byPass"]) > 0;
             SetRecycleLabels();
             btnFeed.Focus();
             UpdateFlowrateValues();

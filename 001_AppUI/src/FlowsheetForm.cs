@@ -5,6 +5,7 @@ using System.Media;
 using System.Diagnostics;
 using WinflowsCalcDLL.Data;
 using FlatTabControl;
+using Data = WinflowsCalcDLL.Data;
 
 namespace AppUI
 {

@@ -10,6 +10,8 @@ using System.Drawing;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
 using WinflowsCalcDLL;
+using Data = WinflowsCalcDLL.Data;
+using Utilities = WinflowsCalcDLL.Utility.Utilities;
 
 namespace AppUI 
 {
@@ -170,7 +172,7 @@ namespace AppUI
             bypassConfiguration = FlowsheetData.isFeedByPass ? "Yes" : "No";
             // Recycle flows are read from the first FlowSpecification row, so at least one row
             // must exist. Any value above zero is shown as Yes.
-            recycleConfiguration = Utility.Utilities.GetValue(Data.WinflowsData.FlowSpecification.Rows[0]["Recycle"]) > 0 ? "Yes" : "No"; ;
+            recycleConfiguration = WinflowsCalcDLL.Utility.Utilities.GetValue(Data.WinflowsData.FlowSpecification.Rows[0]["Recycle"]) > 0 ? "Yes" : "No"; ;
 
             if (Globals.cmbLanguage == "English")
             {
@@ -222,7 +224,7 @@ namespace AppUI
                 if (FlowsheetData.isTwoPass || this.PassType == 3)
                 {
                     arrStrings.Add("RO2 to RO2 Recycle");
-                    arrStrings.Add(Utility.Utilities.GetValue(Data.WinflowsData.FlowSpecification.Rows[0]["Recycle2"]) > 0 ? "Yes" : "No");
+                    arrStrings.Add(WinflowsCalcDLL.Utility.Utilities.GetValue(Data.WinflowsData.FlowSpecification.Rows[0]["Recycle2"]) > 0 ? "Yes" : "No");
                     
                     if (this.PassType == 2 || this.PassType == 3)
                     {
@@ -231,15 +233,15 @@ namespace AppUI
                     }
 
                     arrStrings.Add("RO2 to RO1 Recycle");
-                    arrStrings.Add(Utility.Utilities.GetValue(Data.WinflowsData.FlowSpecification.Rows[0]["Recycle3"]) > 0 ? "Yes" : "No");
+                    arrStrings.Add(WinflowsCalcDLL.Utility.Utilities.GetValue(Data.WinflowsData.FlowSpecification.Rows[0]["Recycle3"]) > 0 ? "Yes" : "No");
 
                     if (this.PassType == 3)
                     {
                         arrStrings.Add("RO3 to RO1 Recycle");
-                        arrStrings.Add(Utility.Utilities.GetValue(Data.WinflowsData.FlowSpecification.Rows[0]["Recycle5"]) > 0 ? "Yes" : "No");
+                        arrStrings.Add(WinflowsCalcDLL.Utility.Utilities.GetValue(Data.WinflowsData.FlowSpecification.Rows[0]["Recycle5"]) > 0 ? "Yes" : "No");
 
                         arrStrings.Add("RO3 to RO3 Recycle");
-                        arrStrings.Add(Utility.Utilities.GetValue(Data.WinflowsData.FlowSpecification.Rows[0]["Recycle4"]) > 0 ? "Yes" : "No");
+                        arrStrings.Add(WinflowsCalcDLL.Utility.Utilities.GetValue(Data.WinflowsData.FlowSpecification.Rows[0]["Recycle4"]) > 0 ? "Yes" : "No");
                     }                   
                 }
 
@@ -302,7 +304,7 @@ namespace AppUI
                 if (FlowsheetData.isTwoPass || this.PassType == 3)
                 {
                     arrStrings.Add("RO2 至 RO2 循环");
-                    arrStrings.Add(Utility.Utilities.GetValue(Data.WinflowsData.FlowSpecification.Rows[0]["Recycle2"]) > 0 ? "Yes" : "No");
+                    arrStrings.Add(WinflowsCalcDLL.Utility.Utilities.GetValue(Data.WinflowsData.FlowSpecification.Rows[0]["Recycle2"]) > 0 ? "Yes" : "No");
 
                     if (this.PassType == 2 || this.PassType == 3)
                     {
@@ -311,15 +313,15 @@ namespace AppUI
                     }
 
                     arrStrings.Add("RO2 至 RO1 循环");
-                    arrStrings.Add(Utility.Utilities.GetValue(Data.WinflowsData.FlowSpecification.Rows[0]["Recycle3"]) > 0 ? "Yes" : "No");
+                    arrStrings.Add(WinflowsCalcDLL.Utility.Utilities.GetValue(Data.WinflowsData.FlowSpecification.Rows[0]["Recycle3"]) > 0 ? "Yes" : "No");
 
                     if (this.PassType == 3)
                     {
                         arrStrings.Add("RO3 至 RO1循环");
-                        arrStrings.Add(Utility.Utilities.GetValue(Data.WinflowsData.FlowSpecification.Rows[0]["Recycle5"]) > 0 ? "Yes" : "No");
+                        arrStrings.Add(WinflowsCalcDLL.Utility.Utilities.GetValue(Data.WinflowsData.FlowSpecification.Rows[0]["Recycle5"]) > 0 ? "Yes" : "No");
 
                         arrStrings.Add("RO3 至 RO3循环");
-                        arrStrings.Add(Utility.Utilities.GetValue(Data.WinflowsData.FlowSpecification.Rows[0]["Recycle4"]) > 0 ? "Yes" : "No");
+                        arrStrings.Add(WinflowsCalcDLL.Utility.Utilities.GetValue(Data.WinflowsData.FlowSpecification.Rows[0]["Recycle4"]) > 0 ? "Yes" : "No");
                     }
                 }
             }

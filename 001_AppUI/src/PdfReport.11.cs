@@ -12,6 +12,7 @@ using WinflowsCalcDLL.Utility;
 using iTextSharp.text;
 
 using WinflowsCalcDLL;
+using Utilities = WinflowsCalcDLL.Utility.Utilities;
 
 
 
@@ -605,24 +606,24 @@ namespace AppUI
                             // A blank grey cell fills the left part of the pressure-change row
                             // before its first header.
                             cellLeft = WriteCellByCell(" ", arial, 5, 2, 1, 0);
-                            cellLeft.BackgroundColor = BaseColor.LIGHT_GRAY;
+                            cellLeft.BackgroundColor = BaseColor.LightGray;
                             pdfTable.AddCell(cellLeft);
 
                             cellLeft = WriteCellByCell(al[k].ToString(), arial, 2, 0, 1, 0);
                             cellLeft.Border = iTextSharp.text.Rectangle.BOX;
-                            cellLeft.BackgroundColor = BaseColor.LIGHT_GRAY;
+                            cellLeft.BackgroundColor = BaseColor.LightGray;
                         }
                         else if (k == 2)
                         {
                             cellLeft = WriteCellByCell(al[k].ToString(), arial, 1, 0, 1, 0);
                             cellLeft.Border = iTextSharp.text.Rectangle.BOX;
-                            cellLeft.BackgroundColor = BaseColor.LIGHT_GRAY;
+                            cellLeft.BackgroundColor = BaseColor.LightGray;
                         }
                         else if (k == 3)
                         {
                             cellLeft = WriteCellByCell(al[k].ToString(), arial, 2, 0, 1, 1);
                             cellLeft.Border = iTextSharp.text.Rectangle.BOX;
-                            cellLeft.BackgroundColor = BaseColor.LIGHT_GRAY;
+                            cellLeft.BackgroundColor = BaseColor.LightGray;
                         }
                         else
                         {
@@ -638,7 +639,7 @@ namespace AppUI
                             // the first stage row, starting at 14, is not.
                             if (k < cwidth + 10)
                             {
-                                cellLeft.BackgroundColor = BaseColor.LIGHT_GRAY;
+                                cellLeft.BackgroundColor = BaseColor.LightGray;
                             }
                         }
                         pdfTable.AddCell(cellLeft);
@@ -747,24 +748,24 @@ namespace AppUI
                         else if (k == 1)
                         {
                             cellLeft = WriteCellByCell(" ", ChinesefontNormal, 5, 2, 1, 0);
-                            cellLeft.BackgroundColor = BaseColor.LIGHT_GRAY;
+                            cellLeft.BackgroundColor = BaseColor.LightGray;
                             pdfTable.AddCell(cellLeft);
 
                             cellLeft = WriteCellByCell(al[k].ToString(), ChinesefontNormal, 2, 0, 1, 0);
                             cellLeft.Border = iTextSharp.text.Rectangle.BOX;
-                            cellLeft.BackgroundColor = BaseColor.LIGHT_GRAY;
+                            cellLeft.BackgroundColor = BaseColor.LightGray;
                         }
                         else if (k == 2)
                         {
                             cellLeft = WriteCellByCell(al[k].ToString(), ChinesefontNormal, 1, 0, 1, 0);
                             cellLeft.Border = iTextSharp.text.Rectangle.BOX;
-                            cellLeft.BackgroundColor = BaseColor.LIGHT_GRAY;
+                            cellLeft.BackgroundColor = BaseColor.LightGray;
                         }
                         else if (k == 3)
                         {
                             cellLeft = WriteCellByCell(al[k].ToString(), ChinesefontNormal, 2, 0, 1, 1);
                             cellLeft.Border = iTextSharp.text.Rectangle.BOX;
-                            cellLeft.BackgroundColor = BaseColor.LIGHT_GRAY;
+                            cellLeft.BackgroundColor = BaseColor.LightGray;
                         }
                         else
                         {
@@ -778,7 +779,7 @@ namespace AppUI
                             }
                             if (k < cwidth + 10)
                             {
-                                cellLeft.BackgroundColor = BaseColor.LIGHT_GRAY;
+                                cellLeft.BackgroundColor = BaseColor.LightGray;
                             }
                         }
                         pdfTable.AddCell(cellLeft);

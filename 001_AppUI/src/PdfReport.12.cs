@@ -6,6 +6,7 @@ using iTextSharp.text.pdf;
 using WinflowsCalcDLL;
 using WinflowsCalcDLL.Data;
 using WinflowsCalcDLL.Utility;
+using Utilities = WinflowsCalcDLL.Utility.Utilities;
 
 namespace AppUI {
     partial class PdfReport {
@@ -676,8 +677,8 @@ namespace AppUI {
                     // Only litres-per-hour and US-gallon flux units keep two decimals. Every other
                     // flux unit switches to scientific notation, which overrides the default on
                     // the line above.
-                    if (UnitHelper.FluxUnit == (int)UnitHelper.FluxUnits.LitPerHour
-                        || UnitHelper.FluxUnit == (int)UnitHelper.FluxUnits.USGallon)
+                    if (UnitHelper.FluxUnit == (int)FluxUnits.LMH
+                        || UnitHelper.FluxUnit == (int)FluxUnits.GFD)
                     {
                         perm_roFlux = area.ToString("0.00");
                     }

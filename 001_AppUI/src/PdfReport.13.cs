@@ -10,6 +10,7 @@ using PathIO = System.IO.Path;
 using WinflowsCalcDLL;
 using WinflowsCalcDLL.Data;
 using WinflowsCalcDLL.Utility;
+using Utilities = WinflowsCalcDLL.Utility.Utilities;
 namespace AppUI
 {
     partial class PdfReport
@@ -243,28 +244,28 @@ namespace AppUI
                             // across the two header rows.
                             title_cell = WriteCellByCell(pdfTableData[i].ToString(), arialBold_gray, 1, 5, 5, 1);
                             title_cell.Border = iTextSharp.text.Rectangle.LEFT_BORDER | iTextSharp.text.Rectangle.TOP_BORDER | iTextSharp.text.Rectangle.RIGHT_BORDER;
-                            title_cell.BackgroundColor = iTextSharp.text.BaseColor.LIGHT_GRAY;
+                            title_cell.BackgroundColor = iTextSharp.text.BaseColor.LightGray;
                             pdfTableTitle.AddCell(title_cell);
                         }
                         else if (i == 2 || i == 4 || i == 5 || i == 6)
                         {
                             title_cell = WriteCellByCell(pdfTableData[i].ToString(), arialBold_gray, 2, 1, 5, 1);
                             title_cell.Border = iTextSharp.text.Rectangle.LEFT_BORDER | iTextSharp.text.Rectangle.TOP_BORDER | iTextSharp.text.Rectangle.RIGHT_BORDER | iTextSharp.text.Rectangle.BOTTOM_BORDER;
-                            title_cell.BackgroundColor = iTextSharp.text.BaseColor.LIGHT_GRAY;
+                            title_cell.BackgroundColor = iTextSharp.text.BaseColor.LightGray;
                             pdfTableTitle.AddCell(title_cell);
                         }
                         else if (i == 7 || i == 10)
                         {
                             title_cell = WriteCellByCell(pdfTableData[i].ToString(), arialBold_gray, 1, 1, 4, 1);
                             title_cell.Border = iTextSharp.text.Rectangle.LEFT_BORDER | iTextSharp.text.Rectangle.RIGHT_BORDER | iTextSharp.text.Rectangle.BOTTOM_BORDER;
-                            title_cell.BackgroundColor = iTextSharp.text.BaseColor.LIGHT_GRAY;
+                            title_cell.BackgroundColor = iTextSharp.text.BaseColor.LightGray;
                             pdfTableTitle.AddCell(title_cell);
                         }
                         else
                         {
                             title_cell = WriteCellByCell(pdfTableData[i].ToString(), arialBold_gray, 1, 1, 5, 1);
                             title_cell.Border = iTextSharp.text.Rectangle.LEFT_BORDER | iTextSharp.text.Rectangle.TOP_BORDER | iTextSharp.text.Rectangle.RIGHT_BORDER | iTextSharp.text.Rectangle.BOTTOM_BORDER;
-                            title_cell.BackgroundColor = iTextSharp.text.BaseColor.LIGHT_GRAY;
+                            title_cell.BackgroundColor = iTextSharp.text.BaseColor.LightGray;
                             pdfTableTitle.AddCell(title_cell);
                         }
                     }
@@ -301,28 +302,28 @@ namespace AppUI
                             // the same way.
                             title_cell = WriteCellByCell(pdfTableData[i].ToString(), ChinesefontBold, 1, 5, 5, 1);
                             title_cell.Border = iTextSharp.text.Rectangle.LEFT_BORDER | iTextSharp.text.Rectangle.TOP_BORDER | iTextSharp.text.Rectangle.RIGHT_BORDER;
-                            title_cell.BackgroundColor = iTextSharp.text.BaseColor.LIGHT_GRAY;
+                            title_cell.BackgroundColor = iTextSharp.text.BaseColor.LightGray;
                             pdfTableTitle.AddCell(title_cell);
                         }
                         else if (i == 2 || i == 4 || i == 5 || i == 6)
                         {
                             title_cell = WriteCellByCell(pdfTableData[i].ToString(), ChinesefontBold, 2, 1, 5, 1);
                             title_cell.Border = iTextSharp.text.Rectangle.LEFT_BORDER | iTextSharp.text.Rectangle.TOP_BORDER | iTextSharp.text.Rectangle.RIGHT_BORDER | iTextSharp.text.Rectangle.BOTTOM_BORDER;
-                            title_cell.BackgroundColor = iTextSharp.text.BaseColor.LIGHT_GRAY;
+                            title_cell.BackgroundColor = iTextSharp.text.BaseColor.LightGray;
                             pdfTableTitle.AddCell(title_cell);
                         }
                         else if (i == 7 || i == 10)
                         {
                             title_cell = WriteCellByCell(pdfTableData[i].ToString(), ChinesefontBold, 1, 1, 4, 1);
                             title_cell.Border = iTextSharp.text.Rectangle.LEFT_BORDER | iTextSharp.text.Rectangle.RIGHT_BORDER | iTextSharp.text.Rectangle.BOTTOM_BORDER;
-                            title_cell.BackgroundColor = iTextSharp.text.BaseColor.LIGHT_GRAY;
+                            title_cell.BackgroundColor = iTextSharp.text.BaseColor.LightGray;
                             pdfTableTitle.AddCell(title_cell);
                         }
                         else
                         {
                             title_cell = WriteCellByCell(pdfTableData[i].ToString(), ChinesefontBold, 1, 1, 5, 1);
                             title_cell.Border = iTextSharp.text.Rectangle.LEFT_BORDER | iTextSharp.text.Rectangle.TOP_BORDER | iTextSharp.text.Rectangle.RIGHT_BORDER | iTextSharp.text.Rectangle.BOTTOM_BORDER;
-                            title_cell.BackgroundColor = iTextSharp.text.BaseColor.LIGHT_GRAY;
+                            title_cell.BackgroundColor = iTextSharp.text.BaseColor.LightGray;
                             pdfTableTitle.AddCell(title_cell);
                         }
                     }

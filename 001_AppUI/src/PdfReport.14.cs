@@ -8,6 +8,7 @@ using System.Drawing;
 
 using iTextSharp.text;
 using iTextSharp.text.pdf;
+using Utilities = WinflowsCalcDLL.Utility.Utilities;
 
 namespace AppUI
 {
@@ -66,14 +67,14 @@ namespace AppUI
                     else if (arData[i].ToString().ToUpper() == "MG/L")
                     {
                         cell = WriteCellByCell(arData[i].ToString(), arialBold_gray, 3, 1, 5, 0);
-                        cell.BackgroundColor = BaseColor.LIGHT_GRAY;
+                        cell.BackgroundColor = BaseColor.LightGray;
                         tableHeaders.AddCell(cell);
                     }
                     else
                     {
                         cell = WriteCellByCell(arData[i].ToString(), arialBold_gray, 1, 1, 5, 0);
                         cell.Border = PdfPCell.BOX;
-                        cell.BackgroundColor = BaseColor.LIGHT_GRAY;
+                        cell.BackgroundColor = BaseColor.LightGray;
                         tableHeaders.AddCell(cell);
                     }
                 }
@@ -114,14 +115,14 @@ namespace AppUI
                     {
                         cell = WriteCellByCell(arData[i].ToString(), ChinesefontBold, 3, 1, 5, 0);
                         cell.Border = PdfPCell.BOX;
-                        cell.BackgroundColor = BaseColor.LIGHT_GRAY;
+                        cell.BackgroundColor = BaseColor.LightGray;
                         tableHeaders.AddCell(cell);
                     }
                     else
                     {
                         cell = WriteCellByCell(arData[i].ToString(), ChinesefontBold, 1, 1, 5, 0);
                         cell.Border = PdfPCell.BOX;
-                        cell.BackgroundColor = BaseColor.LIGHT_GRAY;
+                        cell.BackgroundColor = BaseColor.LightGray;
                         tableHeaders.AddCell(cell);
                     }
                 }

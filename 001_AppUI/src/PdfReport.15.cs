@@ -6,6 +6,7 @@ using WinflowsCalcDLL.Data;
 using WinflowsCalcDLL.Utility;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
+using Utilities = WinflowsCalcDLL.Utility.Utilities;
 
 
 namespace AppUI

@@ -5,6 +5,7 @@ using iTextSharp.text.pdf;
 using WinflowsCalcDLL;
 using WinflowsCalcDLL.Data;
 using WinflowsCalcDLL.Utility;
+using Utilities = WinflowsCalcDLL.Utility.Utilities;
 
 namespace AppUI
 {
@@ -99,7 +100,7 @@ namespace AppUI
             }
             else if (cellColor == 2)
             {
-                pcell.BackgroundColor = BaseColor.LIGHT_GRAY;
+                pcell.BackgroundColor = BaseColor.LightGray;
             }
             if (cellBorder == 0)
             {

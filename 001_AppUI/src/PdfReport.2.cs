@@ -6,6 +6,7 @@ using iTextSharp.text.pdf;
 using WinflowsCalcDLL;
 using WinflowsCalcDLL.Data;
 using WinflowsCalcDLL.Utility;
+using Utilities = WinflowsCalcDLL.Utility.Utilities;
 
 namespace AppUI
 {
@@ -714,7 +715,7 @@ namespace AppUI
                             if (Globals.cmbLanguage == "English")
                             { 
                                 cell = WriteCellByCell(sPDFPumpData[i].ToString(), arialBold_gray, 1, 0, 1, 0);
-                                ((Rectangle)cell).BackgroundColor = BaseColor.LIGHT_GRAY;
+                                ((Rectangle)cell).BackgroundColor = BaseColor.LightGray;
                                 table2.AddCell(cell);
                                 cell = WriteCellByCell(sPDFPumpData1[i].ToString(), arial, 1, 0, 1, 0);
                                 table3.AddCell(cell);
@@ -724,7 +725,7 @@ namespace AppUI
                             else
                             {
                                 cell = WriteCellByCell(sPDFPumpData[i].ToString(), ChinesefontBold, 1, 0, 1, 0);
-                                ((Rectangle)cell).BackgroundColor = BaseColor.LIGHT_GRAY;
+                                ((Rectangle)cell).BackgroundColor = BaseColor.LightGray;
                                 table2.AddCell(cell);
                                 cell = WriteCellByCell(sPDFPumpData1[i].ToString(), ChinesefontBold, 1, 0, 1, 0);
                                 table3.AddCell(cell);
@@ -802,18 +803,18 @@ namespace AppUI
             else
                 cell = WriteCellByCell("总功耗", ChinesefontBold, 2, 0, 1, 0);
             ((Rectangle)cell).Border = 7;
-            ((Rectangle)cell).BackgroundColor = BaseColor.LIGHT_GRAY;
+            ((Rectangle)cell).BackgroundColor = BaseColor.LightGray;
             table.AddCell(cell);
             cell = WriteCellByCell(UnitHelper.GetUnitName((short)UnitPowerSystem.English, UnitHelper.PowerUnit), arial, 1, 0, 1, 0);
             ((Rectangle)cell).Border = 7;
-            ((Rectangle)cell).BackgroundColor = BaseColor.LIGHT_GRAY;
+            ((Rectangle)cell).BackgroundColor = BaseColor.LightGray;
             table.AddCell(cell);
 
             // totalPower1 is the sum over all three passes: the main pump, the ERD booster, and
             // every interstage and pre-product pump.
             cell = WriteCellByCell(totalPower1.ToString("0.00"), arial, 3, 0, 1, 0);
             ((Rectangle)cell).Border = 15;
-            ((Rectangle)cell).BackgroundColor = BaseColor.LIGHT_GRAY;
+            ((Rectangle)cell).BackgroundColor = BaseColor.LightGray;
             table.AddCell(cell);
 
             table.WidthPercentage = 118f;

@@ -11,6 +11,7 @@ using System.Drawing.Drawing2D;
 using WinflowsCalcDLL;
 using WinflowsCalcDLL.Data;
 using WinflowsCalcDLL.Utility;
+using Utilities = WinflowsCalcDLL.Utility.Utilities;
 
 namespace AppUI
 {
@@ -43,7 +44,7 @@ namespace AppUI
                     TempCell = WriteCellByCell("Addition (chemical as 100 %)", arialBold_gray, 2, 0, 1, 0);
                 }
                 else { TempCell = WriteCellByCell("化学品加入量(100%纯度)", ChinesefontBold, 2, 0, 1, 0); }
-                TempCell.BackgroundColor = iTextSharp.text.BaseColor.LIGHT_GRAY;
+                TempCell.BackgroundColor = iTextSharp.text.BaseColor.LightGray;
                 DosingTableHeader.AddCell(TempCell);
 
                 if (Globals.cmbLanguage == "English")
@@ -51,7 +52,7 @@ namespace AppUI
                     TempCell = WriteCellByCell("Kg/Day", arialBold_gray, 1, 0, 1, 0);
                 }
                 else { TempCell = WriteCellByCell("kg/天", ChinesefontBold, 1, 0, 1, 0); }
-                TempCell.BackgroundColor = iTextSharp.text.BaseColor.LIGHT_GRAY;
+                TempCell.BackgroundColor = iTextSharp.text.BaseColor.LightGray;
                 DosingTableHeader.AddCell(TempCell);
 
                 if (Globals.cmbLanguage == "English")
@@ -59,7 +60,7 @@ namespace AppUI
                     TempCell = WriteCellByCell("mg/L in feed", arialBold_gray, 3, 0, 1, 0);
                 }
                 else { TempCell = WriteCellByCell("mg/L在给水中", ChinesefontBold, 3, 0, 1, 0); }
-                TempCell.BackgroundColor = iTextSharp.text.BaseColor.LIGHT_GRAY;
+                TempCell.BackgroundColor = iTextSharp.text.BaseColor.LightGray;
                 DosingTableHeader.AddCell(TempCell);
 
                 // At 118 percent the table extends past the page's text width on both sides.

@@ -4,6 +4,7 @@ using System;
 using System.Collections;
 using System.Drawing;
 using System.Windows.Forms;
+using Utilities = WinflowsCalcDLL.Utility.Utilities;
 
 namespace AppUI
 {

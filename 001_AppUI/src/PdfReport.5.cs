@@ -9,6 +9,7 @@ using WinflowsCalcDLL.Data;
 using System.Linq;
 using System.Windows.Forms;
 using System.Drawing;
+using Utilities = WinflowsCalcDLL.Utility.Utilities;
 namespace AppUI
 {
     partial class PdfReport

@@ -9,6 +9,7 @@ using WinflowsCalcDLL.Utility;
 using System.Data;
 using System.Drawing.Drawing2D;
 using Rectangle = iTextSharp.text.Rectangle;
+using Utilities = WinflowsCalcDLL.Utility.Utilities;
 
 namespace AppUI
 {
@@ -50,13 +51,13 @@ namespace AppUI
                 cell = WriteCellByCell("Parameter", arialBold_gray, 2, 0, 1, 0);
             else
                 cell = WriteCellByCell("参数", ChinesefontBold, 2, 0, 1, 0);
-            cell.BackgroundColor = BaseColor.LIGHT_GRAY;
+            cell.BackgroundColor = BaseColor.LightGray;
             cell.Border = Rectangle.BOX;
             maintable.AddCell(cell);
             if (Globals.cmbLanguage == "English")
                 cell = WriteCellByCell("Value", arialBold_gray, 2, 0, 1, 0);
             else cell = WriteCellByCell("值", ChinesefontBold, 2, 0, 1, 0);
-            cell.BackgroundColor = BaseColor.LIGHT_GRAY;
+            cell.BackgroundColor = BaseColor.LightGray;
             cell.Border = Rectangle.BOX;
             maintable.AddCell(cell);
             maintable.WidthPercentage = 118;
@@ -145,14 +146,14 @@ namespace AppUI
                 cell = WriteCellByCell("Parameter", arialBold_gray, 2, 0, 1, 0);
             else
                 cell = WriteCellByCell("参数", ChinesefontBold, 2, 0, 1, 0);
-            cell.BackgroundColor = BaseColor.LIGHT_GRAY;
+            cell.BackgroundColor = BaseColor.LightGray;
             cell.Border = Rectangle.BOX;
             maintable.AddCell(cell);
             if (Globals.cmbLanguage == "English")
                 cell = WriteCellByCell("Value", arialBold_gray, 2, 0, 1, 0);
             else
                 cell = WriteCellByCell("值", ChinesefontBold, 2, 0, 1, 0);
-            cell.BackgroundColor = BaseColor.LIGHT_GRAY;
+            cell.BackgroundColor = BaseColor.LightGray;
             cell.Border = Rectangle.BOX;
             maintable.AddCell(cell);
             maintable.WidthPercentage = 118;
@@ -558,7 +559,7 @@ namespace AppUI
             {
                 // The white color is used for any transparent pixels in the drawing when it is
                 // converted into a PDF image.
-                iTextSharp.text.Image img1 = iTextSharp.text.Image.GetInstance(imgEDI, BaseColor.WHITE);
+                iTextSharp.text.Image img1 = iTextSharp.text.Image.GetInstance(PngBytes(imgEDI));
                 img1.Alignment = Element.ALIGN_LEFT;
                 img1.IndentationRight = 42;
                 // The drawing is scaled to 80% so it fits within the 42-point right indent.

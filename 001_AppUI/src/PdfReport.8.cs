@@ -6,6 +6,7 @@ using iTextSharp.text;
 using iTextSharp.text.pdf;
 using WinflowsCalcDLL.Data;
 using WinflowsCalcDLL.Utility;
+using Utilities = WinflowsCalcDLL.Utility.Utilities;
 
 namespace AppUI
 {
@@ -54,7 +55,7 @@ namespace AppUI
                 celldat = WriteCellByCell("Parameter", arialBold_gray, 2, 0, 1, 0);
             else
                 celldat = WriteCellByCell("参数", ChinesefontBold, 2, 0, 1, 0);
-            celldat.BackgroundColor = BaseColor.LIGHT_GRAY;
+            celldat.BackgroundColor = BaseColor.LightGray;
             celldat.Border = 15;
             main_tbl.AddCell(celldat);
 
@@ -62,7 +63,7 @@ namespace AppUI
                 celldat = WriteCellByCell("Value", arialBold_gray, 2, 0, 1, 0);
             else
                 celldat = WriteCellByCell("价值", ChinesefontBold, 2, 0, 1, 0);
-            celldat.BackgroundColor = BaseColor.LIGHT_GRAY;
+            celldat.BackgroundColor = BaseColor.LightGray;
             celldat.Border = 15;
             main_tbl.AddCell(celldat);
 
@@ -241,12 +242,12 @@ namespace AppUI
                 main_tbl.AddCell(celldat);
 
                 celldat = WriteCellByCell("Parameter", arialBold_gray, 2, 0, 1, 0);
-                celldat.BackgroundColor = BaseColor.LIGHT_GRAY;
+                celldat.BackgroundColor = BaseColor.LightGray;
                 celldat.Border = 15;
                 main_tbl.AddCell(celldat);
 
                 celldat = WriteCellByCell("Value", arialBold_gray, 2, 0, 1, 0);
-                celldat.BackgroundColor = BaseColor.LIGHT_GRAY;
+                celldat.BackgroundColor = BaseColor.LightGray;
                 celldat.Border = 15;
                 main_tbl.AddCell(celldat);
             }
@@ -258,12 +259,12 @@ namespace AppUI
                 main_tbl.AddCell(celldat);
 
                 celldat = WriteCellByCell("参数", ChinesefontBold, 2, 0, 1, 0);
-                celldat.BackgroundColor = BaseColor.LIGHT_GRAY;
+                celldat.BackgroundColor = BaseColor.LightGray;
                 celldat.Border = 15;
                 main_tbl.AddCell(celldat);
 
                 celldat = WriteCellByCell("价值", ChinesefontBold, 2, 0, 1, 0);
-                celldat.BackgroundColor = BaseColor.LIGHT_GRAY;
+                celldat.BackgroundColor = BaseColor.LightGray;
                 celldat.Border = 15;
                 main_tbl.AddCell(celldat);
             }

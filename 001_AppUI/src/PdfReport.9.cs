@@ -11,12 +11,13 @@ using System.Drawing;
 using System.Data.Common;
 using System.Data.SqlClient;
 using WinflowsCalcDLL.Utility;
+using Utilities = WinflowsCalcDLL.Utility.Utilities;
 
 namespace AppUI
 {
     internal partial class PdfReport
     {
-        private void WorkExchanger()
+        private void WorkExchangerSection()
         {
             int colVal = 0;
             // With no locator row, colVal stays 0. The header then reads Pressure Exchanger, and
@@ -57,10 +58,10 @@ namespace AppUI
                 pdfCell.BackgroundColor = new BaseColor(System.Drawing.Color.FromArgb(0, 98, 169));
                 pdftable1.AddCell(pdfCell);
                 pdfCell = WriteCellByCell("Parameter", arialBold_gray, 2, 0, 1, 0);
-                pdfCell.BackgroundColor = BaseColor.LIGHT_GRAY;
+                pdfCell.BackgroundColor = BaseColor.LightGray;
                 pdftable1.AddCell(pdfCell);
                 pdfCell = WriteCellByCell("Value", arialBold_gray, 2, 0, 1, 0);
-                pdfCell.BackgroundColor = BaseColor.LIGHT_GRAY;
+                pdfCell.BackgroundColor = BaseColor.LightGray;
                 pdftable1.AddCell(pdfCell);
             }
             else
@@ -70,11 +71,11 @@ namespace AppUI
                 pdfCell.Border = PdfPCell.BOX;
                 pdftable1.AddCell(pdfCell);
                 pdfCell = WriteCellByCell("参数", ChinesefontBold, 2, 0, 1, 0);
-                pdfCell.BackgroundColor = BaseColor.LIGHT_GRAY;
+                pdfCell.BackgroundColor = BaseColor.LightGray;
                 pdfCell.Border = PdfPCell.BOX;
                 pdftable1.AddCell(pdfCell);
                 pdfCell = WriteCellByCell("值", ChinesefontBold, 2, 0, 1, 0);
-                pdfCell.BackgroundColor = BaseColor.LIGHT_GRAY;
+                pdfCell.BackgroundColor = BaseColor.LightGray;
                 pdfCell.Border = PdfPCell.BOX;
                 pdftable1.AddCell(pdfCell);
             }
@@ -219,11 +220,11 @@ namespace AppUI
                 pdfCell.Border = PdfPCell.BOX;
                 pdftable1.AddCell(pdfCell);
                 pdfCell = WriteCellByCell("Parameter", arialBold_gray, 2, 0, 1, 0);
-                pdfCell.BackgroundColor = BaseColor.LIGHT_GRAY;
+                pdfCell.BackgroundColor = BaseColor.LightGray;
                 pdfCell.Border = PdfPCell.BOX;
                 pdftable1.AddCell(pdfCell);
                 pdfCell = WriteCellByCell("Value", arialBold_gray, 2, 0, 1, 0);
-                pdfCell.BackgroundColor = BaseColor.LIGHT_GRAY;
+                pdfCell.BackgroundColor = BaseColor.LightGray;
                 pdfCell.Border = PdfPCell.BOX;
                 pdftable1.AddCell(pdfCell);
             }
@@ -235,11 +236,11 @@ namespace AppUI
                 pdfCell.Border = PdfPCell.BOX;
                 pdftable1.AddCell(pdfCell);
                 pdfCell = WriteCellByCell("参数", ChinesefontBold, 2, 0, 1, 0);
-                pdfCell.BackgroundColor = BaseColor.LIGHT_GRAY;
+                pdfCell.BackgroundColor = BaseColor.LightGray;
                 pdfCell.Border = PdfPCell.BOX;
                 pdftable1.AddCell(pdfCell);
                 pdfCell = WriteCellByCell("值", ChinesefontBold, 2, 0, 1, 0);
-                pdfCell.BackgroundColor = BaseColor.LIGHT_GRAY;
+                pdfCell.BackgroundColor = BaseColor.LightGray;
                 pdfCell.Border = PdfPCell.BOX;
                 pdftable1.AddCell(pdfCell);
             }

@@ -11,6 +11,7 @@ using System.IO;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
 using System.Globalization;
+using Utilities = WinflowsCalcDLL.Utility.Utilities;
 
 
 namespace AppUI
@@ -61,9 +62,9 @@ namespace AppUI
         /// Cp1252 fonts cannot show Chinese characters, so header titles use ChinesefontBold
         /// whatever the language.
         /// </summary>
-        Font arialBold = FontFactory.GetFont("Arial", "Cp1252", true, 10, Font.NORMAL | Font.BOLD, BaseColor.WHITE);
-        Font arialBold_gray = FontFactory.GetFont("Arial", "Cp1252", true, 10, Font.NORMAL | Font.BOLD, BaseColor.BLACK);
-        Font arial = FontFactory.GetFont("Arial", "Cp1252", true, 10, Font.NORMAL, BaseColor.BLACK);
+        Font arialBold = FontFactory.GetFont("Arial", "Cp1252", true, 10, Font.NORMAL | Font.BOLD, BaseColor.White);
+        Font arialBold_gray = FontFactory.GetFont("Arial", "Cp1252", true, 10, Font.NORMAL | Font.BOLD, BaseColor.Black);
+        Font arial = FontFactory.GetFont("Arial", "Cp1252", true, 10, Font.NORMAL, BaseColor.Black);
         Font ChinesefontNormal = null;
         Font ChinesefontBold = null;
 
@@ -241,7 +242,7 @@ namespace AppUI
                     else if (FlowsheetData.isPelton)
                         PeltonWheel();
                     else if (FlowsheetData.isERI)
-                        WorkExchanger();
+                        WorkExchangerSection();
                 }
                 // This page break is outside the isERD check, so it is taken whether or not the
                 // ERD section was printed.
@@ -361,7 +362,7 @@ namespace AppUI
             // create table of two column
             PdfPTable pdfHeaderTable = new PdfPTable(2);
 
-            iTextSharp.text.Image logoImage = iTextSharp.text.Image.GetInstance(buisness.Resources.prironex_logo, BaseColor.WHITE);
+            iTextSharp.text.Image logoImage = iTextSharp.text.Image.GetInstance(PngBytes(buisness.Resources.prironex_logo));
 
             // The logo is placed at fixed page coordinates, 500 and 800 points from the
             // bottom-left corner, near the top-right of an A4 page. ScalePercent(2.8) draws it at
@@ -413,7 +414,7 @@ namespace AppUI
             // create table of two column
             PdfPTable pdfHeaderTable = new PdfPTable(2);
 
-            iTextSharp.text.Image logoImage = iTextSharp.text.Image.GetInstance(AppUI.Properties.Resources.prironex_logo, BaseColor.WHITE);
+            iTextSharp.text.Image logoImage = iTextSharp.text.Image.GetInstance(PngBytes(AppUI.Properties.Resources.prironex_logo));
 
             logoImage.SetAbsolutePosition(500, 800f);
             logoImage.ScalePercent(28 / 10f);
@@ -498,7 +499,7 @@ namespace AppUI
             else if (Globals.cmbLanguage == "Chinese")
                 PrintHeader(arialBold_gray, "工艺数据表");
 
-            iTextSharp.text.Image gif = iTextSharp.text.Image.GetInstance(img, BaseColor.WHITE);
+            iTextSharp.text.Image gif = iTextSharp.text.Image.GetInstance(PngBytes(img));
             gif.Alignment = iTextSharp.text.Image.ALIGN_LEFT;
 
             gif.IndentationRight = 42;
@@ -524,5 +525,16 @@ namespace AppUI
 
         }
         #endregion
+        /// <summary>
+        /// The PDF library takes pictures as encoded bytes: a System.Drawing image as PNG.
+        /// </summary>
+        private static byte[] PngBytes(System.Drawing.Image image)
+        {
+            using (MemoryStream stream = new MemoryStream())
+            {
+                image.Save(stream, System.Drawing.Imaging.ImageFormat.Png);
+                return stream.ToArray();
+            }
+        }
     }
 }

@@ -7,6 +7,7 @@ using WinflowsCalcDLL;
 using WinflowsCalcDLL.Data;
 using WinflowsCalcDLL.Utility;
 using AppUI.Properties;
+using Data = WinflowsCalcDLL.Data;
 
 namespace AppUI
 {

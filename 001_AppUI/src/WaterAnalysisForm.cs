@@ -1790,8 +1790,8 @@ namespace AppUI
                 {
                     Utilities.CalculateMolalForIons_CO2_HCO3_known((DataTable)dgrdWater.DataSource,
                         (float)UnitHelper.ToIntTemp(Utilities.GetValue(txtTemp.Text), UnitHelper.TempUnit),
-                        m_isBalanced, 5, ref density,
-                        ref totalUncond, ref Alk, ref tds, ref pH);
+                        m_isBalanced, 5, out density,
+                        out totalUncond, out Alk, out tds, out pH);
 
                     txtTotalAlkalinity.Text = Math.Round(Globals.Alkanity_from_HCO3,2).ToString("0.00");
                     txtPh.Text = Math.Round(pH,2).ToString("0.00");
@@ -1800,8 +1800,8 @@ namespace AppUI
                 {
                     Utilities.CalculateMolalForIons_HCO3_pH_known((DataTable)dgrdWater.DataSource,
                         (float)UnitHelper.ToIntTemp(Utilities.GetValue(txtTemp.Text), UnitHelper.TempUnit),
-                        Utilities.GetValue(txtPh.Text), m_isBalanced, 5, ref density,
-                        ref totalUncond, ref Alk, ref tds);
+                        Utilities.GetValue(txtPh.Text), m_isBalanced, 5, out density,
+                        out totalUncond, out Alk, out tds);
 
                     txtTotalAlkalinity.Text = Math.Round(Globals.Alkanity_from_HCO3, 2).ToString("0.00");
                 }

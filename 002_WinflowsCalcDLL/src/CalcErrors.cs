@@ -7,6 +7,26 @@ using WinflowsCalcDLL.Utility;
 
 namespace WinflowsCalcDLL {
     public static class CalcErrors {
+        /// <summary>
+        /// ParamIDs of the EDI feed and operating rows (master-data EDI, ParamType 1).
+        /// </summary>
+        public enum EDI_Feed {
+            FlowRate = 1,
+            Voltage = 5,
+            Current = 6,
+            Concentrate = 8,
+            Flux = 9
+        }
+
+        /// <summary>
+        /// ParamIDs of the EDI stack specification rows.
+        /// </summary>
+        public enum EDIStackSpec {
+            TargetProduct = 19,
+            MaxInitialVoltage = 27,
+            MaxVoltsCell = 29
+        }
+
         public static DataTable DisplayList(bool m_IsEDI) {
             bool blnFoundGlobalDisplay = false;
             bool blnFoundLimitDisplay = false;

@@ -74,6 +74,24 @@ namespace WinflowsCalcDLL
     /// </summary>
     public static class FlowsheetData
     {
+        /// <summary>
+        /// Measurement types the pump form asks unit names for (UnitHelper's numbers).
+        /// </summary>
+        public enum Units
+        {
+            Pressure = UnitHelper.UNIT_PRES,
+            FlowVolume = UnitHelper.UNIT_FLOW,
+            Power = UnitHelper.UNIT_POWER
+        }
+
+        /// <summary>
+        /// The pass whose elements FindIf_isElementNF checks for the feed pump.
+        /// </summary>
+        public enum Element
+        {
+            Recorder = 1
+        }
+
 
         /// <summary>
         /// Flowsheet type properites.

@@ -15,6 +15,30 @@ namespace WinflowsCalcDLL
     /// </summary>
     public static class Globals
     {
+        /// <summary>
+        /// Caption of the program's message boxes.
+        /// </summary>
+        public const string strWinflows = "Winflows";
+
+        /// <summary>
+        /// Measurement types as the reports name them; the values are UnitHelper's.
+        /// </summary>
+        public enum UnitFields
+        {
+            temperature = UnitHelper.UNIT_TEMP,
+            pressure = UnitHelper.UNIT_PRES,
+            FlowFlux = UnitHelper.UNIT_FLOW,
+            Flux = UnitHelper.UNIT_FLUX
+        }
+
+        /// <summary>
+        /// Flow units that choose a report template (cubic metres per second).
+        /// </summary>
+        public enum flowUnits
+        {
+            CMS = UnitHelper.UNIT_CMS
+        }
+
         public static System.Data.DataTable TempROElement;
         public static System.Data.DataTable TempROData;
         public static System.Data.DataTable TempFlowSpec;
@@ -224,7 +248,11 @@ namespace WinflowsCalcDLL
         {
             ALKALINITY_PH,
             CO2_BICARBONATE,
-            BICARBONATE_PH
+            BICARBONATE_PH,
+            // The water-analysis form names the same three input types.
+            AlkTotal = ALKALINITY_PH,
+            CO2HCO3 = CO2_BICARBONATE,
+            HCO3pH = BICARBONATE_PH
         }
 
         public static int feedInputType = 0;

@@ -165,6 +165,14 @@ namespace WinflowsCalcDLL.Data
     public static class RODataHelper
     {
         /// <summary>
+        /// Stage index of the values read as they are: the first stage.
+        /// </summary>
+        public enum RETURN_VALUE
+        {
+            AS_IS = 0
+        }
+
+        /// <summary>
         /// Index 0 through 2 is pass 1 through 3. Code that indexes a fourth pass throws.
         /// </summary>
         public static ROData[] roData = new ROData[3];
@@ -451,7 +459,7 @@ namespace WinflowsCalcDLL.Data
             return data.stage[stage].bValue;
         }
 
-        public static float GetROStageFeedFlow(ROData data, int stage)
+        public static float GetROStageFeedFlow(ROData data, int stage = 0)
         {
             if (stage < 0 || stage >= GetRONumBanks(data))
                 return 0;
@@ -472,7 +480,7 @@ namespace WinflowsCalcDLL.Data
             return data.stage[stage].concFlow;
         }
 
-        public static float GetROStageFeedPress(ROData data, int stage)
+        public static float GetROStageFeedPress(ROData data, int stage = 0)
         {
             if (stage < 0 || stage >= GetRONumBanks(data))
                 return 0;
@@ -483,7 +491,7 @@ namespace WinflowsCalcDLL.Data
         /// Out of range, this returns a new zeroed 34-entry array. In range, it returns the stored
         /// array itself, so writing into the result changes the pass data.
         /// </summary>
-        public static double[] GetROStageFeedIons(ROData data, int stage)
+        public static double[] GetROStageFeedIons(ROData data, int stage = 0)
         {
             if (stage < 0 || stage >= GetRONumBanks(data))
                 return new double[34];

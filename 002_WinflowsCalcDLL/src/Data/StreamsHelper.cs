@@ -7,6 +7,19 @@ namespace WinflowsCalcDLL.Data
 {
 	public static class StreamsHelper
 	{
+		/// <summary>
+		/// Streams the reports name: the raw feed and the product, concentrate and split
+		/// permeates.
+		/// </summary>
+		public enum StreamIndex
+		{
+			Raw = 0,
+			Product = STRM_PRODUCT,
+			Concentrate = STRM_CONCENTRATE,
+			SplitPerm1 = STRM_SPLIT_1,
+			SplitPerm2 = STRM_SPLIT_2
+		}
+
 		public static int StreamDensity;
 
 		#region Complete

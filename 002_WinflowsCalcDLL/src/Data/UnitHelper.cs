@@ -75,6 +75,22 @@ namespace WinflowsCalcDLL.Data
             Volume = UNIT_Volume
         }
 
+        /// <summary>
+        /// Measurement types the reports ask unit names for.
+        /// </summary>
+        public enum MEASReport
+        {
+            Flow = UNIT_FLOW
+        }
+
+        /// <summary>
+        /// Flow units compared with FlowUnit directly.
+        /// </summary>
+        public static class FlowUnitOptions
+        {
+            public const short m3pDay = UNIT_CMD;
+        }
+
         public const short UNIT_PSI = 1;      // Pounds per Square Inch is pressure unit 1
         public const short UNIT_LBFT2 = 2;        // Pounds per Square Foot is pressure unit 2
         public const short UNIT_ATM = 3;      // Atmosphere is pressure unit 3

@@ -45,6 +45,50 @@ namespace WinflowsCalcDLL.Data
     /// </summary>
     public static class WinflowsData
     {
+        /// <summary>
+        /// Temperature units of the water analysis (UnitHelper's numbers).
+        /// </summary>
+        public enum Temp_Unit
+        {
+            F = UnitHelper.UNIT_DEGF,
+            C = UnitHelper.UNIT_DEGC
+        }
+
+        /// <summary>
+        /// A single feed: its composition comes from the chosen ion library.
+        /// </summary>
+        public const int MST_SINGLE = 1;
+
+        /// <summary>
+        /// Row ids past the 23 ion rows (1-9 cations, 10 cation total, 11-19 anions, 20-22
+        /// carbonate species, 23 anion total) of a composition grid.
+        /// </summary>
+        public enum Ions
+        {
+            NaCl = 24
+        }
+
+        public enum Results
+        {
+            Alkalinity = 25
+        }
+
+        /// <summary>
+        /// Which ion libraries a list shows: all of them for the water analysis.
+        /// </summary>
+        public enum IonLibraryType
+        {
+            WaterAnalysis = 1
+        }
+
+        /// <summary>
+        /// Column positions of a composition grid (IonId, Ion, Polarity, Charge, Mass, mg/l, ...).
+        /// </summary>
+        public enum WaterAnalysisIngredientFields
+        {
+            TDS_PPM = 5
+        }
+
         public static DataSet2 WinflowsDataBase;
         public static StreamType[] streams;
 

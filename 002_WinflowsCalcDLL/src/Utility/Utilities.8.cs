@@ -195,6 +195,24 @@ namespace WinflowsCalcDLL.Utility
             return al;
         }
 
+        /// <summary>
+        /// Indices of a water entered in a composition grid (mg/l in column 5), whose species
+        /// the molal iteration has just written into IonLibraryMolal (keys 1-34). The list is
+        /// that of the array form, plus the water's density (g/cm³) as item 12. feed names the
+        /// analysed water (0, the feed) for the caller; the species come from IonLibraryMolal.
+        /// </summary>
+        public static ArrayList CalculateSaturation(DataTable ions, float T, float pH, int recovery, int feed)
+        {
+            double[] molal = new double[34];
+            for (int i = 0; i < 34; i++)
+                molal[i] = Convert.ToDouble(MasterData.IonLibraryMolal.Rows.Find(i + 1)["Molal"]);
+            double tds = CalculateTDS(ions, 5);
+            ArrayList al = CalculateSaturation(molal, T, pH, tds, recovery);
+            double percentSolute = Chemistry.WeightPercentSolute(Chemistry.CalculateGramSolutePerKgWater(molal));
+            al.Add(tds > 0 ? Chemistry.DensityFromMolal(percentSolute, T) / 1000.0 : 0);
+            return al;
+        }
+
         private static double Finite(double value)
         {
             return double.IsNaN(value) || double.IsInfinity(value) ? 0 : value;
@@ -203,6 +221,51 @@ namespace WinflowsCalcDLL.Utility
         private static string Percent(double value)
         {
             return Finite(value).ToString("0.0") + " %";
+        }
+        /// <summary>
+        /// The multiple-feed grid holds three feeds side by side, each with mg/l, meq/l, ppm as
+        /// CaCO3 and molal (columns 5-8, 9-12 and 13-16). Recomputes the other unit columns of
+        /// one ion row of the feed that column col belongs to, from the value in col, at that
+        /// feed's temperature (temp1-3) and density, as the single-feed UpdateRowValues does.
+        /// colIndex, the column last edited in the grid, is not needed: col names the feed.
+        /// </summary>
+        public static void UpdateRowValues(int row, int col, DataTable dtWater, string temp1, string temp2, string temp3, int colIndex)
+        {
+            int feed = (col - 5) / 4;
+            if (col < 5 || feed > 2)
+                return;
+            int mgCol = 5 + 4 * feed;
+            string temp = feed == 0 ? temp1 : (feed == 1 ? temp2 : temp3);
+            int ionID = Convert.ToInt32(dtWater.Rows[row]["IonID"]);
+            float ionMass = IonHelper.GetIonMolWt(ionID);
+            float charge = dtWater.Columns["charge"] != null ? Math.Abs(GetValue(dtWater.Rows[row]["charge"])) : 0;
+            float mass = charge > 0 ? ionMass / charge : ionMass;
+            if (mass <= 0)
+                return;
+            float value = GetValue(dtWater.Rows[row][col]);
+            float tds = GetValue(CalculateTDS(dtWater, mgCol));
+            float density = Convert.ToSingle((Chemistry.CalculateDensity(tds, GetValue(UnitHelper.ToIntTemp(GetValue(temp), UnitHelper.TempUnit))) - tds / 1000) / 1000);
+            float mgl;
+            switch (col - mgCol)
+            {
+                case 0: mgl = value; break;
+                case 1: mgl = value * mass; break;
+                case 2: mgl = value * mass / 50.0435f; break;
+                default: return;
+            }
+            dtWater.Rows[row][mgCol] = mgl;
+            dtWater.Rows[row][mgCol + 1] = mgl / mass;
+            dtWater.Rows[row][mgCol + 2] = mgl * 50.0435f / mass;
+            dtWater.Rows[row][mgCol + 3] = IonHelper.GetIONtoMolalValue(ionID, mgl, density, ionMass);
+        }
+
+        /// <summary>
+        /// Default low-pressure outlet pressure of an energy-recovery device, 2 atm (about 30 psi,
+        /// enough to discharge the brine), in the user's pressure unit.
+        /// </summary>
+        public static double DefaultLPDischargePressure()
+        {
+            return UnitHelper.ToExtPres(2.0, UnitHelper.PresUnit);
         }
     }
 }
