@@ -1,0 +1,130 @@
+using System;
+using System.Data;
+using WinflowsCalcDLL.Data;
+using Xunit;
+
+namespace WinflowsCalcDLL.Tests
+{
+    public class CalcsHelperTests
+    {
+        private const double KwPerAtmM3s = 101.325;
+
+        private static DataTable Parameters(params (int id, double value)[] inputs)
+        {
+            DataTable table = new DataTable();
+            table.Columns.Add("ParamType", typeof(int));
+            table.Columns.Add("ParamID", typeof(int));
+            table.Columns.Add("Value", typeof(double));
+            foreach (var input in inputs)
+                table.Rows.Add(1, input.id, input.value);
+            for (int id = 1; id <= 20; id++)
+                table.Rows.Add(2, id, 0.0);
+            return table;
+        }
+
+        private static double Result(DataTable table, int id)
+        {
+            return Convert.ToDouble(table.Select("ParamType = 2 AND ParamID = " + id)[0]["Value"]);
+        }
+
+        private static void SetStream(int id, double flow, double pressure)
+        {
+            WinflowsData.streams[id].Flow = (float)flow;
+            WinflowsData.streams[id].Pressure = (float)pressure;
+        }
+
+        [Fact]
+        public void TemperatureCorrectionIsNeutralAt25AndRisesWithTemperature()
+        {
+            Assert.Equal(1.0, CalcsHelper.AValueTemperature(2640f, 25f), 6);
+            Assert.True(CalcsHelper.AValueTemperature(2640f, 35f) > 1.0);
+            Assert.True(CalcsHelper.AValueTemperature(2640f, 15f) < 1.0);
+            // exp(2640·(1/298.15 − 1/308.15)) by hand
+            Assert.Equal(1.3329, CalcsHelper.AValueTemperature(2640f, 35f), 3);
+        }
+
+        [Fact]
+        public void PressureCorrectionPicksTheBranchByPressureAndTemperature()
+        {
+            // linear loss above the break: 1 − 0.01·(40 − 20)
+            Assert.Equal(0.8, CalcsHelper.AValueP(0.01f, 20f, 0f, 40f, 25f, 0f, 0, 0, 0, 0, 0, 0, 0, 0), 5);
+            Assert.Equal(1.0, CalcsHelper.AValueP(0.01f, 20f, 0f, 10f, 25f, 0f, 0, 0, 0, 0, 0, 0, 0, 0), 5);
+            // exponential form: high pressure, high temperature pair (co = 0.1, c1 = −0.002)
+            double expected = Math.Exp(0.1 - 0.002 * 60);
+            Assert.Equal(expected, CalcsHelper.AValueP(0f, 40f, 0f, 60f, 30f, 0f, 1, 1, 1, 1, 1, 1, 0.1f, -0.002f), 5);
+            // the minimum pressure holds the low-pressure, low-temperature pair at P = 5
+            Assert.Equal(Math.Exp(0.2 * 5), CalcsHelper.AValueP(0f, 40f, 0f, 1f, 20f, 5f, 0, 0.2f, 9, 9, 9, 9, 9, 9), 4);
+            // no permeate-side constant: no series resistance
+            Assert.True(float.IsPositiveInfinity(CalcsHelper.AValueISPermeate(25f, 0.5f, 0f, -0.3f, 0.1f)));
+        }
+
+        [Fact]
+        public void ReynoldsSherwoodChainOnAnEightInchElement()
+        {
+            // hydraulic diameter 0.95 mm, feed channel 0.0145 m², average flow 0.0025 t/s (2.5 kg/s) at 25 °C
+            double viscosity = CalcsHelper.Viscosity(0f, 25f);
+            Assert.Equal(8.90e-4, viscosity, 5);
+            Assert.True(CalcsHelper.Viscosity(3.5f, 25f) > viscosity);
+            Assert.True(CalcsHelper.Viscosity(0f, 35f) < viscosity);
+
+            double reynolds = CalcsHelper.CalcReynold(0.00095, 0.0025, 0.0145, viscosity);
+            Assert.Equal(0.00095 * 2.5 / (0.0145 * viscosity), reynolds, 6);
+            Assert.InRange(reynolds, 180, 190);
+            Assert.Equal(1.0, CalcsHelper.DiffusivityNumber((float)viscosity, 25f), 5);
+
+            double schmidt = viscosity / (997 * 1.5e-9);
+            double sherwood = CalcsHelper.SherwoodNumber(0.065f, 0.875f, (float)reynolds, (float)schmidt);
+            Assert.Equal(0.065 * Math.Pow(reynolds, 0.875) * Math.Pow(schmidt, 1.0 / 3.0), sherwood, 2);
+        }
+
+        [Fact]
+        public void WorkExchangerReturnsBrineEnergyLessLeakage()
+        {
+            SetStream(43, 0.01, 60);
+            SetStream(6, 0.02, 62);
+            // LP feed at 2 atm, 5 % leakage, booster 80 %, motor 95 %, VFD 97 %
+            DataTable we = Parameters((2, 2), (3, 5), (5, 80), (6, 95), (7, 97));
+            CalcsHelper.CalculateWorkExchanger(we);
+
+            double erdFlow = Result(we, 9);
+            Assert.Equal(0.0095, erdFlow, 6);
+            Assert.Equal(0.0105, Result(we, 8), 6);
+            // energy out = energy in × (1 − leakage)
+            Assert.Equal(0.95 * 0.01 * (60 - 2), erdFlow * (Result(we, 10) - 2), 6);
+            Assert.Equal(95, Result(we, 14), 3);
+            Assert.Equal(2, Result(we, 12), 4);
+            Assert.Equal(0.0095 * 2 * KwPerAtmM3s / (0.8 * 0.95 * 0.97), Result(we, 13), 4);
+        }
+
+        [Fact]
+        public void TurboBoostCarriesBrineEnergyTimesBothEfficiencies()
+        {
+            Globals.TurboOnStage = 1;
+            SetStream(43, 0.01, 60);
+            SetStream(6, 0.02, 62);
+            DataTable turbo = Parameters((1, 80), (2, 80), (3, 1));
+            CalcsHelper.CalculateTurbo(turbo);
+
+            double boost = Result(turbo, 4);
+            // feed energy gained = 0.8 · 0.8 · brine energy given up
+            Assert.Equal(0.64 * 0.01 * (60 - 1), boost * 0.02, 6);
+            Assert.Equal(boost, Globals.TurboBoostPressure, 6);
+            Assert.Equal(62 - boost, Result(turbo, 6), 4);
+            Assert.Equal(0.8 * 0.01 * 59 * KwPerAtmM3s, Result(turbo, 5), 3);
+        }
+
+        [Fact]
+        public void PeltonReturnsBrineEnergyAsShaftPower()
+        {
+            SetStream(8, 0.01, 60);
+            SetStream(6, 0.02, 62);
+            DataTable pelton = Parameters((1, 90));
+            CalcsHelper.CalculatePelton(pelton);
+
+            double recovered = 0.9 * 0.01 * 60 * KwPerAtmM3s;
+            Assert.Equal(recovered, Result(pelton, 15), 2);
+            Assert.Equal(0.02 * 62 * KwPerAtmM3s, Result(pelton, 16), 2);
+            Assert.Equal(Result(pelton, 16) - Result(pelton, 15), Result(pelton, 17), 6);
+        }
+    }
+}
