@@ -1888,7 +1888,7 @@ namespace WinflowsCalcDLL.DataSources {
         /// Stored streams, keyed by StreamID. Stream 1 is the feed water written by
         /// Utilities.SetFeedStreamData and read back when a project is opened.
         /// </summary>
-        public partial class StreamsDataTable : global::System.Data.TypedTableBase<StreamsRow> {
+        public partial class StreamsDataTable : global::System.Data.DataTable {
             private global::System.Data.DataColumn columnStreamID;
 
             public StreamsDataTable() {
@@ -1965,7 +1965,7 @@ namespace WinflowsCalcDLL.DataSources {
         /// The ion composition of each stored stream, keyed by (StreamID, IonID); a child of
         /// Streams through FK_Streams_StreamsComposition.
         /// </summary>
-        public partial class StreamsCompositionDataTable : global::System.Data.TypedTableBase<StreamsCompositionRow> {
+        public partial class StreamsCompositionDataTable : global::System.Data.DataTable {
             private global::System.Data.DataColumn columnStreamID;
 
             private global::System.Data.DataColumn columnIonID;
