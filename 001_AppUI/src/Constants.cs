@@ -139,4 +139,10 @@ namespace AppUI
         ERD_Feed_Flow_SW = 15,
         ERD_Booster_Pump_Power = 28
     }
+    /// <summary>Positions in an ROElementData row: the interstage boost and its pump efficiency.</summary>
+    public enum RODataColumn
+    {
+        Dp = 11,
+        BoosterPumpEff = 15
+    }
 }
