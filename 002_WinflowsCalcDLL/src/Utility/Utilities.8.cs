@@ -218,9 +218,12 @@ namespace WinflowsCalcDLL.Utility
             return double.IsNaN(value) || double.IsInfinity(value) ? 0 : value;
         }
 
+        /// <summary>
+        /// Chemistry gives saturations as fractions of the solubility product; shown in %.
+        /// </summary>
         private static string Percent(double value)
         {
-            return Finite(value).ToString("0.0") + " %";
+            return (100 * Finite(value)).ToString("0.0") + " %";
         }
         /// <summary>
         /// The multiple-feed grid holds three feeds side by side, each with mg/l, meq/l, ppm as
