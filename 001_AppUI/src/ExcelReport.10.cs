@@ -8,6 +8,7 @@ using System.Data;
 using WinflowsCalcDLL;
 using WinflowsCalcDLL.Data;
 using WinflowsCalcDLL.Utility;
+using Excel9 = Microsoft.Office.Interop.Excel;
 
 namespace AppUI
 {

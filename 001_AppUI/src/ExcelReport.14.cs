@@ -6,6 +6,7 @@ using WinflowsCalcDLL;
 using WinflowsCalcDLL.Data;
 using WinflowsCalcDLL.Utility;
 using Microsoft.Office.Interop.Excel;
+using Excel9 = Microsoft.Office.Interop.Excel;
 namespace AppUI
 {
     public partial class ExcelReport

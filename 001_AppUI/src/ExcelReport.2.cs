@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using System.Data;
 using System.Threading;
-using Excel = Excel9;
+using Excel = Microsoft.Office.Interop.Excel;
 using System.Windows.Forms;
 using WinflowsCalcDLL.Data;
 using WinflowsCalcDLL.Utility;

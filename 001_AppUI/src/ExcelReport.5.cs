@@ -5,7 +5,7 @@ namespace AppUI
         using System.Data;
         using WinflowsCalcDLL.Data;
         using WinflowsCalcDLL.Utility;
-        using Excel9;
+        using Excel9 = Microsoft.Office.Interop.Excel;
         using Microsoft.Office.Interop.Excel;
         using Microsoft.Win32;
         using System.Windows.Forms;

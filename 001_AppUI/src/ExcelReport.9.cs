@@ -4,6 +4,7 @@ using System.Data;
 using System.Windows.Forms;
 using WinflowsCalcDLL;
 using WinflowsCalcDLL.Data;
+using Excel9 = Microsoft.Office.Interop.Excel;
 
 namespace AppUI
 {
