@@ -58,6 +58,25 @@ namespace WinflowsCalcDLL.Tests
         }
 
         [Fact]
+        public void EveryCatalogueReaderReturnsRows()
+        {
+            DAL dal = new DAL();
+            DataTable[] tables =
+            {
+                dal.GetMultipleFeedComposition(), dal.GetROMachineData(), dal.GetDosingChemcicals(),
+                dal.GetSelectionBElements("Sea Water", "8 inch", 0), dal.GetElements(0), dal.GetIPDiffusion(),
+                dal.GetIPBValue(), dal.GetIonLibrary(), dal.GetUnitData(), dal.GetEDIData(), dal.GetAntiscalants(),
+                dal.GetAnIon(), dal.GetCatIon(), dal.GetNeutralIonH(), dal.GetNeutralIonOH(), dal.GetWorkExchModels(),
+                dal.GetMembraneTypes(), dal.GetIonLibraryMolal(), dal.FillIonCompositionEDI(0), dal.GetCartridgeFilters(),
+                dal.GetRacks(), dal.GetPKE_ModuleDB(), dal.GetDistinctWaterSourceFluxTable(), dal.GetFluxTable(),
+                dal.FillIonLibraryCombo(2), dal.GetFeedBleedTables("SolutePassage"),
+                dal.GetWorkExchangerData().ToTable(), dal.GetPressureExchangerData().ToTable(), dal.GetPeltonWheelData().ToTable(),
+            };
+            Assert.All(tables, t => Assert.NotEmpty(t.Rows));
+            Assert.StartsWith("1-", dal.GetDBVersion());
+        }
+
+        [Fact]
         public void IonTablesMatchHowTheEngineIndexesThem()
         {
             // Key constants at 25 C: water, carbonic acid K1 and K2.
