@@ -8,6 +8,29 @@ namespace WinflowsCalcDLL.Utility
 {
     public static partial class Utilities
     {
+        /// <summary>Dosing targets (Dosing.DosingOption); any other value is the LSI target.</summary>
+        public enum enDosingOption
+        {
+            pH = 1,
+            TotalHardness = 2,
+            Alkalinity = 3
+        }
+
+        /// <summary>UnitID of an energy-recovery parameter row: its measurement type.</summary>
+        public enum unitID
+        {
+            pressure = UnitHelper.UNIT_PRES,
+            flow = UnitHelper.UNIT_FLOW,
+            power = UnitHelper.UNIT_POWER
+        }
+
+        /// <summary>The energy-recovery device of the ERDLocator row: work or pressure exchanger.</summary>
+        public enum ERDLocGroup
+        {
+            Copeland = 1,
+            AfterPS = 2
+        }
+
         /// <summary>
         /// Flows of the second and third pass, kept by the pump calculation for CalculateHP.
         /// </summary>
