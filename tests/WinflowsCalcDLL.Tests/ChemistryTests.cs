@@ -31,10 +31,10 @@ namespace WinflowsCalcDLL.Tests
         public void SulfateAndFluorideSaturationAgainstConditionalKsp()
         {
             // Ca 400, SO4 1500 mg/l at I = 0.1: IP = 1.5585e-4; log γ2 = -0.4291, so
-            // Ksp' = 10^(-4.58 + 0.8582) = 1.8972e-4 and the saturation 82.1 %.
+            // Ksp' = 10^(-4.58 + 0.8582) = 1.8972e-4 and the saturation 0.821 (82.1 %).
             Assert.Equal(1.5585e-4, Chemistry.CalculateCaSO4IP(400f, 1500f, 40.078f, 96.06f), 7);
-            Assert.Equal(82.1, Chemistry.CalculateCaSO4Saturation(0.1f, 400f, 1500f, 40.078f, 96.06f), 1);
-            Assert.Equal(Chemistry.CalculateCaSO4IP(400f, 1500f, 40.078f, 96.06f) / Chemistry.CalculateCaSO4KSP(0.1f) * 100,
+            Assert.Equal(0.821, Chemistry.CalculateCaSO4Saturation(0.1f, 400f, 1500f, 40.078f, 96.06f), 3);
+            Assert.Equal(Chemistry.CalculateCaSO4IP(400f, 1500f, 40.078f, 96.06f) / Chemistry.CalculateCaSO4KSP(0.1f),
                 Chemistry.CalculateCaSO4Saturation(0.1f, 400f, 1500f, 40.078f, 96.06f), 6);
             // The solubility product grows with ionic strength (smaller activity coefficients).
             Assert.True(Chemistry.CalculateBaSO4KSP(0.5f) > Chemistry.CalculateBaSO4KSP(0.01f));
@@ -51,7 +51,7 @@ namespace WinflowsCalcDLL.Tests
         {
             // Amorphous silica at 25 °C: 10^(4.52 - 731/298.15) = 117.0 mg/l, ×1.0014 at pH 7.
             Assert.Equal(117.2, Chemistry.CalculateSiO2KSP(50f, 0, 0, 40f, 24f, 7f, 25f), 1);
-            Assert.Equal(50.0, Chemistry.CalculateSiO2Saturation(58.6f, 0, 0, 40f, 24f, 7f, 25f), 1);
+            Assert.Equal(0.50, Chemistry.CalculateSiO2Saturation(58.6f, 0, 0, 40f, 24f, 7f, 25f), 2);
             Assert.True(Chemistry.CalculateSiO2KSP(50f, 0, 0, 40f, 24f, 7f, 35f) > Chemistry.CalculateSiO2KSP(50f, 0, 0, 40f, 24f, 7f, 15f));
             Assert.True(Chemistry.CalculateSiO2KSP(50f, 0, 0, 40f, 24f, 10f, 25f) > 2 * Chemistry.CalculateSiO2KSP(50f, 0, 0, 40f, 24f, 7f, 25f));
         }
@@ -60,10 +60,10 @@ namespace WinflowsCalcDLL.Tests
         public void CalciumPhosphateUsesThePO4ShareAtPH()
         {
             // Ca 100, PO4 10 mg/l, pH 7.5, I 0.01: log IAP = 3(-2.7823) + 2(-9.4077) = -27.162,
-            // against log Ksp -28.92: 10^1.758 = 57.2 times, 5724 %.
+            // against log Ksp -28.92: 10^1.758 = 57.2 times saturation.
             double logIap = Chemistry.CalculateCaPO4IP(0.01f, 100f, 10f, 40.078f, 94.97f, 7.5f, 25f);
             Assert.Equal(-27.162, logIap, 2);
-            Assert.InRange(Chemistry.CalculateCaPO4Saturation(0.01f, 100f, 10f, 40.078f, 94.97f, 7.5f, 25f, null), 5650, 5800);
+            Assert.InRange(Chemistry.CalculateCaPO4Saturation(0.01f, 100f, 10f, 40.078f, 94.97f, 7.5f, 25f, null), 56.5, 58.0);
             // No phosphate: IP 0 (Argo reads it as "no ratio") and no saturation.
             Assert.Equal(0, Chemistry.CalculateCaPO4IP(0.01f, 100f, 0f, 40.078f, 94.97f, 7.5f, 25f));
             Assert.Equal(0, Chemistry.CalculateCaPO4Saturation(0.01f, 100f, 0f, 40.078f, 94.97f, 7.5f, 25f, new double[23]));

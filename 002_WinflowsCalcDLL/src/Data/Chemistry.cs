@@ -507,46 +507,47 @@ namespace WinflowsCalcDLL.Data
         }
 
         /// <summary>
-        /// Saturation (% of the solubility product) of BaSO4 from ionic strength (molal) and mg/l;
-        /// the CaSO4, SrSO4 and CaF2 forms are alike.
+        /// Saturation of BaSO4 as a fraction of the solubility product (1 = saturated; the
+        /// callers show it as a percentage), from ionic strength (molal) and mg/l. The CaSO4,
+        /// SrSO4 and CaF2 forms are alike.
         /// </summary>
         public static float CalculateBaSO4Saturation(float ionicStrength, float barium, float sulfate, float mwBarium, float mwSulfate)
         {
-            return (float)(100.0 * CalculateBaSO4IP(barium, sulfate, mwBarium, mwSulfate) / CalculateBaSO4KSP(ionicStrength));
+            return (float)(CalculateBaSO4IP(barium, sulfate, mwBarium, mwSulfate) / CalculateBaSO4KSP(ionicStrength));
         }
 
         public static double CalculateCaSO4Saturation(float ionicStrength, float calcium, float sulfate, float mwCalcium, float mwSulfate)
         {
-            return 100.0 * CalculateCaSO4IP(calcium, sulfate, mwCalcium, mwSulfate) / CalculateCaSO4KSP(ionicStrength);
+            return CalculateCaSO4IP(calcium, sulfate, mwCalcium, mwSulfate) / CalculateCaSO4KSP(ionicStrength);
         }
 
         public static double CalculateSrSO4Saturation(float ionicStrength, float strontium, float sulfate, float mwStrontium, float mwSulfate)
         {
-            return 100.0 * CalculateSrSO4IP(strontium, sulfate, mwStrontium, mwSulfate) / CalculateSrSO4KSP(ionicStrength);
+            return CalculateSrSO4IP(strontium, sulfate, mwStrontium, mwSulfate) / CalculateSrSO4KSP(ionicStrength);
         }
 
         public static double CalculateCaF2Saturation(float ionicStrength, float calcium, float fluoride, float mwCalcium, float mwFluoride)
         {
-            return 100.0 * CalculateCaF2IP(calcium, fluoride, mwCalcium, mwFluoride) / CalculateCaF2KSP(ionicStrength);
+            return CalculateCaF2IP(calcium, fluoride, mwCalcium, mwFluoride) / CalculateCaF2KSP(ionicStrength);
         }
 
-        /// <summary>Silica saturation (% of the amorphous-silica solubility at pH and T).</summary>
+        /// <summary>Silica saturation, a fraction of the amorphous-silica solubility at pH and T.</summary>
         public static double CalculateSiO2Saturation(float silica, double calcium, double magnesium, float mwCalcium, float mwMagnesium, float pH, float temperature)
         {
-            return 100.0 * CalculateSiO2IP(silica) / CalculateSiO2KSP(silica, (float)calcium, (float)magnesium, mwCalcium, mwMagnesium, pH, temperature);
+            return CalculateSiO2IP(silica) / CalculateSiO2KSP(silica, (float)calcium, (float)magnesium, mwCalcium, mwMagnesium, pH, temperature);
         }
 
-        /// <summary>Ca3(PO4)2 saturation, % of the solubility product.</summary>
+        /// <summary>Ca3(PO4)2 saturation, a fraction of the solubility product.</summary>
         public static double CalculateCaPO4Saturation(float ionicStrength, float calcium, float phosphate, float mwCalcium, float mwPhosphate, float pH, float temperature, double[] composition)
         {
             double logIAP = CalculateCaPO4IP(ionicStrength, calcium, phosphate, mwCalcium, mwPhosphate, pH, temperature);
             if (logIAP == 0)
                 return 0;
-            return 100.0 * Math.Pow(10, logIAP - CalculateCaPO4KSP(pH, temperature));
+            return Math.Pow(10, logIAP - CalculateCaPO4KSP(pH, temperature));
         }
 
         /// <summary>
-        /// Struvite (MgNH4PO4·6H2O) saturation, % of Ksp. Mg2+, NH4+ and PO4³- come from the 34
+        /// Struvite (MgNH4PO4·6H2O) saturation, a fraction of Ksp. Mg2+, NH4+ and PO4³- come from the 34
         /// molal species when given, otherwise from the mg/l totals split at pH.
         /// </summary>
         public static double CalculateStruviteSaturation_New(float ionicStrength, float magnesium, float ammonium, float phosphate,
@@ -572,7 +573,7 @@ namespace WinflowsCalcDLL.Data
             double I = EffectiveIS(ionicStrength);
             double logIAP = Math.Log10(mg) + DaviesLogGamma(2, I, temperature) + Math.Log10(nh4) + DaviesLogGamma(1, I, temperature)
                 + Math.Log10(po4) + DaviesLogGamma(3, I, temperature);
-            return 100.0 * Math.Pow(10, logIAP - LOG_KSP_STRUVITE);
+            return Math.Pow(10, logIAP - LOG_KSP_STRUVITE);
         }
 
         /// <summary>

@@ -652,18 +652,18 @@ namespace WinflowsCalcDLL.Data
             double L;
 
             IONICSTR = Chemistry.IonicStrength(FeedIons, Globals.Temperature);
-            CaSO4Sat = Chemistry.CalculateCaSO4Saturation(IONICSTR, Utilities.GetValue(FeedIons.Select("Ionid = 1")[0]["mg/l"]), Utilities.GetValue(FeedIons.Select("Ionid = 11")[0]["mg/l"]), IonHelper.GetIonMolWt(1), IonHelper.GetIonMolWt(12));
+            CaSO4Sat = Chemistry.CalculateCaSO4Saturation(IONICSTR, Utilities.GetValue(FeedIons.Select("Ionid = 1")[0]["mg/l"]), Utilities.GetValue(FeedIons.Select("Ionid = 11")[0]["mg/l"]), IonHelper.GetIonMolWt(1), IonHelper.GetIonMolWt(11));
             // A zero saturation is replaced by 0.1 so the ratio below stays finite. For CaSO4 that
             // gives 1.2 / 0.1 = 12, which the TDS limit then caps.
             if (CaSO4Sat == 0) CaSO4Sat = 0.1;
 
-            BaSO4Sat = Chemistry.CalculateBaSO4Saturation(IONICSTR, Utilities.GetValue(FeedIons.Select("Ionid = 6")[0]["mg/l"]), Utilities.GetValue(FeedIons.Select("Ionid = 11")[0]["mg/l"]), IonHelper.GetIonMolWt(6), IonHelper.GetIonMolWt(12));
+            BaSO4Sat = Chemistry.CalculateBaSO4Saturation(IONICSTR, Utilities.GetValue(FeedIons.Select("Ionid = 6")[0]["mg/l"]), Utilities.GetValue(FeedIons.Select("Ionid = 11")[0]["mg/l"]), IonHelper.GetIonMolWt(6), IonHelper.GetIonMolWt(11));
             if (BaSO4Sat == 0) BaSO4Sat = 0.1;
 
-            SrSO4Sat = Chemistry.CalculateSrSO4Saturation(IONICSTR, Utilities.GetValue(FeedIons.Select("Ionid = 7")[0]["mg/l"]), Utilities.GetValue(FeedIons.Select("Ionid = 11")[0]["mg/l"]), IonHelper.GetIonMolWt(7), IonHelper.GetIonMolWt(12));
+            SrSO4Sat = Chemistry.CalculateSrSO4Saturation(IONICSTR, Utilities.GetValue(FeedIons.Select("Ionid = 7")[0]["mg/l"]), Utilities.GetValue(FeedIons.Select("Ionid = 11")[0]["mg/l"]), IonHelper.GetIonMolWt(7), IonHelper.GetIonMolWt(11));
             if (SrSO4Sat == 0) SrSO4Sat = 0.1;
 
-            CaF2Sat = Chemistry.CalculateCaF2Saturation(IONICSTR, Utilities.GetValue(FeedIons.Select("Ionid = 1")[0]["mg/l"]), Utilities.GetValue(FeedIons.Select("Ionid = 13")[0]["mg/l"]), IonHelper.GetIonMolWt(1), IonHelper.GetIonMolWt(14));
+            CaF2Sat = Chemistry.CalculateCaF2Saturation(IONICSTR, Utilities.GetValue(FeedIons.Select("Ionid = 1")[0]["mg/l"]), Utilities.GetValue(FeedIons.Select("Ionid = 13")[0]["mg/l"]), IonHelper.GetIonMolWt(1), IonHelper.GetIonMolWt(13));
             if (CaF2Sat == 0) CaF2Sat = 0.1;
 
             SiO2Sat = Chemistry.CalculateSiO2Saturation(Utilities.GetValue(FeedIons.Select("Ionid = 18")[0]["mg/l"]), Utilities.GetValue(FeedIons.Select("Ionid = 1")[0]["mg/l"]), Utilities.GetValue(FeedIons.Select("Ionid = 2")[0]["mg/l"]), IonHelper.GetIonMolWt(1), IonHelper.GetIonMolWt(2), Utilities.GetValue(FeedPH), Globals.Temperature);
