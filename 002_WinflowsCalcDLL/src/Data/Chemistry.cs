@@ -269,7 +269,7 @@ namespace WinflowsCalcDLL.Data
         /// without, pairs is first filled from ions (callers rely on that) and the solute is the
         /// 34 species. φ is Pitzer's NaCl osmotic coefficient at the ionic strength.
         /// </summary>
-        public static double OsmoticPressureFromPairs(double[] ions, double[] pairs, double temperature, double pH, bool usePairs)
+        public static double OsmoticPressureFromPairs(double[] ions, double[] pairs, double temperature, double pH, bool usePairs = false)
         {
             double particles = 0, ionicStrength = 0;
             if (usePairs)
