@@ -64,7 +64,7 @@ namespace Microsoft.Office.Interop.Excel
         public Range Cells => new Range(this, 0, 0, LastRowIndex, LastColumnIndex);
 
         /// <summary>The sheet's columns; <c>Columns["J"]</c> or <c>Columns[10]</c> is one of them.</summary>
-        public Range Columns => Cells;
+        public Range Columns => new Range(this, 0, 0, LastRowIndex, LastColumnIndex, true);
 
         /// <summary><c>Range[Cell1, Cell2]</c>: see <see cref="get_Range"/>.</summary>
         public RangeAccessor Range { get; }
@@ -222,25 +222,33 @@ namespace Microsoft.Office.Interop.Excel
             this.sheet = sheet;
         }
 
-        /// <summary>The shape named <paramref name="Index"/>, looked for in groups too.</summary>
+        /// <summary>
+        /// The shape named <paramref name="Index"/>, looked for in groups too. A shape without a
+        /// stored name has Excel's default one, its kind and object number ("Line 172"), and is
+        /// found by that number.
+        /// </summary>
         public Shape Item(object Index)
         {
             string name = Convert.ToString(Index);
             HSSFShape shape = null;
             if (sheet.Sheet.DrawingPatriarch is HSSFPatriarch patriarch)
-                shape = Find(patriarch, name);
+            {
+                Match number = Regex.Match(name, @"\s([0-9]+)$");
+                shape = Find(patriarch, s => string.Equals(s.ShapeName, name, StringComparison.OrdinalIgnoreCase))
+                    ?? (number.Success ? Find(patriarch, s => string.IsNullOrEmpty(s.ShapeName) && s.ShapeId % 1024 == int.Parse(number.Groups[1].Value)) : null);
+            }
             if (shape == null)
                 throw new ArgumentException("The sheet has no shape named " + name + ".");
             return new Shape(shape);
         }
 
-        private static HSSFShape Find(HSSFShapeContainer container, string name)
+        private static HSSFShape Find(HSSFShapeContainer container, Predicate<HSSFShape> match)
         {
             foreach (HSSFShape shape in container.Children)
             {
-                if (string.Equals(shape.ShapeName, name, StringComparison.OrdinalIgnoreCase))
+                if (match(shape))
                     return shape;
-                if (shape is HSSFShapeContainer group && Find(group, name) is HSSFShape inner)
+                if (shape is HSSFShapeContainer group && Find(group, match) is HSSFShape inner)
                     return inner;
             }
             return null;
