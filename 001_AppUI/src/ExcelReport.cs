@@ -465,7 +465,7 @@ namespace AppUI
                 // report finishes.
                 if (workBook != null)
                 {
-                    Marshal.ReleaseComObject(workBook);
+                    if (Marshal.IsComObject(workBook)) Marshal.ReleaseComObject(workBook);
                     workBook = null;
                 }
                 ReleaseComObject();
@@ -561,7 +561,7 @@ namespace AppUI
             PrintStrippingSpec(oWorksheet);
 
             // clean up stuffs
-            Marshal.ReleaseComObject(oWorksheet);
+            if (Marshal.IsComObject(oWorksheet)) Marshal.ReleaseComObject(oWorksheet);
             oWorksheet = null;
         }
 
@@ -585,7 +585,7 @@ namespace AppUI
             PrintFlowData(oWorksheet);
 
             // clean up stuffs
-            Marshal.ReleaseComObject(oWorksheet);
+            if (Marshal.IsComObject(oWorksheet)) Marshal.ReleaseComObject(oWorksheet);
             oWorksheet = null;
         }
 
@@ -607,7 +607,7 @@ namespace AppUI
             PrintStreams(oWorksheet);
 
             // clean up stuffs
-            Marshal.ReleaseComObject(oWorksheet);
+            if (Marshal.IsComObject(oWorksheet)) Marshal.ReleaseComObject(oWorksheet);
             oWorksheet = null;
         }
 
@@ -621,7 +621,7 @@ namespace AppUI
             EDIData(oWorksheet);
 
             // clean up stuffs
-            Marshal.ReleaseComObject(oWorksheet);
+            if (Marshal.IsComObject(oWorksheet)) Marshal.ReleaseComObject(oWorksheet);
             oWorksheet = null;
         }
 
@@ -645,7 +645,7 @@ namespace AppUI
             WorkExchanger(oWorksheet);
 
             // clean up stuffs
-            Marshal.ReleaseComObject(oWorksheet);
+            if (Marshal.IsComObject(oWorksheet)) Marshal.ReleaseComObject(oWorksheet);
             oWorksheet = null;
         }
 
@@ -669,7 +669,7 @@ namespace AppUI
             PressExchanger(oWorksheet);
 
             // clean up stuffs
-            Marshal.ReleaseComObject(oWorksheet);
+            if (Marshal.IsComObject(oWorksheet)) Marshal.ReleaseComObject(oWorksheet);
             oWorksheet = null;
         }
 
@@ -689,7 +689,7 @@ namespace AppUI
             PeltonWheel(oWorksheet);
 
             // clean up stuffs
-            Marshal.ReleaseComObject(oWorksheet);
+            if (Marshal.IsComObject(oWorksheet)) Marshal.ReleaseComObject(oWorksheet);
             oWorksheet = null;
         }
 
@@ -710,7 +710,7 @@ namespace AppUI
             ElementDetailData(oWorksheet);
 
             // clean up stuffs
-            Marshal.ReleaseComObject(oWorksheet);
+            if (Marshal.IsComObject(oWorksheet)) Marshal.ReleaseComObject(oWorksheet);
             oWorksheet = null;
         }
 
@@ -734,7 +734,7 @@ namespace AppUI
             ProcessDataSheet(oWorksheet, img);
 
             // clean up stuffs
-            Marshal.ReleaseComObject(oWorksheet);
+            if (Marshal.IsComObject(oWorksheet)) Marshal.ReleaseComObject(oWorksheet);
             oWorksheet = null;
         }
 
@@ -753,7 +753,7 @@ namespace AppUI
 
 
             // clean up stuffs
-            Marshal.ReleaseComObject(oWorksheet);
+            if (Marshal.IsComObject(oWorksheet)) Marshal.ReleaseComObject(oWorksheet);
             oWorksheet = null;
         }
     }

@@ -78,7 +78,7 @@ namespace AppUI
 
             // Quit comes before the release because the COM reference is needed to make the call.
             app.Quit();
-            Marshal.ReleaseComObject(app);
+            if (Marshal.IsComObject(app)) Marshal.ReleaseComObject(app);
             app = null;
         }
     }
