@@ -1,0 +1,254 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using AppUI;
+using WinflowsCalcDLL;
+using WinflowsCalcDLL.Data;
+using Xunit;
+
+namespace AppUI.Tests
+{
+    /// <summary>
+    /// EDI and energy-recovery dialogs driven as a user would: set controls, press OK, read the
+    /// project tables. Master data comes from a temporary copy of the shipped file.
+    /// </summary>
+    public class EdiErdTests
+    {
+        private const double KwPerAtmM3s = 101.325;
+        private static readonly string TempFile = Path.Combine(Path.GetTempPath(), "winflows-edi-" + Guid.NewGuid().ToString("N") + ".prd");
+
+        public EdiErdTests()
+        {
+            Environment.SetEnvironmentVariable(Connection.PathSetting, TempFile);
+            UnitHelper.FlowUnit = UnitHelper.INT_FLOW_UNIT;
+            UnitHelper.PresUnit = 1;
+            UnitHelper.PowerUnit = UnitHelper.INT_POWER_UNIT;
+            Globals.cmbLanguage = "English";
+        }
+
+        private static T Field<T>(object form, string name)
+        {
+            Type type = form.GetType();
+            while (type != null)
+            {
+                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (field != null)
+                    return (T)field.GetValue(form);
+                type = type.BaseType;
+            }
+            throw new MissingFieldException(name);
+        }
+
+        /// <summary>Runs a button's Click handlers (PerformClick needs a shown form).</summary>
+        private static void Click(Form form, string button)
+        {
+            typeof(Button).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(Field<Button>(form, button), new object[] { EventArgs.Empty });
+        }
+
+        private static void SelectModel(string model)
+        {
+            Globals.EDI_MK3 = model == "MK-3";
+            Globals.EDI_Ecell = model == "E-Cell-3X";
+            Globals.EDI_MK7 = model == "MK-7";
+            Globals.EDI_MK_Pharm = false;
+            Globals.EDI_MK_Mini = false;
+            Globals.EDI_MK3_Mini_Pharm = false;
+            Globals.EDI_Ecell3X_HH_Stack = false;
+        }
+
+        [Fact]
+        public void LocatorsWriteTheirTables()
+        {
+            WinflowsData.EDILocator.Rows.Clear();
+            FlowsheetData.isTwoPass = true;
+            using (EDILocator locator = new EDILocator())
+            {
+                Field<RadioButton>(locator, "optProduct2").Checked = true;
+                Click(locator, "btnOK");
+                Assert.Equal(DialogResult.OK, locator.DialogResult);
+            }
+            FlowsheetData.isTwoPass = false;
+            DataRow row = WinflowsData.EDILocator.Rows.Cast<DataRow>().Single();
+            Assert.Equal(46, Convert.ToInt32(row[0]));
+            Assert.False(Convert.ToBoolean(row["RecycleEDI"]));
+
+            // a second visit changes the location and keeps the stored stack
+            row["Stack"] = "rdbMK3";
+            using (EDILocator locator = new EDILocator())
+            {
+                Assert.True(Field<RadioButton>(locator, "optProduct2").Checked);
+                Field<RadioButton>(locator, "optProduct1").Checked = true;
+                Click(locator, "btnOK");
+            }
+            Assert.Equal(32, Convert.ToInt32(WinflowsData.EDILocator.Rows[0][0]));
+            Assert.Equal("rdbMK3", WinflowsData.EDILocator.Rows[0]["Stack"]);
+
+            FlowsheetData.isTwoStage = true;
+            using (TurboChargerStage stage = new TurboChargerStage())
+            {
+                Assert.False(Field<RadioButton>(stage, "optStage3").Enabled);
+                Field<RadioButton>(stage, "optStage2").Checked = true;
+                Click(stage, "btnOK");
+            }
+            FlowsheetData.isTwoStage = false;
+            Assert.Equal(2, Globals.TurboOnStage);
+
+            WinflowsData.ERDLocator.Rows.Clear();
+            using (ERDLocator erd = new ERDLocator())
+            {
+                Field<RadioButton>(erd, "optPressureExchanger").Checked = true;
+                Click(erd, "btnOK");
+            }
+            Assert.Equal(ERDLocator.Concentrate, Convert.ToInt32(WinflowsData.ERDLocator.Rows[0][0]));
+        }
+
+        /// <summary>Turbo inputs in the layout CalcsHelper.CalculateTurbo reads.</summary>
+        private static void TurboTable(double turbineEff, double pumpEff, double exhaust)
+        {
+            DataTable table = WinflowsData.PressureExchanger;
+            table.Rows.Clear();
+            table.Rows.Add(1, 0, 1, 1, "Turbine efficiency", "%", turbineEff);
+            table.Rows.Add(1, 0, 1, 2, "Pump efficiency", "%", pumpEff);
+            table.Rows.Add(1, 2, 1, 3, "Exhaust pressure", "bar", exhaust);
+            table.Rows.Add(1, 2, 2, 4, "Boost", "atm", 0.0);
+            table.Rows.Add(1, 5, 2, 5, "Recovered power", "kW", 0.0);
+            table.Rows.Add(1, 2, 2, 6, "HP pump discharge", "atm", 0.0);
+        }
+
+        [Fact]
+        public void TurboDialogWarnsOnAnOutOfRangeEfficiencyAndStoresAndCalculatesOtherwise()
+        {
+            TurboTable(80, 80, 1);
+            Globals.TurboOnStage = 1;
+            WinflowsData.streams[43].Flow = 0.01f;
+            WinflowsData.streams[43].Pressure = 60f;
+            WinflowsData.streams[6].Flow = 0.02f;
+            WinflowsData.streams[6].Pressure = 62f;
+            using (Turbo turbo = new Turbo())
+            {
+                DataTable shown = Field<DataTable>(turbo, "parameters");
+                shown.Rows[0]["Value"] = 120.0;
+                Assert.False(turbo.Apply());
+                Assert.Equal("Turbine efficiency must be 0 to 100 %.", Field<Label>(turbo, "lblWarning").Text);
+                Assert.Equal(80.0, Convert.ToDouble(WinflowsData.PressureExchanger.Rows[0]["Value"]));
+
+                shown.Rows[0]["Value"] = 90.0;
+                Assert.True(turbo.Apply());
+                Assert.Equal("", Field<Label>(turbo, "lblWarning").Text);
+            }
+            // boost·Qfeed = ηt·ηp·Qbrine·(Pbrine − Pexhaust) = 0.9·0.8·0.01·59 / 0.02
+            double boost = 0.9 * 0.8 * 0.01 * 59 / 0.02;
+            Assert.Equal(90.0, Convert.ToDouble(WinflowsData.PressureExchanger.Rows[0]["Value"]));
+            Assert.Equal(boost, Convert.ToDouble(WinflowsData.PressureExchanger.Rows[3]["Value"]), 4);
+            Assert.Equal(0.9 * 0.01 * 59 * KwPerAtmM3s, Convert.ToDouble(WinflowsData.PressureExchanger.Rows[4]["Value"]), 3);
+        }
+
+        [Fact]
+        public void PeltonDialogStartsFromTheMasterDataWhenTheProjectHasNone()
+        {
+            WinflowsData.PeltonWheel.Rows.Clear();
+            WinflowsData.streams[8].Flow = 0;
+            using (Pelton pelton = new Pelton())
+            {
+                DataTable shown = Field<DataTable>(pelton, "parameters");
+                Assert.Equal(new DAL().GetPeltonWheelData().Count, shown.Rows.Count);
+                Assert.True(pelton.Apply());
+            }
+            Assert.Equal(new DAL().GetPeltonWheelData().Count, WinflowsData.PeltonWheel.Rows.Count);
+        }
+
+        /// <summary>An EDI table in the row layout CalcsHelper.CalculateEDI and the EDI form index.</summary>
+        private static DataTable EdiTable(double resistivity, double flowPerStack, double rectifierEff, double feedPressure)
+        {
+            DataTable edi = WinflowsData.EDI.Clone();
+            for (int row = 0; row < 35; row++)
+                edi.Rows.Add(1, 0, row < 17 ? 1 : 2, row + 1, "p" + row, "", "", 0.0);
+            edi.Rows[0]["Value"] = resistivity;
+            edi.Rows[2]["Value"] = flowPerStack;
+            edi.Rows[4]["Value"] = rectifierEff;
+            edi.Rows[6]["Value"] = feedPressure;
+            return edi;
+        }
+
+        [Fact]
+        public void EdiOnAnROPermeateMeetsTheTargetWithinTheStackRanges()
+        {
+            SelectModel("MK-3");
+            // RO permeate: 38 gpm of dilute NaCl water (about 5 mg/l) at 4 atm
+            const double gpm = 6.30902e-5;
+            StreamsHelper.ZeroStream(32);
+            WinflowsData.streams[32].Flow = (float)(38 * gpm);
+            WinflowsData.streams[32].Pressure = 4f;
+            WinflowsData.streams[32].Temperature = 25f;
+            WinflowsData.streams[32].PH = 6.5f;
+            WinflowsData.streams[32].Ions[3] = 8.5e-5;   // Na+
+            WinflowsData.streams[32].Ions[14] = 8.5e-5;  // Cl-
+            DataTable edi = EdiTable(16, Globals.GetFlowPerStackMax(), 90, 4);
+
+            Assert.Equal(0, CalcsHelper.CalculateEDI(edi, 32));
+
+            double stacks = Convert.ToDouble(edi.Rows[26]["Value"]);
+            double feed = Convert.ToDouble(edi.Rows[18]["Value"]);
+            double product = Convert.ToDouble(edi.Rows[17]["Value"]);
+            double concentrate = Convert.ToDouble(edi.Rows[34]["Value"]);
+            double electrode = Convert.ToDouble(edi.Rows[33]["Value"]);
+            // 38 gpm over 20 gpm stacks: 2 stacks, each bleeding 0.4 gpm concentrate and 0.35 gpm electrode
+            Assert.Equal(2, stacks);
+            Assert.Equal(2 * 0.4 * gpm, concentrate, 9);
+            Assert.Equal(2 * 0.35 * gpm, electrode, 9);
+            Assert.Equal(feed, product + concentrate + electrode, 9);
+            Assert.InRange(feed / stacks, Globals.GetFlowPerStackMin(), Globals.GetFlowPerStackMax());
+            // product quality: 1/16 MΩ·cm = 0.0625 µS/cm
+            Assert.Equal(1.0 / 16, Convert.ToDouble(edi.Rows[31]["Value"]), 6);
+            Assert.True(StreamsHelper.GetStreamConductivity(44) < StreamsHelper.GetStreamConductivity(32));
+            Assert.InRange(Convert.ToDouble(edi.Rows[19]["Value"]), 90, 100);
+        }
+
+        [Fact]
+        public void FeedRequirementsShowTheChosenStacksLimits()
+        {
+            SelectModel("E-Cell-3X");
+            UnitHelper.FlowUnit = 5;
+            FlowsheetData.isEDIFeedReq = true;
+            using (FeedReq_EDI feed = new FeedReq_EDI())
+            {
+                DataTable table = (DataTable)Field<DataGridView>(feed, "dgvRequirements").DataSource;
+                string perStack = table.Select("Parameter = 'Flow per stack'")[0]["Requirement"].ToString();
+                Assert.StartsWith(UnitHelper.ToExtFlow(Globals.GetFlowPerStackMin(), 5).ToString("0.00") + " - "
+                    + UnitHelper.ToExtFlow(Globals.GetFlowPerStackMax(), 5).ToString("0.00"), perStack);
+                Assert.Contains("E-Cell-3X", Field<Label>(feed, "lblModel").Text);
+            }
+            FlowsheetData.isEDIFeedReq = false;
+            using (FeedReq_EDI product = new FeedReq_EDI())
+            {
+                DataTable table = (DataTable)Field<DataGridView>(product, "dgvRequirements").DataSource;
+                Assert.Equal("1 - 16 MOhm.cm", table.Rows[0]["Requirement"]);
+            }
+        }
+
+        [Fact]
+        public void StepupGraphAndEdiImageDrawTheirData()
+        {
+            Globals.StepUpFeedPress1.Clear();
+            Globals.StepUpFeedPress1[1] = 10;
+            Globals.StepUpFeedPress1[0] = 8;
+            var curve = StepupFunction.Curves().Single();
+            Assert.Equal(new[] { 0f, 1f }, curve.Value.Select(p => p.X));
+            Assert.Equal(UnitHelper.ToExtPres(10, UnitHelper.PresUnit), curve.Value[1].Y, 3);
+            using (var bitmap = new System.Drawing.Bitmap(300, 200))
+            using (var g = System.Drawing.Graphics.FromImage(bitmap))
+                StepupFunction.DrawGraph(g, new System.Drawing.Rectangle(0, 0, 300, 200));
+            Globals.StepUpFeedPress1.Clear();
+
+            using (ImageEDI image = new ImageEDI("MK-3"))
+            {
+                Assert.Same(image, FlowsheetData.EDIpanel.Parent);
+                Assert.NotNull(FlowsheetData.EDIpanel.BackgroundImage);
+            }
+        }
+    }
+}
