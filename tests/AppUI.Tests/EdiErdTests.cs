@@ -209,6 +209,35 @@ namespace AppUI.Tests
         }
 
         [Fact]
+        public void EdiFormWarnsWhenTheFlowPerStackIsBeyondTheStacksRange()
+        {
+            if (WinflowsData.FlowSpecification.Rows.Count == 0)
+                WinflowsData.FlowSpecification.Rows.Add(new object[] { 0, 0, 0, 0, 0, false, 0, true, 75, 75, 75, 0, 100, 0, 100 });
+            WinflowsData.EDI.Rows.Clear();
+            WinflowsData.EDILocator.Rows.Clear();
+            FlowsheetData.isEDIStandAlone = true;
+            using (EDI edi = new EDI(1, true, false, 1))
+            {
+                edi.Show();
+                ComboBox stacks = Field<ComboBox>(edi, "cmbStacks");
+                stacks.SelectedItem = "MK-3";
+                Assert.True(Globals.EDI_MK3);
+                DataGridView inputs = Field<DataGridView>(edi, "dgrdEDI1");
+                Label warning = Field<Label>(edi, "lblWarningNote");
+                MethodInfo endEdit = typeof(EDI).GetMethod("dgrdEDI1_CellEndEdit", BindingFlags.Instance | BindingFlags.NonPublic);
+
+                inputs.Rows[2].Cells["Value"].Value = 1.5 * Globals.GetFlowPerStackMax();
+                endEdit.Invoke(edi, new object[] { inputs, new DataGridViewCellEventArgs(6, 2) });
+                Assert.StartsWith("The Flow per stack value must be between", warning.Text);
+
+                inputs.Rows[2].Cells["Value"].Value = (Globals.GetFlowPerStackMin() + Globals.GetFlowPerStackMax()) / 2;
+                endEdit.Invoke(edi, new object[] { inputs, new DataGridViewCellEventArgs(6, 2) });
+                Assert.Equal("", warning.Text);
+            }
+            FlowsheetData.isEDIStandAlone = false;
+        }
+
+        [Fact]
         public void FeedRequirementsShowTheChosenStacksLimits()
         {
             SelectModel("E-Cell-3X");
