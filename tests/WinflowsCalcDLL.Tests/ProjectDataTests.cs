@@ -87,6 +87,9 @@ namespace WinflowsCalcDLL.Tests
             }
         }
 
+        // Legacy ion slot x is ion library row x, IonID x + 1: sodium 3, chloride 12, bicarbonate 20.
+        private const int SodiumSlot = 2, ChlorideSlot = 11, BicarbonateSlot = 19;
+
         /// <summary>Legacy feed ions in the order ProjectConverter.ReadStreamData reads them (slot numbers).</summary>
         private static readonly int[] LegacyIonSlots = { 5, 0, 7, 3, 1, 8, 2, 4, 6, 14, 11, 12, 19, 13, 10, 15, 17, 21, 20 };
 
@@ -174,6 +177,60 @@ namespace WinflowsCalcDLL.Tests
                 w.Write((short)1); w.Write(10.0);               // bypass
                 Shorts(w, 2);
                 Chars(w, "", 64); Chars(w, "", 64);
+            }
+        }
+
+        [Fact]
+        public void LegacyProjectConvertsToWaterAnalysisAndFlows()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            Directory.CreateDirectory(dir);
+            string file = Path.Combine(dir, "old.dat");
+            string converted = string.Empty;
+            try
+            {
+                // A balanced feed: 12 meq/l sodium against 10 meq/l chloride and 2 meq/l bicarbonate.
+                double[] ions = new double[23];
+                ions[SodiumSlot] = 275.88;
+                ions[ChlorideSlot] = 354.5;
+                ions[BicarbonateSlot] = 122.04;
+                WriteLegacyProject(file, ions);
+
+                Assert.True(new ProjectConverter().ConvertProject(file, out converted));
+
+                // Opened as a stream: the converter joins folder and name with '\', which an XML
+                // URL resolver would rewrite on a non-Windows test host.
+                DataSet2 project = new DataSet2();
+                using (FileStream win = File.OpenRead(converted))
+                    project.ReadXml(win);
+
+                DataRow water = project.WaterAnalysis.Rows[0];
+                Assert.Equal(25.0, (double)water["Temperature"]);
+                Assert.Equal(7.5, (double)water["pH"]);
+                Assert.Equal(100.0, (double)water["Flow"]);
+                Assert.Equal(3.0, (double)water["SDI"]);
+                Assert.Equal(100.1, (double)water["Alkalinity"], 1);  // 122.04 mg/l HCO3 = 2 meq/l x 50.04 as CaCO3
+                DataRow sodium = project.WAComposition.Select("IonID = " + (SodiumSlot + 1))[0];
+                Assert.Equal(275.88, (double)sodium["mg/l"], 2);
+                Assert.Equal(12.0, (double)sodium["meq/l"], 2);        // 275.88 / 22.99 x 1
+                DataRow chloride = project.WAComposition.Select("IonID = " + (ChlorideSlot + 1))[0];
+                Assert.Equal(10.0, (double)chloride["meq/l"], 2);      // 354.5 / 35.45 x 1
+
+                DataRow flows = project.FlowSpecification.Rows[0];
+                Assert.Equal(75.0, (double)flows["Product"]);
+                Assert.Equal(10.0, (double)flows["ByPass"]);
+                Assert.True((bool)flows["isByPassPercent"]);
+                Assert.Equal(75.0, (double)flows["Recovery1"], 3);
+                Assert.Equal(2, (int)project.ROData.Rows.Find(1)["NumBanks"]);
+                Assert.Equal(2, (int)project.ROElementData.Rows.Find(new object[] { 1, 2 })["Vessel"]);
+                Assert.Equal(2, (int)project.Dosing.Rows.Find(1)["DosingOption"]);
+                Assert.True((bool)project.FlowSheet.Rows.Find(1)["issinglestage"]);
+            }
+            finally
+            {
+                if (converted != string.Empty)
+                    File.Delete(converted);
+                Directory.Delete(dir, true);
             }
         }
 
