@@ -8,10 +8,13 @@ using WinflowsCalcDLL.Utility;
 namespace WinflowsCalcDLL {
     public static class CalcErrors {
         /// <summary>
-        /// ParamIDs of the EDI feed and operating rows (master-data EDI, ParamType 1).
+        /// ParamIDs of the EDI input rows the Excel report treats specially (master-data EDI,
+        /// ParamType 1): FlowRate the feed/product flow, Voltage and Current the whole-number
+        /// rows (rectifier efficiency, rectifier DC output), Concentrate the RO permeate pressure
+        /// loss (left out in stand-alone), Flux the feed temperature.
         /// </summary>
         public enum EDI_Feed {
-            FlowRate = 1,
+            FlowRate = 2,
             Voltage = 5,
             Current = 6,
             Concentrate = 8,
@@ -19,7 +22,9 @@ namespace WinflowsCalcDLL {
         }
 
         /// <summary>
-        /// ParamIDs of the EDI stack specification rows.
+        /// ParamIDs of EDI result rows (ParamType 2): TargetProduct the feed flow required for a
+        /// product-flow specification, MaxInitialVoltage the number of stacks, MaxVoltsCell the
+        /// stack voltage (both whole numbers).
         /// </summary>
         public enum EDIStackSpec {
             TargetProduct = 19,

@@ -284,20 +284,24 @@ namespace WinflowsCalcDLL.Data
         private const double Faraday = 96485.0;
 
         /// <summary>
-        /// Value of the parameter row with this ParamID (inputs, ParamType 1, when the table has
-        /// that column); <paramref name="fallback"/> when the row is missing or 0.
+        /// Value of the parameter row with this ParamID (ParamIDs are unique within a table; some
+        /// model settings sit among the results); <paramref name="fallback"/> when the row is
+        /// missing or 0.
         /// </summary>
         private static double GetParam(DataTable table, int paramId, double fallback)
         {
-            DataRow row = FindParamRow(table, paramId, 1);
+            DataRow row = FindParamRow(table, paramId, 0);
             double value = row == null ? 0 : Utilities.GetValue(row["Value"]);
             return value != 0 ? value : fallback;
         }
 
-        /// <summary>Writes a result into the row with this ParamID (ParamType 2 when present).</summary>
+        /// <summary>
+        /// Writes a result into the row with this ParamID, whatever its ParamType (the work
+        /// exchanger shows some results among its inputs, ParamType 1).
+        /// </summary>
         private static void SetParam(DataTable table, int paramId, double value)
         {
-            DataRow row = FindParamRow(table, paramId, 2);
+            DataRow row = FindParamRow(table, paramId, 0);
             if (row != null)
                 row["Value"] = double.IsNaN(value) || double.IsInfinity(value) ? 0 : value;
         }
@@ -311,7 +315,7 @@ namespace WinflowsCalcDLL.Data
             {
                 if (row.RowState == DataRowState.Deleted || Convert.ToInt32(row["ParamID"]) != paramId)
                     continue;
-                if (!typed || row["ParamType"] == DBNull.Value || Convert.ToInt32(row["ParamType"]) == paramType)
+                if (paramType == 0 || !typed || row["ParamType"] == DBNull.Value || Convert.ToInt32(row["ParamType"]) == paramType)
                     return row;
             }
             return null;
@@ -344,11 +348,17 @@ namespace WinflowsCalcDLL.Data
         /// leakage share of it is lost to the low-pressure side, so the ERD returns
         /// (1 − leakage)·brine flow at the brine pressure, and its energy efficiency is
         /// 1 − leakage. The booster pump lifts that flow to the membrane feed pressure; the
-        /// high-pressure pump delivers the rest of the feed.
-        /// Inputs (ParamID): 2 LP feed pressure into the ERD, 3 leakage %, 5/6/7 booster pump,
-        /// motor and VFD efficiency %. Results: 8 high-pressure pump flow, 9 ERD high-pressure
-        /// outlet flow, 10 its pressure, 11 low-pressure brine outlet flow, 12 booster pump
-        /// pressure rise, 13 booster power (kW), 14 ERD efficiency %.
+        /// high-pressure pump (pump 1: inlet pressure, efficiency, motor efficiency) delivers the
+        /// rest of the feed. Row layout: MasterData/README.md.
+        /// Inputs (ParamID): 2 LP discharge pressure, 3 leakage %, 4 cost of power per kWh,
+        /// 5/6/7 booster pump, motor and VFD efficiency %, 19 volumetric mixing %.
+        /// Results: 8 high-pressure pump flow, 9 ERD HP brine inlet flow, 10 ERD HP outlet
+        /// pressure, 11 ERD LP brine outlet flow, 12 booster pressure rise, 15 ERD LP feed inlet
+        /// flow, 16 ERD HP outlet flow, 17 leakage flow, 18 ERD efficiency %, 20 membrane feed
+        /// salinity increase %, 21 brine pressure, 22 membrane feed pressure, 23/24 HP pump and
+        /// motor efficiency %, 25 HP pump power, 26-28 booster efficiencies %, 29 booster power,
+        /// 30 booster flow, 31 HP pump power without ERD, 32 total pump power with ERD, 33 power
+        /// saved (kW), 34 energy cost saved per year.
         /// </summary>
         public static void CalculateWorkExchanger(DataTable workExchanger)
         {
@@ -371,13 +381,52 @@ namespace WinflowsCalcDLL.Data
             double efficiency = brinePress > lpPress && brineFlow > 0
                 ? erdFlow * (erdPress - lpPress) / (brineFlow * (brinePress - lpPress)) : 0;
 
-            SetParam(workExchanger, 8, feedFlow - erdFlow);
-            SetParam(workExchanger, 9, erdFlow);
+            // high-pressure pump (pump 1) from its inlet to the membrane feed pressure
+            double hpEff = 1, hpMotorEff = 1, hpInlet = lpPress;
+            DataRow pump = WinflowsData.Pump != null && WinflowsData.Pump.PrimaryKey.Length > 0 ? WinflowsData.Pump.Rows.Find(1) : null;
+            if (pump != null)
+            {
+                hpEff = Fraction(Utilities.GetValue(pump["Efficiency"]));
+                hpMotorEff = Fraction(Utilities.GetValue(pump["MotorEff"]));
+                if (Utilities.GetValue(pump["InletPress"]) > 0)
+                    hpInlet = Utilities.GetValue(pump["InletPress"]);
+            }
+            double hpFlow = feedFlow - erdFlow;
+            double hpLift = Math.Max(feedPress - hpInlet, 0) * KwPerAtmM3s / (hpEff * hpMotorEff);
+            double hpPower = hpFlow * hpLift;
+            double withoutErd = feedFlow * hpLift;
+            double saved = withoutErd - hpPower - boosterPower;
+
+            // the brine that mixes into the ERD outlet raises the membrane feed salinity
+            double feedConductivity = StreamsHelper.GetStreamConductivity(6);
+            double brineConductivity = StreamsHelper.GetStreamConductivity(43);
+            double salinityIncrease = feedConductivity > 0 && feedFlow > 0
+                ? GetParam(workExchanger, 19, 0) * Math.Max(brineConductivity / feedConductivity - 1, 0) * erdFlow / feedFlow : 0;
+
+            SetParam(workExchanger, 8, hpFlow);
+            SetParam(workExchanger, 9, brineFlow);
             SetParam(workExchanger, 10, erdPress);
             SetParam(workExchanger, 11, brineFlow);
             SetParam(workExchanger, 12, boost);
-            SetParam(workExchanger, 13, boosterPower);
-            SetParam(workExchanger, 14, efficiency * 100.0);
+            SetParam(workExchanger, 15, brineFlow);
+            SetParam(workExchanger, 16, erdFlow);
+            SetParam(workExchanger, 17, brineFlow - erdFlow);
+            SetParam(workExchanger, 18, efficiency * 100.0);
+            SetParam(workExchanger, 20, salinityIncrease);
+            SetParam(workExchanger, 21, brinePress);
+            SetParam(workExchanger, 22, feedPress);
+            SetParam(workExchanger, 23, hpEff * 100.0);
+            SetParam(workExchanger, 24, hpMotorEff * 100.0);
+            SetParam(workExchanger, 25, hpPower);
+            SetParam(workExchanger, 26, Fraction(GetParam(workExchanger, 5, 0)) * 100.0);
+            SetParam(workExchanger, 27, Fraction(GetParam(workExchanger, 6, 0)) * 100.0);
+            SetParam(workExchanger, 28, Fraction(GetParam(workExchanger, 7, 0)) * 100.0);
+            SetParam(workExchanger, 29, boosterPower);
+            SetParam(workExchanger, 30, erdFlow);
+            SetParam(workExchanger, 31, withoutErd);
+            SetParam(workExchanger, 32, hpPower + boosterPower);
+            SetParam(workExchanger, 33, saved);
+            SetParam(workExchanger, 34, saved * 8760.0 * GetParam(workExchanger, 4, 0));
             Globals.IsPexWexCalculated = true;
         }
 
@@ -389,7 +438,9 @@ namespace WinflowsCalcDLL.Data
         /// the high-pressure pump needs only the feed pressure less the boost
         /// (Globals.TurboInletPressure).
         /// Inputs (ParamID): 1 turbine efficiency %, 2 pump efficiency %, 3 exhaust pressure.
-        /// Results: 4 boost, 5 recovered shaft power (kW), 6 high-pressure pump discharge.
+        /// Results: 4 boost, 5 recovered shaft power (kW), 6 high-pressure pump discharge, 7 brine
+        /// flow, 8 brine pressure, 9 pump feed flow, 10 stage, 11 hydraulic power added to the
+        /// feed (kW), 19 energy transfer efficiency % (feed energy gained over brine energy given).
         /// </summary>
         public static void CalculateTurbo(DataTable pressureExchanger)
         {
@@ -414,6 +465,13 @@ namespace WinflowsCalcDLL.Data
             SetParam(pressureExchanger, 4, boost);
             SetParam(pressureExchanger, 5, shaftPower);
             SetParam(pressureExchanger, 6, Math.Max(feedPress - boost, 0));
+            SetParam(pressureExchanger, 7, brineFlow);
+            SetParam(pressureExchanger, 8, brinePress);
+            SetParam(pressureExchanger, 9, feedFlow);
+            SetParam(pressureExchanger, 10, stage + 1);
+            SetParam(pressureExchanger, 11, boost * feedFlow * KwPerAtmM3s);
+            SetParam(pressureExchanger, 19, brineFlow > 0 && brinePress > exhaust
+                ? boost * feedFlow / (brineFlow * (brinePress - exhaust)) * 100.0 : 0);
             Globals.IsTurboCalculated = true;
         }
 
@@ -431,8 +489,11 @@ namespace WinflowsCalcDLL.Data
         /// the wheel with ηPelton·Qbrine·Pbrine; the motor supplies the pump shaft power less that,
         /// through its motor and VFD efficiencies.
         /// Inputs (ParamID): 1 Pelton efficiency %; pump 1 of the Pump table gives the pump, motor
-        /// and VFD efficiencies and inlet pressure. Results: 14 brine flow, 15 recovered shaft
-        /// power, 16 pump shaft power, 17 net motor power (kW).
+        /// and VFD efficiencies and inlet pressure. Results: 2 pump flow, 3 pump inlet and 4
+        /// discharge pressure, 5/6/7 pump, motor and VFD efficiency %, 8 brine pressure, 9 pump and
+        /// 10 brine hydraulic power, 11 motor power without the wheel, 12 power saved, 13 specific
+        /// energy (kWh/m³ of feed), 14 brine flow, 15 recovered shaft power, 16 pump shaft power,
+        /// 17 net motor power (kW; row 16, which the reports take as the pump's power).
         /// </summary>
         public static void CalculatePelton(DataTable peltonWheel)
         {
@@ -458,6 +519,19 @@ namespace WinflowsCalcDLL.Data
             double pumpShaft = feedFlow * Math.Max(feedPress - inletPress, 0) * KwPerAtmM3s / pumpEff;
             double net = Math.Max(pumpShaft - recovered, 0) / (motorEff * vfdEff);
 
+            double withoutWheel = pumpShaft / (motorEff * vfdEff);
+            SetParam(peltonWheel, 2, feedFlow);
+            SetParam(peltonWheel, 3, inletPress);
+            SetParam(peltonWheel, 4, feedPress);
+            SetParam(peltonWheel, 5, pumpEff * 100.0);
+            SetParam(peltonWheel, 6, motorEff * 100.0);
+            SetParam(peltonWheel, 7, vfdEff * 100.0);
+            SetParam(peltonWheel, 8, brinePress);
+            SetParam(peltonWheel, 9, pumpShaft * pumpEff);
+            SetParam(peltonWheel, 10, brineFlow * Math.Max(brinePress, 0) * KwPerAtmM3s);
+            SetParam(peltonWheel, 11, withoutWheel);
+            SetParam(peltonWheel, 12, withoutWheel - net);
+            SetParam(peltonWheel, 13, feedFlow > 0 ? net / (feedFlow * 3600.0) : 0);
             SetParam(peltonWheel, 14, brineFlow);
             SetParam(peltonWheel, 15, recovered);
             SetParam(peltonWheel, 16, pumpShaft);
@@ -486,11 +560,15 @@ namespace WinflowsCalcDLL.Data
         /// equivalents by Faraday's law, at the model's stack voltage per stack; the rectifier
         /// efficiency gives the AC power. The product pressure is the feed pressure less the stack
         /// drop (model drop at maximum flow per stack, scaled by the actual flow per stack).
-        /// Input rows: 0 target resistivity (MΩ·cm), 2 flow per stack, 4 rectifier efficiency %,
-        /// 6 feed pressure. Result rows: 17 product flow, 18 feed flow, 19 recovery %, 25 stack
-        /// voltage, 26 stacks, 27 current (A), 28 DC power, 29 AC power (kW), 30 specific energy
-        /// (kWh/kgal), 31 product conductivity (µS/cm), 32 product pressure, 33 electrode bleed,
-        /// 34 concentrate flow.
+        /// Weakly ionised silica and boron pass at least at the stacks' floor (2 % and 5 %).
+        /// Rows (ParamID = row + 1, MasterData/README.md). Inputs: 0 target resistivity (MΩ·cm),
+        /// 2 flow per stack, 3 silica target (ppb, 0 none), 4 rectifier efficiency %, 6 feed
+        /// pressure. Results: 17 product flow, 18 feed flow, 19 silica target, 20 silica
+        /// guarantee (ppb; the target when the predicted product silica meets it, else 0), 21 silica
+        /// removal %, 22 product boron (ppb as B), 23 boron removal %, 24 product sodium (ppb),
+        /// 25 recovery %, 26 stacks, 27 current per stack (A), 28 stack voltage, 29 specific energy
+        /// (kWh/kgal), 30 DC power, 31 AC power (kW), 32 product pressure, 33 electrode bleed,
+        /// 34 concentrate flow, 35 product conductivity (µS/cm).
         /// </summary>
         /// <returns>0, or 1 when there is no feed to treat</returns>
         public static int CalculateEDI(DataTable edi, int feedStream)
@@ -525,7 +603,8 @@ namespace WinflowsCalcDLL.Data
             double removedEq = 0;
             for (int ion = 1; ion < 34; ion++)
             {
-                double product = feedIons[ion] * passage;
+                double floor = IsSilica(ion) ? SilicaPassageFloor : IsBoron(ion) ? BoronPassageFloor : 0;
+                double product = feedIons[ion] * Math.Max(passage, floor);
                 WinflowsData.streams[productStream].Ions[ion] = product;
                 WinflowsData.streams[73].Ions[ion] = bleedFlow > 0
                     ? (feedIons[ion] * feedFlow - product * productFlow) / bleedFlow : feedIons[ion];
@@ -548,21 +627,61 @@ namespace WinflowsCalcDLL.Data
             double productPress = feedPress - drop;
             WinflowsData.streams[productStream].Pressure = (float)productPress;
 
+            double[] productIons = WinflowsData.streams[productStream].Ions;
+            double feedSilica = SpeciesPpb(feedIons, IsSilica, SilicaMolarMass);
+            double productSilica = SpeciesPpb(productIons, IsSilica, SilicaMolarMass);
+            double feedBoron = SpeciesPpb(feedIons, IsBoron, BoronMolarMass);
+            double productBoron = SpeciesPpb(productIons, IsBoron, BoronMolarMass);
+            double silicaTarget = GetRow(edi, 3, 0);
+
             SetRow(edi, 17, productFlow);
             SetRow(edi, 18, feedFlow);
-            SetRow(edi, 19, productFlow / feedFlow * 100.0);
-            SetRow(edi, 25, voltage);
+            SetRow(edi, 19, silicaTarget);
+            SetRow(edi, 20, silicaTarget > 0 && productSilica <= silicaTarget ? silicaTarget : 0);
+            SetRow(edi, 21, feedSilica > 0 ? (1 - productSilica / feedSilica) * 100.0 : 0);
+            SetRow(edi, 22, productBoron);
+            SetRow(edi, 23, feedBoron > 0 ? (1 - productBoron / feedBoron) * 100.0 : 0);
+            SetRow(edi, 24, productIons[3] * 22.99e6);
+            SetRow(edi, 25, productFlow / feedFlow * 100.0);
             SetRow(edi, 26, stacks);
             SetRow(edi, 27, current);
-            SetRow(edi, 28, dcPower);
-            SetRow(edi, 29, acPower);
-            SetRow(edi, 30, productFlow > 0 ? acPower / (productFlow / M3sPerGpm * 60.0 / 1000.0) : 0);
-            SetRow(edi, 31, productConductivity);
+            SetRow(edi, 28, voltage);
+            SetRow(edi, 29, productFlow > 0 ? acPower / (productFlow / M3sPerGpm * 60.0 / 1000.0) : 0);
+            SetRow(edi, 30, dcPower);
+            SetRow(edi, 31, acPower);
             SetRow(edi, 32, productPress);
             SetRow(edi, 33, electrodeFlow);
             SetRow(edi, 34, concFlow);
+            SetRow(edi, 35, productConductivity);
             Globals.IsEDICalculated = true;
             return 0;
+        }
+
+        private const double SilicaPassageFloor = 0.02;
+        private const double BoronPassageFloor = 0.05;
+        private const double SilicaMolarMass = 60.08;
+        private const double BoronMolarMass = 10.81;
+
+        /// <summary>Molal species of silica: H2SiO4 2-, H3SiO4-, H4SiO4 (IonID 26-28).</summary>
+        private static bool IsSilica(int ion)
+        {
+            return ion >= 25 && ion <= 27;
+        }
+
+        /// <summary>Molal species of boron: H2BO3-, H3BO3 (IonID 24-25).</summary>
+        private static bool IsBoron(int ion)
+        {
+            return ion == 23 || ion == 24;
+        }
+
+        /// <summary>µg/kg (ppb) of the element or oxide summed over its molal species.</summary>
+        private static double SpeciesPpb(double[] ions, Func<int, bool> species, double molarMass)
+        {
+            double molal = 0;
+            for (int ion = 0; ion < ions.Length; ion++)
+                if (species(ion))
+                    molal += ions[ion];
+            return molal * molarMass * 1e6;
         }
 
         /// <summary>
@@ -595,12 +714,35 @@ namespace WinflowsCalcDLL.Data
         /// viscosity ratio μ(25)/μ(T)) and less at higher recovery (the concentrate carries
         /// 1/(1 − recovery) of the feed salts; 90 % is the reference), and at a product flow below
         /// the model's minimum the stack runs at reduced load, which the limits do not credit.
+        /// It also sets the selected stack model's feed limits (Globals.minTEA/maxTEA,
+        /// minTEC/maxTEC in ppm CaCO3, minAlk, maxSilica in ppb): the large industrial stacks
+        /// (MK-3, E-Cell-3X, MK-7) take up to 25 ppm CaCO3 of exchangeable anions and cations and
+        /// 1 ppm silica, the pharmaceutical MK-3 PharmHT 20 ppm and 0.5 ppm, the MiniHT stacks 15
+        /// ppm and 0.5 ppm.
         /// </summary>
         /// <param name="permFlow">RO permeate flow to the EDI, gpm</param>
         /// <param name="temperature">°C</param>
         /// <param name="recovery">EDI recovery, %</param>
         public static void UpdateSelectedModelRange(double permFlow, double temperature, double recovery)
         {
+            double exchangeable = 25, silica = 1000;
+            if (Globals.EDI_MK_Mini || Globals.EDI_MK3_Mini_Pharm)
+            {
+                exchangeable = 15;
+                silica = 500;
+            }
+            else if (Globals.EDI_MK_Pharm)
+            {
+                exchangeable = 20;
+                silica = 500;
+            }
+            Globals.minTEA = 0;
+            Globals.maxTEA = exchangeable;
+            Globals.minTEC = 0;
+            Globals.maxTEC = exchangeable;
+            Globals.minAlk = 0;
+            Globals.maxSilica = silica;
+
             double r = Math.Min(Math.Max(recovery / 100.0, 0), 0.99);
             double factor = Viscosity(0f, 25f) / Viscosity(0f, (float)temperature) * (1 - 0.9) / (1 - r);
             double minFlow = Globals.GetProductFlowMin();

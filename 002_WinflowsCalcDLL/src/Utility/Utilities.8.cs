@@ -32,6 +32,55 @@ namespace WinflowsCalcDLL.Utility
         }
 
         /// <summary>
+        /// ParamIDs of the WorkExchanger table the reports treat specially: the ERD model (a
+        /// WorkExchModels key) and the membrane feed salinity increase (written as stored).
+        /// </summary>
+        public enum worksExModel
+        {
+            ModelID = 13,
+            EIPSOPPerc = 20
+        }
+
+        /// <summary>
+        /// Power rows of the WorkExchanger table left out of the ERD output block because the pump
+        /// section reports them: high-pressure pump power and booster pump power.
+        /// </summary>
+        public enum recVessel
+        {
+            VesselBookSimRecQ = 25,
+            RecVesselCalcQ = 29
+        }
+
+        /// <summary>
+        /// Plain (UnitID 0) rows of the WorkExchanger table left out of the ERD output block
+        /// because the pump section or the inputs report them: high-pressure pump and motor
+        /// efficiency, booster pump, motor and VFD efficiency.
+        /// </summary>
+        public enum Conductivity
+        {
+            ESTConductivity = 23,
+            ESPConductivity = 24,
+            EDPConductivity = 26,
+            EIPConductivity = 27,
+            CalcEIPConductivity = 28
+        }
+
+        /// <summary>
+        /// ParamID bounds of the PressureExchanger (turbocharger) table in the reports: inputs up to
+        /// PT are listed; PXModel (the turbocharger stage) goes with the inputs; outputs above
+        /// RecOption and below PXEfficiency are left out past stage 1, those above RecVlvOpenPerc
+        /// and below PXEfficiency always (no rows are kept there).
+        /// </summary>
+        public enum PressExModel
+        {
+            PT = 2,
+            PXModel = 10,
+            RecVlvOpenPerc = 12,
+            RecOption = 13,
+            PXEfficiency = 19
+        }
+
+        /// <summary>
         /// Flows of the second and third pass, kept by the pump calculation for CalculateHP.
         /// </summary>
         public static float FlowPass2;
