@@ -106,17 +106,16 @@ namespace AppUI.Tests
             Assert.Equal(ERDLocator.Concentrate, Convert.ToInt32(WinflowsData.ERDLocator.Rows[0][0]));
         }
 
-        /// <summary>Turbo inputs in the layout CalcsHelper.CalculateTurbo reads.</summary>
+        /// <summary>The turbo's master-data rows with these inputs (ParamIDs 1-3).</summary>
         private static void TurboTable(double turbineEff, double pumpEff, double exhaust)
         {
             DataTable table = WinflowsData.PressureExchanger;
             table.Rows.Clear();
-            table.Rows.Add(1, 0, 1, 1, "Turbine efficiency", "%", turbineEff);
-            table.Rows.Add(1, 0, 1, 2, "Pump efficiency", "%", pumpEff);
-            table.Rows.Add(1, 2, 1, 3, "Exhaust pressure", "bar", exhaust);
-            table.Rows.Add(1, 2, 2, 4, "Boost", "atm", 0.0);
-            table.Rows.Add(1, 5, 2, 5, "Recovered power", "kW", 0.0);
-            table.Rows.Add(1, 2, 2, 6, "HP pump discharge", "atm", 0.0);
+            foreach (DataRowView row in new DAL().GetPressureExchangerData())
+                table.Rows.Add(row["PressExchID"], row["UnitID"], row["ParamType"], row["ParamID"], row["Parameter"], row["Unit"], row["Value"]);
+            table.Rows[0]["Value"] = turbineEff;
+            table.Rows[1]["Value"] = pumpEff;
+            table.Rows[2]["Value"] = exhaust;
         }
 
         [Fact]
@@ -161,12 +160,12 @@ namespace AppUI.Tests
             Assert.Equal(new DAL().GetPeltonWheelData().Count, WinflowsData.PeltonWheel.Rows.Count);
         }
 
-        /// <summary>An EDI table in the row layout CalcsHelper.CalculateEDI and the EDI form index.</summary>
+        /// <summary>The EDI master-data rows (as Dosing loads them) with these inputs.</summary>
         private static DataTable EdiTable(double resistivity, double flowPerStack, double rectifierEff, double feedPressure)
         {
             DataTable edi = WinflowsData.EDI.Clone();
-            for (int row = 0; row < 35; row++)
-                edi.Rows.Add(1, 0, row < 17 ? 1 : 2, row + 1, "p" + row, "", "", 0.0);
+            foreach (DataRow row in new DAL().GetEDIData().Rows)
+                edi.Rows.Add(new object[] { row["EDIID"], row["UnitID"], row["ParamType"], row["ParamID"], row["Parameter"], row["Range"], row["Unit"], row["Value"] });
             edi.Rows[0]["Value"] = resistivity;
             edi.Rows[2]["Value"] = flowPerStack;
             edi.Rows[4]["Value"] = rectifierEff;
@@ -203,9 +202,9 @@ namespace AppUI.Tests
             Assert.Equal(feed, product + concentrate + electrode, 9);
             Assert.InRange(feed / stacks, Globals.GetFlowPerStackMin(), Globals.GetFlowPerStackMax());
             // product quality: 1/16 MΩ·cm = 0.0625 µS/cm
-            Assert.Equal(1.0 / 16, Convert.ToDouble(edi.Rows[31]["Value"]), 6);
+            Assert.Equal(1.0 / 16, Convert.ToDouble(edi.Rows[35]["Value"]), 6);
             Assert.True(StreamsHelper.GetStreamConductivity(44) < StreamsHelper.GetStreamConductivity(32));
-            Assert.InRange(Convert.ToDouble(edi.Rows[19]["Value"]), 90, 100);
+            Assert.InRange(Convert.ToDouble(edi.Rows[25]["Value"]), 90, 100);
         }
 
         [Fact]

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.IO;
 using WinflowsCalcDLL.Data;
 using Xunit;
 
@@ -9,22 +10,38 @@ namespace WinflowsCalcDLL.Tests
     {
         private const double KwPerAtmM3s = 101.325;
 
-        private static DataTable Parameters(params (int id, double value)[] inputs)
+        private static readonly string TempFile = Path.Combine(Path.GetTempPath(), "winflows-calcs-" + Guid.NewGuid().ToString("N") + ".prd");
+
+        public CalcsHelperTests()
         {
-            DataTable table = new DataTable();
-            table.Columns.Add("ParamType", typeof(int));
-            table.Columns.Add("ParamID", typeof(int));
-            table.Columns.Add("Value", typeof(double));
-            foreach (var input in inputs)
-                table.Rows.Add(1, input.id, input.value);
-            for (int id = 1; id <= 20; id++)
-                table.Rows.Add(2, id, 0.0);
+            Environment.SetEnvironmentVariable(Connection.PathSetting, TempFile);
+        }
+
+        /// <summary>
+        /// A device's master-data rows copied into a copy of its project table column by column
+        /// (as the ERD dialogs and ERI do); a column missing from the master data throws.
+        /// </summary>
+        internal static DataTable FromMasterData(DataTable project, DataView master)
+        {
+            DataTable table = project.Clone();
+            foreach (DataRowView source in master)
+            {
+                DataRow row = table.NewRow();
+                foreach (DataColumn column in table.Columns)
+                    row[column.ColumnName] = source[column.ColumnName];
+                table.Rows.Add(row);
+            }
             return table;
+        }
+
+        private static void Set(DataTable table, int id, double value)
+        {
+            table.Select("ParamID = " + id)[0]["Value"] = value;
         }
 
         private static double Result(DataTable table, int id)
         {
-            return Convert.ToDouble(table.Select("ParamType = 2 AND ParamID = " + id)[0]["Value"]);
+            return Convert.ToDouble(table.Select("ParamID = " + id)[0]["Value"]);
         }
 
         private static void SetStream(int id, double flow, double pressure)
@@ -80,20 +97,31 @@ namespace WinflowsCalcDLL.Tests
         [Fact]
         public void WorkExchangerReturnsBrineEnergyLessLeakage()
         {
+            WinflowsData.Pump.Rows.Clear();
             SetStream(43, 0.01, 60);
             SetStream(6, 0.02, 62);
-            // LP feed at 2 atm, 5 % leakage, booster 80 %, motor 95 %, VFD 97 %
-            DataTable we = Parameters((2, 2), (3, 5), (5, 80), (6, 95), (7, 97));
+            // LP discharge at 2 atm, 5 % leakage, booster 80 %, motor 95 %, VFD 97 %
+            DataTable we = FromMasterData(WinflowsData.WorkExchanger, new DAL().GetWorkExchangerData());
+            Set(we, 2, 2);
+            Set(we, 3, 5);
+            Set(we, 5, 80);
+            Set(we, 6, 95);
+            Set(we, 7, 97);
             CalcsHelper.CalculateWorkExchanger(we);
 
-            double erdFlow = Result(we, 9);
+            double erdFlow = Result(we, 16);
             Assert.Equal(0.0095, erdFlow, 6);
             Assert.Equal(0.0105, Result(we, 8), 6);
             // energy out = energy in × (1 − leakage)
             Assert.Equal(0.95 * 0.01 * (60 - 2), erdFlow * (Result(we, 10) - 2), 6);
-            Assert.Equal(95, Result(we, 14), 3);
+            Assert.Equal(95, Result(we, 18), 3);
             Assert.Equal(2, Result(we, 12), 4);
-            Assert.Equal(0.0095 * 2 * KwPerAtmM3s / (0.8 * 0.95 * 0.97), Result(we, 13), 4);
+            double booster = 0.0095 * 2 * KwPerAtmM3s / (0.8 * 0.95 * 0.97);
+            Assert.Equal(booster, Result(we, 29), 4);
+            // the HP pump lifts only 0.0105 of the 0.02 m³/s from 2 to 62 atm: saving by hand
+            double saved = 0.0095 * 60 * KwPerAtmM3s - booster;
+            Assert.Equal(0.02 * 60 * KwPerAtmM3s, Result(we, 31), 3);
+            Assert.Equal(saved, Result(we, 33), 3);
         }
 
         [Fact]
@@ -102,12 +130,16 @@ namespace WinflowsCalcDLL.Tests
             Globals.TurboOnStage = 1;
             SetStream(43, 0.01, 60);
             SetStream(6, 0.02, 62);
-            DataTable turbo = Parameters((1, 80), (2, 80), (3, 1));
+            DataTable turbo = FromMasterData(WinflowsData.PressureExchanger, new DAL().GetPressureExchangerData());
+            Set(turbo, 1, 80);
+            Set(turbo, 2, 80);
+            Set(turbo, 3, 1);
             CalcsHelper.CalculateTurbo(turbo);
 
             double boost = Result(turbo, 4);
             // feed energy gained = 0.8 · 0.8 · brine energy given up
             Assert.Equal(0.64 * 0.01 * (60 - 1), boost * 0.02, 6);
+            Assert.Equal(64, Result(turbo, 19), 4);
             Assert.Equal(boost, Globals.TurboBoostPressure, 6);
             Assert.Equal(62 - boost, Result(turbo, 6), 4);
             Assert.Equal(0.8 * 0.01 * 59 * KwPerAtmM3s, Result(turbo, 5), 3);
@@ -116,15 +148,18 @@ namespace WinflowsCalcDLL.Tests
         [Fact]
         public void PeltonReturnsBrineEnergyAsShaftPower()
         {
+            WinflowsData.Pump.Rows.Clear();
             SetStream(8, 0.01, 60);
             SetStream(6, 0.02, 62);
-            DataTable pelton = Parameters((1, 90));
+            DataTable pelton = FromMasterData(WinflowsData.PeltonWheel, new DAL().GetPeltonWheelData());
+            Set(pelton, 1, 90);
             CalcsHelper.CalculatePelton(pelton);
 
             double recovered = 0.9 * 0.01 * 60 * KwPerAtmM3s;
             Assert.Equal(recovered, Result(pelton, 15), 2);
             Assert.Equal(0.02 * 62 * KwPerAtmM3s, Result(pelton, 16), 2);
             Assert.Equal(Result(pelton, 16) - Result(pelton, 15), Result(pelton, 17), 6);
+            Assert.Equal(Result(pelton, 11) - Result(pelton, 17), Result(pelton, 12), 6);
         }
     }
 }
