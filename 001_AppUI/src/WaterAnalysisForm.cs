@@ -570,20 +570,19 @@ namespace AppUI
                 dgrdWater.Columns["Mass"].Visible = false;
                 dgrdWater.Columns["mg/l"].SortMode = DataGridViewColumnSortMode.NotSortable;
                 dgrdWater.Columns["meq/l"].SortMode = DataGridViewColumnSortMode.NotSortable;
-                dgrdWater.Columns["ppm as CACO3"].SortMode = DataGridViewColumnSortMode.NotSortable;
+                dgrdWater.Columns["ppm as CaCO3"].SortMode = DataGridViewColumnSortMode.NotSortable;
                 dgrdWater.Columns["molal"].SortMode = DataGridViewColumnSortMode.NotSortable;
                 dgrdWater.Columns["molal"].Visible = false;
                 dgrdWater.ColumnHeadersDefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
                 dgrdWater.Columns["mg/l"].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
                 dgrdWater.Columns["meq/l"].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
-                dgrdWater.Columns["ppm as CACO3"].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
+                dgrdWater.Columns["ppm as CaCO3"].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
                 dgrdWater.Columns["molal"].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
                 dgrdWater.Columns["mg/l"].Width = 70;
-                // DataGridView column lookup by name ignores case, so "mEq/l" finds the "meq/l"
-                // column. DataRow lookups such as "ppm as CaCO3" resolve the same way against "ppm
-                // as CACO3".
-                dgrdWater.Columns["mEq/l"].Width = 72;
-                dgrdWater.Columns["ppm as CACO3"].Width = 72;
+                // Grid columns are looked up with the table's own spelling: Mono's lookup is
+                // case-sensitive. Cell and DataRow lookups ("ppm as CACO3") ignore case.
+                dgrdWater.Columns["meq/l"].Width = 72;
+                dgrdWater.Columns["ppm as CaCO3"].Width = 72;
                 dgrdWater.Columns["Ion"].Width = 150;
 
                 if (Globals.cmbLanguage == "Chinese")
@@ -650,7 +649,7 @@ namespace AppUI
             dgrdWater.Columns["mg/l"].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
             dgrdWater.Columns["mg/l"].DefaultCellStyle.Format = "0.00";
             dgrdWater.Columns["meq/l"].DefaultCellStyle.Format = "0.0000";
-            dgrdWater.Columns["ppm as CACO3"].DefaultCellStyle.Format = "0.00";
+            dgrdWater.Columns["ppm as CaCO3"].DefaultCellStyle.Format = "0.00";
         }
 
         /// <summary>
@@ -1174,25 +1173,9 @@ namespace AppUI
                 }
             }
 
-            // The Na and Cl values held in MasterData.IonLibraryMolal are added on top of the grid
-            // sums. Cl is taken as an absolute value so it adds to the anion side whatever its
-            // sign.
-            nacl_meq = Convert.ToSingle(MasterData.IonLibraryMolal.Rows.Find((int)IonLibrary.Na)["meq/l"]);
-            clmeq = Math.Abs(Convert.ToSingle(MasterData.IonLibraryMolal.Rows.Find((int)IonLibrary.Cl)["meq/l"]));
-
-            nacl_ppm = Convert.ToSingle(MasterData.IonLibraryMolal.Rows.Find((int)IonLibrary.Na)["ppm as CaCO3"]);
-            clppm = Math.Abs(Convert.ToSingle(MasterData.IonLibraryMolal.Rows.Find((int)IonLibrary.Cl)["ppm as CaCO3"]));
-
-            if (fmCAT >= 0)
-            {
-                fmCAT = fmCAT + nacl_meq;
-                fppmCAT = fppmCAT + nacl_ppm;
-            }
-            if (fmAN >= 0)
-            {
-                fmAN = fmAN + clmeq;
-                fppmAN = fppmAN + clppm;
-            }
+            // The sodium or chloride the balance adds (Utilities.UpdateIonMeqAndCaCO3Values) is
+            // written into the grid's own Na and Cl rows, so the grid sums above already hold it;
+            // adding the IonLibraryMolal Na/Cl species on top would count them twice.
 
             (dgrdWater.DataSource as DataTable).Select("Ion like 'Total Cations*'")[0]["mg/l"] = fpCAT.ToString("0.00");
             (dgrdWater.DataSource as DataTable).Select("Ion like 'Total Cations*'")[0]["meq/l"] = Math.Round(fmCAT, 4);
