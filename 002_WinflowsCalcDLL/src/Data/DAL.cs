@@ -127,6 +127,7 @@ namespace WinflowsCalcDLL.Data
                     BinaryFormatter sqlReader = new BinaryFormatter();
                     sqlReader.Serialize(sqlStream, myDS);
                     sqlStream.Close();
+                    iOperationSuccess = true;
 
                 }
                 else  /*To save new ionLib values for existing ion library*/
@@ -167,6 +168,7 @@ namespace WinflowsCalcDLL.Data
                     BinaryFormatter sqlReader = new BinaryFormatter();
                     sqlReader.Serialize(sqlStream, myDS);
                     sqlStream.Close();
+                    iOperationSuccess = true;
                   
                 }
             }
@@ -1071,8 +1073,13 @@ namespace WinflowsCalcDLL.Data
        /// <param name="oldFileName">the old library name</param>
         public void UpdateCustomLibName(string newFileName, string oldFileName)
         {
-
-           
+            DataSet myDS = GetPRDDataSet();
+            DataRow[] rows = myDS.Tables["CustomIonLibrary"].Select("Name = '" + EscapeFilterValue(oldFileName) + "'");
+            if (rows.Length == 0)
+                return;
+            rows[0]["Name"] = newFileName;
+            using (FileStream stream = new FileStream(Connection.GetPRDPath(), FileMode.Create, FileAccess.Write))
+                new BinaryFormatter().Serialize(stream, myDS);
         }
 
         /// <summary>

@@ -60,17 +60,19 @@ namespace WinflowsCalcDLL.Data
         public const int MST_SINGLE = 1;
 
         /// <summary>
-        /// Row ids past the 23 ion rows (1-9 cations, 10 cation total, 11-19 anions, 20-22
-        /// carbonate species, 23 anion total) of a composition grid.
+        /// Row ids of a composition grid (1-9 cations, 10 cation total, 11-19 anions, 20-22
+        /// carbonate species, 23 anion total) that the CSV export leaves out: the cation total,
+        /// and from the carbonate species on, which follow from alkalinity and pH. The import
+        /// reads back exactly the 18 ion lines this leaves.
         /// </summary>
         public enum Ions
         {
-            NaCl = 24
+            NaCl = 10
         }
 
         public enum Results
         {
-            Alkalinity = 25
+            Alkalinity = 20
         }
 
         /// <summary>
