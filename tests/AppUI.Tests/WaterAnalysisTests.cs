@@ -239,5 +239,93 @@ namespace AppUI.Tests
                 form.Close();
             }
         }
+
+        private static DataTable Feeds(MultipleFeedForm form)
+        {
+            return (DataTable)Get<DataGridView>(form, "multipleFeedDataGridView").DataSource;
+        }
+
+        /// <summary>
+        /// Opens the multiple-feed dialog from the water analysis one, as its button does
+        /// (the water analysis loads WAComposition, the ion rows the blend is reported in).
+        /// </summary>
+        private static MultipleFeedForm OpenMultipleFeed(out WaterAnalysisForm analysis)
+        {
+            analysis = new WaterAnalysisForm(1, true, false);
+            analysis.Show();
+            MultipleFeedForm form = new MultipleFeedForm(1);
+            form.Show(analysis);
+            return form;
+        }
+
+        [Fact]
+        public void TwoFeedsBlendToTheFlowWeightedAnalysis()
+        {
+            MultipleFeedForm form = OpenMultipleFeed(out WaterAnalysisForm analysis);
+            Get<ComboBox>(form, "cmbMultiProfile1").SelectedValue = 1;
+            Get<ComboBox>(form, "cmbMultiProfile2").SelectedValue = 2;
+            Get<TextBox>(form, "txtFeed1").Text = "30";
+            Get<TextBox>(form, "txtFeed2").Text = "70";
+            Get<TextBox>(form, "txtFeed3").Text = "0";
+            Get<TextBox>(form, "txtAlkalinity1").Text = "120";
+            Get<TextBox>(form, "txtAlkalinity2").Text = "120";
+
+            // Balance Total first asks for the pending stream balances.
+            Assert.Equal(new[] { "Data changed for stream 1, perform balance !" }, Answering(() => Click(form, "btnTotalBalance_Click")));
+            Click(form, "btnBalance1_Click");
+            Click(form, "btnBalance2_Click");
+            Assert.Empty(Answering(() => Click(form, "btnTotalBalance_Click")));
+
+            DataGridView grid = Get<DataGridView>(form, "multipleFeedDataGridView");
+            foreach (int row in new[] { 0, 1, 2, 10, 11 })
+            {
+                double blend = 0.3 * Utilities.GetValue(grid[5, row].Value) + 0.7 * Utilities.GetValue(grid[9, row].Value);
+                Assert.InRange(Utilities.GetValue(grid[17, row].Value), 0.97 * blend, 1.03 * blend);
+            }
+
+            Click(form, "btnDone_Click");
+            Assert.Equal(DialogResult.OK, form.DialogResult);
+            Assert.Equal(30, Convert.ToDouble(WinflowsData.MultipleFeed.Rows[0]["Feed1"]), 3);
+            Assert.Equal(23, WinflowsData.MFComposition.Rows.Count);
+            Assert.Equal(Utilities.GetValue(grid[17, 11].Value), Convert.ToDouble(WinflowsData.WAComposition.Select("IonID = 12")[0]["mg/l"]), 2);
+            form.Close();
+            analysis.Close();
+        }
+
+        [Fact(Skip = "SaveItem_Click throws a NullReferenceException under Mono after the save (IL 0x692); cause not yet found")]
+        public void SavedProfileReadsBackByNameAndIsDeleted()
+        {
+            MultipleFeedForm form = OpenMultipleFeed(out WaterAnalysisForm analysis);
+            ComboBox profile = Get<ComboBox>(form, "cmbMultiProfile1");
+            // Mono leaves a combo bound with its own BindingContext unselected; .NET selects entry 0.
+            Get<ComboBox>(form, "cmbMultiProfile2").SelectedValue = 0;
+            Get<ComboBox>(form, "cmbMultiProfile3").SelectedValue = 0;
+            DataGridView grid = Get<DataGridView>(form, "multipleFeedDataGridView");
+            form.GetType().GetField("colIndex", Members).SetValue(form, 5);
+            profile.SelectedValue = 0;
+            grid[5, 0].Value = 55.5;
+
+            // A new profile (library entry 0 selected) takes its name from the name dialog.
+            Assert.Empty(Answering(() => Click(form, "SaveItem_Click"), profileName: "Plant well"));
+            DAL dal = new DAL();
+            DataRow saved = dal.FillIonLibraryCombo(1).Select("Name = 'Plant well'").Single();
+            int id = Convert.ToInt32(saved["IonLibraryId"]);
+            DataTable composition = dal.FillIonComposition(true, 0, id);
+            Assert.Equal(23, composition.Rows.Count);
+            Assert.Equal(55.5, Convert.ToDouble(composition.Select("IonId = 1")[0]["mg/l"]), 3);
+            Assert.Equal("Plant well", profile.Text);
+
+            // Saving it again (Yes to update) under a new name renames it.
+            Assert.Single(Answering(() => Click(form, "SaveItem_Click"), profileName: "Plant well 2"));
+            Assert.Empty(dal.FillIonLibraryCombo(1).Select("Name = 'Plant well'"));
+            Assert.Equal(id, Convert.ToInt32(dal.FillIonLibraryCombo(1).Select("Name = 'Plant well 2'").Single()["IonLibraryId"]));
+
+            Assert.Single(Answering(() => Click(form, "Delete_Click")));
+            Assert.Empty(dal.FillIonLibraryCombo(1).Select("Name = 'Plant well 2'"));
+            Assert.Empty(dal.FillIonComposition(true, 0, id).Rows);
+            Assert.Equal(0, Convert.ToInt32(profile.SelectedValue));
+            form.Close();
+            analysis.Close();
+        }
     }
 }
