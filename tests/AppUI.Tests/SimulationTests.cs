@@ -1,0 +1,188 @@
+using System;
+using System.Collections;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using WinflowsCalcDLL;
+using WinflowsCalcDLL.Data;
+using Xunit;
+using Utilities = WinflowsCalcDLL.Utility.Utilities;
+
+namespace AppUI.Tests
+{
+    /// <summary>
+    /// Projects set up the way the program's forms write them (water analysis, flow rates, RO
+    /// array), calculated through the Simulator dialog, then read back from the streams, the
+    /// error list, the stream mixer and the antiscalant analyzer.
+    /// </summary>
+    public class SimulationTests
+    {
+        private const int RawFeed = 0, Product = 33, Concentrate = 34;
+
+        static SimulationTests()
+        {
+            Environment.SetEnvironmentVariable(Connection.PathSetting,
+                Path.Combine(Path.GetTempPath(), "winflows-sim-" + Guid.NewGuid().ToString("N") + ".prd"));
+        }
+
+        public enum Layout { SingleStage, TwoStage, TwoPass, ThreePassFeed, ThreePassInter }
+
+        /// <summary>
+        /// A brackish feed (NaCl with some bicarbonate, pH 7.5, 25 °C) in m³/h and bar, the product
+        /// flow stated, the recoveries per pass, and per pass a list of banks (vessels, elements).
+        /// </summary>
+        private static void NewProject(Layout layout, double productFlow, double[] recoveries, int[][] banks, string model = "AG-400")
+        {
+            WinflowsData.WinflowsDataBase.Clear();
+            FlowsheetData.ResetFlowSheet();
+            Globals.streams.Clear();
+            for (int i = 0; i < WinflowsData.streams.Length; i++)
+                WinflowsData.streams[i] = new StreamType(34);
+            UnitHelper.TempUnit = UnitHelper.UNIT_DEGC;
+            UnitHelper.PresUnit = UnitHelper.UNIT_BAR;
+            UnitHelper.FlowUnit = 14;
+            UnitHelper.FluxUnit = 2;
+            UnitHelper.PowerUnit = 1;
+            UnitHelper.VolumeUnit = 1;
+            WinflowsData.ProjectUnits.Rows.Add(new object[] { UnitHelper.TempUnit, UnitHelper.PresUnit, UnitHelper.FlowUnit, UnitHelper.FluxUnit, UnitHelper.PowerUnit, UnitHelper.VolumeUnit });
+            WinflowsData.FlowSheet.Rows.Add(new object[] { 1, false, false, false, false, false, false, false, false, false, false, false, false, false, false, false,
+                false, false, false, false, false, false, false, false, false, false, false, false, false, false, false, false });
+
+            FlowsheetData.isSingleStage = layout == Layout.SingleStage;
+            FlowsheetData.isTwoStage = layout == Layout.TwoStage;
+            FlowsheetData.isTwoPass = layout == Layout.TwoPass;
+            FlowsheetData.isThreePass = layout == Layout.ThreePassFeed;
+            FlowsheetData.isThreePassInter = layout == Layout.ThreePassInter;
+            FlowsheetData.isInterPump = layout == Layout.TwoStage;
+
+            SetFeed();
+
+            // As FlowRates.btnOK writes the row: product specified, flows in internal units.
+            WinflowsData.FlowSpecification.Rows.Add(new object[] { 0, 0, 0, 0, 0, false, 0, true, 75, 75, 75, 0, 100, 0, 100 });
+            DataRow spec = WinflowsData.FlowSpecification.Rows[0];
+            spec["Product"] = UnitHelper.ToIntFlow(productFlow, UnitHelper.FlowUnit);
+            spec["Flow Spec"] = 0;
+            for (int p = 0; p < 3; p++)
+                spec["Recovery" + (p + 1)] = p < recoveries.Length ? recoveries[p] : 75;
+            FlowsheetData.isFlowRatesOK = true;
+
+            // As ROElementData.VaildateAndSave writes the passes and their banks.
+            int elementID = Convert.ToInt32(MasterData.Elements.Select("strModel = '" + model + "'").Single()["nElementNumber"]);
+            for (int p = 0; p < 3; p++)
+            {
+                int numBanks = p < banks.Length ? banks[p].Length / 2 : 0;
+                WinflowsData.ROData.Rows.Add(new object[] { p + 1, p < recoveries.Length ? recoveries[p] : 75, p < 2, 0, 0, numBanks, 0, null, null, null, 0, "", p == 0 ? 25 : 0 });
+                for (int b = 0; b < numBanks; b++)
+                    WinflowsData.ROElementData.Rows.Add(p + 1, b + 1, banks[p][2 * b], banks[p][2 * b + 1], elementID, 0, 0, 0, 1.0, 1.0, 0, 0, 0, 0, 0, 0, null, null);
+            }
+            FlowsheetData.isArrayOK = true;
+        }
+
+        /// <summary>As WaterAnalysisForm.btnOK hands the analysis to Utilities.SetFeedStreamData.</summary>
+        private static void SetFeed()
+        {
+            // mol/kg: 1500 mg/l NaCl-ish with 120 mg/l HCO3 balanced by sodium, pH 7.5.
+            double hco3 = 0.00197, na = 0.0257 + hco3, cl = 0.0257, h = Math.Pow(10, -7.5);
+            double[] molal = new double[35];
+            molal[1] = h; molal[4] = na; molal[12] = 1e-14 / h; molal[15] = cl;
+            molal[32] = hco3; molal[33] = hco3 * h / 4.47e-7; molal[34] = hco3 * 4.68e-11 / h;
+            foreach (DataRow r in MasterData.IonLibraryMolal.Rows)
+            {
+                int id = Convert.ToInt32(r["IonID"]);
+                double m = id < 35 ? molal[id] : 0;
+                r["molal"] = m;
+                r["BaseMolal"] = m;
+                r["BaseMg/l"] = m * Convert.ToDouble(r["Mass"]) * 1000;
+            }
+
+            DataTable water = new DataTable();
+            foreach (string c in new[] { "IonID", "Ion", "Polarity", "Charge", "Mass", "mg/l", "meq/l", "ppm as CACO3", "molal" })
+                water.Columns.Add(c);
+            water.Rows.Add(4, "Sodium", "+", 1, 22.99, na * 22990, na * 1000, na * 50043, na);
+            water.Rows.Add(15, "Chloride", "-", -1, 35.453, cl * 35453, cl * 1000, cl * 50043, cl);
+            water.Rows.Add(32, "Bicarbonate", "-", -1, 61.017, hco3 * 61017, hco3 * 1000, hco3 * 50043, hco3);
+
+            Globals.Temperature = Globals.FeedTemp = Globals.RO1Temp = 25;
+            // alkalinity, TDS, pH, temperature, turbidity, SDI, fouling, flux, recovery, salt passage, 0, 0, 0
+            ArrayList al = new ArrayList { "98", "1600", "7.5", "25", "0", "3", "0", "0", "0", "0", "0", "0", "0" };
+            double[] pnmolal = { hco3, molal[33], molal[34] };
+            Assert.True(Utilities.SetFeedStreamData(al, 1, water, 0, pnmolal));
+            FlowsheetData.isFeedOK = true;
+        }
+
+        /// <summary>Captions of the message boxes the last run showed (answered with OK, as a user would).</summary>
+        private static readonly System.Collections.Generic.List<string> Messages = new System.Collections.Generic.List<string>();
+
+        private static DialogResult RunSimulator()
+        {
+            Messages.Clear();
+            using (Simulator simulator = new Simulator())
+            using (Timer answer = new Timer { Interval = 200 })
+            {
+                // The library reports a design it cannot solve in a message box on the worker's
+                // thread; it is answered so the run ends instead of waiting.
+                answer.Tick += (s, e) =>
+                {
+                    foreach (Form open in Application.OpenForms.Cast<Form>().ToArray())
+                    {
+                        if (open != simulator && open.GetType().Name.Contains("MessageBox"))
+                        {
+                            Messages.Add(open.Text);
+                            open.BeginInvoke(new Action(open.Close));
+                        }
+                    }
+                };
+                answer.Start();
+                DialogResult result = simulator.ShowDialog();
+                Assert.Null(simulator.CalculationError);
+                return result;
+            }
+        }
+
+        private static double Flow(int stream) { return StreamsHelper.GetStreamFlow(stream); }
+
+        private static double Salt(int stream) { return Flow(stream) * StreamsHelper.GetStreamTDS(stream); }
+
+        [Theory]
+        [InlineData(Layout.SingleStage, new double[] { 75 }, new[] { 2, 6, 1, 6 }, null, null)]
+        [InlineData(Layout.TwoStage, new double[] { 50, 50 }, new[] { 2, 6 }, new[] { 1, 6 }, null)]
+        [InlineData(Layout.TwoPass, new double[] { 75, 85 }, new[] { 2, 6, 1, 6 }, new[] { 2, 6 }, null)]
+        [InlineData(Layout.ThreePassFeed, new double[] { 75, 85, 85 }, new[] { 2, 6, 1, 6 }, new[] { 2, 6 }, new[] { 1, 6 })]
+        [InlineData(Layout.ThreePassInter, new double[] { 75, 85, 85 }, new[] { 2, 6, 1, 6 }, new[] { 2, 6 }, new[] { 1, 6 })]
+        public void LayoutCalculatesToTheStatedProductWithTheMassBalanceClosed(Layout layout, double[] recoveries, int[] pass1, int[] pass2, int[] pass3)
+        {
+            int[][] banks = new[] { pass1, pass2, pass3 }.Where(b => b != null).ToArray();
+            NewProject(layout, 10, recoveries, banks);
+
+            Assert.Equal(DialogResult.OK, RunSimulator());
+
+            double feed = Flow(RawFeed), product = Flow(Product), conc = Flow(Concentrate);
+            Assert.Equal(10, UnitHelper.ToExtFlow(product, UnitHelper.FlowUnit), 1);
+            Assert.Equal(feed, product + conc, 2);
+            Assert.InRange(Math.Abs(Salt(RawFeed) - Salt(Product) - Salt(Concentrate)), 0, 0.02 * Salt(RawFeed));
+            Assert.InRange(StreamsHelper.GetStreamTDS(Product), 0, 0.05 * StreamsHelper.GetStreamTDS(RawFeed));
+            Assert.Empty(Messages);
+            Assert.False(Globals.boolBadCalc);
+        }
+
+        [Fact]
+        public void ADesignOverTheArrayLimitsIsListedInTheErrorForm()
+        {
+            // 40 m³/h from a single vessel of two elements: the pressure drop eats the feed pressure.
+            NewProject(Layout.SingleStage, 40, new double[] { 75 }, new[] { new[] { 1, 2 } });
+            RunSimulator();
+
+            Assert.True(Globals.boolBadCalc);
+            Assert.NotEmpty(Messages);
+            using (CalcErrors form = new CalcErrors())
+            {
+                form.Show();
+                DataGridView grid = form.Controls.OfType<DataGridView>().Single();
+                Assert.NotEmpty(grid.Rows.Cast<DataGridViewRow>());
+                Assert.False(string.IsNullOrEmpty(form.Controls.OfType<TextBox>().Single().Text));
+            }
+            Assert.Equal(WinflowsCalcDLL.CalcErrors.DisplayList(false).Rows.Count, CalcErrors.DisplayList(false).Rows.Count);
+        }
+    }
+}
