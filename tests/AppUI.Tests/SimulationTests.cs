@@ -167,14 +167,14 @@ namespace AppUI.Tests
         }
 
         [Fact]
-        public void ADesignOverTheArrayLimitsIsListedInTheErrorForm()
+        public void ADesignOverTheElementLimitsIsListedInTheErrorForm()
         {
-            // 40 m³/h from a single vessel of two elements: the pressure drop eats the feed pressure.
-            NewProject(Layout.SingleStage, 40, new double[] { 75 }, new[] { new[] { 1, 2 } });
+            // 20 m³/h from one vessel of two elements is far over the flux and recovery limits;
+            // the Explorer runs the design checks before it offers the list.
+            NewProject(Layout.SingleStage, 20, new double[] { 75 }, new[] { new[] { 1, 2 } });
             RunSimulator();
 
-            Assert.True(Globals.boolBadCalc);
-            Assert.NotEmpty(Messages);
+            Assert.False(ErrorHelper.VerifyProcess());
             using (CalcErrors form = new CalcErrors())
             {
                 form.Show();
