@@ -184,5 +184,49 @@ namespace AppUI.Tests
             }
             Assert.Equal(WinflowsCalcDLL.CalcErrors.DisplayList(false).Rows.Count, CalcErrors.DisplayList(false).Rows.Count);
         }
+
+        [Fact]
+        public void TwoMixedStreamsGiveTheFlowWeightedBlend()
+        {
+            NewProject(Layout.SingleStage, 10, new double[] { 75 }, new[] { new[] { 2, 6, 1, 6 } });
+            RunSimulator();
+            // A raw-water blend offered as RO1's upstream permeate.
+            WinflowsData.ROData.Rows.Find(1)["SplitFlow"] = 1;
+            StreamsHelper.CopyStream(RawFeed, MixStreams.UpstreamPermRO1);
+            WinflowsData.streams[MixStreams.UpstreamPermRO1].Flow = WinflowsData.streams[Product].Flow / 4;
+
+            using (MixStreams form = new MixStreams())
+            {
+                form.Show();
+                CheckedListBox list = form.Controls.OfType<CheckedListBox>().Single();
+                for (int i = 0; i < list.Items.Count; i++)
+                    list.SetItemChecked(i, true);
+                form.Controls.OfType<Button>().First(b => b.Text == "OK").PerformClick();
+            }
+
+            Assert.Equal(2, WinflowsData.MixStreams.Rows.Count);
+            double q1 = Flow(Product), q2 = Flow(MixStreams.UpstreamPermRO1);
+            Assert.Equal(q1 + q2, Flow(MixStreams.MixedProduct), 1);
+            double blend = (Salt(Product) + Salt(MixStreams.UpstreamPermRO1)) / (q1 + q2);
+            Assert.InRange(StreamsHelper.GetStreamTDS(MixStreams.MixedProduct), 0.97 * blend, 1.03 * blend);
+        }
+
+        [Fact]
+        public void AntiscalantDoseForTheFeed()
+        {
+            NewProject(Layout.SingleStage, 10, new double[] { 75 }, new[] { new[] { 2, 6, 1, 6 } });
+            FlowsheetData.isArgoAnalyzer = true;
+            RunSimulator();
+
+            ArgoAnalyzer analyzer = new ArgoAnalyzer(1, false, false, (int)ArgoAnalyzer.FormType.ArgoAnalyzer);
+            analyzer.AcceptChanges(true);
+
+            DataRow row = WinflowsData.Argo.Rows.Find(1);
+            double ppm = double.Parse(analyzer.DosePPMFeed), kgPerDay = double.Parse(analyzer.DoseKgPerDay);
+            Assert.True(ppm > 0);
+            Assert.Equal(ppm, Convert.ToDouble(row["DosedPPM"]), 2);
+            // kg/day = ppm × feed m³/h × 24 h / 1000
+            Assert.Equal(ppm * UnitHelper.ToExtFlow(Flow(3), 14) * 24 / 1000, kgPerDay, 1);
+        }
     }
 }
