@@ -161,7 +161,7 @@ namespace AppUI
                             // ByPassPerm is passed by reference and may be updated by the call.
                             // The returned value replaces the raw second-pass permeate on the
                             // label.
-                            f4 = Calculation.UpdatePermeateUpStreamFlows(arrCalculatedValue[23], 2, ref ByPassPerm);
+                            f4 = Calculation.UpdatePermeateUpStreamFlows(arrCalculatedValue[23], 2, out ByPassPerm);
                             lblRO2PermFlow.Text = UnitHelper.ToExtFlow(f4, UnitHelper.FlowUnit).ToString(strDecimalPlace) + " " + flowUnit;
                         }
 
@@ -172,7 +172,7 @@ namespace AppUI
                             f1 = f1 + arrCalculatedValue[17];
                             lblRO2FeedFlow.Text = UnitHelper.ToExtFlow(f1, UnitHelper.FlowUnit).ToString(strDecimalPlace) + " " + flowUnit;
 
-                            f4 = Calculation.UpdatePermeateUpStreamFlows(arrCalculatedValue[23], 2, ref ByPassPerm);
+                            f4 = Calculation.UpdatePermeateUpStreamFlows(arrCalculatedValue[23], 2, out ByPassPerm);
                             lblRO2PermFlow.Text = UnitHelper.ToExtFlow(f4, UnitHelper.FlowUnit).ToString(strDecimalPlace) + " " + flowUnit;
                         }
 
@@ -180,7 +180,7 @@ namespace AppUI
                             Utilities.GetValue(WinflowsData.FlowSpecification.Rows[0]["Recycle2"]) == 0)
                         {
                             lblRO2FeedFlow.Text = UnitHelper.ToExtFlow(f1, UnitHelper.FlowUnit).ToString(strDecimalPlace) + " " + flowUnit; ;
-                            f4 = Calculation.UpdatePermeateUpStreamFlows(arrCalculatedValue[23], 2, ref ByPassPerm);
+                            f4 = Calculation.UpdatePermeateUpStreamFlows(arrCalculatedValue[23], 2, out ByPassPerm);
                             lblRO2PermFlow.Text = UnitHelper.ToExtFlow(f4, UnitHelper.FlowUnit).ToString(strDecimalPlace) + " " + flowUnit;
                         }
 
@@ -190,7 +190,7 @@ namespace AppUI
                             lblRO2FeedFlow.Visible = true;
                             f1 = f1 + arrCalculatedValue[17];
                             lblRO2FeedFlow.Text = UnitHelper.ToExtFlow(f1, UnitHelper.FlowUnit).ToString(strDecimalPlace) + " " + flowUnit;
-                            f4 = Calculation.UpdatePermeateUpStreamFlows(arrCalculatedValue[23], 2, ref ByPassPerm);
+                            f4 = Calculation.UpdatePermeateUpStreamFlows(arrCalculatedValue[23], 2, out ByPassPerm);
                             lblRO2PermFlow.Text = UnitHelper.ToExtFlow(f4, UnitHelper.FlowUnit).ToString(strDecimalPlace) + " " + flowUnit;
                         }
                     }
@@ -211,7 +211,7 @@ namespace AppUI
                             Utilities.GetValue(WinflowsData.FlowSpecification.Rows[0]["Recycle2"]) == 0)
                         {
                             lblRO2FeedFlow.Text = UnitHelper.ToExtFlow(f1, UnitHelper.FlowUnit).ToString(strDecimalPlace) + " " + flowUnit;
-                            float perm = Calculation.UpdatePermeateUpStreamFlows(arrCalculatedValue[23], 2, ref ByPassPerm);
+                            float perm = Calculation.UpdatePermeateUpStreamFlows(arrCalculatedValue[23], 2, out ByPassPerm);
                             lblRO2PermFlow.Text = UnitHelper.ToExtFlow(perm, UnitHelper.FlowUnit).ToString(strDecimalPlace) + " " + flowUnit;
                         }
 

@@ -215,7 +215,7 @@ namespace AppUI
                             // UpdatePermeateUpStreamFlows rather than FMData[19] directly.
                             // ByPassPerm is passed by ref, so any value it holds from earlier
                             // steps in this method flows into the call.
-                            SecondRoFeed = Calculation.UpdatePermeateUpStreamFlows(FMData[19], 2, ref ByPassPerm);
+                            SecondRoFeed = Calculation.UpdatePermeateUpStreamFlows(FMData[19], 2, out ByPassPerm);
                             lblRO2PermFlow.Text = UnitHelper.ToExtFlow(SecondRoFeed, UnitHelper.FlowUnit).ToString(formatStr) + " " + UnitName;
                         }
 
@@ -225,7 +225,7 @@ namespace AppUI
                             lblRO2FeedFlow.Visible = true;
                             SecondRoFeed += FMData[17];
                             lblRO2FeedFlow.Text = UnitHelper.ToExtFlow(SecondRoFeed, UnitHelper.FlowUnit).ToString(formatStr) + " " + UnitName;
-                            float newperm = Calculation.UpdatePermeateUpStreamFlows(FMData[19], 2, ref ByPassPerm);
+                            float newperm = Calculation.UpdatePermeateUpStreamFlows(FMData[19], 2, out ByPassPerm);
                             lblRO2PermFlow.Text = UnitHelper.ToExtFlow(newperm, UnitHelper.FlowUnit).ToString(formatStr) + " " + UnitName;
                             SecondRoFeed = newperm;
                         }
@@ -235,7 +235,7 @@ namespace AppUI
                             lblRO2FeedFlow.Visible = false;
                             lblRO2FeedFlow.Text = UnitHelper.ToExtFlow(SecondRoFeed, UnitHelper.FlowUnit).ToString(formatStr) + " " + UnitName;
                             SecondRoFeed = FMData[19];
-                            SecondRoFeed = Calculation.UpdatePermeateUpStreamFlows(SecondRoFeed, 2, ref ByPassPerm);
+                            SecondRoFeed = Calculation.UpdatePermeateUpStreamFlows(SecondRoFeed, 2, out ByPassPerm);
                             lblRO2PermFlow.Text = UnitHelper.ToExtFlow(SecondRoFeed, UnitHelper.FlowUnit).ToString(formatStr) + " " + UnitName;
                         }
 
@@ -246,7 +246,7 @@ namespace AppUI
                             lblRO2FeedFlow.Text = UnitHelper.ToExtFlow(SecondRoFeed, UnitHelper.FlowUnit).ToString(formatStr) + " " + UnitName;
                             SecondRoFeed -= FMData[17];
                             SecondRoFeed -= FMData[35];
-                            SecondRoFeed = Calculation.UpdatePermeateUpStreamFlows(SecondRoFeed, 2, ref ByPassPerm);
+                            SecondRoFeed = Calculation.UpdatePermeateUpStreamFlows(SecondRoFeed, 2, out ByPassPerm);
                             lblRO2PermFlow.Text = UnitHelper.ToExtFlow(SecondRoFeed, UnitHelper.FlowUnit).ToString(formatStr) + " " + UnitName;
                         }
                         //Recycle-4, Recycle-5

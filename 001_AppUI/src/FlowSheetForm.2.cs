@@ -11,7 +11,7 @@ namespace AppUI {
 
         [STAThread()]
         private static void Main() {
-            Application.Run(new FlowSheetForm());
+            Application.Run(new MDIParentForm());
         }
 
         private void OnDataChange() {
