@@ -271,6 +271,15 @@ namespace AppUI
             MainPanel.Refresh();
         }
 
+        /// <summary>
+        /// The UF panel is shared by every flowsheet (static); it leaves the closed form so it is
+        /// not disposed with it.
+        /// </summary>
+        private void FlowSheetForm_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            tabPage1.Controls.Remove(pnlUF);
+        }
+
         private void btnUF_Click(object sender, EventArgs e)
         {
             OpenUFInputs();

@@ -436,7 +436,7 @@ namespace AppUI
             optionsToolStripMenuItem.Text = "Options";
             optionsToolStripMenuItem.Visible = false;
 
-            // Language (the main window has a matching "Language 语言" menu).
+            // Language
             toolStripMenuEnglish.Name = "toolStripMenuEnglish";
             toolStripMenuEnglish.Text = "English";
             toolStripMenuEnglish.Checked = Globals.cmbLanguage != "Chinese";
@@ -447,7 +447,6 @@ namespace AppUI
             toolStripMenuChinese.Click += new EventHandler(toolStripMenuChinese_Click);
             toolStripLanguage.Name = "toolStripLanguage";
             toolStripLanguage.Text = "Language 语言";
-            toolStripLanguage.MergeAction = MergeAction.MatchOnly;
             toolStripLanguage.DropDownItems.AddRange(new ToolStripItem[] { toolStripMenuEnglish, toolStripMenuChinese });
 
             menuStrip1.Name = "menuStrip1";
@@ -552,32 +551,33 @@ namespace AppUI
             imgLstRO.Images.Add(Properties.Resources.roUpnew1);
             imgLstRO.Images.Add(Properties.Resources.rodownnew1);
 
-            UnitButton(btnWaterAnalysis, "btnWaterAnalysis", 10, 216, 66, 40, "Water\nanalysis", null, btnWaterAnalysis_Click);
-            UnitButton(btnUF, "btnUF", 90, 218, 36, 36, "UF", null, btnUF_Click);
-            UnitButton(btnFeed, "btnFeed", 132, 216, 40, 40, "Feed", null, btnFeed_Click);
-            UnitButton(btnFeedPreDose, "btnFeedPreDose", 184, 150, 28, 28, "D", Properties.Resources.scaler, btnFeedPreDose_Click);
-            UnitButton(btnArgoAnalyzer, "btnArgoAnalyzer", 214, 150, 28, 28, "AS", null, btnArgoAnalyzer_Click);
+            UnitButton(btnWaterAnalysis, "btnWaterAnalysis", 10, 235, 66, 40, "Water\nanalysis", null, btnWaterAnalysis_Click);
+            UnitButton(btnUF, "btnUF", 90, 237, 36, 36, "UF", null, btnUF_Click);
+            UnitButton(btnFeed, "btnFeed", 132, 235, 40, 40, "Feed", null, btnFeed_Click);
+            UnitButton(btnFeedPreDose, "btnFeedPreDose", 184, 170, 28, 28, "D", Properties.Resources.scaler, btnFeedPreDose_Click);
+            UnitButton(btnArgoAnalyzer, "btnArgoAnalyzer", 214, 170, 28, 28, "AS", null, btnArgoAnalyzer_Click);
             UnitButton(btnArgoConc, "btnArgoConc", 214, 330, 28, 28, "AS", null, btnArgoAnalyzer_Click);
-            UnitButton(btnFeedStripper, "btnFeedStripper", 226, 186, 26, 40, "S", Properties.Resources.co2stripper1, btnFeedStripper_Click);
-            UnitButton(btnFeedAfterDose, "btnFeedAfterDose", 255, 150, 28, 28, "D", Properties.Resources.scaler, btnFeedPreDose_Click);
-            UnitButton(btnCF, "btnCF", 274, 224, 28, 24, "CF", null, btnCF_Click);
-            UnitButton(btnPump, "btnPump", 315, 218, 36, 36, "P", btnPump_Image, btnPump_Click);
-            UnitButton(btnRO1, "btnRO1", 372, 220, 64, 32, "RO 1", Properties.Resources.roUpnew1, btnRO1_Click);
+            UnitButton(btnFeedStripper, "btnFeedStripper", 226, 206, 26, 40, "S", Properties.Resources.co2stripper1, btnFeedStripper_Click);
+            UnitButton(btnFeedAfterDose, "btnFeedAfterDose", 255, 170, 28, 28, "D", Properties.Resources.scaler, btnFeedPreDose_Click);
+            UnitButton(btnCF, "btnCF", 274, 243, 28, 24, "CF", null, btnCF_Click);
+            UnitButton(btnPump, "btnPump", 315, 237, 36, 36, "P", btnPump_Image, btnPump_Click);
+            UnitButton(btnRO1, "btnRO1", 372, 240, 64, 30, "RO 1", Properties.Resources.roUpnew1, btnRO1_Click);
             UnitButton(btnInterPassStripper, "btnInterPassStripper", 500, 140, 26, 40, "S", Properties.Resources.co2stripper1, btnFeedStripper_Click);
-            UnitButton(btnInterpassDosing, "btnInterpassDosing", 528, 150, 28, 28, "D", Properties.Resources.scaler, btnFeedPreDose_Click);
-            UnitButton(btnInterpassPump, "btnInterpassPump", 553, 218, 36, 36, "P", btnPump_Image, btnPump_Click);
-            UnitButton(btnRO2, "btnRO2", 632, 220, 64, 32, "RO 2", Properties.Resources.roUpnew1, btnRO1_Click);
+            UnitButton(btnInterpassDosing, "btnInterpassDosing", 528, 170, 28, 28, "D", Properties.Resources.scaler, btnFeedPreDose_Click);
+            UnitButton(btnInterpassPump, "btnInterpassPump", 553, 237, 36, 36, "P", btnPump_Image, btnPump_Click);
+            UnitButton(btnRO2, "btnRO2", 632, 240, 64, 30, "RO 2", Properties.Resources.roUpnew1, btnRO1_Click);
             UnitButton(btnPreProductStripper, "btnPreProductStripper", 602, 140, 26, 40, "S", Properties.Resources.co2stripper1, btnFeedStripper_Click);
-            UnitButton(btnPreProductDosing, "btnPreProductDosing", 740, 150, 28, 28, "D", btnPreProductDosing_Image ?? Properties.Resources.scaler, btnFeedPreDose_Click);
-            UnitButton(btnProductPump, "btnProductPump", 764, 218, 36, 36, "P", btnProductPump_Image, btnPump_Click);
-            UnitButton(btnRO3, "btnRO3", 840, 220, 64, 32, "RO 3", Properties.Resources.roUpnew1, btnRO1_Click);
+            UnitButton(btnPreProductDosing, "btnPreProductDosing", 740, 170, 28, 28, "D", btnPreProductDosing_Image ?? Properties.Resources.scaler, btnFeedPreDose_Click);
+            UnitButton(btnProductPump, "btnProductPump", 764, 237, 36, 36, "P", btnProductPump_Image, btnPump_Click);
+            UnitButton(btnRO3, "btnRO3", 840, 240, 64, 30, "RO 3", Properties.Resources.roUpnew1, btnRO1_Click);
             UnitButton(btnProduct1Dose, "btnProduct1Dose", 500, 40, 28, 28, "D", btnProduct1Dose_Image ?? Properties.Resources.scaler, btnFeedPreDose_Click);
             UnitButton(btnProductDose, "btnProductDose", 540, 40, 28, 28, "D", btnProductDose_Image ?? Properties.Resources.scaler, btnFeedPreDose_Click);
             UnitButton(btnProductStripper, "btnProductStripper", 484, 105, 26, 40, "S", Properties.Resources.co2stripper1, btnProductStripper_Click);
             UnitButton(btnEDI, "btnEDI", 446, 110, 40, 36, "EDI", null, btnEDI_Click);
-            UnitButton(btnERI, "btnERI", 320, 300, 36, 36, "ERD", null, btnERI_Click);
-            UnitButton(btnTurbo, "btnTurbo", 320, 300, 36, 36, "TC", null, btnTurbo_Click);
-            UnitButton(btnPelton, "btnPelton", 320, 300, 36, 36, "PW", null, btnPelton_Click);
+            UnitButton(btnERI, "btnERI", 320, 320, 36, 36, "ERD", null, btnERI_Click);
+            UnitButton(btnTurbo, "btnTurbo", 320, 320, 36, 36, "TC", null, btnTurbo_Click);
+            UnitButton(btnPelton, "btnPelton", 320, 320, 36, 36, "PW", null, btnPelton_Click);
+            btnUF.Visible = false;
             btnRO1.MouseDown += new MouseEventHandler(btnRO1_MouseDown);
             btnRO1.MouseUp += new MouseEventHandler(btnRO1_MouseUp);
             btnRO2.MouseDown += new MouseEventHandler(btnRO1_MouseDown);
@@ -596,7 +596,7 @@ namespace AppUI
             }
 
             // Flow text boxes; Enter commits a value (txtFeedByPass_KeyPress serves them all).
-            FlowBox(txtFeedFlow, "txtFeedFlow", 110, 262, 70, false);
+            FlowBox(txtFeedFlow, "txtFeedFlow", 110, 282, 70, false);
             txtFeedFlow.Leave += new EventHandler(textBox3_Leave);
             FlowBox(txtFeedByPass, "txtFeedByPass", 75, 110, 60, false);
             txtFeedByPass.Leave += new EventHandler(txtFeedByPass_Leave);
@@ -605,15 +605,15 @@ namespace AppUI
             txtProduct.Leave += new EventHandler(txtProduct_Leave);
             FlowBox(txtConcentrate, "txtConcentrate", 626, 375, 70, false);
             txtConcentrate.Leave += new EventHandler(txtConcentrate_Leave);
-            FlowBox(txtRecovery1, "txtRecovery1", 441, 200, 45, false);
+            FlowBox(txtRecovery1, "txtRecovery1", 441, 220, 45, false);
             txtRecovery1.Leave += new EventHandler(txtRecovery1_Leave);
-            FlowBox(txtRecovery2, "txtRecovery2", 701, 200, 45, false);
+            FlowBox(txtRecovery2, "txtRecovery2", 701, 220, 45, false);
             txtRecovery2.Leave += new EventHandler(txtRecovery2_Leave);
-            FlowBox(txtRecovery3, "txtRecovery3", 909, 200, 45, false);
+            FlowBox(txtRecovery3, "txtRecovery3", 909, 220, 45, false);
             txtRecovery3.Leave += new EventHandler(txtRecovery3_Leave);
-            FlowBox(txtArrRecovery1, "txtArrRecovery1", 441, 272, 45, true);
-            FlowBox(txtArrRecovery2, "txtArrRecovery2", 701, 272, 45, true);
-            FlowBox(txtArrRecovery3, "txtArrRecovery3", 909, 272, 45, true);
+            FlowBox(txtArrRecovery1, "txtArrRecovery1", 441, 292, 45, true);
+            FlowBox(txtArrRecovery2, "txtArrRecovery2", 701, 292, 45, true);
+            FlowBox(txtArrRecovery3, "txtArrRecovery3", 909, 292, 45, true);
             FlowBox(txtSysRecovery, "txtSysRecovery", 626, 250, 70, true);
             txtSysRecovery.Visible = false;
             nudSysRecovery.Name = "nudSysRecovery";
@@ -623,22 +623,22 @@ namespace AppUI
             nudSysRecovery.ValueChanged += new EventHandler(numericUpDown1_ValueChanged);
 
             // Unit labels carry a Tag: UpdateFlowRates writes the flow unit into them.
-            UnitLabel(label7, "label7", 185, 265, "");
+            UnitLabel(label7, "label7", 185, 285, "");
             label7.Tag = "flow";
             UnitLabel(label13, "label13", 95, 95, "Bypass");
             UnitLabel(label6, "label6", 701, 133, "");
             label6.Tag = "flow";
             UnitLabel(label5, "label5", 701, 378, "");
             label5.Tag = "flow";
-            UnitLabel(lblRecovery1, "lblRecovery1", 438, 186, "Recovery");
-            UnitLabel(lblRecovery2, "lblRecovery2", 698, 186, "Recovery");
-            UnitLabel(lblRecovery3, "lblRecovery3", 906, 186, "Recovery");
-            UnitLabel(lblArrRecovery1, "lblArrRecovery1", 438, 257, "Array recovery");
-            UnitLabel(lblArrRecovery2, "lblArrRecovery2", 698, 257, "Array recovery");
-            UnitLabel(lblArrRecovery3, "lblArrRecovery3", 906, 257, "Array recovery");
-            UnitLabel(label2, "label2", 488, 275, "%");
-            UnitLabel(label3, "label3", 748, 275, "%");
-            UnitLabel(label4, "label4", 956, 275, "%");
+            UnitLabel(lblRecovery1, "lblRecovery1", 438, 206, "Recovery");
+            UnitLabel(lblRecovery2, "lblRecovery2", 698, 206, "Recovery");
+            UnitLabel(lblRecovery3, "lblRecovery3", 906, 206, "Recovery");
+            UnitLabel(lblArrRecovery1, "lblArrRecovery1", 438, 277, "Array recovery");
+            UnitLabel(lblArrRecovery2, "lblArrRecovery2", 698, 277, "Array recovery");
+            UnitLabel(lblArrRecovery3, "lblArrRecovery3", 906, 277, "Array recovery");
+            UnitLabel(label2, "label2", 488, 295, "%");
+            UnitLabel(label3, "label3", 748, 295, "%");
+            UnitLabel(label4, "label4", 956, 295, "%");
             UnitLabel(lblSysRecovery, "lblSysRecovery", 626, 220, "System recovery");
             lblSysRecovery.Visible = false;
             UnitLabel(lblRecycle1Flow, "lblRecycle1Flow", 266, 362, "");
@@ -646,11 +646,11 @@ namespace AppUI
             UnitLabel(lblRecycle3Flow, "lblRecycle3Flow", 543, 340, "");
             UnitLabel(lblRecycle4Flow, "lblRecycle4Flow", 754, 300, "");
             UnitLabel(lblRecycle5Flow, "lblRecycle5Flow", 754, 350, "");
-            UnitLabel(lblRO1FeedFlow, "lblRO1FeedFlow", 315, 260, "");
+            UnitLabel(lblRO1FeedFlow, "lblRO1FeedFlow", 315, 280, "");
             UnitLabel(lblRO1PermFlow, "lblRO1PermFlow", 406, 200, "");
-            UnitLabel(lblRO2FeedFlow, "lblRO2FeedFlow", 553, 260, "");
+            UnitLabel(lblRO2FeedFlow, "lblRO2FeedFlow", 553, 280, "");
             UnitLabel(lblRO2PermFlow, "lblRO2PermFlow", 678, 200, "");
-            UnitLabel(lblRO3FeedFlow, "lblRO3FeedFlow", 764, 260, "");
+            UnitLabel(lblRO3FeedFlow, "lblRO3FeedFlow", 764, 280, "");
             UnitLabel(lblRO3PermFlow, "lblRO3PermFlow", 882, 200, "");
             UnitLabel(lblRO1ActualPerm, "lblRO1ActualPerm", 406, 186, "");
             UnitLabel(lblRO2ActualPerm, "lblRO2ActualPerm", 678, 186, "");
@@ -751,6 +751,8 @@ namespace AppUI
             // Tabs: UF pretreatment (the shared UF panel) and the flowsheet diagram.
             tabPage1.Name = "tabPage1";
             tabPage1.Text = "UF pretreatment";
+            if (pnlUF.IsDisposed)
+                pnlUF = new Panel();
             pnlUF.Dock = DockStyle.Fill;
             tabPage1.Controls.Add(pnlUF);
             tabPage2.Name = "tabPage2";
@@ -779,8 +781,10 @@ namespace AppUI
             MainMenuStrip = menuStrip1;
             Name = "FlowSheetForm";
             Text = "Untitled";
+            WindowState = FormWindowState.Maximized;
             Load += new EventHandler(FlowsheetForm_Load);
             FormClosing += new FormClosingEventHandler(FlowSheetForm_FormClosing);
+            FormClosed += new FormClosedEventHandler(FlowSheetForm_FormClosed);
             Paint += new PaintEventHandler(FlowSheetForm_Paint);
             Resize += new EventHandler(FlowSheetForm_Resize);
             ResizeEnd += new EventHandler(FlowSheetForm_ResizeEnd);

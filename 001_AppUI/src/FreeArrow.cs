@@ -32,7 +32,7 @@ namespace AppUI
         {
         }
 
-        /// <param name="labelBelow">True puts the label under the line, false beside/above it.</param>
+        /// <param name="labelBelow">True starts a horizontal label at the start point (under a vertical piece's end), false ends it at the end point.</param>
         public FreeArrow(PointF start, PointF end, Color color, bool solid, bool showHead, string label, bool labelBelow)
         {
             this.start = start;
@@ -80,8 +80,8 @@ namespace AppUI
         }
 
         /// <summary>
-        /// A horizontal piece gets its label over (or under) the line, ending at the end point; a
-        /// vertical piece gets it beside the end point.
+        /// A horizontal piece gets its label under the line, ending at the end point (or, with
+        /// labelBelow, starting at the start point); a vertical piece gets it beside the end point.
         /// </summary>
         private void DrawLabel(Graphics g, Brush brush, float dx, float dy)
         {
@@ -91,15 +91,16 @@ namespace AppUI
                 float x, y;
                 if (Math.Abs(dx) >= Math.Abs(dy))
                 {
-                    x = dx >= 0 ? end.X - size.Width : end.X;
-                    if (x < Math.Min(start.X, end.X)) x = Math.Min(start.X, end.X);
-                    y = labelBelow ? end.Y + 3 : end.Y - size.Height - 2;
+                    // Under the line: against the end point, or from the start point.
+                    float left = Math.Min(start.X, end.X);
+                    x = labelBelow ? left : (dx >= 0 ? end.X - size.Width : end.X);
+                    if (x < left) x = left;
+                    y = end.Y + 3;
                 }
                 else
                 {
                     x = end.X + 4;
-                    y = dy >= 0 ? end.Y - size.Height : end.Y;
-                    if (labelBelow) y = end.Y + 2;
+                    y = labelBelow ? end.Y + 2 : (dy >= 0 ? end.Y - size.Height : end.Y);
                 }
                 g.DrawString(label, font, brush, x, y);
             }

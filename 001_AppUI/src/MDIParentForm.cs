@@ -44,7 +44,6 @@ namespace AppUI
         private ToolStripMenuItem aboutToolStripMenuItem;
         private ToolStripMenuItem windowToolStripMenuItem;
         private ToolStripMenuItem inputToolStripMenuItem;
-        private ToolStripMenuItem viewToolStripMenuItem;
         private ToolStripMenuItem resultsToolStripMenuItem;
         private ToolStripMenuItem capexOpexToolStripMenuItem;
         private ToolStripMenuItem streamDataResultsToolStripMenuItem;
@@ -103,7 +102,6 @@ namespace AppUI
             aboutToolStripMenuItem = new ToolStripMenuItem();
             windowToolStripMenuItem = new ToolStripMenuItem();
             inputToolStripMenuItem = new ToolStripMenuItem();
-            viewToolStripMenuItem = new ToolStripMenuItem();
             resultsToolStripMenuItem = new ToolStripMenuItem();
             capexOpexToolStripMenuItem = new ToolStripMenuItem();
             streamDataResultsToolStripMenuItem = new ToolStripMenuItem();
@@ -188,14 +186,13 @@ namespace AppUI
             aboutToolStripMenuItem.Name = "aboutToolStripMenuItem";
             aboutToolStripMenuItem.Text = "About";
 
-            // The flowsheet's menus of the same name merge into Window, Input and View; its
-            // other menus are appended after Results, so Results stays at Items[11].
+            // The flowsheet's File and Input menus merge into these; its other menus are
+            // appended after Results. The flowsheet is always maximized, so the menu strip
+            // starts with its window icon and Results is Items[11].
             windowToolStripMenuItem.Name = "windowToolStripMenuItem";
             windowToolStripMenuItem.Text = "&Window";
             inputToolStripMenuItem.Name = "inputToolStripMenuItem";
             inputToolStripMenuItem.Text = "Input";
-            viewToolStripMenuItem.Name = "viewToolStripMenuItem";
-            viewToolStripMenuItem.Text = "View";
 
             // Results: enabled by the flowsheet once a calculation has run (FlowSheetForm.2.cs).
             capexOpexToolStripMenuItem.Name = "capexOpexToolStripMenuItem";
@@ -219,8 +216,7 @@ namespace AppUI
             menuStrip1.Items.AddRange(new ToolStripItem[] {
                 fileToolStripMenuItem, designToolStripMenuItem, optionsToolStripMenuItem, capexToolStripMenuItem,
                 designGuidelinesToolStripMenuItem, checkForUpdatesToolStripMenuItem, helpToolStripMenuItem,
-                aboutToolStripMenuItem, windowToolStripMenuItem, inputToolStripMenuItem, viewToolStripMenuItem,
-                resultsToolStripMenuItem });
+                aboutToolStripMenuItem, windowToolStripMenuItem, inputToolStripMenuItem, resultsToolStripMenuItem });
 
             // Toolbar
             newToolStripButton.Name = "newToolStripButton";
