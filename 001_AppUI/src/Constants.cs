@@ -145,4 +145,7 @@ namespace AppUI
         Dp = 11,
         BoosterPumpEff = 15
     }
+
+    /// <summary>Rack IDs of the UF rack lists; None (-1) is the "no second rack" entry of Rack 2.</summary>
+    public enum RacksList { None = -1 }
 }

@@ -1003,6 +1003,7 @@ namespace AppUI
                 range = ws.get_Range("A3", "C10");
                 range.EntireColumn.AutoFit();
                 range.Borders.Value = 1;
+                wb.SaveAs(System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "Winflows UF Outputs.xls"));
                 xlApp.Visible = true;
                 xlApp.UserControl = true;
             }

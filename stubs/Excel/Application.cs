@@ -128,7 +128,7 @@ namespace Microsoft.Office.Interop.Excel
         public Application Application { get; }
 
         /// <summary>The file the workbook was opened from; null for an added workbook.</summary>
-        public string FullName { get; }
+        public string FullName { get; private set; }
 
         public Sheets Sheets { get; }
 
@@ -144,6 +144,14 @@ namespace Microsoft.Office.Interop.Excel
                 throw new InvalidOperationException("The workbook has no file to save to.");
             if (readOnly)
                 throw new InvalidOperationException("The workbook was opened read-only: " + FullName);
+            using (FileStream stream = new FileStream(FullName, FileMode.Create, FileAccess.Write))
+                Book.Write(stream);
+        }
+
+        /// <summary>Writes the workbook to <paramref name="Filename"/>, which Save then writes to.</summary>
+        public void SaveAs(string Filename)
+        {
+            FullName = Path.GetFullPath(Filename);
             using (FileStream stream = new FileStream(FullName, FileMode.Create, FileAccess.Write))
                 Book.Write(stream);
         }
