@@ -58,6 +58,7 @@ namespace AppUI.Tests
             public readonly List<string> Messages = new List<string>();
             public DataTable Results;
             public DataTable Inputs;
+            public DataTable Operation;
 
             public ModalWatcher()
             {
@@ -73,6 +74,7 @@ namespace AppUI.Tests
                     {
                         Results = outputs.Results;
                         Inputs = outputs.Inputs;
+                        Operation = outputs.Operation;
                         outputs.DialogResult = DialogResult.OK;
                     }
                     else if (form.GetType().Name == "MessageBoxForm")
@@ -105,6 +107,7 @@ namespace AppUI.Tests
             Field<ComboBox>(form, "cmbSourceQuality").SelectedItem = "Turbidity < 5 NTU";
             Field<TextBox>(form, "txtMinDesignTemp").Text = "20";
             Field<TextBox>(form, "txtHoursPerDay").Text = "24";
+            Field<TextBox>(form, "txtTimeForHeatingCIP").Text = "2";
             Field<TextBox>(form, "txtTargetInstaFlux").Text = "45";
             Field<TextBox>(form, "txtNetPermeateVolume").Text = m3PerDay.ToString();
             Handler(form, "txtNetPermeateVolume_Leave", form);
@@ -141,6 +144,9 @@ namespace AppUI.Tests
                 Assert.Equal(27.0 / 36, Convert.ToDouble(rows[7][1]), 2);
                 Assert.Equal("Surface water", watcher.Inputs.Rows[4][1]);
                 Assert.Equal("UFR-12", watcher.Inputs.Rows[1][1]);
+                // the catalogue gives every operating value: flows, air, heater, chemicals
+                Assert.All(watcher.Operation.Rows.Cast<DataRow>(), r => Assert.InRange(Convert.ToDouble(r[2]), 1e-6, 1e9));
+                Assert.InRange(Convert.ToDouble(watcher.Operation.Rows[0][2]), 80, 95);
             }
         }
 
