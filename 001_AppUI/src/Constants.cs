@@ -26,6 +26,12 @@ namespace AppUI
         public const short Power = UnitHelper.UNIT_POWER;
     }
 
+    /// <summary>Measurement types of the RO array grid: the stage pressures (back pressure, drop, boost).</summary>
+    public enum eUnitType { fePressureLarge = UnitHelper.UNIT_PRES }
+
+    /// <summary>Feed-source ids (the ID column of MasterData.FeedSource); 1 is RO permeate.</summary>
+    public enum eFeedSource { feRevOsmosis = 1 }
+
     public enum TYPE_DATA { FLOW = UnitHelper.UNIT_FLOW }
 
     public enum UNITTYPE { NORMAL_TEMP_UNIT = UnitHelper.UNIT_TEMP }

@@ -224,7 +224,7 @@ namespace AppUI
                     FullFlow = Utilities.GetValue(txtSP1.Text);
                     // User input is converted to internal flow units before it is compared with
                     // the calculated flows, which are already internal.
-                    FullFlow = UnitHelper.ToIntFlow(FullFlow, UnitHelper.FlowUnit);                    
+                    FullFlow = (float)UnitHelper.ToIntFlow(FullFlow, UnitHelper.FlowUnit);                    
                     // An entry above the limit is reset to 0 and focus returns to the box. An
                     // entry equal to the limit is accepted.
                     if (FullFlow > result)
@@ -249,7 +249,7 @@ namespace AppUI
             {
                 // Pass 2 split and bypass are checked against the second limit (result3).
                 FullFlow = Utilities.GetValue(txtSP2.Text);
-                FullFlow = UnitHelper.ToIntFlow(FullFlow, UnitHelper.FlowUnit);
+                FullFlow = (float)UnitHelper.ToIntFlow(FullFlow, UnitHelper.FlowUnit);
                     if (FullFlow > result3)
                     {
                         if (Globals.cmbLanguage == "English")
@@ -271,7 +271,7 @@ namespace AppUI
             else if (((TextBox) sender).Name == txtByPass1.Name)
             {
                 FullFlow = Utilities.GetValue(txtByPass1.Text);
-                FullFlow = UnitHelper.ToIntFlow(FullFlow, UnitHelper.FlowUnit);
+                FullFlow = (float)UnitHelper.ToIntFlow(FullFlow, UnitHelper.FlowUnit);
 
                 if (FullFlow > result)
                 {
@@ -294,7 +294,7 @@ namespace AppUI
             else if (((TextBox) sender).Name == txtByPass2.Name)
             {
                 FullFlow = Utilities.GetValue(txtByPass2.Text);
-                FullFlow = UnitHelper.ToIntFlow(FullFlow, UnitHelper.FlowUnit);
+                FullFlow = (float)UnitHelper.ToIntFlow(FullFlow, UnitHelper.FlowUnit);
 
                 if (FullFlow > result3)
                 {

@@ -382,8 +382,8 @@ namespace WinflowsCalcDLL.DataSources {
                 base.Columns.Add(new global::System.Data.DataColumn("Spare13", typeof(double)));
                 base.Columns.Add(new global::System.Data.DataColumn("Spare14", typeof(double)));
                 base.Columns.Add(new global::System.Data.DataColumn("BoostEfficiency", typeof(double)));
-                base.Columns.Add(new global::System.Data.DataColumn("SelectionA", typeof(string)));
-                base.Columns.Add(new global::System.Data.DataColumn("SelectionB", typeof(string)));
+                base.Columns.Add(new global::System.Data.DataColumn("ElemSelectionA", typeof(string)));
+                base.Columns.Add(new global::System.Data.DataColumn("ElemSelectionB", typeof(string)));
                 this.InitVars();
                 this.Constraints.Add(new global::System.Data.UniqueConstraint("ROElementDataKey1", new global::System.Data.DataColumn[] {
                             this.columnPass,
