@@ -118,3 +118,79 @@ namespace WinflowsCalcDLL.Tests
         }
     }
 }
+
+namespace WinflowsCalcDLL.Tests
+{
+    /// <summary>Ion pairs, osmotic pressure and conductivity read the master data (charges, masses, pair tables).</summary>
+    public class ChemistryPairsTests
+    {
+        static double[] NaCl(double molal)
+        {
+            double[] ions = new double[34];
+            ions[3] = molal;   // Na+
+            ions[14] = molal;  // Cl-
+            return ions;
+        }
+
+        [Fact]
+        public void OsmoticPressureOfHalfMolalNaClIsAbout22Atm()
+        {
+            // π = φ·ρw·Σm·RT = 0.921 × 0.99705 × 1.0 × 0.0820574 × 298.15 = 22.47 atm.
+            double[] pairs = new double[MasterData.maxIonPair];
+            double osmotic = Chemistry.OsmoticPressureFromPairs(NaCl(0.5), pairs, 25, 7, false);
+            Assert.Equal(22.47, osmotic, 1);
+            // Without usePairs the pairs are filled from the ions; with it they give the same result.
+            Assert.Equal(0.5, Chemistry.IonicStrengthFromPairs(pairs), 4);
+            Assert.Equal(osmotic, Chemistry.OsmoticPressureFromPairs(null, pairs, 25, 7, true), 6);
+            Assert.Equal(0, Chemistry.OsmoticPressureFromPairs(new double[34], new double[MasterData.maxIonPair], 25, 7, false));
+        }
+
+        [Fact]
+        public void PairsDecodeBackToTheIonsAndTotals()
+        {
+            double[] ions = NaCl(0.5);
+            ions[1] = 0.01;   // Ca2+
+            ions[12] = 0.01;  // SO4 2-
+            double[] pairs = null;
+            Chemistry.FromMolalToPairs(ions);
+            Chemistry.MakePairs(ref pairs);
+            Assert.Equal(MasterData.maxIonPair, pairs.Length);
+            Assert.Equal(Chemistry.IonicStrengthMolal(ions), Chemistry.IonicStrengthFromPairs(pairs), 4);
+            Assert.Equal(Chemistry.CalculateGramSolutePerKgWater(ions), Chemistry.CalculateGramSolutePerKgWater(pairs), 3);
+            double[] decoded = new double[34];
+            double[] totals = Chemistry.DecodePairs(pairs, decoded, 25f);
+            Assert.Equal(0.5, decoded[3], 4);
+            Assert.Equal(0.01, decoded[1], 4);
+            Assert.Equal(0.5, totals[2], 4);
+            Assert.Equal(0.01, totals[9], 4);
+            // 0.5 molal NaCl: I = 0.5, 29.22 g solute per kg water.
+            Assert.Equal(29.22, Chemistry.CalculateGramSolutePerKgWater(NaCl(0.5)), 2);
+            // Per-pair constants exist for every pair once pairs are made.
+            Assert.Equal(MasterData.maxIonPair + 1, Chemistry.drIS_Constant.Length);
+            Assert.Equal(MasterData.maxIonPair + 1, Chemistry.drDiffusion.Length);
+        }
+
+        [Fact]
+        public void ConductivityOfDiluteNaClMatchesTables()
+        {
+            // 0.01 mol/kg NaCl at 25 °C: about 1185 µS/cm (Λ 118.5).
+            double[] ions = NaCl(0.01);
+            double[] pairs = new double[MasterData.maxIonPair];
+            Chemistry.FromMolalToPairs(ions);
+            Chemistry.MakePairs(ref pairs);
+            Assert.InRange(Chemistry.CalculateConductivityFromPairs(ions, pairs, 25f, 7, true), 1160, 1200);
+            // Pure water at pH 7: only H+ and OH-, about 0.055 µS/cm.
+            Assert.InRange(Chemistry.CalculateConductivityFromPairs(new double[34], new double[MasterData.maxIonPair], 25f, 7, true), 0.05, 0.06);
+        }
+
+        [Fact]
+        public void StreamLsiUsesTheStoredActivityCoefficients()
+        {
+            // Same water as the mg/l Langelier test (Ca 100, HCO3 122 mg/l, pH 7.5, I 0.01): 0.125.
+            Utility.Utilities.CalculateActCoefAndKii(0.01, 25f, true);
+            float lsi = Chemistry.CalculateLSI(100 / 40080.0, 122 / 61020.0, 122 / 61020.0, 7.5f, 25f);
+            Assert.Equal(0.125, lsi, 2);
+            Assert.True(float.IsNaN(Chemistry.CalculateLSI(0, 0.002, 0.002, 7.5f, 25f)));
+        }
+    }
+}

@@ -10,9 +10,9 @@ namespace WinflowsCalcDLL.Data
     /// Units are the callers': temperatures in °C, ion arrays as the 34 molal species of
     /// StreamsHelper.GetPrincipalSepcies (index i = IonLibraryMolal IonID i + 1), mg/l values with
     /// their molecular weights, osmotic pressure in atm (the internal pressure unit).
-    /// Ion pairs hold, for each cation x anion of MasterData.Cations/Anions, the shared charge in
-    /// equivalents per kg water, followed by the molal neutral species of NeutralionsH and
-    /// NeutralionsOH whose Formulae is 0.
+    /// Ion pairs hold, for each cation x anion of MasterData.Cations/Anions, the moles per kg water
+    /// of the neutral salt M(nC)A(nA) (nC·zc = nA·|za|), followed by the molal neutral species of
+    /// NeutralionsH and NeutralionsOH whose Formulae is 0 (the layout of master-data IP_Diffusion).
     /// </summary>
     public static class Chemistry
     {
@@ -73,7 +73,7 @@ namespace WinflowsCalcDLL.Data
                     if (a < 0)
                         grams += value * Mass(c);
                     else
-                        grams += value * (Mass(c) / Math.Abs(Charge(c)) + Mass(a) / Math.Abs(Charge(a)));
+                        grams += value * (Stoich(c, a, true) * Mass(c) + Stoich(c, a, false) * Mass(a));
                 });
                 return grams;
             }
@@ -142,12 +142,41 @@ namespace WinflowsCalcDLL.Data
             SetColumn(MasterData.Anions, 1, MasterData.anIons, ions);
             SetColumn(MasterData.NeutralionsH, 0, MasterData.NeutralIonsH == null ? 0 : MasterData.NeutralIonsH.Rows.Count - 1, ions);
             SetColumn(MasterData.NeutralionsOH, 0, MasterData.NeutralIonsOH == null ? 0 : MasterData.NeutralIonsOH.Rows.Count - 1, ions);
+            // Charged species without a row of their own (HSO4, HPO4, H2PO4, H2SiO4) are carried
+            // by the row of the same base ion, so the totals survive the pairing.
+            if (ions == null || MasterData.IonLibraryMolal == null)
+                return;
+            for (int i = 0; i < Math.Min(SPECIES, ions.Length); i++)
+            {
+                double z = Charge(i);
+                if (z == 0 || ions[i] <= 0 || InTable(MasterData.Cations, MasterData.catIons, i) || InTable(MasterData.Anions, MasterData.anIons, i))
+                    continue;
+                DataRow species = MasterData.IonLibraryMolal.Rows.Find(i + 1);
+                int baseIon = species == null ? 0 : Convert.ToInt32(Utilities.GetValue(species["BaseIonID"]));
+                double[,] table = z > 0 ? MasterData.Cations : MasterData.Anions;
+                int last = z > 0 ? MasterData.catIons : MasterData.anIons;
+                for (int row = 1; baseIon > 0 && row <= last; row++)
+                    if ((int)table[row, 3] == baseIon)
+                    {
+                        table[row, 1] += ions[i];
+                        break;
+                    }
+            }
+        }
+
+        static bool InTable(double[,] table, int last, int species)
+        {
+            for (int row = 1; row <= Math.Min(last, table.GetLength(0) - 1); row++)
+                if (SpeciesOf(table, row) == species)
+                    return true;
+            return false;
         }
 
         /// <summary>
         /// Builds the ion pairs from the molalities FromMolalToPairs stored: each cation shares
         /// its equivalents with the anions in proportion to their equivalents
-        /// (eqC·eqA / mean total equivalents); neutral species go in as molal. A missing or short
+        /// (eqC·eqA / mean total equivalents), turned into moles of salt; neutral species go in
+        /// as molal. A missing or short
         /// array is replaced by one of MasterData.maxIonPair.
         /// </summary>
         public static void MakePairs(ref double[] pairs)
@@ -163,8 +192,12 @@ namespace WinflowsCalcDLL.Data
             double mean = (sumC + sumA) / 2;
             int k = 0;
             for (int c = 1; c <= MasterData.catIons; c++)
-                for (int a = 1; a <= MasterData.anIons; a++)
-                    pairs[k++] = mean > 0 ? Equivalents(MasterData.Cations, c) * Equivalents(MasterData.Anions, a) / mean : 0;
+                for (int a = 1; a <= MasterData.anIons; a++, k++)
+                {
+                    int cation = SpeciesOf(MasterData.Cations, c), anion = SpeciesOf(MasterData.Anions, a);
+                    double perMole = cation < 0 || anion < 0 ? 0 : Stoich(cation, anion, true) * Math.Abs(Charge(cation));
+                    pairs[k] = mean > 0 && perMole > 0 ? Equivalents(MasterData.Cations, c) * Equivalents(MasterData.Anions, a) / mean / perMole : 0;
+                }
             foreach (double[,] table in new[] { MasterData.NeutralionsH, MasterData.NeutralionsOH })
             {
                 for (int n = 0; n < NeutralCount(table); n++)
@@ -194,14 +227,14 @@ namespace WinflowsCalcDLL.Data
                         species[c] += value;
                         return;
                     }
-                    species[c] += value / Math.Abs(Charge(c));
-                    species[a] += value / Math.Abs(Charge(a));
+                    species[c] += value * Stoich(c, a, true);
+                    species[a] += value * Stoich(c, a, false);
                 });
             }
             return StreamsHelper.GetTotalSpecies(species);
         }
 
-        /// <summary>Ionic strength (molal) of ion pairs: ½ Σ e·(|zc| + |za|).</summary>
+        /// <summary>Ionic strength (molal) of ion pairs: ½ Σ n·(nC·zc² + nA·za²).</summary>
         public static float IonicStrengthFromPairs(double[] pairs)
         {
             double ionicStrength = 0;
@@ -210,7 +243,7 @@ namespace WinflowsCalcDLL.Data
             ForEachPair(pairs, (c, a, value) =>
             {
                 if (a >= 0)
-                    ionicStrength += 0.5 * value * (Math.Abs(Charge(c)) + Math.Abs(Charge(a)));
+                    ionicStrength += 0.5 * value * (Stoich(c, a, true) * Charge(c) * Charge(c) + Stoich(c, a, false) * Charge(a) * Charge(a));
             });
             return (float)ionicStrength;
         }
@@ -281,7 +314,7 @@ namespace WinflowsCalcDLL.Data
                     if (a < 0)
                         particles += value;
                     else
-                        particles += value / Math.Abs(Charge(c)) + value / Math.Abs(Charge(a));
+                        particles += value * (Stoich(c, a, true) + Stoich(c, a, false));
                 });
                 ionicStrength = IonicStrengthFromPairs(pairs);
             }
@@ -322,8 +355,9 @@ namespace WinflowsCalcDLL.Data
                 {
                     if (a < 0 || value <= 0)
                         return;
-                    equivalents[c] += value;
-                    equivalents[a] += value;
+                    double eq = value * Stoich(c, a, true) * Math.Abs(Charge(c));
+                    equivalents[c] += eq;
+                    equivalents[a] += eq;
                 });
                 ionicStrength = IonicStrengthFromPairs(pairs);
             }
@@ -821,9 +855,9 @@ namespace WinflowsCalcDLL.Data
 
         /// <summary>
         /// Fills drDiffusion and drIS_Constant once: from the master-data IP_Diffusion rows whose
-        /// sConstants names diffusion and ionic strength when they are there, otherwise from the
-        /// ions of each pair (IS: (|zc| + |za|)/2 per equivalent; diffusion: Nernst-Haskell from
-        /// the limiting conductances, relative to NaCl).
+        /// sConstants is "Diffusivity" and "IS Constant" (pair p in column P(p+1)) when they are
+        /// there, otherwise from the ions of each pair (IS: ½(nC·zc² + nA·za²); diffusion:
+        /// Nernst-Haskell from the limiting conductances, relative to NaCl).
         /// </summary>
         static void EnsurePairConstants()
         {
@@ -839,12 +873,12 @@ namespace WinflowsCalcDLL.Data
                     return;
                 }
                 double zc = Math.Abs(Charge(c)), za = Math.Abs(Charge(a));
-                isConstant[p + 1] = (zc + za) / 2;
+                isConstant[p + 1] = 0.5 * (Stoich(c, a, true) * zc * zc + Stoich(c, a, false) * za * za);
                 double dc = IonDiffusion(c), da = IonDiffusion(a);
                 diffusion[p + 1] = dc > 0 && da > 0 ? (zc + za) / (zc / da + za / dc) / NACL_DIFFUSION : 1;
             });
-            ReadMasterRow("IS", isConstant);
-            ReadMasterRow("Diff", diffusion);
+            ReadMasterRow("IS Constant", isConstant);
+            ReadMasterRow("Diffusivity", diffusion);
             drIS_Constant = isConstant;
             drDiffusion = diffusion;
         }
@@ -861,6 +895,25 @@ namespace WinflowsCalcDLL.Data
                 }
             for (; k < count; k++)
                 action(0, -1, k);
+        }
+
+        /// <summary>
+        /// Stoichiometric count of the cation (or the anion) in the neutral salt of a pair:
+        /// nC = |za|/g, nA = |zc|/g with g their greatest common divisor.
+        /// </summary>
+        static double Stoich(int cation, int anion, bool ofCation)
+        {
+            int zc = (int)Math.Round(Math.Abs(Charge(cation))), za = (int)Math.Round(Math.Abs(Charge(anion)));
+            if (zc == 0 || za == 0)
+                return 1;
+            int a = zc, b = za;
+            while (b != 0)
+            {
+                int r = a % b;
+                a = b;
+                b = r;
+            }
+            return ofCation ? za / a : zc / a;
         }
 
         /// <summary>Ionic diffusion coefficient (m²/s, 25 °C) from λ0: D = RTλ/(z²F²).</summary>
@@ -880,12 +933,14 @@ namespace WinflowsCalcDLL.Data
             int key = table.Columns["sConstants"].Ordinal;
             foreach (DataRow row in table.Rows)
             {
-                string name = Convert.ToString(row[key]);
-                if (name.IndexOf(keyPart, StringComparison.OrdinalIgnoreCase) < 0)
+                if (!string.Equals(Convert.ToString(row[key]).Trim(), keyPart, StringComparison.OrdinalIgnoreCase))
                     continue;
-                for (int p = 1; p < target.Length && key + p < table.Columns.Count; p++)
+                for (int p = 1; p < target.Length; p++)
                 {
-                    double value = Utilities.GetValue(row[key + p]);
+                    int column = table.Columns.Contains("P" + p) ? table.Columns["P" + p].Ordinal : key + p;
+                    if (column >= table.Columns.Count)
+                        break;
+                    double value = Utilities.GetValue(row[column]);
                     if (value > 0)
                         target[p] = value;
                 }
