@@ -117,6 +117,16 @@ namespace AppUI.Tests
             Assert.Equal(new object[] { 4, 6, ElementNumber("AG-400") }, new[] { Stage(1, 1)["Vessel"], Stage(1, 1)["Element"], Stage(1, 1)["ElementID"] });
             Assert.Equal(new object[] { 2, 7, ElementNumber("AG-440") }, new[] { Stage(1, 2)["Vessel"], Stage(1, 2)["Element"], Stage(1, 2)["ElementID"] });
             Assert.Null(Stage(1, 3));
+
+            // Opened again, the dialog shows the saved stages with their brand, group and model.
+            using (ROElementData reopened = new ROElementData(1, false, false, 1, 0))
+            {
+                reopened.Show();
+                DataGridView dg = (DataGridView)reopened.Controls.Find("dgvPass1", true)[0];
+                Assert.Equal(new object[] { 2f, 7f, "AG-440", "Brackish Water", "8 inch" },
+                    new[] { dg[1, 1].Value, dg[2, 1].Value, dg[3, 1].Value, dg[14, 1].Value, dg[15, 1].Value });
+                Assert.Equal(0f, Convert.ToSingle(dg[1, 2].Value));
+            }
         }
 
         [Fact]
