@@ -104,6 +104,8 @@ namespace AppUI.Tests
         public void TwoStageArrayIsSavedWithItsVesselsAndElements()
         {
             Control<TextBox>("txtRecovery").Text = "70";
+            Control<RadioButton>("rdSplit1").Checked = true;
+            Control<TextBox>("txtSP1").Text = "5";
             EnterStage(0, 4, 6, "AG-400");
             EnterStage(1, 2, 7, "AG-440");
 
@@ -114,11 +116,13 @@ namespace AppUI.Tests
             Assert.Equal(2, Convert.ToInt32(pass1["NumBanks"]));
             Assert.Equal(70.0, Convert.ToDouble(pass1["Recovery"]));
             Assert.Equal(70.0, Convert.ToDouble(WinflowsData.FlowSpecification.Rows[0]["Recovery1"]));
+            Assert.Equal(UnitHelper.ToIntFlow(5, UnitHelper.FlowUnit), Convert.ToDouble(pass1["SplitFlow"]), 8);
+            Assert.Equal(0.0, Convert.ToDouble(pass1["SplitProduct"]));
             Assert.Equal(new object[] { 4, 6, ElementNumber("AG-400") }, new[] { Stage(1, 1)["Vessel"], Stage(1, 1)["Element"], Stage(1, 1)["ElementID"] });
             Assert.Equal(new object[] { 2, 7, ElementNumber("AG-440") }, new[] { Stage(1, 2)["Vessel"], Stage(1, 2)["Element"], Stage(1, 2)["ElementID"] });
             Assert.Null(Stage(1, 3));
 
-            // Opened again, the dialog shows the saved stages with their brand, group and model.
+            // Opened again, the dialog shows the saved stages with their brand, group and model, and the split.
             using (ROElementData reopened = new ROElementData(1, false, false, 1, 0))
             {
                 reopened.Show();
@@ -126,6 +130,8 @@ namespace AppUI.Tests
                 Assert.Equal(new object[] { 2f, 7f, "AG-440", "Brackish Water", "8 inch" },
                     new[] { dg[1, 1].Value, dg[2, 1].Value, dg[3, 1].Value, dg[14, 1].Value, dg[15, 1].Value });
                 Assert.Equal(0f, Convert.ToSingle(dg[1, 2].Value));
+                Assert.Equal("5.00", reopened.Controls.Find("txtSP1", true)[0].Text);
+                Assert.True(((RadioButton)reopened.Controls.Find("rdSplit1", true)[0]).Checked);
             }
         }
 

@@ -465,14 +465,14 @@ namespace WinflowsCalcDLL.DataSources {
                 base.Columns.Add(new global::System.Data.DataColumn("Pass", typeof(int)));
                 base.Columns.Add(new global::System.Data.DataColumn("Recovery", typeof(double)));
                 base.Columns.Add(new global::System.Data.DataColumn("SplitSpec", typeof(bool)));
-                base.Columns.Add(new global::System.Data.DataColumn("SplitProduct", typeof(double)));
+                base.Columns.Add(new global::System.Data.DataColumn("SplitFlow", typeof(double)));
                 base.Columns.Add(new global::System.Data.DataColumn("FluxDecline", typeof(double)));
                 base.Columns.Add(new global::System.Data.DataColumn("NumBanks", typeof(int)));
                 base.Columns.Add(new global::System.Data.DataColumn("PermeateFlow", typeof(double)));
                 base.Columns.Add(new global::System.Data.DataColumn("FeedStreamID", typeof(int)));
                 base.Columns.Add(new global::System.Data.DataColumn("PermStreamID", typeof(int)));
                 base.Columns.Add(new global::System.Data.DataColumn("ConcStreamID", typeof(int)));
-                base.Columns.Add(new global::System.Data.DataColumn("SplitFlow", typeof(double)));
+                base.Columns.Add(new global::System.Data.DataColumn("SplitProduct", typeof(double)));
                 base.Columns.Add(new global::System.Data.DataColumn("ROMachine", typeof(string)));
                 base.Columns.Add(new global::System.Data.DataColumn("Temperature", typeof(double)));
                 this.InitVars();
