@@ -215,5 +215,23 @@ namespace AppUI.Tests
                 Assert.Null(ElementAge.AcceptedAge);
             }
         }
+
+        [Fact]
+        public void FactSheetChoiceIsKeptForTheProject()
+        {
+            FlowsheetData.factSheet = string.Empty;
+            using (ROFactSheet dialog = new ROFactSheet("RO-B8 two stage", "RO-B8 two stage, SI"))
+            {
+                DialogResult result = DialogResult.None;
+                WithDialogs(() => result = dialog.ShowDialog(), f =>
+                {
+                    ((RadioButton)f.Controls.Find("rdSheet2", true)[0]).Checked = true;
+                    ((Button)f.Controls.Find("btnOK", true)[0]).PerformClick();
+                });
+                Assert.Equal(DialogResult.OK, result);
+                Assert.Equal("RO-B8 two stage, SI", FlowsheetData.factSheet);
+                Assert.EndsWith(Path.Combine("SpecFiles", "RO-B8 two stage, SI.pdf"), ROFactSheet.FactSheetPath(FlowsheetData.factSheet));
+            }
+        }
     }
 }
