@@ -1,0 +1,196 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Resources;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using WinflowsCalcDLL;
+using WinflowsCalcDLL.Data;
+using Xunit;
+
+namespace AppUI.Tests
+{
+    /// <summary>
+    /// The Chinese user interface: every form with a Chinese branch comes up with its labels read
+    /// from the embedded AppUI.ChineseResx resources, none of them empty, and forms opened after
+    /// switching back to English keep their English texts.
+    /// </summary>
+    public class ChineseTests
+    {
+        private static readonly Assembly App = typeof(Utility).Assembly;
+        private static readonly string TempFile = Path.Combine(Path.GetTempPath(), "winflows-zh-" + Guid.NewGuid().ToString("N") + ".prd");
+        private static readonly Regex Cjk = new Regex(@"[\u4e00-\u9fff]");
+
+        public ChineseTests()
+        {
+            Environment.SetEnvironmentVariable(Connection.PathSetting, TempFile);
+            Globals.cmbLanguage = "English";
+            if (WinflowsData.FlowSpecification.Rows.Count == 0)
+                WinflowsData.FlowSpecification.Rows.Add(new object[] { 0, 0, 0, 0, 0, false, 0, true, 75, 75, 75, 0, 100, 0, 100 });
+        }
+
+        /// <summary>
+        /// The forms in the build with a Chinese branch, each created as the flowsheet creates it,
+        /// with the method that applies the language (null: the form applies it on Load, so it is
+        /// shown). CFForm applies it only once a cartridge filter is sized for a calculated RO
+        /// system, and DesignGuidelines' Load stops before its Chinese branch under Mono; their
+        /// keys are checked with the others below.
+        /// </summary>
+        public static IEnumerable<object[]> Forms()
+        {
+            yield return new object[] { "Dosing", "CheckLanguage" };
+            yield return new object[] { "EDI", "CheckLanguage" };
+            yield return new object[] { "ERI", "LoadTranslate" };
+            yield return new object[] { "ExpertDesign", null };
+            yield return new object[] { "Explorer", "LoadTransulate" };
+            yield return new object[] { "FlowRates", null };
+            yield return new object[] { "FlowSheetConfiguration", "CheckLanguage" };
+            yield return new object[] { "MultipleFeedForm", "LoadTranslate" };
+            yield return new object[] { "PumpSpecification", "LoadTransulate" };
+            yield return new object[] { "StreamsData", null };
+            yield return new object[] { "WaterAnalysisForm", "LanguageConversion" };
+            yield return new object[] { "DoseLocator", "CheckLanguage" };
+        }
+
+        private static Form Open(string name, string method)
+        {
+            Form form = (Form)Activator.CreateInstance(App.GetType("AppUI." + name, true));
+            Apply(form, method);
+            return form;
+        }
+
+        /// <summary>
+        /// Applies the language. A form that does it on Load is shown, with the project left as a
+        /// new one; the message boxes its Load raises about the empty project are closed as they
+        /// come up, and what Load throws after the labels are set is not this test's concern.
+        /// </summary>
+        private static void Apply(Form form, string method)
+        {
+            if (method != null)
+            {
+                form.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(form, null);
+                return;
+            }
+            using (Timer closer = new Timer { Interval = 50 })
+            {
+                closer.Tick += (s, e) =>
+                {
+                    foreach (Form open in Application.OpenForms.Cast<Form>().ToArray())
+                        if (open.GetType().Name.Contains("MessageBox"))
+                            open.Close();
+                };
+                closer.Start();
+                try
+                {
+                    form.Show();
+                }
+                catch (Exception)
+                {
+                }
+            }
+        }
+
+        private static IEnumerable<Control> All(Control parent)
+        {
+            foreach (Control child in parent.Controls)
+            {
+                yield return child;
+                foreach (Control grandchild in All(child))
+                    yield return grandchild;
+            }
+        }
+
+        private static Dictionary<Control, string> Texts(Form form)
+        {
+            return new[] { (Control)form }.Concat(All(form)).ToDictionary(c => c, c => c.Text);
+        }
+
+        [Theory]
+        [MemberData(nameof(Forms))]
+        public void FormsComeUpInChineseAndBackInEnglish(string name, string method)
+        {
+            Globals.cmbLanguage = "Chinese";
+            try
+            {
+                using (Form form = (Form)Activator.CreateInstance(App.GetType("AppUI." + name, true)))
+                {
+                    Dictionary<Control, string> before = Texts(form);
+                    Apply(form, method);
+
+                    // a caption that had a text and lost it was given a missing resource
+                    string[] emptied = before.Where(p => !(p.Key is TextBoxBase || p.Key is ComboBox || p.Key is DataGridView))
+                        .Where(p => !string.IsNullOrEmpty(p.Value) && string.IsNullOrEmpty(p.Key.Text))
+                        .Select(p => p.Key.Name).ToArray();
+                    Assert.Empty(emptied);
+                    Assert.True(Texts(form).Keys.Count(c => Cjk.IsMatch(c.Text)) >= 3, name + " shows too few Chinese labels");
+                }
+            }
+            finally
+            {
+                Globals.cmbLanguage = "English";
+            }
+
+            // switched back: a form opened now keeps its English texts
+            using (Form form = Open(name, method))
+                Assert.DoesNotContain(Texts(form), p => Cjk.IsMatch(p.Value ?? ""));
+        }
+
+        private static string SourceFolder()
+        {
+            for (DirectoryInfo dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); dir != null; dir = dir.Parent)
+            {
+                string src = Path.Combine(dir.FullName, "001_AppUI", "src");
+                if (Directory.Exists(src))
+                    return src;
+            }
+            return null;
+        }
+
+        [Fact]
+        public void EveryKeyTheProgramAsksForResolvesToText()
+        {
+            string src = SourceFolder();
+            Assert.NotNull(src);
+            CultureInfo zh = CultureInfo.CreateSpecificCulture("zh-TW");
+            List<string> missing = new List<string>();
+            int keys = 0;
+            foreach (string file in Directory.GetFiles(src, "*.cs"))
+            {
+                ResourceManager rm = null;
+                string baseName = null;
+                foreach (string line in File.ReadAllLines(file))
+                {
+                    Match culture = Regex.Match(line, @"SettingCulture\(""([\w.]+)""\)");
+                    if (culture.Success)
+                    {
+                        baseName = culture.Groups[1].Value;
+                        rm = new ResourceManager(baseName, App);
+                    }
+                    foreach (Match key in Regex.Matches(line, @"ControlValue\(""(\w+)""\)"))
+                    {
+                        keys++;
+                        if (rm == null || string.IsNullOrWhiteSpace(rm.GetString(key.Groups[1].Value, zh)))
+                            missing.Add(Path.GetFileName(file) + ": " + baseName + "/" + key.Groups[1].Value);
+                    }
+                }
+            }
+            Assert.True(keys > 250);
+            Assert.Empty(missing);
+
+            // the strongly typed accessors read the same resources
+            foreach (Type accessor in App.GetTypes().Where(t => t.Namespace == "AppUI.ChineseResx"))
+            {
+                foreach (PropertyInfo property in accessor.GetProperties(BindingFlags.Static | BindingFlags.NonPublic).Where(p => p.PropertyType == typeof(string)))
+                {
+                    string text = (string)property.GetValue(null);
+                    if (string.IsNullOrWhiteSpace(text))
+                        missing.Add(accessor.Name + "." + property.Name);
+                }
+            }
+            Assert.Empty(missing);
+        }
+    }
+}
