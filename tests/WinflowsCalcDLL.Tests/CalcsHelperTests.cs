@@ -78,18 +78,18 @@ namespace WinflowsCalcDLL.Tests
         [Fact]
         public void ReynoldsSherwoodChainOnAnEightInchElement()
         {
-            // hydraulic diameter 0.95 mm, feed channel 0.0145 m², average flow 0.0025 t/s (2.5 kg/s) at 25 °C
+            // hydraulic diameter 0.95 mm, feed channel 0.0145 m², average flow 2.5 kg/s at 25 °C
             double viscosity = CalcsHelper.Viscosity(0f, 25f);
             Assert.Equal(8.90e-4, viscosity, 5);
             Assert.True(CalcsHelper.Viscosity(3.5f, 25f) > viscosity);
             Assert.True(CalcsHelper.Viscosity(0f, 35f) < viscosity);
 
-            double reynolds = CalcsHelper.CalcReynold(0.00095, 0.0025, 0.0145, viscosity);
+            double reynolds = CalcsHelper.CalcReynold(0.00095, 2.5, 0.0145, viscosity);
             Assert.Equal(0.00095 * 2.5 / (0.0145 * viscosity), reynolds, 6);
             Assert.InRange(reynolds, 180, 190);
-            Assert.Equal(1.0, CalcsHelper.DiffusivityNumber((float)viscosity, 25f), 5);
+            Assert.Equal(1.61e-9, CalcsHelper.DiffusivityNumber((float)viscosity, 25f), 14);
 
-            double schmidt = viscosity / (997 * 1.5e-9);
+            double schmidt = viscosity / (997 * CalcsHelper.DiffusivityNumber((float)viscosity, 25f));
             double sherwood = CalcsHelper.SherwoodNumber(0.065f, 0.875f, (float)reynolds, (float)schmidt);
             Assert.Equal(0.065 * Math.Pow(reynolds, 0.875) * Math.Pow(schmidt, 1.0 / 3.0), sherwood, 2);
         }

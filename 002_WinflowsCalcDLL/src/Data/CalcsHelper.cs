@@ -163,29 +163,30 @@ namespace WinflowsCalcDLL.Data
         #region Mass transfer
 
         /// <summary>
-        /// Channel Reynolds number Re = d·G/μ with the mass flux G = flow·1000/crossArea: the RO
-        /// flows are volume (m³/s) times density (g/cm³), i.e. t/s.
+        /// Channel Reynolds number Re = d·G/μ with the mass flux G = flow/crossArea: the RO
+        /// flows are volume (m³/s) times density (kg/m³), i.e. kg/s.
         /// </summary>
         /// <param name="diameter">hydraulic diameter of the feed channel, m</param>
-        /// <param name="flow">average channel flow, t/s</param>
+        /// <param name="flow">average channel flow, kg/s</param>
         /// <param name="crossArea">feed-channel cross-section, m²</param>
         /// <param name="viscosity">Pa·s</param>
         public static double CalcReynold(double diameter, double flow, double crossArea, double viscosity)
         {
             if (crossArea <= 0 || viscosity <= 0)
                 return 0;
-            return diameter * flow * 1000.0 / (crossArea * viscosity);
+            return diameter * flow / (crossArea * viscosity);
         }
 
         /// <summary>
-        /// Stokes–Einstein factor of the diffusivities: D(T)/D(25 °C) = (T/298.15)·μ(25 °C)/μ. The
-        /// caller multiplies it by each pair's diffusivity at 25 °C.
+        /// NaCl diffusion coefficient (m²/s) at the temperature, by Stokes–Einstein from 1.61e-9 at
+        /// 25 °C: D(T) = D25·(T/298.15)·μ(25 °C)/μ. The caller multiplies it by each pair's
+        /// diffusivity relative to NaCl (Chemistry.drDiffusion).
         /// </summary>
         public static double DiffusivityNumber(float viscosity, float temperature)
         {
             if (viscosity <= 0)
                 return 0;
-            return (temperature + KelvinOffset) / RefTemperatureK * Viscosity(0f, 25f) / viscosity;
+            return 1.61e-9 * (temperature + KelvinOffset) / RefTemperatureK * Viscosity(0f, 25f) / viscosity;
         }
 
         /// <summary>Sherwood number of the spacer-filled channel: Sh = A·Re^B·Sc^(1/3).</summary>
@@ -255,7 +256,8 @@ namespace WinflowsCalcDLL.Data
                 concFactor = Math.Log((1.0 - r * (1.0 - share)) / (1.0 - r)) / (r * share);
 
             permFlowCalc = (float)(permFlow * share);
-            double flux = totalArea > 0 ? permFlow / totalArea : 0;
+            // flux in kg/(m²·s), the unit of the element B, as ArrayCalculation runs it
+            double flux = totalArea > 0 ? permFlow * 1000 / totalArea : 0;
 
             double b = bValue;
             if (Globals.isDAPC)
