@@ -162,6 +162,10 @@ namespace AppUI.Tests
             Assert.Equal(feed, product + conc, 2);
             Assert.InRange(Math.Abs(Salt(RawFeed) - Salt(Product) - Salt(Concentrate)), 0, 0.02 * Salt(RawFeed));
             Assert.InRange(StreamsHelper.GetStreamTDS(Product), 0, 0.05 * StreamsHelper.GetStreamTDS(RawFeed));
+            // One pass of a 99.5 %-rejection brackish element at a third of its test flux and an
+            // average concentrate of twice the feed passes a few percent, never nothing.
+            if (layout == Layout.SingleStage)
+                Assert.InRange(StreamsHelper.GetStreamTDS(Product), 0.001 * StreamsHelper.GetStreamTDS(RawFeed), 0.05 * StreamsHelper.GetStreamTDS(RawFeed));
             Assert.Empty(Messages);
             Assert.False(Globals.boolBadCalc);
         }
