@@ -13,7 +13,7 @@ namespace AppUI
     /// toolbar merges into the flowsheet's toolbar (childToolstrip) while a flowsheet is open;
     /// the flowsheet reverts that merge when it closes.
     /// </summary>
-    public class MDIParentForm : Form
+    public partial class MDIParentForm : Form
     {
         private MenuStrip menuStrip1;
         private ToolStripMenuItem fileToolStripMenuItem;
