@@ -19,7 +19,7 @@ namespace AppUI
             string parentDirectory = System.IO.Directory.GetParent(Application.StartupPath).FullName;
             var updatedPathOthers = System.IO.Path.Combine(parentDirectory, "Others");
 
-            btnRO1.Image = btnRO2.Image = btnRO3.Image = Image.FromFile(updatedPathOthers + "\\rodownnew1.png");
+            btnRO1.Image = btnRO2.Image = btnRO3.Image = Image.FromFile(System.IO.Path.Combine(updatedPathOthers, "rodownnew1.png"));
 
             if (WinflowsCalcDLL.FlowsheetData.isSingleStage)
                 valve1.Image = valve3.Image;
@@ -43,7 +43,7 @@ namespace AppUI
                     if (Convert.ToInt32(WinflowsCalcDLL.Data.WinflowsData.ROElementData.Rows[i]["Pass"]) == 1 && Convert.ToDouble(WinflowsCalcDLL.Data.WinflowsData.ROElementData.Rows[i]["PressureBoost"]) > 0 && btnRO1.Visible)
                     {
                         isRO[0, i] = true;
-                        btnRO1.Image = Image.FromFile(updatedPathOthers + "\\rowithpump.png");
+                        btnRO1.Image = Image.FromFile(System.IO.Path.Combine(updatedPathOthers, "rowithpump.png"));
                     }
                     else if (Convert.ToInt32(WinflowsCalcDLL.Data.WinflowsData.ROElementData.Rows[i]["Pass"]) == 1 && Convert.ToDouble(WinflowsCalcDLL.Data.WinflowsData.ROElementData.Rows[i]["PressureBoost"]) <= 0)
                     {
@@ -64,7 +64,7 @@ namespace AppUI
                     if (Convert.ToInt32(WinflowsCalcDLL.Data.WinflowsData.ROElementData.Rows[i]["Pass"]) == 2 && Convert.ToDouble(WinflowsCalcDLL.Data.WinflowsData.ROElementData.Rows[i]["PressureBoost"]) > 0 && btnRO2.Visible)
                     {
                         isRO[1, i] = true;
-                        btnRO2.Image = Image.FromFile(updatedPathOthers + "\\rowithpump.png");
+                        btnRO2.Image = Image.FromFile(System.IO.Path.Combine(updatedPathOthers, "rowithpump.png"));
                     }
                     else if (Convert.ToInt32(WinflowsCalcDLL.Data.WinflowsData.ROElementData.Rows[i]["Pass"]) == 2 && Convert.ToDouble(WinflowsCalcDLL.Data.WinflowsData.ROElementData.Rows[i]["PressureBoost"]) <= 0)
                     {
@@ -85,7 +85,7 @@ namespace AppUI
                     if (Convert.ToInt32(WinflowsCalcDLL.Data.WinflowsData.ROElementData.Rows[i]["Pass"]) == 3 && Convert.ToDouble(WinflowsCalcDLL.Data.WinflowsData.ROElementData.Rows[i]["PressureBoost"]) > 0 && btnRO3.Visible)
                     {
                         isRO[2, i] = true;
-                        btnRO3.Image = Image.FromFile(updatedPathOthers + "\\rowithpump.png");
+                        btnRO3.Image = Image.FromFile(System.IO.Path.Combine(updatedPathOthers, "rowithpump.png"));
                     }
                     else if (Convert.ToInt32(WinflowsCalcDLL.Data.WinflowsData.ROElementData.Rows[i]["Pass"]) == 3 && Convert.ToDouble(WinflowsCalcDLL.Data.WinflowsData.ROElementData.Rows[i]["PressureBoost"]) <= 0)
                     {

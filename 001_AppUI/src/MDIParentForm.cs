@@ -374,13 +374,7 @@ namespace AppUI
                 string others = Path.Combine(parent, "Others");
                 Directory.CreateDirectory(others);
                 foreach (string name in files)
-                {
                     WriteBlank(Path.Combine(others, name));
-                    // The flowsheet joins "Others" and the name with a backslash; where that is
-                    // not a directory separator, the joined name is a file beside the folder.
-                    if (Path.DirectorySeparatorChar != '\\')
-                        WriteBlank(others + "\\" + name);
-                }
             }
             catch (IOException)
             {
