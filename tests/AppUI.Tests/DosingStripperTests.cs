@@ -1,0 +1,140 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using AppUI;
+using WinflowsCalcDLL;
+using WinflowsCalcDLL.Data;
+using Xunit;
+
+namespace AppUI.Tests
+{
+    /// <summary>
+    /// Product dose and stripper locations, the stripper's inputs and what the library does with
+    /// a dose and a stripper.
+    /// </summary>
+    public class DosingStripperTests
+    {
+        private static readonly string TempFile = Path.Combine(Path.GetTempPath(), "winflows-dose-" + Guid.NewGuid().ToString("N") + ".prd");
+
+        public DosingStripperTests()
+        {
+            Environment.SetEnvironmentVariable(Connection.PathSetting, TempFile);
+            Globals.cmbLanguage = "English";
+            if (WinflowsData.streams == null)
+            {
+                WinflowsData.streams = new StreamType[77];
+                for (int i = 0; i < 77; i++)
+                    WinflowsData.streams[i] = new StreamType(34);
+            }
+        }
+
+        private static T Field<T>(object form, string name)
+        {
+            return (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+        }
+
+        private static void Click(Form form, string button)
+        {
+            typeof(Button).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(Field<Button>(form, button), new object[] { EventArgs.Empty });
+        }
+
+        /// <summary>
+        /// A brackish water at the stated pH (mol/kg: NaCl 0.0257, NaHCO3 0.00197, the carbonate
+        /// species in equilibrium), 10 m³/h at 25 °C, in stream 'id'.
+        /// </summary>
+        private static void SetStream(int id, double pH)
+        {
+            double h = Math.Pow(10, -pH), totalCarbon = 0.00197 * (1 + 4.47e-7 / h);
+            double hco3 = totalCarbon / (1 + h / 4.47e-7 + 4.68e-11 / h);
+            StreamType s = new StreamType(34) { Flow = 10 / 3600f, Temperature = 25, PH = (float)pH, Pressure = 1 };
+            s.Ions[0] = h;
+            s.Ions[3] = 0.0257 + 0.00197;
+            s.Ions[11] = 1e-14 / h;
+            s.Ions[14] = 0.0257;
+            s.Ions[31] = hco3;
+            s.Ions[32] = hco3 * h / 4.47e-7;
+            s.Ions[33] = hco3 * 4.68e-11 / h;
+            WinflowsData.streams[id] = s;
+            Globals.Temperature = 25;
+        }
+
+        [Fact]
+        public void LocatorsKeepTheChosenPlaceInTheirTables()
+        {
+            WinflowsData.DoseLocator.Rows.Clear();
+            FlowsheetData.Product = 2;
+            using (DoseLocator dose = new DoseLocator())
+            {
+                // Outside a shown window the radio group does not clear its other buttons.
+                Field<RadioButton>(dose, "optFinal").Checked = false;
+                Field<RadioButton>(dose, "optFirst").Checked = true;
+                Click(dose, "btnOK");
+                Assert.Equal(DialogResult.OK, dose.DialogResult);
+            }
+            DataRow row = WinflowsData.DoseLocator.Rows.Find(2);
+            Assert.Equal(StreamsHelper.STRM_SPLIT_1, Convert.ToInt32(row["Location"]));
+            Assert.Equal(2, Convert.ToInt32(row["Owner"]));
+
+            // A bypass location is offered only when the flowsheet has that bypass.
+            FlowsheetData.IsByPassPerm1 = false;
+            using (StripperLocator stripper = new StripperLocator())
+            {
+                Assert.False(Field<RadioButton>(stripper, "optByPass1").Enabled);
+                Field<RadioButton>(stripper, "optFinal").Checked = false;
+                Field<RadioButton>(stripper, "optSecond").Checked = true;
+                Click(stripper, "btnOK");
+            }
+            DataRow strip = WinflowsData.StripperLocator.Rows[0];
+            Assert.Equal(StreamsHelper.STRM_SPLIT_2, Convert.ToInt32(strip["Location"]));
+            Assert.Equal(StreamsHelper.STRM_SPLIT2_DOSED, Convert.ToInt32(strip["StreamID"]));
+            Assert.Equal(1, WinflowsData.StripperLocator.Rows.Count);
+        }
+
+        [Fact]
+        public void ProductStripperLowersCO2AndRaisesPH()
+        {
+            WinflowsData.Stripping.Rows.Clear();
+            using (Stripper form = new Stripper(1, "SinglePass", 3))
+            {
+                CheckBox[,] gas = Field<CheckBox[,]>(form, "chkGas");
+                TextBox[,] target = Field<TextBox[,]>(form, "txtTarget");
+                target[3, 0].Text = "-1";
+                gas[3, 0].Checked = true;
+                Click(form, "btnOK");
+                // A negative target is refused by the form's own check; nothing is written.
+                Assert.Equal(0, WinflowsData.Stripping.Rows.Count);
+                target[3, 0].Text = "2";
+                Click(form, "btnOK");
+            }
+            DataRow row = WinflowsData.Stripping.Rows.Find(4);
+            Assert.True(Convert.ToBoolean(row["isCO2"]));
+            Assert.Equal(2.0, Convert.ToDouble(row["CO2Concentration"]));
+
+            SetStream(StreamsHelper.STRM_TREATED_PERM, 6.0);
+            double co2Before = WinflowsData.streams[32].Ions[32];
+            ChemicalTreatment.StripStream(32, 31, 4, Convert.ToDouble(row["CO2Concentration"]), 0, 0);
+            Assert.True(WinflowsData.streams[31].Ions[32] < co2Before / 10);
+            Assert.True(WinflowsData.streams[31].PH > 6.5);
+        }
+
+        [Fact]
+        public void DoseToATargetPHReachesIt()
+        {
+            SetStream(3, 7.5);
+            int acid = -1;
+            foreach (DataRow chemical in MasterData.Chemicals.Rows)
+                if (Convert.ToString(chemical["ChemicalName"]) == "H2SO4")
+                    acid = Convert.ToInt32(chemical["ChemicalID"]);
+            Assert.True(acid > 0);
+
+            double kgPerS;
+            double dose = ChemicalTreatment.DoseStream(3, 4, acid, 1, 6.5f, 0, 0, 0, out kgPerS, 1);
+            Assert.True(dose > 0);
+            Assert.True(kgPerS > 0);
+            Assert.InRange(WinflowsData.streams[4].PH, 6.4f, 6.6f);
+        }
+    }
+}
