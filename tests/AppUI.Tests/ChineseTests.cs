@@ -28,6 +28,7 @@ namespace AppUI.Tests
         {
             Environment.SetEnvironmentVariable(Connection.PathSetting, TempFile);
             Globals.cmbLanguage = "English";
+            TestProject.NewStreams();
             if (WinflowsData.FlowSpecification.Rows.Count == 0)
                 WinflowsData.FlowSpecification.Rows.Add(new object[] { 0, 0, 0, 0, 0, false, 0, true, 75, 75, 75, 0, 100, 0, 100 });
         }

@@ -27,6 +27,7 @@ namespace AppUI.Tests
             UnitHelper.PresUnit = 1;
             UnitHelper.PowerUnit = UnitHelper.INT_POWER_UNIT;
             Globals.cmbLanguage = "English";
+            TestProject.NewStreams();
         }
 
         private static T Field<T>(object form, string name)

@@ -37,8 +37,7 @@ namespace AppUI.Tests
             WinflowsData.WinflowsDataBase.Clear();
             FlowsheetData.ResetFlowSheet();
             Globals.streams.Clear();
-            for (int i = 0; i < WinflowsData.streams.Length; i++)
-                WinflowsData.streams[i] = new StreamType(34);
+            TestProject.NewStreams();
             UnitHelper.TempUnit = UnitHelper.UNIT_DEGC;
             UnitHelper.PresUnit = UnitHelper.UNIT_BAR;
             UnitHelper.FlowUnit = 14;

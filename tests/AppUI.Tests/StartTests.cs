@@ -11,6 +11,14 @@ namespace AppUI.Tests
     /// <summary>The start: the main window, File > New and the flowsheet configuration.</summary>
     public class StartTests
     {
+        private static readonly string TempFile = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "winflows-start-" + Guid.NewGuid().ToString("N") + ".prd");
+
+        public StartTests()
+        {
+            // The master data from the shipped file, not a user's (possibly older) copy.
+            Environment.SetEnvironmentVariable(Connection.PathSetting, TempFile);
+        }
+
         private static T Field<T>(object form, string name)
         {
             return (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(form);
