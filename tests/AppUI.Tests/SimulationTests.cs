@@ -146,9 +146,11 @@ namespace AppUI.Tests
         [Theory]
         [InlineData(Layout.SingleStage, new double[] { 75 }, new[] { 2, 6, 1, 6 }, null, null)]
         [InlineData(Layout.TwoStage, new double[] { 50, 50 }, new[] { 2, 6 }, new[] { 1, 6 }, null)]
-        [InlineData(Layout.TwoPass, new double[] { 75, 85 }, new[] { 2, 6, 1, 6 }, new[] { 2, 6 }, null)]
-        [InlineData(Layout.ThreePassFeed, new double[] { 75, 85, 85 }, new[] { 2, 6, 1, 6 }, new[] { 2, 6 }, new[] { 1, 6 })]
-        [InlineData(Layout.ThreePassInter, new double[] { 75, 85, 85 }, new[] { 2, 6, 1, 6 }, new[] { 2, 6 }, new[] { 1, 6 })]
+        // Later passes with two stages at 75 %: the last vessel of each pass still carries over
+        // 3 m³/h of concentrate, the least an 8-inch element takes.
+        [InlineData(Layout.TwoPass, new double[] { 75, 75 }, new[] { 2, 6, 1, 6 }, new[] { 2, 6, 1, 6 }, null)]
+        [InlineData(Layout.ThreePassFeed, new double[] { 75, 75, 75 }, new[] { 2, 6, 1, 6 }, new[] { 2, 6, 1, 6 }, new[] { 2, 6, 1, 6 })]
+        [InlineData(Layout.ThreePassInter, new double[] { 75, 75, 75 }, new[] { 2, 6, 1, 6 }, new[] { 2, 6, 1, 6 }, new[] { 2, 6, 1, 6 })]
         public void LayoutCalculatesToTheStatedProductWithTheMassBalanceClosed(Layout layout, double[] recoveries, int[] pass1, int[] pass2, int[] pass3)
         {
             int[][] banks = new[] { pass1, pass2, pass3 }.Where(b => b != null).ToArray();
