@@ -32,7 +32,7 @@ namespace AppUI.Tests
         /// A brackish feed (NaCl with some bicarbonate, pH 7.5, 25 °C) in m³/h and bar, the product
         /// flow stated, the recoveries per pass, and per pass a list of banks (vessels, elements).
         /// </summary>
-        private static void NewProject(Layout layout, double productFlow, double[] recoveries, int[][] banks, string model = "AG-400")
+        private static void NewProject(Layout layout, double productFlow, double[] recoveries, int[][] banks, string model = "AG-400", double calcium = 0, double sulfate = 0)
         {
             WinflowsData.WinflowsDataBase.Clear();
             FlowsheetData.ResetFlowSheet();
@@ -55,7 +55,7 @@ namespace AppUI.Tests
             FlowsheetData.isThreePassInter = layout == Layout.ThreePassInter;
             FlowsheetData.isInterPump = layout == Layout.TwoStage;
 
-            SetFeed();
+            SetFeed(calcium, sulfate);
 
             // As FlowRates.btnOK writes the row: product specified, flows in internal units.
             WinflowsData.FlowSpecification.Rows.Add(new object[] { 0, 0, 0, 0, 0, false, 0, true, 75, 75, 75, 0, 100, 0, 100 });
@@ -78,13 +78,17 @@ namespace AppUI.Tests
             FlowsheetData.isArrayOK = true;
         }
 
-        /// <summary>As WaterAnalysisForm.btnOK hands the analysis to Utilities.SetFeedStreamData.</summary>
-        private static void SetFeed()
+        /// <summary>
+        /// As WaterAnalysisForm.btnOK hands the analysis to Utilities.SetFeedStreamData: the grid's
+        /// 23 program ions (README numbering) and the molal species. NaCl with some bicarbonate,
+        /// pH 7.5, and optionally calcium and sulfate (mol/kg) balancing each other.
+        /// </summary>
+        private static void SetFeed(double ca = 0, double so4 = 0)
         {
             // mol/kg: 1500 mg/l NaCl-ish with 120 mg/l HCO3 balanced by sodium, pH 7.5.
             double hco3 = 0.00197, na = 0.0257 + hco3, cl = 0.0257, h = Math.Pow(10, -7.5);
             double[] molal = new double[35];
-            molal[1] = h; molal[4] = na; molal[12] = 1e-14 / h; molal[15] = cl;
+            molal[1] = h; molal[2] = ca; molal[4] = na; molal[12] = 1e-14 / h; molal[13] = so4; molal[15] = cl;
             molal[32] = hco3; molal[33] = hco3 * h / 4.47e-7; molal[34] = hco3 * 4.68e-11 / h;
             foreach (DataRow r in MasterData.IonLibraryMolal.Rows)
             {
@@ -95,16 +99,27 @@ namespace AppUI.Tests
                 r["BaseMg/l"] = m * Convert.ToDouble(r["Mass"]) * 1000;
             }
 
-            DataTable water = new DataTable();
-            foreach (string c in new[] { "IonID", "Ion", "Polarity", "Charge", "Mass", "mg/l", "meq/l", "ppm as CACO3", "molal" })
-                water.Columns.Add(c);
-            water.Rows.Add(4, "Sodium", "+", 1, 22.99, na * 22990, na * 1000, na * 50043, na);
-            water.Rows.Add(15, "Chloride", "-", -1, 35.453, cl * 35453, cl * 1000, cl * 50043, cl);
-            water.Rows.Add(32, "Bicarbonate", "-", -1, 61.017, hco3 * 61017, hco3 * 1000, hco3 * 50043, hco3);
+            // The blank library composition the form starts from, with the ions filled in.
+            DataTable water = new DAL().FillIonComposition(true, 0, 0);
+            double[] grid = new double[24];
+            grid[1] = ca; grid[3] = na; grid[11] = so4; grid[12] = cl; grid[20] = hco3;
+            foreach (DataRow r in water.Rows)
+            {
+                int id = Convert.ToInt32(r["IonID"]);
+                double m = grid[id], meq = m * 1000 * Math.Abs(Convert.ToDouble(r["Charge"]));
+                r["mg/l"] = m * Convert.ToDouble(r["Mass"]) * 1000;
+                r["meq/l"] = meq;
+                r["ppm as CACO3"] = meq * 50.043;
+                r["molal"] = m;
+            }
+            double cations = (2 * ca + na) * 1000, anions = (2 * so4 + cl + hco3) * 1000;
+            water.Select("IonID = 10")[0]["meq/l"] = cations;
+            water.Select("IonID = 23")[0]["meq/l"] = anions;
 
             Globals.Temperature = Globals.FeedTemp = Globals.RO1Temp = 25;
             // alkalinity, TDS, pH, temperature, turbidity, SDI, fouling, flux, recovery, salt passage, 0, 0, 0
-            ArrayList al = new ArrayList { "98", "1600", "7.5", "25", "0", "3", "0", "0", "0", "0", "0", "0", "0" };
+            double tds = water.Select("IonID <> 10 AND IonID <> 23").Sum(r => Convert.ToDouble(r["mg/l"]));
+            ArrayList al = new ArrayList { "98", tds.ToString("0"), "7.5", "25", "0", "3", "0", "0", "0", "0", "0", "0", "0" };
             double[] pnmolal = { hco3, molal[33], molal[34] };
             Assert.True(Utilities.SetFeedStreamData(al, 1, water, 0, pnmolal));
             FlowsheetData.isFeedOK = true;
@@ -219,9 +234,15 @@ namespace AppUI.Tests
         [Fact]
         public void AntiscalantDoseForTheFeed()
         {
-            NewProject(Layout.SingleStage, 10, new double[] { 75 }, new[] { new[] { 2, 6, 1, 6 } });
+            // 200 mg/l calcium and 480 mg/l sulfate: at 75 % recovery the concentrate holds four
+            // times as much, over gypsum's solubility, and calcite's LSI is positive.
+            NewProject(Layout.SingleStage, 10, new double[] { 75 }, new[] { new[] { 2, 6, 1, 6 } }, calcium: 0.005, sulfate: 0.005);
             FlowsheetData.isArgoAnalyzer = true;
             RunSimulator();
+            // As the flowsheet does after a calculation: the analyzer runs at the first pass's recovery.
+            Globals.ArgoChangedRecovery = 0;
+            Globals.CalculateArrayRecovery1(Flow(Product), Flow(RawFeed), 0, 0, 1, false);
+            Assert.Equal(75, Globals.ArrayRecovery1, 0);
 
             ArgoAnalyzer analyzer = new ArgoAnalyzer(1, false, false, (int)ArgoAnalyzer.FormType.ArgoAnalyzer);
             analyzer.AcceptChanges(true);
