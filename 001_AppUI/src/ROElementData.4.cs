@@ -206,6 +206,7 @@ namespace AppUI
         private void SetPassPages()
         {
             bool chinese = Globals.cmbLanguage == "Chinese";
+            if (chinese) Utility.SettingCulture("AppUI.ChineseResx.ROElementData");
             string first = chinese ? Utility.ControlValue("tpFirstPass") : "Pass 1";
             string second = chinese ? Utility.ControlValue("tpSecondPass") : "Pass 2";
             switch (m_Design)
