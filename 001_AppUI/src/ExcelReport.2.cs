@@ -116,7 +116,7 @@ namespace AppUI
         /// </summary>
         private void PrintFlowsheetConfiguration(Excel.Worksheet workSheet)
         {
-            Thread.CurrentThread.ApartmentState = ApartmentState.STA;
+            try { Thread.CurrentThread.ApartmentState = ApartmentState.STA; } catch (ThreadStateException) { }
             string flowsSheet = "";
             string feedPre = "";
             string feedPost = "";
@@ -290,7 +290,7 @@ namespace AppUI
         /// </summary>
         private void PrintFeedInformation(Excel.Worksheet workSheet, bool isEDISheet)
         {
-            Thread.CurrentThread.ApartmentState = ApartmentState.STA;
+            try { Thread.CurrentThread.ApartmentState = ApartmentState.STA; } catch (ThreadStateException) { }
             string RO1Temp = "";
             string WA = "";
             string RO2Temp = "";
@@ -470,7 +470,7 @@ namespace AppUI
         /// </summary>
         private void PrintFlowRateSpecifications(Excel.Worksheet workSheet)
         {
-            Thread.CurrentThread.ApartmentState = ApartmentState.STA;
+            try { Thread.CurrentThread.ApartmentState = ApartmentState.STA; } catch (ThreadStateException) { }
             int row1 = 0;
             Excel.Range flowSpecifications;
             flowSpecifications = (Excel.Range)workSheet.Range["FlowSpec", "FlowSpec"];

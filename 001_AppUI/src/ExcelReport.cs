@@ -156,6 +156,7 @@ namespace AppUI
                     else
                         path = n + @"\Report\Report_Chinese.xls";
                 }
+                path = path.Replace('\\', Path.DirectorySeparatorChar);
 
 
                 SaveFileDialog saveDia = new SaveFileDialog();
