@@ -515,7 +515,7 @@ namespace AppUI
                     process.StartInfo.FileName = fileName;
                     process.StartInfo.UseShellExecute = true;
 
-                    process.Start();
+                    try { process.Start(); } catch (System.ComponentModel.Win32Exception) { }
                 }
             }
 

@@ -77,7 +77,7 @@ namespace AppUI
             string ARIALUNIpath = string.Empty;
 
             ARIALUNIpath = Directory.GetParent(Application.StartupPath).FullName;
-            ARIALUNIpath = Path.Combine(ARIALUNIpath, "ChineseFont\\ARIALUNI.TTF");
+            ARIALUNIpath = Path.Combine(ARIALUNIpath, "ChineseFont", "ARIALUNI.TTF");
 
             // BaseFont.IDENTITY_H with EMBEDDED embeds the glyphs of the font file so that Chinese
             // text renders. The font is loaded from a ChineseFont folder in the parent of the
@@ -185,7 +185,7 @@ namespace AppUI
                         // FileMode.Create truncates an existing file. The catch assumes any
                         // failure means the file is open in another program, so the user is asked
                         // to close it.
-                        pdfWrite = PdfWriter.GetInstance(pdfDoc, new FileStream(path, FileMode.Create));
+                        pdfWrite = PdfWriter.GetInstance(pdfDoc, new FileStream(path, FileMode.Create, FileAccess.Write, FileShare.ReadWrite));
                     }
                     catch (Exception)
                     {
@@ -297,7 +297,7 @@ namespace AppUI
                     // Page numbers are added in a second pass because the total page count is only
                     // known once the document is closed. The file is read, stamped into memory and
                     // written back over itself.
-                    using (var pdfReader = new PdfReader(path))
+                    using (var pdfReader = new PdfReader(File.ReadAllBytes(path)))
                     {
                         // create memory stream to save to
                         using (var memoryStream = new MemoryStream())
@@ -333,7 +333,7 @@ namespace AppUI
                     var padventure = new Process();
                     padventure.StartInfo.FileName = path;
                     padventure.StartInfo.UseShellExecute = true;
-                    padventure.Start();
+                    try { padventure.Start(); } catch (System.ComponentModel.Win32Exception) { }
                 }
             }
         }

@@ -1,0 +1,222 @@
+using System;
+using System.Configuration;
+using System.Data;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using NPOI.HSSF.UserModel;
+using NPOI.SS.UserModel;
+using WinflowsCalcDLL;
+using WinflowsCalcDLL.Data;
+using Xunit;
+
+namespace AppUI.Tests
+{
+    /// <summary>
+    /// The Excel and PDF reports of a calculated single-pass project, written through the save
+    /// dialogs a user answers, with the report sections chosen in the options.
+    /// </summary>
+    public class ReportTests
+    {
+        private static readonly string Folder = Path.Combine(Path.GetTempPath(), "winflows-report-" + Guid.NewGuid().ToString("N"));
+
+        /// <summary>
+        /// The templates and the font go where the program looks: beside its folder (the build
+        /// does this for the program; here the program is the test host).
+        /// </summary>
+        static ReportTests()
+        {
+            string repo = AppDomain.CurrentDomain.BaseDirectory;
+            while (!Directory.Exists(Path.Combine(repo, "001_AppUI")))
+                repo = Path.GetDirectoryName(repo.TrimEnd(Path.DirectorySeparatorChar));
+            string parent = Directory.GetParent(Application.StartupPath).FullName;
+            Directory.CreateDirectory(Path.Combine(parent, "Report"));
+            foreach (string template in Directory.GetFiles(Path.Combine(repo, "001_AppUI", "Report"), "*.xls"))
+                File.Copy(template, Path.Combine(parent, "Report", Path.GetFileName(template)), true);
+            Directory.CreateDirectory(Path.Combine(parent, "ChineseFont"));
+            File.Copy("/usr/share/fonts/truetype/droid/DroidSansFallbackFull.ttf", Path.Combine(parent, "ChineseFont", "ARIALUNI.TTF"), true);
+            Directory.CreateDirectory(Folder);
+        }
+
+        private static void CalculatedProject()
+        {
+            SimulationTests.NewProject(SimulationTests.Layout.SingleStage, 10, new double[] { 75 }, new[] { new[] { 2, 6, 1, 6 } });
+            // The water-analysis grid hands over every ion, entered or not, with the two totals
+            // (the simulation tests give the three entered ones only): the same feed again.
+            double hco3 = 0.00197, na = 0.0257 + hco3, cl = 0.0257, h = Math.Pow(10, -7.5);
+            string[] names = { "Calcium (Ca)", "Magnesium (Mg)", "Sodium (Na)", "Potassium (K)", "Ammonium (NH4)", "Barium (Ba)", "Strontium (Sr)",
+                "Iron (Fe)", "Manganese (Mn)", "Total Cations", "Sulfate (SO4)", "Chloride (Cl)", "Fluoride (F)", "Nitrate (NO3)", "Bromide (Br)",
+                "Phosphate (PO4)", "Boron (B)", "Silica (SiO2)", "Hydrogen Sulfide (H2S)", "Bicarbonate (HCO3)", "Carbon Dioxide (CO2)",
+                "Carbonate (CO3)", "Total Anions" };
+            double[] mass = { 40.08, 24.305, 22.99, 39.098, 18.04, 137.33, 87.62, 55.845, 54.938, 0, 96.06, 35.453, 19.0, 62.0, 79.9, 94.97, 10.81, 60.08, 34.08, 61.017, 44.01, 60.01, 0 };
+            int[] charge = { 2, 2, 1, 1, 1, 2, 2, 2, 2, 0, -2, -1, -1, -1, -1, -3, 0, 0, 0, -1, 0, -2, 0 };
+            DataTable water = new DataTable();
+            foreach (string c in new[] { "IonID", "Ion", "Polarity", "Charge", "Mass", "mg/l", "meq/l", "ppm as CACO3", "molal" })
+                water.Columns.Add(c);
+            for (int i = 0; i < names.Length; i++)
+            {
+                double m = i == 2 ? na : i == 11 ? cl : i == 19 ? hco3 : 0;
+                water.Rows.Add(i + 1, names[i], charge[i] >= 0 ? "+" : "-", charge[i], mass[i], m * mass[i] * 1000, m * 1000, m * 50043, m);
+            }
+            System.Collections.ArrayList al = new System.Collections.ArrayList { "98", "1600", "7.5", "25", "0", "3", "0", "0", "0", "0", "0", "0", "0" };
+            Assert.True(WinflowsCalcDLL.Utility.Utilities.SetFeedStreamData(al, 1, water, 0, new[] { hco3, hco3 * h / 4.47e-7, hco3 * 4.68e-11 / h }));
+            Assert.Equal(DialogResult.OK, SimulationTests.RunSimulator());
+        }
+
+        /// <summary>Sets the report sections as OptionsForm saves them.</summary>
+        private static void Sections(params string[] off)
+        {
+            Configuration config = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
+            foreach (string key in OptionsForm.ReportKeys)
+            {
+                config.AppSettings.Settings.Remove(key);
+                config.AppSettings.Settings.Add(key, (!off.Contains(key)).ToString());
+            }
+            config.Save(ConfigurationSaveMode.Modified);
+            ConfigurationManager.RefreshSection("appSettings");
+        }
+
+        /// <summary>
+        /// Runs <paramref name="report"/> while a timer types <paramref name="file"/> into the save
+        /// dialog and accepts it, and closes any message box; returns the message boxes' texts.
+        /// </summary>
+        private static string[] Answering(string file, Action report)
+        {
+            var messages = new System.Collections.Generic.List<string>();
+            using (Timer answer = new Timer { Interval = 300 })
+            {
+                answer.Tick += (s, e) =>
+                {
+                    foreach (Form open in Application.OpenForms.Cast<Form>().ToArray())
+                    {
+                        if (open.GetType().Name.Contains("MessageBox"))
+                        {
+                            messages.Add(string.Join(" ", open.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                                .Where(f => f.FieldType == typeof(string)).Select(f => f.GetValue(open))));
+                            open.Close();
+                        }
+                        else if (open.AcceptButton != null && Controls(open).OfType<ComboBox>().Any())
+                        {
+                            Controls(open).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+                            open.AcceptButton.PerformClick();
+                        }
+                    }
+                };
+                answer.Start();
+                report();
+            }
+            return messages.ToArray();
+        }
+
+        private static System.Collections.Generic.IEnumerable<Control> Controls(Control parent)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                yield return c;
+                foreach (Control inner in Controls(c))
+                    yield return inner;
+            }
+        }
+
+        /// <summary>PdfReport is internal to the program: made and called as FlowSheetForm does.</summary>
+        private static void Pdf(Image flowsheet)
+        {
+            Type type = typeof(ExcelReport).Assembly.GetType("AppUI.PdfReport");
+            object report = Activator.CreateInstance(type, true);
+            try { type.GetMethod("CreatePDF").Invoke(report, new object[] { flowsheet, null }); }
+            catch (System.Reflection.TargetInvocationException ex) { throw ex.InnerException; }
+        }
+
+        /// <summary>The cell texts of every sheet of an .xls file, by sheet name (hidden sheets included).</summary>
+        private static System.Collections.Generic.Dictionary<string, string[]> Workbook(string file, out HSSFWorkbook book)
+        {
+            using (FileStream stream = File.OpenRead(file))
+                book = new HSSFWorkbook(stream);
+            var sheets = new System.Collections.Generic.Dictionary<string, string[]>();
+            for (int i = 0; i < book.NumberOfSheets; i++)
+            {
+                ISheet sheet = book.GetSheetAt(i);
+                sheets[sheet.SheetName] = Enumerable.Range(0, sheet.LastRowNum + 1).Select(sheet.GetRow).Where(r => r != null)
+                    .Select(r => string.Join("|", r.Cells.Select(c => c.ToString()))).ToArray();
+            }
+            return sheets;
+        }
+
+        private static string PdfText(string file)
+        {
+            using (Process extract = Process.Start(new ProcessStartInfo("pdftotext", "-layout \"" + file + "\" -") { UseShellExecute = false, RedirectStandardOutput = true }))
+            {
+                string text = extract.StandardOutput.ReadToEnd();
+                extract.WaitForExit();
+                return text;
+            }
+        }
+
+        private static double Permeate => UnitHelper.ToExtFlow(StreamsHelper.GetStreamFlow(33), UnitHelper.FlowUnit);
+
+        [Fact]
+        public void ExcelReportHoldsTheCalculatedPermeate()
+        {
+            CalculatedProject();
+            Sections();
+            string file = Path.Combine(Folder, "all.xls");
+            Assert.Empty(Answering(file, () => new ExcelReport().StartPoint(new Bitmap(400, 200), true)));
+
+            var sheets = Workbook(file, out HSSFWorkbook book);
+            ISheet results = book.GetSheet("Results Summary");
+            IRow permeate = results.GetRow(results.GetRow(4).RowNum + 1);
+            Assert.Equal("Permeate", permeate.GetCell(0).StringCellValue);
+            Assert.Equal(Permeate, permeate.GetCell(2).NumericCellValue, 2);
+            Assert.Equal(StreamsHelper.GetStreamTDS(33), permeate.GetCell(8).NumericCellValue, 2);
+            Assert.False(book.IsSheetHidden(book.GetSheetIndex("Results Summary")) || book.IsSheetVeryHidden(book.GetSheetIndex("Results Summary")));
+            Assert.Contains(sheets["Input Data Summary"], r => r.StartsWith("Product Flow:|"));
+            // Sections the flowsheet has no device for are hidden.
+            Assert.True(book.IsSheetVeryHidden(book.GetSheetIndex("EDI")));
+        }
+
+        [Fact]
+        public void PdfReportHoldsTheCalculatedPermeate()
+        {
+            CalculatedProject();
+            Sections();
+            string file = Path.Combine(Folder, "all.pdf");
+            Assert.Empty(Answering(file, () => Pdf(new Bitmap(400, 200))));
+
+            string text = PdfText(file);
+            Assert.Matches(@"Product\s+" + Permeate.ToString("0.00") + @"\s", text);
+            Assert.Matches(@"Product TDS\s+" + StreamsHelper.GetStreamTDS(33).ToString("0.00"), text);
+            Assert.Contains("Flow Rate Specifications", text);
+        }
+
+        [Fact]
+        public void ASectionSwitchedOffIsLeftOutOfBothReports()
+        {
+            CalculatedProject();
+            try
+            {
+                Sections("InputSummary");
+                string xls = Path.Combine(Folder, "noinput.xls"), pdf = Path.Combine(Folder, "noinput.pdf");
+                Assert.Empty(Answering(xls, () => new ExcelReport().StartPoint(new Bitmap(400, 200), true)));
+                Assert.Empty(Answering(pdf, () => Pdf(new Bitmap(400, 200))));
+
+                Workbook(xls, out HSSFWorkbook book);
+                Assert.True(book.IsSheetVeryHidden(book.GetSheetIndex("Input Data Summary")));
+                Assert.False(book.IsSheetVeryHidden(book.GetSheetIndex("Results Summary")));
+                string text = PdfText(pdf);
+                Assert.DoesNotContain("Flow Rate Specifications", text);
+                Assert.Contains("Product TDS", text);
+
+                // Every section off: neither report asks for a file.
+                Sections(OptionsForm.ReportKeys);
+                Assert.Single(Answering(Path.Combine(Folder, "none.xls"), () => new ExcelReport().StartPoint(new Bitmap(400, 200), true)));
+                Assert.False(File.Exists(Path.Combine(Folder, "none.xls")));
+            }
+            finally
+            {
+                Sections();
+            }
+        }
+    }
+}
