@@ -156,6 +156,7 @@ namespace AppUI
                     else
                         path = n + @"\Report\Report_Chinese.xls";
                 }
+                path = path.Replace('\\', Path.DirectorySeparatorChar);
 
 
                 SaveFileDialog saveDia = new SaveFileDialog();
@@ -514,7 +515,7 @@ namespace AppUI
                     process.StartInfo.FileName = fileName;
                     process.StartInfo.UseShellExecute = true;
 
-                    process.Start();
+                    try { process.Start(); } catch (System.ComponentModel.Win32Exception) { }
                 }
             }
 
