@@ -132,7 +132,7 @@ namespace AppUI.Tests
 
             double kgPerS;
             double dose = ChemicalTreatment.DoseStream(3, 4, acid, 1, 6.5f, 0, 0, 0, out kgPerS, 1);
-            Assert.True(dose > 0);
+            Assert.True(dose > 0, "dose " + dose + ", product pH " + WinflowsData.streams[4].PH);
             Assert.True(kgPerS > 0);
             Assert.InRange(WinflowsData.streams[4].PH, 6.4f, 6.6f);
         }

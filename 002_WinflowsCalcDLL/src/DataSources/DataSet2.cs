@@ -1404,9 +1404,10 @@ namespace WinflowsCalcDLL.DataSources {
                 base.Columns.Add(new global::System.Data.DataColumn("Location", typeof(int)));
                 base.Columns.Add(new global::System.Data.DataColumn("Owner", typeof(int)));
                 this.InitVars();
+                // Keyed by the owner (product dose 1 or 2): Rows.Find(product) gives its location.
                 this.Constraints.Add(new global::System.Data.UniqueConstraint("DoseLocatorKey1", new global::System.Data.DataColumn[] {
-                            this.columnLocation}, true));
-                this.columnLocation.AllowDBNull = false;
+                            base.Columns["Owner"]}, true));
+                base.Columns["Owner"].AllowDBNull = false;
             }
         }
 
