@@ -297,6 +297,9 @@ namespace AppUI
                             // Only column 2 of the flux rows (3 to 5) and flow rows (10 to 17)
                             // becomes a combo. Every other cell is made read-only.
                             row.Cells[2] = new DataGridViewComboBoxCell();
+                            // Mono inserts the new cell instead of replacing the old one, which then sits in a
+                            // column past the last; it is removed so the row keeps one cell per column.
+                            if (row.Cells.Count > dataGridView1.ColumnCount) row.Cells.RemoveAt(3);
                             foreach (DataGridViewCell cell in row.Cells)
                             {
                                 if (cell.ColumnIndex == 2)

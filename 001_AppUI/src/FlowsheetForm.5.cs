@@ -8,6 +8,7 @@ using WinflowsCalcDLL.Utility;
 using System.Diagnostics;
 using WinflowsCalcDLL;
 using AppUI.Properties;
+using CapexOpexCostEstimate;
 
 
 namespace AppUI

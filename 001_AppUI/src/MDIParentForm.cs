@@ -135,8 +135,10 @@ namespace AppUI
             // Design
             wizardToolStripMenuItem.Name = "wizardToolStripMenuItem";
             wizardToolStripMenuItem.Text = "Wizard";
+            wizardToolStripMenuItem.Click += new EventHandler(wizardToolStripMenuItem_Click);
             autoToolStripMenuItem.Name = "autoToolStripMenuItem";
             autoToolStripMenuItem.Text = "Auto";
+            autoToolStripMenuItem.Click += new EventHandler(autoToolStripMenuItem_Click);
             roDesignToolStripMenuItem.Name = "roDesignToolStripMenuItem";
             roDesignToolStripMenuItem.Text = "RO Design";
             roDesignToolStripMenuItem.Click += new EventHandler(newToolStripMenuItem_Click);
@@ -148,24 +150,34 @@ namespace AppUI
             // Options
             generalOptionsToolStripMenuItem.Name = "generalOptionsToolStripMenuItem";
             generalOptionsToolStripMenuItem.Text = "General options";
+            generalOptionsToolStripMenuItem.Click += new EventHandler(generalOptionsToolStripMenuItem_Click);
             unitsToolStripMenuItem.Name = "unitsToolStripMenuItem";
             unitsToolStripMenuItem.Text = "Units";
+            unitsToolStripMenuItem.Click += new EventHandler(unitsToolStripMenuItem_Click);
             elementListToolStripMenuItem.Name = "elementListToolStripMenuItem";
             elementListToolStripMenuItem.Text = "Element list";
+            elementListToolStripMenuItem.Click += new EventHandler(elementListToolStripMenuItem_Click);
             loadElementsToolStripMenuItem.Name = "loadElementsToolStripMenuItem";
             loadElementsToolStripMenuItem.Text = "Load elements";
+            loadElementsToolStripMenuItem.Click += new EventHandler(loadElementsToolStripMenuItem_Click);
             unloadElementsToolStripMenuItem.Name = "unloadElementsToolStripMenuItem";
             unloadElementsToolStripMenuItem.Text = "Unload elements";
+            unloadElementsToolStripMenuItem.Click += new EventHandler(unloadElementsToolStripMenuItem_Click);
             loadROMachinesToolStripMenuItem.Name = "loadROMachinesToolStripMenuItem";
             loadROMachinesToolStripMenuItem.Text = "Load RO machines";
+            loadROMachinesToolStripMenuItem.Click += new EventHandler(loadROMachinesToolStripMenuItem_Click);
             unloadROMachinesToolStripMenuItem.Name = "unloadROMachinesToolStripMenuItem";
             unloadROMachinesToolStripMenuItem.Text = "Unload RO machines";
+            unloadROMachinesToolStripMenuItem.Click += new EventHandler(unloadROMachinesToolStripMenuItem_Click);
             loadAntiscalantToolStripMenuItem.Name = "loadAntiscalantToolStripMenuItem";
             loadAntiscalantToolStripMenuItem.Text = "Load additional antiscalant";
+            loadAntiscalantToolStripMenuItem.Click += new EventHandler(loadAntiscalantToolStripMenuItem_Click);
             pumpsToolStripMenuItem.Name = "pumpsToolStripMenuItem";
             pumpsToolStripMenuItem.Text = "Pumps";
             interpassStripperToolStripMenuItem.Name = "interpassStripperToolStripMenuItem";
             interpassStripperToolStripMenuItem.Text = "Interpass stripper";
+            pumpsToolStripMenuItem.Visible = false;
+            interpassStripperToolStripMenuItem.Visible = false;
             optionsToolStripMenuItem.Name = "optionsToolStripMenuItem";
             optionsToolStripMenuItem.Text = "&Options";
             optionsToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[] {
@@ -176,15 +188,19 @@ namespace AppUI
 
             capexToolStripMenuItem.Name = "capexToolStripMenuItem";
             capexToolStripMenuItem.Text = "CAPEX";
+            capexToolStripMenuItem.Click += new EventHandler(capexToolStripMenuItem_Click);
             designGuidelinesToolStripMenuItem.Name = "designGuidelinesToolStripMenuItem";
             designGuidelinesToolStripMenuItem.Text = "Design guidelines";
             designGuidelinesToolStripMenuItem.Click += new EventHandler(designGuidelinesToolStripMenuItem_Click);
             checkForUpdatesToolStripMenuItem.Name = "checkForUpdatesToolStripMenuItem";
             checkForUpdatesToolStripMenuItem.Text = "Check for updates";
+            checkForUpdatesToolStripMenuItem.Click += new EventHandler(checkForUpdatesToolStripMenuItem_Click);
             helpToolStripMenuItem.Name = "helpToolStripMenuItem";
             helpToolStripMenuItem.Text = "&Help";
+            helpToolStripMenuItem.Visible = false;
             aboutToolStripMenuItem.Name = "aboutToolStripMenuItem";
             aboutToolStripMenuItem.Text = "About";
+            aboutToolStripMenuItem.Click += new EventHandler(aboutToolStripMenuItem_Click);
 
             // The flowsheet's File and Input menus merge into these; its other menus are
             // appended after Results. The flowsheet is always maximized, so the menu strip
@@ -198,6 +214,7 @@ namespace AppUI
             capexOpexToolStripMenuItem.Name = "capexOpexToolStripMenuItem";
             capexOpexToolStripMenuItem.Text = "CAPEX / OPEX";
             capexOpexToolStripMenuItem.Enabled = false;
+            capexOpexToolStripMenuItem.Click += new EventHandler(capexToolStripMenuItem_Click);
             streamDataResultsToolStripMenuItem.Name = "streamDataResultsToolStripMenuItem";
             streamDataResultsToolStripMenuItem.Text = "Stream data";
             streamDataResultsToolStripMenuItem.Enabled = false;
@@ -250,6 +267,7 @@ namespace AppUI
             StartPosition = FormStartPosition.CenterScreen;
             Text = "Winflows";
             WindowState = FormWindowState.Maximized;
+            Load += new EventHandler(MDIParentForm_Load);
             if (Globals.cmbLanguage == "Chinese")
                 ApplyChineseTexts();
             menuStrip1.ResumeLayout(false);

@@ -492,7 +492,7 @@ namespace WinflowsCalcDLL.Utility
                     appClient.DownloadFileCompleted += new AsyncCompletedEventHandler(appClient_DownloadFileCompleted);
                     // The download runs asynchronously, and the comparison happens in the
                     // completion handler.
-                    appClient.DownloadFileAsync(new Uri("https://www.softwareupdates.example/sites/default/files/resources/tools/AppVersion.txt"), Path.Combine(Application.StartupPath, "AppVersion.txt"));   
+                    appClient.DownloadFileAsync(new Uri(new Uri(Application.StartupPath + "/"), ConfigurationManager.AppSettings["UpdateAddress"] + "AppVersion.txt"), Path.Combine(Application.StartupPath, "AppVersion.txt"));   
                 }
             }
             catch
@@ -510,7 +510,7 @@ namespace WinflowsCalcDLL.Utility
             StreamReader sr = null;
             try
             {
-                string appVersion = Application.ProductVersion;                
+                string appVersion = Application.ProductVersion.Split('+')[0];                
 
                 if (System.Net.NetworkInformation.NetworkInterface.GetIsNetworkAvailable())
                 {
@@ -594,7 +594,7 @@ namespace WinflowsCalcDLL.Utility
                 client.DownloadFileCompleted += new AsyncCompletedEventHandler(client_DownloadFileCompleted);
                 // The user state is non-null only for manual checks, and the handler shows the "up
                 // to date" message only in that case.
-                client.DownloadFileAsync(new Uri("https://www.softwareupdates.example/sites/default/files/resources/tools/DBVersion.txt"), Path.Combine(Application.StartupPath, "DBVersion.txt"), isAuto ? null : "AutoUpdate");
+                client.DownloadFileAsync(new Uri(new Uri(Application.StartupPath + "/"), ConfigurationManager.AppSettings["UpdateAddress"] + "DBVersion.txt"), Path.Combine(Application.StartupPath, "DBVersion.txt"), isAuto ? null : "AutoUpdate");
             
             }
             catch (Exception)

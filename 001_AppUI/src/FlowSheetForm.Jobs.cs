@@ -1,0 +1,19 @@
+namespace AppUI
+{
+    public partial class FlowSheetForm
+    {
+        /// <summary>
+        /// Shows a design the main window's jobs changed (wizard, auto design, units) as the
+        /// input dialogs do when they close with OK.
+        /// </summary>
+        internal void ShowDesignChanges()
+        {
+            m_isFlowSheetStateChanged = true;
+            OnDataChange();
+            SetRecycleLabels();
+            if (!WinflowsCalcDLL.FlowsheetData.isEDIStandAlone)
+                UpdateFlowrateValues();
+            MainPanel.Refresh();
+        }
+    }
+}
