@@ -44,6 +44,8 @@ namespace AppUI.Tests
             WinflowsData.WinflowsDataBase.Clear();
             FlowsheetData.ResetFlowSheet();
             Globals.streams.Clear();
+            // A closed flowsheet leaves no streams; the flowsheet's Load makes 77 (FlowSheetForm.2.cs).
+            WinflowsData.streams = new StreamType[77];
             for (int i = 0; i < WinflowsData.streams.Length; i++)
                 WinflowsData.streams[i] = new StreamType(34);
             UnitHelper.TempUnit = UnitHelper.UNIT_DEGC;
@@ -203,6 +205,7 @@ namespace AppUI.Tests
         [Fact]
         public void Categories_AWrongPasswordIsRefusedAndTheStandardCatalogueStays()
         {
+            Globals.cmbLanguage = "English";
             foreach (int screen in new[] { 0, MDIParentForm.AntiscalantScreen, MDIParentForm.ROMachineScreen })
                 Assert.Equal(-1, MDIParentForm.CheckPassword("not-a-password", screen, screen == 0));
             Assert.Equal(-1, MDIParentForm.CheckPassword("", 0, false));
