@@ -9,9 +9,8 @@ namespace AppUI
 {
     /// <summary>
     /// Asks where the product CO2 stripper goes and keeps the answer in the single
-    /// StripperLocator row: the location (the same stream codes as the dose locator: 32 final
-    /// permeate, 46/47 first/second split permeate, 67/68 first/second permeate bypass) and the
-    /// stream the library strips there (32, 49, 52, 69, 70).
+    /// StripperLocator row: the location, in the same stream codes as the dose locator (32 final
+    /// permeate, 46/47 first/second split permeate, 67/68 first/second permeate bypass).
     /// </summary>
     public class StripperLocator : Form
     {
@@ -26,7 +25,7 @@ namespace AppUI
             optByPass2.Enabled = FlowsheetData.IsByPassPerm2;
             int location = WinflowsData.StripperLocator.Rows.Count > 0 ? Convert.ToInt32(WinflowsData.StripperLocator.Rows[0]["Location"]) : StreamsHelper.STRM_TREATED_PERM;
             foreach (RadioButton option in Options())
-                option.Checked = ((int[])option.Tag)[0] == location && option.Enabled;
+                option.Checked = (int)option.Tag == location && option.Enabled;
             if (!Array.Exists(Options(), o => o.Checked))
                 optFinal.Checked = true;
         }
@@ -39,11 +38,11 @@ namespace AppUI
         private void InitializeComponent()
         {
             gbStripperLoc = new GroupBox();
-            optFinal = Option("optFinal", "Final permeate", StreamsHelper.STRM_TREATED_PERM, StreamsHelper.STRM_TREATED_PERM, 0);
-            optFirst = Option("optFirst", "First split permeate", StreamsHelper.STRM_SPLIT_1, StreamsHelper.STRM_SPLIT_DOSED, 1);
-            optSecond = Option("optSecond", "Second split permeate", StreamsHelper.STRM_SPLIT_2, StreamsHelper.STRM_SPLIT2_DOSED, 2);
-            optByPass1 = Option("optByPass1", "First permeate bypass", StreamsHelper.STRM_BYPASSPERM_1, StreamsHelper.STRM_BYPASSPERM1_DOSED, 3);
-            optByPass2 = Option("optByPass2", "Second permeate bypass", StreamsHelper.STRM_BYPASSPERM_2, StreamsHelper.STRM_BYPASSPERM2_DOSED, 4);
+            optFinal = Option("optFinal", "Final permeate", StreamsHelper.STRM_TREATED_PERM, 0);
+            optFirst = Option("optFirst", "First split permeate", StreamsHelper.STRM_SPLIT_1, 1);
+            optSecond = Option("optSecond", "Second split permeate", StreamsHelper.STRM_SPLIT_2, 2);
+            optByPass1 = Option("optByPass1", "First permeate bypass", StreamsHelper.STRM_BYPASSPERM_1, 3);
+            optByPass2 = Option("optByPass2", "Second permeate bypass", StreamsHelper.STRM_BYPASSPERM_2, 4);
             btnOK = new Button();
             btnCancel = new Button();
 
@@ -72,16 +71,15 @@ namespace AppUI
             Controls.Add(btnCancel);
         }
 
-        private static RadioButton Option(string name, string text, int location, int strippedStream, int position)
+        private static RadioButton Option(string name, string text, int location, int position)
         {
-            return new RadioButton { Name = name, Text = text, Tag = new[] { location, strippedStream }, AutoSize = true, Location = new Point(16, 22 + 26 * position) };
+            return new RadioButton { Name = name, Text = text, Tag = location, AutoSize = true, Location = new Point(16, 22 + 26 * position) };
         }
 
         private void btnOK_Click(object sender, EventArgs e)
         {
-            int[] chosen = (int[])Array.Find(Options(), o => o.Checked).Tag;
             WinflowsData.StripperLocator.Rows.Clear();
-            WinflowsData.StripperLocator.Rows.Add(chosen[0], chosen[1]);
+            WinflowsData.StripperLocator.Rows.Add((int)Array.Find(Options(), o => o.Checked).Tag);
             DialogResult = DialogResult.OK;
             Close();
         }

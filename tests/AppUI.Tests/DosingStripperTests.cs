@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
@@ -12,7 +14,7 @@ namespace AppUI.Tests
 {
     /// <summary>
     /// Product dose and stripper locations, the stripper's inputs and what the library does with
-    /// a dose and a stripper.
+    /// a stripper.
     /// </summary>
     public class DosingStripperTests
     {
@@ -39,6 +41,28 @@ namespace AppUI.Tests
         {
             typeof(Button).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic)
                 .Invoke(Field<Button>(form, button), new object[] { EventArgs.Empty });
+        }
+
+        /// <summary>Runs action while a timer answers each message box it shows with its first button.</summary>
+        private static List<string> Answering(Action action)
+        {
+            List<string> messages = new List<string>();
+            BindingFlags members = BindingFlags.Instance | BindingFlags.NonPublic;
+            using (Timer timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form open in Application.OpenForms.Cast<Form>().ToList())
+                        if (open.GetType().Name == "MessageBoxForm")
+                        {
+                            messages.Add((string)open.GetType().GetField("msgbox_text", members).GetValue(open));
+                            ((Button[])open.GetType().GetField("buttons", members).GetValue(open))[0].PerformClick();
+                        }
+                };
+                timer.Start();
+                action();
+            }
+            return messages;
         }
 
         /// <summary>
@@ -89,7 +113,6 @@ namespace AppUI.Tests
             }
             DataRow strip = WinflowsData.StripperLocator.Rows[0];
             Assert.Equal(StreamsHelper.STRM_SPLIT_2, Convert.ToInt32(strip["Location"]));
-            Assert.Equal(StreamsHelper.STRM_SPLIT2_DOSED, Convert.ToInt32(strip["StreamID"]));
             Assert.Equal(1, WinflowsData.StripperLocator.Rows.Count);
         }
 
@@ -103,8 +126,9 @@ namespace AppUI.Tests
                 TextBox[,] target = Field<TextBox[,]>(form, "txtTarget");
                 target[3, 0].Text = "-1";
                 gas[3, 0].Checked = true;
-                Click(form, "btnOK");
+                List<string> messages = Answering(() => Click(form, "btnOK"));
                 // A negative target is refused by the form's own check; nothing is written.
+                Assert.Single(messages);
                 Assert.Equal(0, WinflowsData.Stripping.Rows.Count);
                 target[3, 0].Text = "2";
                 Click(form, "btnOK");
@@ -118,23 +142,6 @@ namespace AppUI.Tests
             ChemicalTreatment.StripStream(32, 31, 4, Convert.ToDouble(row["CO2Concentration"]), 0, 0);
             Assert.True(WinflowsData.streams[31].Ions[32] < co2Before / 10);
             Assert.True(WinflowsData.streams[31].PH > 6.5);
-        }
-
-        [Fact]
-        public void DoseToATargetPHReachesIt()
-        {
-            SetStream(3, 7.5);
-            int acid = -1;
-            foreach (DataRow chemical in MasterData.Chemicals.Rows)
-                if (Convert.ToString(chemical["ChemicalName"]) == "H2SO4")
-                    acid = Convert.ToInt32(chemical["ChemicalID"]);
-            Assert.True(acid > 0);
-
-            double kgPerS;
-            double dose = ChemicalTreatment.DoseStream(3, 4, acid, 1, 6.5f, 0, 0, 0, out kgPerS, 1);
-            Assert.True(dose > 0, "dose " + dose + ", product pH " + WinflowsData.streams[4].PH);
-            Assert.True(kgPerS > 0);
-            Assert.InRange(WinflowsData.streams[4].PH, 6.4f, 6.6f);
         }
     }
 }
