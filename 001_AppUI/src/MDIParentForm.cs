@@ -57,6 +57,7 @@ namespace AppUI
         {
             InitializeComponent();
             PlaceholderImages.Ensure();
+            FillRecentMenu();
         }
 
         /// <summary>The flowsheet open in the window, or null.</summary>
@@ -122,8 +123,10 @@ namespace AppUI
             openToolStripMenuItem.Name = "openToolStripMenuItem";
             openToolStripMenuItem.Text = "&Open...";
             openToolStripMenuItem.ShortcutKeys = Keys.Control | Keys.O;
+            openToolStripMenuItem.Click += new EventHandler(openToolStripMenuItem_Click);
             recentToolStripMenuItem.Name = "recentToolStripMenuItem";
             recentToolStripMenuItem.Text = "Recent files";
+            recentToolStripMenuItem.DropDownOpening += new EventHandler(recentToolStripMenuItem_DropDownOpening);
             exitToolStripMenuItem.Name = "exitToolStripMenuItem";
             exitToolStripMenuItem.Text = "E&xit";
             exitToolStripMenuItem.Click += new EventHandler(exitToolStripMenuItem_Click);
@@ -226,6 +229,7 @@ namespace AppUI
             openToolStripButton.Name = "openToolStripButton";
             openToolStripButton.Text = "Open";
             openToolStripButton.ToolTipText = "Open a design";
+            openToolStripButton.Click += new EventHandler(openToolStripMenuItem_Click);
             toolStrip1.Name = "toolStrip1";
             toolStrip1.Items.AddRange(new ToolStripItem[] { newToolStripButton, openToolStripButton });
 

@@ -1097,7 +1097,7 @@ namespace WinflowsCalcDLL.Utility
 				sFileName = Path.GetFileNameWithoutExtension(SourceFileName);
 				// Building the path from the directory and bare name keeps the source folder; only
 				// the extension changes to .win.
-				sFileName = dirName + @"\" + sFileName;
+				sFileName = Path.Combine(dirName, sFileName);
 				string sTargetFileName = Path.ChangeExtension(sFileName, ".win");
                 sNewFileName = sTargetFileName;
 				if (File.Exists(sNewFileName))
