@@ -99,7 +99,17 @@ namespace AppUI
             get
             {
                 List<string> files = new List<string>();
-                string value = ConfigurationManager.AppSettings[RecentFilesKey];
+                // Read from the file each time: Mono's RefreshSection leaves AppSettings stale.
+                string value = null;
+                try
+                {
+                    KeyValueConfigurationElement setting = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None).AppSettings.Settings[RecentFilesKey];
+                    if (setting != null)
+                        value = setting.Value;
+                }
+                catch (ConfigurationErrorsException)
+                {
+                }
                 if (!string.IsNullOrEmpty(value))
                     foreach (string file in value.Split('|'))
                         if (file.Trim() != string.Empty && !files.Contains(file))

@@ -1,0 +1,242 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using AppUI;
+using WinflowsCalcDLL;
+using WinflowsCalcDLL.Data;
+using Xunit;
+
+namespace AppUI.Tests
+{
+    /// <summary>
+    /// A project as a user makes it from the main window: File > New, the feed water, flow
+    /// rate and RO array dialogs opened from the diagram, Calculate, then Save, close and
+    /// File > Open. Modal dialogs are answered by a timer.
+    /// </summary>
+    public class ProjectFilesTests : IDisposable
+    {
+        private const BindingFlags Members = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+        private const int Product = 33;
+        private static readonly string MasterFile = Path.Combine(Path.GetTempPath(), "winflows-files-" + Guid.NewGuid().ToString("N") + ".prd");
+        private readonly string folder = Path.Combine(Path.GetTempPath(), "winflows-files-" + Guid.NewGuid().ToString("N"));
+        private readonly MDIParentForm main;
+        /// <summary>Texts of the message boxes answered while a step ran.</summary>
+        private readonly List<string> messages = new List<string>();
+
+        public ProjectFilesTests()
+        {
+            Environment.SetEnvironmentVariable(Connection.PathSetting, MasterFile);
+            Directory.CreateDirectory(folder);
+            Globals.cmbLanguage = "English";
+            UnitHelper.TempUnit = UnitHelper.UNIT_DEGC;
+            UnitHelper.PresUnit = UnitHelper.UNIT_BAR;
+            UnitHelper.FlowUnit = 14;
+            UnitHelper.FluxUnit = 2;
+            UnitHelper.PowerUnit = 1;
+            UnitHelper.VolumeUnit = 1;
+            main = new MDIParentForm();
+            main.Show();
+        }
+
+        public void Dispose()
+        {
+            FlowSheetForm open = main.ActiveFlowSheet;
+            if (open != null)
+                Answering(open.Close, "No");
+            main.Dispose();
+            Directory.Delete(folder, true);
+        }
+
+        private static T Get<T>(object form, string name)
+        {
+            return (T)form.GetType().GetField(name, Members).GetValue(form);
+        }
+
+        private static void Click(object form, string handler)
+        {
+            form.GetType().GetMethod(handler, Members).Invoke(form, new object[] { null, EventArgs.Empty });
+        }
+
+        /// <summary>
+        /// Runs action while a timer answers the modal dialogs it opens: a message box with the
+        /// button whose text is answer (else its first button), a file dialog with fileName, and
+        /// any other dialog through onDialog (once each).
+        /// </summary>
+        private void Answering(Action action, string answer = "OK", string fileName = null, Action<Form> onDialog = null)
+        {
+            Dictionary<Form, int> seen = new Dictionary<Form, int>();
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form open in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    FieldInfo owner = open.GetType().GetField("owner", Members);
+                    if (open.GetType().Name == "MessageBoxForm")
+                    {
+                        messages.Add(Get<string>(open, "msgbox_text"));
+                        Button[] buttons = Get<Button[]>(open, "buttons").Where(b => b != null).ToArray();
+                        (buttons.FirstOrDefault(b => b.Text.Replace("&", "") == answer) ?? buttons[0]).PerformClick();
+                    }
+                    else if (owner != null && owner.GetValue(open) is FileDialog)
+                    {
+                        ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", Members).GetValue(owner.GetValue(open))).Text = fileName;
+                        ((Button)typeof(FileDialog).GetField("openSaveButton", Members).GetValue(owner.GetValue(open))).PerformClick();
+                    }
+                    else if (open.Modal && open.Visible && onDialog != null && !seen.ContainsKey(open))
+                    {
+                        seen[open] = 0;
+                        open.BeginInvoke(onDialog, open);
+                    }
+                    else if (seen.ContainsKey(open) && ++seen[open] == 60)
+                    {
+                        // A dialog its answer left open fails the step rather than hanging it.
+                        messages.Add("left open: " + open.GetType().Name);
+                        open.Close();
+                    }
+                }
+            };
+            timer.Start();
+            try { action(); }
+            finally { timer.Stop(); timer.Dispose(); }
+        }
+
+        private static void EnterIon(WaterAnalysisForm form, int ionId, double mgl)
+        {
+            DataGridView grid = Get<DataGridView>(form, "dgrdWater");
+            grid.Rows[ionId - 1].Cells["mg/l"].Value = mgl;
+            form.GetType().GetMethod("dgrdWater_CellEndEdit", Members).Invoke(form,
+                new object[] { grid, new DataGridViewCellEventArgs(grid.Columns["mg/l"].Index, ionId - 1) });
+        }
+
+        /// <summary>
+        /// File > New, then a brackish feed, 40 (gpm) of product at 75 % and one stage of two
+        /// vessels of six AG-400, all entered in the dialogs the diagram opens; then Calculate.
+        /// </summary>
+        private FlowSheetForm DesignAndCalculate()
+        {
+            ((ToolStripMenuItem)Get<ToolStripMenuItem>(main, "newToolStripMenuItem")).PerformClick();
+            FlowSheetForm flowSheet = main.ActiveFlowSheet;
+
+            Answering(Get<Button>(flowSheet, "btnWaterAnalysis").PerformClick, onDialog: f =>
+            {
+                WaterAnalysisForm water = (WaterAnalysisForm)f;
+                EnterIon(water, 1, 80);
+                EnterIon(water, 3, 400);
+                EnterIon(water, 12, 500);
+                Get<TextBox>(water, "txtTotalAlkalinity").Text = "120";
+                Get<TextBox>(water, "txtPh").Text = "7.5";
+                Click(water, "btnBalance_Click");
+                Click(water, "btnAddCl_Click");
+                Click(water, "btnOK_Click");
+            });
+            Assert.True(FlowsheetData.isFeedOK, string.Join(" | ", messages));
+
+            Answering(Get<Button>(flowSheet, "btnFeed").PerformClick, onDialog: f =>
+            {
+                Get<RadioButton>(f, "radBtnSpecProduct").Checked = true;
+                Get<TextBox>(f, "textProduct").Text = "40";
+                Get<NumericUpDown>(f, "txtRecovery").Value = 75;
+                Click(f, "btnOK_Click");
+            });
+            Assert.True(FlowsheetData.isFlowRatesOK, string.Join(" | ", messages));
+
+            Answering(Get<Button>(flowSheet, "btnRO1").PerformClick, onDialog: f =>
+            {
+                DataGridView stages = (DataGridView)f.Controls.Find("dgvPass1", true)[0];
+                stages.Rows[0].Cells[1].Value = 2;
+                stages.Rows[0].Cells[2].Value = 6;
+                stages.Rows[0].Cells[3].Value = "AG-400";
+                f.DialogResult = DialogResult.OK;
+                Click(f, "btnOK_Click");
+            });
+            Assert.Equal(1, Convert.ToInt32(WinflowsData.ROData.Rows.Find(1)["NumBanks"]));
+
+            // Calculate runs the simulator and then shows the results explorer, closed here.
+            Answering(Get<ToolStripMenuItem>(flowSheet, "calculateToolStripMenuItem").PerformClick,
+                onDialog: f => { if (f is Explorer) f.Close(); });
+            return flowSheet;
+        }
+
+        private ToolStripItem ResultsItem(string name)
+        {
+            return ((ToolStripMenuItem)((MenuStrip)main.Controls["menuStrip1"]).Items[11]).DropDownItems[name];
+        }
+
+        [Fact]
+        public void NewProjectDrivenThroughTheFormsCalculatesASingleStage()
+        {
+            FlowSheetForm flowSheet = DesignAndCalculate();
+
+            Assert.False(Globals.isRecalcNeeded);
+            Assert.Equal(40, UnitHelper.ToExtFlow(StreamsHelper.GetStreamFlow(Product), UnitHelper.FlowUnit), 1);
+            Assert.InRange(StreamsHelper.GetStreamTDS(Product), 0.001 * StreamsHelper.GetStreamTDS(0), 0.05 * StreamsHelper.GetStreamTDS(0));
+            // The diagram's flow boxes and the main window's results menu follow the calculation.
+            Assert.Equal(40, Convert.ToDouble(Get<TextBox>(flowSheet, "txtProduct").Text), 1);
+            Assert.Equal(53.33, Convert.ToDouble(Get<TextBox>(flowSheet, "txtFeedFlow").Text), 1);
+            foreach (string item in new[] { "capexOpexToolStripMenuItem", "streamDataResultsToolStripMenuItem", "explorerDataResultsToolStripMenuItem" })
+                Assert.True(ResultsItem(item).Enabled, item);
+        }
+
+        [Fact]
+        public void SavedProjectOpensWithItsFlowsheetAndResults()
+        {
+            FlowSheetForm flowSheet = DesignAndCalculate();
+            Get<ToolStripButton>(flowSheet, "CFTSButton").PerformClick();
+            bool cartridgeFilter = FlowsheetData.isCF;
+            double product = StreamsHelper.GetStreamTDS(Product);
+            string file = Path.Combine(folder, "brackish.win");
+
+            Answering(Get<ToolStripMenuItem>(flowSheet, "saveToolStripMenuItem").PerformClick, fileName: file);
+            Assert.True(File.Exists(file));
+            Assert.Equal("brackish", WinflowsData.ProjectInfo.Rows[0]["ProjectName"]);
+            // Saved: closing asks nothing and clears the design.
+            messages.Clear();
+            flowSheet.Close();
+            Assert.Empty(messages);
+            Assert.Equal(0, WinflowsData.ROData.Rows.Count);
+
+            FlowSheetForm reopened = null;
+            Answering(() => reopened = main.OpenProject(file));
+            Assert.Equal("brackish.win", reopened.Text);
+            Assert.Equal(file, MDIParentForm.RecentFiles[0]);
+            Assert.Equal(cartridgeFilter, FlowsheetData.isCF);
+            Assert.True(FlowsheetData.isSingleStage && FlowsheetData.isFeedOK && FlowsheetData.isFlowRatesOK && FlowsheetData.isArrayOK);
+            Assert.Equal(6, Convert.ToInt32(WinflowsData.ROElementData.Rows.Find(new object[] { 1, 1 })["Element"]));
+            Assert.Equal(40, Convert.ToDouble(Get<TextBox>(reopened, "txtProduct").Text), 1);
+
+            // The reopened design calculates to the same product.
+            Answering(Get<ToolStripMenuItem>(reopened, "calculateToolStripMenuItem").PerformClick,
+                onDialog: f => { if (f is Explorer) f.Close(); });
+            Assert.Equal(product, StreamsHelper.GetStreamTDS(Product), 6);
+        }
+
+        [Fact]
+        public void ClosingWithUnsavedChangesAsksToSave()
+        {
+            ((ToolStripMenuItem)Get<ToolStripMenuItem>(main, "newToolStripMenuItem")).PerformClick();
+            FlowSheetForm flowSheet = main.ActiveFlowSheet;
+            Answering(Get<ToolStripMenuItem>(flowSheet, "projectInfoToolStripMenuItem").PerformClick, onDialog: f =>
+            {
+                ((TextBox)f.Controls.Find("txtEngineer", true)[0]).Text = "A. Designer";
+                Click(f, "btnOK_Click");
+            });
+
+            // Cancel keeps the project open.
+            Answering(flowSheet.Close, "Cancel");
+            Assert.Equal(new[] { "Do you want to save the design?" }, messages);
+            Assert.False(flowSheet.IsDisposed);
+
+            // Yes saves it under the name picked, with the project information.
+            string file = Path.Combine(folder, "asked.win");
+            Answering(flowSheet.Close, "Yes", file);
+            Assert.True(flowSheet.IsDisposed);
+            DataSet saved = new DataSet();
+            saved.ReadXml(file);
+            Assert.Equal("A. Designer", saved.Tables["ProjectInfo"].Rows[0]["Engineer"]);
+        }
+    }
+}
