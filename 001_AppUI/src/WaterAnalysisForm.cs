@@ -557,7 +557,7 @@ namespace AppUI
             if (dtComposition.Rows.Count > 0)
             {
                 dgrdWater.DataSource = dtComposition;
-                dgrdWater.Columns["IonId"].Visible = false;
+                dgrdWater.Columns[dtComposition.Columns["IonId"].ColumnName].Visible = false;
                 dgrdWater.Columns["Ion"].ReadOnly = true;
                 dgrdWater.Columns["Ion"].DefaultCellStyle.BackColor = System.Drawing.Color.AliceBlue;
                 // Sorting is disabled on every column. Several callers pass a grid row index

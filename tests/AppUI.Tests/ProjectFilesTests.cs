@@ -207,6 +207,16 @@ namespace AppUI.Tests
             Assert.True(FlowsheetData.isSingleStage && FlowsheetData.isFeedOK && FlowsheetData.isFlowRatesOK && FlowsheetData.isArrayOK);
             Assert.Equal(6, Convert.ToInt32(WinflowsData.ROElementData.Rows.Find(new object[] { 1, 1 })["Element"]));
             Assert.Equal(40, Convert.ToDouble(Get<TextBox>(reopened, "txtProduct").Text), 1);
+            // The feed water dialog shows the stored analysis again.
+            double chloride = 0;
+            Answering(Get<Button>(reopened, "btnWaterAnalysis").PerformClick, onDialog: f =>
+            {
+                DataGridViewRow row = Get<DataGridView>(f, "dgrdWater").Rows.Cast<DataGridViewRow>().Single(r => Convert.ToInt32(r.Cells["IonId"].Value) == 12);
+                chloride = Convert.ToDouble(row.Cells["mg/l"].Value);
+                f.Close();
+            });
+            Assert.Equal(Convert.ToDouble(WinflowsData.WAComposition.Select("IonID = 12")[0]["mg/l"]), chloride, 3);
+            Assert.True(chloride > 500);
 
             // The reopened design calculates to the same product.
             Answering(Get<ToolStripMenuItem>(reopened, "calculateToolStripMenuItem").PerformClick,
