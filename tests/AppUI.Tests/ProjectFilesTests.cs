@@ -26,6 +26,10 @@ namespace AppUI.Tests
         private readonly MDIParentForm main;
         /// <summary>Texts of the message boxes answered while a step ran.</summary>
         private readonly List<string> messages = new List<string>();
+        /// <summary>The statics this class changes, put back after each test.</summary>
+        private readonly short[] units = { UnitHelper.TempUnit, UnitHelper.PresUnit, UnitHelper.FlowUnit, UnitHelper.FluxUnit, UnitHelper.PowerUnit, UnitHelper.VolumeUnit };
+        private readonly string language = Globals.cmbLanguage;
+        private readonly string masterPath = Environment.GetEnvironmentVariable(Connection.PathSetting);
 
         public ProjectFilesTests()
         {
@@ -38,6 +42,8 @@ namespace AppUI.Tests
             UnitHelper.FluxUnit = 2;
             UnitHelper.PowerUnit = 1;
             UnitHelper.VolumeUnit = 1;
+            // The new project takes the current units (m³/h, bar, °C) into its ProjectUnits row.
+            WinflowsData.WinflowsDataBase.Clear();
             main = new MDIParentForm();
             main.Show();
         }
@@ -48,6 +54,18 @@ namespace AppUI.Tests
             if (open != null)
                 Answering(open.Close, "No");
             main.Dispose();
+            // Closing a flowsheet drops the stream slots; they are set up again for the next test.
+            WinflowsData.streams = new StreamType[77];
+            for (int i = 0; i < 77; i++)
+                WinflowsData.streams[i] = new StreamType(34);
+            UnitHelper.TempUnit = units[0];
+            UnitHelper.PresUnit = units[1];
+            UnitHelper.FlowUnit = units[2];
+            UnitHelper.FluxUnit = units[3];
+            UnitHelper.PowerUnit = units[4];
+            UnitHelper.VolumeUnit = units[5];
+            Globals.cmbLanguage = language;
+            Environment.SetEnvironmentVariable(Connection.PathSetting, masterPath);
             Directory.Delete(folder, true);
         }
 
@@ -113,7 +131,7 @@ namespace AppUI.Tests
         }
 
         /// <summary>
-        /// File > New, then a brackish feed, 40 (gpm) of product at 75 % and one stage of two
+        /// File > New, then a brackish feed, 10 m³/h of product at 75 % and one stage of two
         /// vessels of six AG-400, all entered in the dialogs the diagram opens; then Calculate.
         /// </summary>
         private FlowSheetForm DesignAndCalculate()
@@ -138,7 +156,7 @@ namespace AppUI.Tests
             Answering(Get<Button>(flowSheet, "btnFeed").PerformClick, onDialog: f =>
             {
                 Get<RadioButton>(f, "radBtnSpecProduct").Checked = true;
-                Get<TextBox>(f, "textProduct").Text = "40";
+                Get<TextBox>(f, "textProduct").Text = "10";
                 Get<NumericUpDown>(f, "txtRecovery").Value = 75;
                 Click(f, "btnOK_Click");
             });
@@ -172,11 +190,11 @@ namespace AppUI.Tests
             FlowSheetForm flowSheet = DesignAndCalculate();
 
             Assert.False(Globals.isRecalcNeeded);
-            Assert.Equal(40, UnitHelper.ToExtFlow(StreamsHelper.GetStreamFlow(Product), UnitHelper.FlowUnit), 1);
+            Assert.Equal(10, UnitHelper.ToExtFlow(StreamsHelper.GetStreamFlow(Product), UnitHelper.FlowUnit), 1);
             Assert.InRange(StreamsHelper.GetStreamTDS(Product), 0.001 * StreamsHelper.GetStreamTDS(0), 0.05 * StreamsHelper.GetStreamTDS(0));
             // The diagram's flow boxes and the main window's results menu follow the calculation.
-            Assert.Equal(40, Convert.ToDouble(Get<TextBox>(flowSheet, "txtProduct").Text), 1);
-            Assert.Equal(53.33, Convert.ToDouble(Get<TextBox>(flowSheet, "txtFeedFlow").Text), 1);
+            Assert.Equal(10, Convert.ToDouble(Get<TextBox>(flowSheet, "txtProduct").Text), 1);
+            Assert.Equal(13.33, Convert.ToDouble(Get<TextBox>(flowSheet, "txtFeedFlow").Text), 1);
             foreach (string item in new[] { "capexOpexToolStripMenuItem", "streamDataResultsToolStripMenuItem", "explorerDataResultsToolStripMenuItem" })
                 Assert.True(ResultsItem(item).Enabled, item);
         }
@@ -195,7 +213,7 @@ namespace AppUI.Tests
             Assert.Equal("brackish", WinflowsData.ProjectInfo.Rows[0]["ProjectName"]);
             // Saved: closing asks nothing and clears the design.
             messages.Clear();
-            flowSheet.Close();
+            Answering(flowSheet.Close, "No");
             Assert.Empty(messages);
             Assert.Equal(0, WinflowsData.ROData.Rows.Count);
 
@@ -206,7 +224,7 @@ namespace AppUI.Tests
             Assert.Equal(cartridgeFilter, FlowsheetData.isCF);
             Assert.True(FlowsheetData.isSingleStage && FlowsheetData.isFeedOK && FlowsheetData.isFlowRatesOK && FlowsheetData.isArrayOK);
             Assert.Equal(6, Convert.ToInt32(WinflowsData.ROElementData.Rows.Find(new object[] { 1, 1 })["Element"]));
-            Assert.Equal(40, Convert.ToDouble(Get<TextBox>(reopened, "txtProduct").Text), 1);
+            Assert.Equal(10, Convert.ToDouble(Get<TextBox>(reopened, "txtProduct").Text), 1);
             // The feed water dialog shows the stored analysis again.
             double chloride = 0;
             Answering(Get<Button>(reopened, "btnWaterAnalysis").PerformClick, onDialog: f =>
