@@ -386,6 +386,9 @@ namespace AppUI
 				else if (System.Convert.ToDouble(row["UnitID"]) == 5.0)
 					WinflowsData.EDI.Rows.Add(row["EDIID"], row["UnitID"], row["ParamType"], row["ParamID"], row["Parameter"], row["Range"], row["Unit"], UnitHelper.ToIntPower(System.Convert.ToDouble(row["Value"]), UnitHelper.PowerUnit));
 			}
+			// outputFlow, the flow given to the EDI feed stream, is the feed flow (input ParamID 2)
+			// in internal units.
+			outputFlow = System.Convert.ToDouble(WinflowsData.EDI.Select("ParamID = 2")[0]["Value"]);
 			foreach (DataRow row2 in (dgrdEDI3.DataSource as DataTable).Rows)
 			{
 				if (System.Convert.ToDouble(row2["UnitID"]) == 0.0)
@@ -395,13 +398,7 @@ namespace AppUI
 				else if (System.Convert.ToDouble(row2["UnitID"]) == 2.0)
 					WinflowsData.EDI.Rows.Add(row2["EDIID"], row2["UnitID"], row2["ParamType"], row2["ParamID"], row2["Parameter"], row2["Range"], row2["Unit"], UnitHelper.ToIntPres(System.Convert.ToDouble(row2["Value"]), UnitHelper.PresUnit));
 				else if (System.Convert.ToDouble(row2["UnitID"]) == 3.0)
-				{
 					WinflowsData.EDI.Rows.Add(row2["EDIID"], row2["UnitID"], row2["ParamType"], row2["ParamID"], row2["Parameter"], row2["Range"], row2["Unit"], UnitHelper.ToIntFlow(System.Convert.ToDouble(row2["Value"]), UnitHelper.FlowUnit));
-					// outputFlow is taken from result ParamID 16 in internal units. It stays 0 if
-					// that row is absent.
-					if (System.Convert.ToDouble(row2["ParamId"]) == 16.0)
-						outputFlow = UnitHelper.ToIntFlow(System.Convert.ToDouble(row2["Value"]), UnitHelper.FlowUnit);
-				}
 				else if (System.Convert.ToDouble(row2["UnitID"]) == 5.0)
 					WinflowsData.EDI.Rows.Add(row2["EDIID"], row2["UnitID"], row2["ParamType"], row2["ParamID"], row2["Parameter"], row2["Range"], row2["Unit"], UnitHelper.ToIntPower(System.Convert.ToDouble(row2["Value"]), UnitHelper.PowerUnit));
 			}

@@ -202,8 +202,8 @@ namespace AppUI
                 lblTotalAlkalinity.ReadOnly = false;
                 lblTDS.ReadOnly = false;
 
-                dgrdWaterWork.Columns["mg/L"].ReadOnly = true;
-                dgrdWaterWork.Columns["meq/L"].ReadOnly = true;
+                dgrdWaterWork.Columns["mg/l"].ReadOnly = true;
+                dgrdWaterWork.Columns["meq/l"].ReadOnly = true;
                 dgrdWaterWork.Columns["ppm as CaCO3"].ReadOnly = true;
 
                 lblTemperature.ReadOnly = false;

@@ -208,6 +208,34 @@ namespace AppUI.Tests
         }
 
         [Fact]
+        public void EdiFormCalculatesInAFlowsheetFromTheROPermeate()
+        {
+            // a calculated single-stage RO whose permeate (stream 32) feeds the EDI
+            SimulationTests.NewProject(SimulationTests.Layout.SingleStage, 10, new double[] { 75 }, new[] { new[] { 2, 6, 1, 6 } });
+            Assert.Equal(DialogResult.OK, SimulationTests.RunSimulator());
+            WinflowsData.streams[32].Pressure = 6f;  // permeate held above the EDI feed pressure and piping loss
+            // the analysis lists every ion row with the totals, as the water analysis form writes it
+            WinflowsData.WAComposition.Rows.Clear();
+            foreach (DataRow ion in new DAL().FillIonComposition(true, 0, 1).Rows)
+                WinflowsData.WAComposition.Rows.Add(ion["IonID"], ion["Ion"], ion["Polarity"], ion["Charge"], ion["Mass"], 0, 0, 0, 0);
+            WinflowsData.EDI.Rows.Clear();
+            WinflowsData.EDILocator.Rows.Add(32, "MK-3", false, false, false, false);
+            FlowsheetData.isEDIStandAlone = false;
+            Globals.IsEDICalculated = true;
+            using (EDI edi = new EDI(1, false, false, 1))
+            {
+                edi.Show();
+                Field<ComboBox>(edi, "cmbStacks").SelectedItem = "MK-3";
+                Field<DataGridView>(edi, "dgrdEDI1").Rows[2].Cells["Value"].Value = UnitHelper.ToExtFlow(Globals.GetFlowPerStackMax(), UnitHelper.FlowUnit) * 0.99;
+                edi.CalculateEDI();
+            }
+            // the whole permeate feeds the EDI, which gives a product
+            Assert.Equal(WinflowsData.streams[32].Flow, WinflowsData.streams[43].Flow, 4);
+            Assert.Equal(Math.Ceiling(WinflowsData.streams[32].Flow / Globals.GetFlowPerStackMax() / 0.99), Convert.ToDouble(WinflowsData.EDI.Rows[26]["Value"]));
+            Assert.True(Convert.ToDouble(WinflowsData.EDI.Rows[17]["Value"]) > 0);
+        }
+
+        [Fact]
         public void EdiFormWarnsWhenTheFlowPerStackIsBeyondTheStacksRange()
         {
             if (WinflowsData.FlowSpecification.Rows.Count == 0)

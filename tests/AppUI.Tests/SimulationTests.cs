@@ -32,7 +32,7 @@ namespace AppUI.Tests
         /// A brackish feed (NaCl with some bicarbonate, pH 7.5, 25 °C) in m³/h and bar, the product
         /// flow stated, the recoveries per pass, and per pass a list of banks (vessels, elements).
         /// </summary>
-        private static void NewProject(Layout layout, double productFlow, double[] recoveries, int[][] banks, string model = "AG-400")
+        internal static void NewProject(Layout layout, double productFlow, double[] recoveries, int[][] banks, string model = "AG-400")
         {
             WinflowsData.WinflowsDataBase.Clear();
             FlowsheetData.ResetFlowSheet();
@@ -114,7 +114,7 @@ namespace AppUI.Tests
         /// <summary>Captions of the message boxes the last run showed (answered with OK, as a user would).</summary>
         private static readonly System.Collections.Generic.List<string> Messages = new System.Collections.Generic.List<string>();
 
-        private static DialogResult RunSimulator()
+        internal static DialogResult RunSimulator()
         {
             Messages.Clear();
             using (Simulator simulator = new Simulator())
