@@ -147,10 +147,10 @@ namespace WinflowsCalcDLL.Data
         /// Pressure factor of B for high-pressure elements: constantBVsP·P^expBVsP at the net
         /// driving pressure P (atm), P not below minPinBEq. Without a constant the factor is 1.
         /// </summary>
-        /// <param name="nano0">the element's Nano(0) value; a nanofiltration element (nonzero) keeps B unchanged</param>
+        /// <param name="nano0">the element's Nano(0), its fact-sheet test pressure (atm); not used by the fit</param>
         public static double BValueTMP(float netPressure, float nano0, float constantBVsP, float expBVsP, float minPinBEq)
         {
-            if (constantBVsP <= 0 || nano0 != 0)
+            if (constantBVsP <= 0)
                 return 1.0;
             double p = Math.Max(netPressure, minPinBEq);
             if (p <= 0)
