@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
+using System.Data;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Linq;
@@ -11,19 +13,68 @@ using WinflowsCalcDLL.Data;
 namespace AppUI
 {
     /// <summary>
-    /// The step-up function graph: the feed pressure the first (and second) pass needs at each
-    /// step, from Globals.StepUpFeedPress1/2 (step → feed pressure, internal units), drawn with
-    /// GDI+. Pressures are shown in the project's unit.
+    /// The step-up function graph: the feed pressure each pass needs as its elements age, from
+    /// Globals.StepUpFeedPress1/2/3 (element age in years → feed pressure, internal units), drawn
+    /// with GDI+. Pressures are shown in the project's unit.
     /// </summary>
     public class StepupFunction : Form
     {
         private Panel pnlGraph;
         private Button btnClose;
 
+        /// <summary>Element ages (years) the step-up function runs to, from new elements (0).</summary>
+        public const int Years = 5;
+
         public StepupFunction()
         {
+            if (!FlowsheetData.isEDIStandAlone && FlowsheetData.isFeedOK && FlowsheetData.isFlowRatesOK && FlowsheetData.isArrayOK)
+                Calculate(Years);
             InitializeComponent();
             Text = Globals.cmbLanguage == "Chinese" ? "升压函数" : "Step-up Function";
+        }
+
+        /// <summary>
+        /// Runs the current design (as the Simulator does) with every element at ages 0..years and
+        /// records each pass's feed pressure (first stage) into Globals.StepUpFeedPress1/2/3 by
+        /// age. The elements' own ages are put back and the design is calculated again afterwards,
+        /// so its results are left as they were.
+        /// </summary>
+        public static void Calculate(int years)
+        {
+            Dictionary<double, double>[] feedPress = { Globals.StepUpFeedPress1, Globals.StepUpFeedPress2, Globals.StepUpFeedPress3 };
+            foreach (Dictionary<double, double> pass in feedPress)
+                pass.Clear();
+            int passes = FlowsheetData.isTwoPass ? 2 : (FlowsheetData.isThreePass || FlowsheetData.isThreePassInter) ? 3 : 1;
+            DataTable elements = WinflowsData.ROElementData;
+            object[] ages = elements.Rows.Cast<DataRow>().Select(r => r["Age"]).ToArray();
+            try
+            {
+                for (int age = 0; age <= years; age++)
+                {
+                    foreach (DataRow row in elements.Rows)
+                        row["Age"] = (double)age;
+                    Run();
+                    for (int p = 0; p < passes; p++)
+                        feedPress[p][age] = RODataHelper.GetROStageFeedPress(RODataHelper.roData[p], 0);
+                }
+            }
+            finally
+            {
+                for (int i = 0; i < ages.Length; i++)
+                    elements.Rows[i]["Age"] = ages[i];
+                Run();
+            }
+        }
+
+        /// <summary>One calculation of the design, its warnings cleared first as the Simulator does.</summary>
+        private static void Run()
+        {
+            if (ErrorHelper.strErrorMsg[2] == null)
+                ErrorHelper.InitializeErrors();
+            ErrorHelper.ClearAllErrors();
+            Globals.boolBadCalc = false;
+            using (BackgroundWorker worker = new BackgroundWorker { WorkerReportsProgress = true })
+                Simulator.Calculate(worker);
         }
 
         /// <summary>The curves drawn: name, colour and points in display units, sorted by step.</summary>
@@ -32,6 +83,7 @@ namespace AppUI
             List<KeyValuePair<string, PointF[]>> curves = new List<KeyValuePair<string, PointF[]>>();
             AddCurve(curves, Globals.cmbLanguage == "Chinese" ? "一级进水压力" : "Pass 1 feed pressure", Globals.StepUpFeedPress1);
             AddCurve(curves, Globals.cmbLanguage == "Chinese" ? "二级进水压力" : "Pass 2 feed pressure", Globals.StepUpFeedPress2);
+            AddCurve(curves, Globals.cmbLanguage == "Chinese" ? "三级进水压力" : "Pass 3 feed pressure", Globals.StepUpFeedPress3);
             return curves;
         }
 
@@ -55,7 +107,7 @@ namespace AppUI
             g.DrawRectangle(Pens.Black, plot);
             string pressUnit = UnitHelper.GetUnitName(2, UnitHelper.PresUnit);
             g.DrawString("Feed pressure (" + pressUnit + ")", font, Brushes.Black, bounds.Left + 4, bounds.Top + 8);
-            g.DrawString("Step", font, Brushes.Black, plot.Left + plot.Width / 2 - 10, plot.Bottom + 22);
+            g.DrawString(Globals.cmbLanguage == "Chinese" ? "元件年龄 (年)" : "Element age (years)", font, Brushes.Black, plot.Left + plot.Width / 2 - 10, plot.Bottom + 22);
             if (curves.Count == 0)
             {
                 g.DrawString(Globals.cmbLanguage == "Chinese" ? "无升压数据，请先计算。" : "No step-up data: run the calculation first.",
@@ -81,7 +133,7 @@ namespace AppUI
                 float px = map(new PointF(x, yMin)).X;
                 g.DrawString(x.ToString("0.#"), font, Brushes.Black, px - 8, plot.Bottom + 4);
             }
-            Color[] colours = { Color.Blue, Color.Red };
+            Color[] colours = { Color.Blue, Color.Red, Color.Green };
             for (int c = 0; c < curves.Count; c++)
             {
                 PointF[] points = curves[c].Value.Select(map).ToArray();

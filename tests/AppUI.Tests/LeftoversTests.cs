@@ -50,5 +50,27 @@ namespace AppUI.Tests
             DataRow sw = MasterData.Elements.Select("strModel = 'AD-400,34'").Single();
             Assert.Equal(1.8 * Math.Pow(60, -0.15), CalcsHelper.BValueTMP(60f, Convert.ToSingle(sw["Nano(0)"]), 1.8f, -0.15f, 0f), 4);
         }
+
+        [Fact]
+        public void StepupFeedPressureRisesAsTheElementsAgeAndTheDesignIsLeftAsItWas()
+        {
+            SimulationTests.NewProject(SimulationTests.Layout.SingleStage, 10, new double[] { 75 }, new[] { new[] { 2, 6, 1, 6 } });
+            Assert.Equal(DialogResult.OK, SimulationTests.RunSimulator());
+            float designPress = RODataHelper.GetROStageFeedPress(RODataHelper.roData[0], 0);
+
+            using (StepupFunction form = new StepupFunction())
+            {
+                Assert.Equal(Enumerable.Range(0, StepupFunction.Years + 1).Select(a => (double)a), Globals.StepUpFeedPress1.Keys.OrderBy(a => a));
+                double[] press = Globals.StepUpFeedPress1.OrderBy(p => p.Key).Select(p => p.Value).ToArray();
+                Assert.Equal(designPress, press[0], 2);
+                for (int age = 1; age < press.Length; age++)
+                    Assert.True(press[age] > press[age - 1], "feed pressure at " + age + " years: " + string.Join(", ", press));
+                Assert.Empty(Globals.StepUpFeedPress2);
+                Assert.Single(StepupFunction.Curves());
+            }
+            Assert.All(WinflowsData.ROElementData.Rows.Cast<DataRow>(), r => Assert.Equal(0.0, Convert.ToDouble(r["Age"])));
+            Assert.Equal(designPress, RODataHelper.GetROStageFeedPress(RODataHelper.roData[0], 0), 3);
+            Globals.StepUpFeedPress1.Clear();
+        }
     }
 }
