@@ -1405,6 +1405,8 @@ namespace WinflowsCalcDLL.DataSources {
                 base.Columns.Add(new global::System.Data.DataColumn("Owner", typeof(int)));
                 this.InitVars();
                 // Keyed by the owner (product dose 1 or 2): Rows.Find(product) gives its location.
+                // A row added with its location only (the legacy converter) is the product dose's.
+                base.Columns["Owner"].DefaultValue = 2;
                 this.Constraints.Add(new global::System.Data.UniqueConstraint("DoseLocatorKey1", new global::System.Data.DataColumn[] {
                             base.Columns["Owner"]}, true));
                 base.Columns["Owner"].AllowDBNull = false;
