@@ -211,6 +211,7 @@ namespace AppUI.Tests
             Assert.Equal(-1, MDIParentForm.CheckPassword("", 0, false));
 
             int standard = new DAL().GetElements(0).Select("nElementNumber > 0").Length;
+            TestProject.CloseOpenProjects();
             using (MDIParentForm main = new MDIParentForm())
             {
                 main.Show();

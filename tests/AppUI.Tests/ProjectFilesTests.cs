@@ -33,6 +33,7 @@ namespace AppUI.Tests
 
         public ProjectFilesTests()
         {
+            TestProject.CloseOpenProjects();
             Environment.SetEnvironmentVariable(Connection.PathSetting, MasterFile);
             Directory.CreateDirectory(folder);
             Globals.cmbLanguage = "English";

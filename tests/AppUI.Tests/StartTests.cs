@@ -15,6 +15,7 @@ namespace AppUI.Tests
 
         public StartTests()
         {
+            TestProject.CloseOpenProjects();
             // The master data from the shipped file, not a user's (possibly older) copy.
             Environment.SetEnvironmentVariable(Connection.PathSetting, TempFile);
         }
