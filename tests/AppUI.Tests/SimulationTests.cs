@@ -22,6 +22,7 @@ namespace AppUI.Tests
 
         static SimulationTests()
         {
+            TestProject.AnswerForgottenSavePrompts();
             Environment.SetEnvironmentVariable(Connection.PathSetting,
                 Path.Combine(Path.GetTempPath(), "winflows-sim-" + Guid.NewGuid().ToString("N") + ".prd"));
         }
