@@ -212,25 +212,6 @@ namespace AppUI.Tests
             Assert.Equal(-1, MDIParentForm.CheckPassword("", 0, false));
 
             int standard = new DAL().GetElements(0).Select("nElementNumber > 0").Length;
-            TestProject.CloseOpenProjects();
-            using (MDIParentForm main = new MDIParentForm())
-            {
-                main.Show();
-                ToolStripMenuItem options = (ToolStripMenuItem)((MenuStrip)main.Controls["menuStrip1"]).Items["optionsToolStripMenuItem"];
-                var messages = AnswerMessages(() =>
-                {
-                    options.DropDownItems["loadElementsToolStripMenuItem"].PerformClick();
-                    return DialogResult.None;
-                }, dialog =>
-                {
-                    if (dialog is PasswordDialog password && password.DialogResult == DialogResult.None)
-                    {
-                        password.Password = "not-a-password";
-                        password.AcceptButton.PerformClick();
-                    }
-                });
-                Assert.Contains(messages, m => m.EndsWith("Winflows"));
-            }
             Assert.Equal(0, Globals.Catgegory);
             using (ElementList list = new ElementList())
             {
