@@ -233,9 +233,9 @@ namespace AppUI
             // to the display unit here.
             if (WinflowsCalcDLL.Data.WinflowsData.MultipleFeed.Rows.Count > 0)
             {
-                this.cmbMultiProfile1.SelectedValue = WinflowsCalcDLL.Utility.Utilities.GetValue(WinflowsCalcDLL.Data.WinflowsData.MultipleFeed.Rows[0]["IonLibID1"]);
-                this.cmbMultiProfile2.SelectedValue = WinflowsCalcDLL.Utility.Utilities.GetValue(WinflowsCalcDLL.Data.WinflowsData.MultipleFeed.Rows[0]["IonLibID2"]);
-                this.cmbMultiProfile3.SelectedValue = WinflowsCalcDLL.Utility.Utilities.GetValue(WinflowsCalcDLL.Data.WinflowsData.MultipleFeed.Rows[0]["IonLibID3"]);
+                this.cmbMultiProfile1.SelectedValue = (int)WinflowsCalcDLL.Utility.Utilities.GetValue(WinflowsCalcDLL.Data.WinflowsData.MultipleFeed.Rows[0]["IonLibID1"]);
+                this.cmbMultiProfile2.SelectedValue = (int)WinflowsCalcDLL.Utility.Utilities.GetValue(WinflowsCalcDLL.Data.WinflowsData.MultipleFeed.Rows[0]["IonLibID2"]);
+                this.cmbMultiProfile3.SelectedValue = (int)WinflowsCalcDLL.Utility.Utilities.GetValue(WinflowsCalcDLL.Data.WinflowsData.MultipleFeed.Rows[0]["IonLibID3"]);
                 this.txtFeed1.Text = string.Format("{0:0.00}", WinflowsCalcDLL.Data.WinflowsData.MultipleFeed.Rows[0]["Feed1"]);
                 this.txtFeed2.Text = string.Format("{0:0.00}", WinflowsCalcDLL.Data.WinflowsData.MultipleFeed.Rows[0]["Feed2"]);
                 this.txtFeed3.Text = string.Format("{0:0.00}", WinflowsCalcDLL.Data.WinflowsData.MultipleFeed.Rows[0]["Feed3"]);
@@ -615,7 +615,7 @@ namespace AppUI
             this.cmbMultiProfile2.DataSource = comboBindingSource;
             BindingContext bindingContext2 = new BindingContext();
             cmbMultiProfile2.BindingContext = bindingContext2;
-            this.cmbMultiProfile2.SelectedValue = WinflowsCalcDLL.Utility.Utilities.GetValue(id);
+            this.cmbMultiProfile2.SelectedValue = id;
 
             id = Convert.ToInt32(cmbMultiProfile3.SelectedValue.ToString());
             this.cmbMultiProfile3.DisplayMember = "Name";
@@ -623,7 +623,7 @@ namespace AppUI
             this.cmbMultiProfile3.DataSource = comboBindingSource;
             BindingContext bindingContext3 = new BindingContext();
             cmbMultiProfile3.BindingContext = bindingContext3;
-            this.cmbMultiProfile3.SelectedValue = WinflowsCalcDLL.Utility.Utilities.GetValue(id);
+            this.cmbMultiProfile3.SelectedValue = id;
 
             // Setting Text on a drop-down list selects the item with that exact name, so the
             // stream's combo points at the profile just saved.
@@ -710,7 +710,7 @@ namespace AppUI
             this.cmbMultiProfile2.DataSource = comboBindingSource;
             BindingContext bindingContext2 = new BindingContext();
             cmbMultiProfile2.BindingContext = bindingContext2;
-            this.cmbMultiProfile2.SelectedValue = WinflowsCalcDLL.Utility.Utilities.GetValue(id);
+            this.cmbMultiProfile2.SelectedValue = id;
 
             id = Convert.ToInt32(cmbMultiProfile3.SelectedValue.ToString());
             this.cmbMultiProfile3.DisplayMember = "Name";
@@ -718,11 +718,11 @@ namespace AppUI
             this.cmbMultiProfile3.DataSource = comboBindingSource;
             BindingContext bindingContext3 = new BindingContext();
             cmbMultiProfile3.BindingContext = bindingContext3;
-            this.cmbMultiProfile3.SelectedValue = WinflowsCalcDLL.Utility.Utilities.GetValue(id);
+            this.cmbMultiProfile3.SelectedValue = id;
 
             if (colIndex > 4 && colIndex < 9)
             {
-                cmbMultiProfile1.SelectedValue = WinflowsCalcDLL.Utility.Utilities.GetValue(0);
+                cmbMultiProfile1.SelectedValue = (int)WinflowsCalcDLL.Utility.Utilities.GetValue(0);
                 txtFeed1.Text = string.Format("{0:0.00}", 0);
                 txtTemperature1.Text = string.Format("{0:0.00}", 0);
                 txtPH1.Text = string.Format("{0:0.00}", 0);
@@ -730,7 +730,7 @@ namespace AppUI
             }
             else if (colIndex > 8 && colIndex < 13)
             {
-                cmbMultiProfile2.SelectedValue = WinflowsCalcDLL.Utility.Utilities.GetValue(0);
+                cmbMultiProfile2.SelectedValue = (int)WinflowsCalcDLL.Utility.Utilities.GetValue(0);
                 txtFeed2.Text = string.Format("{0:0.00}", 0);
                 txtTemperature2.Text = string.Format("{0:0.00}", 0);
                 txtPH2.Text = string.Format("{0:0.00}", 0);
@@ -738,7 +738,7 @@ namespace AppUI
             }
             else if (colIndex > 12 && colIndex < 17)
             {
-                cmbMultiProfile3.SelectedValue = WinflowsCalcDLL.Utility.Utilities.GetValue(0);
+                cmbMultiProfile3.SelectedValue = (int)WinflowsCalcDLL.Utility.Utilities.GetValue(0);
                 txtFeed3.Text = string.Format("{0:0.00}", 0);
                 txtTemperature3.Text = string.Format("{0:0.00}", 0);
                 txtPH3.Text = string.Format("{0:0.00}", 0);
@@ -785,7 +785,7 @@ namespace AppUI
                     oItem.Cells[7].Value = DBNull.Value;
                     oItem.Cells[8].Value = DBNull.Value;
                 }
-                cmbMultiProfile1.SelectedValue = WinflowsCalcDLL.Utility.Utilities.GetValue(0);
+                cmbMultiProfile1.SelectedValue = (int)WinflowsCalcDLL.Utility.Utilities.GetValue(0);
                 txtFeed1.Text = string.Format("{0:0.00}", 0);
                 txtTemperature1.Text = string.Format("{0:0.00}", 0);
                 txtPH1.Text = string.Format("{0:0.00}", 0);
@@ -801,7 +801,7 @@ namespace AppUI
                     oItem.Cells[11].Value = DBNull.Value;
                     oItem.Cells[12].Value = DBNull.Value;
                 }
-                cmbMultiProfile2.SelectedValue = WinflowsCalcDLL.Utility.Utilities.GetValue(0);
+                cmbMultiProfile2.SelectedValue = (int)WinflowsCalcDLL.Utility.Utilities.GetValue(0);
                 txtFeed2.Text = string.Format("{0:0.00}", 0);
                 txtTemperature2.Text = string.Format("{0:0.00}", 0);
                 txtPH2.Text = string.Format("{0:0.00}", 0);
@@ -817,7 +817,7 @@ namespace AppUI
                     oItem.Cells[15].Value = DBNull.Value;
                     oItem.Cells[16].Value = DBNull.Value;
                 }
-                cmbMultiProfile3.SelectedValue = WinflowsCalcDLL.Utility.Utilities.GetValue(0);
+                cmbMultiProfile3.SelectedValue = (int)WinflowsCalcDLL.Utility.Utilities.GetValue(0);
                 txtFeed3.Text = string.Format("{0:0.00}", 0);
                 txtTemperature3.Text = string.Format("{0:0.00}", 0);
                 txtPH3.Text = string.Format("{0:0.00}", 0);

@@ -297,14 +297,11 @@ namespace AppUI.Tests
             analysis.Close();
         }
 
-        [Fact(Skip = "SaveItem_Click throws a NullReferenceException under Mono after the save (IL 0x692); cause not yet found")]
+        [Fact]
         public void SavedProfileReadsBackByNameAndIsDeleted()
         {
             MultipleFeedForm form = OpenMultipleFeed(out WaterAnalysisForm analysis);
             ComboBox profile = Get<ComboBox>(form, "cmbMultiProfile1");
-            // Mono leaves a combo bound with its own BindingContext unselected; .NET selects entry 0.
-            Get<ComboBox>(form, "cmbMultiProfile2").SelectedValue = 0;
-            Get<ComboBox>(form, "cmbMultiProfile3").SelectedValue = 0;
             DataGridView grid = Get<DataGridView>(form, "multipleFeedDataGridView");
             form.GetType().GetField("colIndex", Members).SetValue(form, 5);
             profile.SelectedValue = 0;
