@@ -947,10 +947,6 @@ namespace AppUI
             dosingOption5 = 0;
             dosingOption6 = 0;
 
-            // This is set before the rows are written. A modal form closes only after this handler
-            // returns, so the EDI warnings below still show first.
-            DialogResult = DialogResult.OK;
-
             // DosingOption codes are 1 pH, 2 hardness, 3 alkalinity, 4 LSI and 0 no target. The
             // Load handler maps them back to radio buttons the same way.
             if (rbPrePH.Checked)
@@ -1167,6 +1163,9 @@ namespace AppUI
 
             // The call is namespace-qualified because Dosing on its own names this form.
             WinflowsCalcDLL.Dosing.DisplayChemicalName();
+            // Set last: Mono closes a modal form as soon as DialogResult is set, and the closing
+            // check must then find the rows written above.
+            DialogResult = DialogResult.OK;
         }
 
         /// <summary>

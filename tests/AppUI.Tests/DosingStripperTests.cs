@@ -76,8 +76,7 @@ namespace AppUI.Tests
         /// </summary>
         private static void SetStream(int id, double pH)
         {
-            double h = Math.Pow(10, -pH), totalCarbon = 0.00197 * (1 + 4.47e-7 / h);
-            double hco3 = totalCarbon / (1 + h / 4.47e-7 + 4.68e-11 / h);
+            double h = Math.Pow(10, -pH), hco3 = 0.00197;
             StreamType s = new StreamType(34) { Flow = 10 / 3600f, Temperature = 25, PH = (float)pH, Pressure = 1 };
             s.Ions[0] = h;
             s.Ions[3] = 0.0257 + 0.00197;

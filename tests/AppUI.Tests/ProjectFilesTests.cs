@@ -206,6 +206,58 @@ namespace AppUI.Tests
         }
 
         [Fact]
+        public void FeedDoseReachesTheTargetPHAndADosePointWithoutAChemicalIsRefused()
+        {
+            FlowSheetForm flowSheet = DesignAndCalculate();
+            ToolStripMenuItem calculate = Get<ToolStripMenuItem>(flowSheet, "calculateToolStripMenuItem");
+            Action<Form> closeExplorer = f => { if (f is Explorer) f.Close(); };
+
+            // Feed pre-dosing switched on with no chemical: Calculate refuses and switches it off.
+            Get<ToolStripButton>(flowSheet, "feedPreDoseToolStripButton").Checked = true;
+            messages.Clear();
+            Answering(calculate.PerformClick, onDialog: closeExplorer);
+            Assert.Equal(new[] { "Select a dosing chemical for PreFeedDosing" }, messages);
+            Assert.False(FlowsheetData.isFeedPreDose);
+
+            // The refusal leaves the toolbar button checked, so it is toggled to switch the point
+            // on again. Sulfuric acid to pH 6.5 is chosen in the dialog the dose button opens.
+            Get<ToolStripButton>(flowSheet, "feedPreDoseToolStripButton").Checked = false;
+            Get<ToolStripButton>(flowSheet, "feedPreDoseToolStripButton").Checked = true;
+            Answering(Get<Button>(flowSheet, "btnFeedPreDose").PerformClick, onDialog: f =>
+            {
+                Get<ComboBox>(f, "cmbPreFeedChem").SelectedValue = 1;
+                Get<RadioButton>(f, "rbPrePH").Checked = true;
+                Get<TextBox>(f, "txtPrePh").Text = "6.5";
+                Click(f, "btnOK_Click");
+            });
+            Assert.Equal("H2SO4", Globals.FeedPreChem);
+            Assert.True(FlowsheetData.isFeedPreDose);
+            messages.Clear();
+            Answering(calculate.PerformClick, onDialog: closeExplorer);
+            Assert.Empty(messages);
+
+            double kgPerM3 = Convert.ToDouble(WinflowsData.Dosing.Rows.Find(1)["AddedKGPCM"]);
+            Assert.Equal(6.5, WinflowsData.streams[StreamsHelper.STRM_PREDOSED_FEED].PH, 3);
+            // By hand: the acid turns bicarbonate into CO2, CO2/HCO3 = [H+]/K1 goes from 0.071 at
+            // pH 7.5 to 0.71 at 6.5, and each H2SO4 gives two protons.
+            double hco3 = WinflowsData.streams[StreamsHelper.STRM_NET_FEED].Ions[31];
+            double byHand = hco3 * (1 - 1.0707 / 1.707) / 2 * 98.08;
+            Assert.InRange(kgPerM3, 0.8 * byHand, 1.25 * byHand);
+            // The library's dose on the same feed reproduces it.
+            Assert.Equal(kgPerM3, ChemicalTreatment.DoseStream(StreamsHelper.STRM_NET_FEED, StreamsHelper.STRM_TEMP_1, 1, 1, 6.5f, 0, 0, 0, out double kgPerS, 1), 6);
+
+            // The dosing dialog shows the dose of the last calculation.
+            string shown = null;
+            Answering(Get<Button>(flowSheet, "btnFeedPreDose").PerformClick, onDialog: f =>
+            {
+                shown = Get<Label>(f, "lblChemicalDose").Text;
+                f.Close();
+            });
+            Assert.Contains("H2SO4", shown);
+            Assert.Contains(Math.Round(kgPerM3 * 1000, 2) + " ppm", shown);
+        }
+
+        [Fact]
         public void SavedProjectOpensWithItsFlowsheetAndResults()
         {
             FlowSheetForm flowSheet = DesignAndCalculate();
