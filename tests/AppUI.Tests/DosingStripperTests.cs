@@ -48,28 +48,6 @@ namespace AppUI.Tests
                 .Invoke(Field<Button>(form, button), new object[] { EventArgs.Empty });
         }
 
-        /// <summary>Runs action while a timer answers each message box it shows with its first button.</summary>
-        private static List<string> Answering(Action action)
-        {
-            List<string> messages = new List<string>();
-            BindingFlags members = BindingFlags.Instance | BindingFlags.NonPublic;
-            using (Timer timer = new Timer { Interval = 50 })
-            {
-                timer.Tick += (s, e) =>
-                {
-                    foreach (Form open in Application.OpenForms.Cast<Form>().ToList())
-                        if (open.GetType().Name == "MessageBoxForm")
-                        {
-                            messages.Add((string)open.GetType().GetField("msgbox_text", members).GetValue(open));
-                            ((Button[])open.GetType().GetField("buttons", members).GetValue(open))[0].PerformClick();
-                        }
-                };
-                timer.Start();
-                action();
-            }
-            return messages;
-        }
-
         /// <summary>
         /// A brackish water at the stated pH (mol/kg: NaCl 0.0257, NaHCO3 0.00197, the carbonate
         /// species in equilibrium), 10 m³/h at 25 °C, in stream 'id'.
@@ -130,7 +108,7 @@ namespace AppUI.Tests
                 TextBox[,] target = Field<TextBox[,]>(form, "txtTarget");
                 target[3, 0].Text = "-1";
                 gas[3, 0].Checked = true;
-                List<string> messages = Answering(() => Click(form, "btnOK"));
+                List<string> messages = TestProject.Answering(() => Click(form, "btnOK"));
                 // A negative target is refused by the form's own check; nothing is written.
                 Assert.Single(messages);
                 Assert.Equal(0, WinflowsData.Stripping.Rows.Count);

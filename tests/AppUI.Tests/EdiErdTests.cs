@@ -153,6 +153,57 @@ namespace AppUI.Tests
         }
 
         [Fact]
+        public void EriStartsFromTheCalculatedExchangerAndWarnsWhenItsModelCannotTakeTheBrine()
+        {
+            // 100 m³/h of product at 75 %: about 33 m³/h (147 gpm) of concentrate to a pressure
+            // exchanger.
+            SimulationTests.NewProject(SimulationTests.Layout.SingleStage, 100, new double[] { 75 }, new[] { new[] { 12, 6, 6, 6 } });
+            UnitHelper.FlowUnit = UnitHelper.INT_FLOW_UNIT;
+            UnitHelper.PresUnit = 1;
+            UnitHelper.PowerUnit = UnitHelper.INT_POWER_UNIT;
+            WinflowsData.ERDLocator.Rows.Add(ERDLocator.Concentrate);
+            FlowsheetData.isERI = true;
+            ErrorHelper.InitializeErrors();
+            Assert.Equal(DialogResult.OK, SimulationTests.RunSimulator());
+            // The calculation starts the exchanger from the master data; its model 1 takes 50 gpm.
+            Assert.Equal(34, WinflowsData.WorkExchanger.Rows.Count);
+            Assert.True(ErrorHelper.boolError[ErrorHelper.ERROR_HI_FLOW_WX]);
+
+            // In ERI, model 2 (100 to 240 gpm) and a new cost of power: OK calculates it.
+            foreach (int model in new[] { 2, 1 })
+            {
+                using (ERI eri = new ERI())
+                {
+                    eri.Show();
+                    ((DataTable)Field<DataGridView>(eri, "dgrdWorkExch2").DataSource).Select("ParamID = 13")[0]["Value"] = model;
+                    DataGridView inputs = Field<DataGridView>(eri, "dgrdWorkExch1");
+                    inputs.Rows[3].Cells["Value"].Value = 0.1 + model / 100.0;
+                    eri.GetType().GetMethod("dgrdWorkExch1_CellEndEdit", BindingFlags.Instance | BindingFlags.NonPublic)
+                        .Invoke(eri, new object[] { inputs, new DataGridViewCellEventArgs(inputs.Columns["Value"].Index, 3) });
+                    var messages = TestProject.Answering(() => Click(eri, "btnOK"));
+                    if (model == 2)
+                        Assert.Empty(messages);
+                    else
+                        Assert.Equal("WARNING!! The WeX is near High Flow Limit. WeX Calculation has not been performed.\n" +
+                            "Suggestion!! Lower the Capacity Margin in WORKEXCHMODELS Table in Database.\n", Assert.Single(messages));
+                }
+                if (model == 2)
+                {
+                    // The high-pressure pump moves only the feed the exchanger does not supply.
+                    double feed = WinflowsData.streams[6].Flow, erd = WinflowsData.streams[43].Flow * (1 - Result(3) / 100);
+                    Assert.Equal(Result(31) * (feed - erd) / feed, Result(25), 3);
+                    Assert.Equal(Result(31) - Result(25) - Result(29), Result(33), 3);
+                    Assert.True(Result(33) > 0);
+                }
+            }
+        }
+
+        private static double Result(int paramId)
+        {
+            return Convert.ToDouble(WinflowsData.WorkExchanger.Select("ParamID = " + paramId)[0]["Value"]);
+        }
+
+        [Fact]
         public void PeltonDialogStartsFromTheMasterDataWhenTheProjectHasNone()
         {
             WinflowsData.PeltonWheel.Rows.Clear();

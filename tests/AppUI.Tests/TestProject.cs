@@ -75,6 +75,28 @@ namespace AppUI.Tests
             NewStreams();
         }
 
+        /// <summary>Runs action while a timer answers each message box it shows with its first button.</summary>
+        public static List<string> Answering(Action action)
+        {
+            List<string> messages = new List<string>();
+            BindingFlags members = BindingFlags.Instance | BindingFlags.NonPublic;
+            using (Timer timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form open in Application.OpenForms.Cast<Form>().ToList())
+                        if (open.GetType().Name == "MessageBoxForm")
+                        {
+                            messages.Add((string)open.GetType().GetField("msgbox_text", members).GetValue(open));
+                            ((Button[])open.GetType().GetField("buttons", members).GetValue(open))[0].PerformClick();
+                        }
+                };
+                timer.Start();
+                action();
+            }
+            return messages;
+        }
+
         /// <summary>Stream slots 0 to 76, each with 34 ion values, all empty.</summary>
         public static void NewStreams()
         {

@@ -95,13 +95,26 @@ namespace WinflowsCalcDLL.Tests
         }
 
         [Fact]
-        public void WorkExchangerReturnsBrineEnergyLessLeakage()
+        public void WorkExchangerReturnsBrineEnergyLessLeakageWithinItsModelsFlowRange()
         {
             WinflowsData.Pump.Rows.Clear();
             SetStream(43, 0.01, 60);
             SetStream(6, 0.02, 62);
-            // LP discharge at 2 atm, 5 % leakage, booster 80 %, motor 95 %, VFD 97 %
             DataTable we = FromMasterData(WinflowsData.WorkExchanger, new DAL().GetWorkExchangerData());
+            // 0.01 m³/s is 158.5 gpm: over model 1's 50 gpm, under model 4's 400 gpm. Either
+            // raises its warning and suggestion, and nothing is calculated.
+            CalcsHelper.CalculateWorkExchanger(we);
+            Assert.True(ErrorHelper.boolError[ErrorHelper.ERROR_HI_FLOW_WX] && ErrorHelper.boolError[ErrorHelper.ERROR_LOWER_FLOW_WX]);
+            Assert.Equal(0, Result(we, 33));
+            Set(we, 13, 4);
+            CalcsHelper.CalculateWorkExchanger(we);
+            Assert.False(ErrorHelper.boolError[ErrorHelper.ERROR_HI_FLOW_WX]);
+            Assert.True(ErrorHelper.boolError[ErrorHelper.ERROR_LOW_SYS_FLOW_WX] && ErrorHelper.boolError[ErrorHelper.ERROR_INC_SYS_FLOW_WX]);
+            // Four units of model 1 take 39.6 gpm each, within its 20 to 50 gpm.
+            Set(we, 13, 1);
+            Set(we, 14, 4);
+
+            // LP discharge at 2 atm, 5 % leakage, booster 80 %, motor 95 %, VFD 97 %
             Set(we, 2, 2);
             Set(we, 3, 5);
             Set(we, 5, 80);
@@ -122,6 +135,7 @@ namespace WinflowsCalcDLL.Tests
             double saved = 0.0095 * 60 * KwPerAtmM3s - booster;
             Assert.Equal(0.02 * 60 * KwPerAtmM3s, Result(we, 31), 3);
             Assert.Equal(saved, Result(we, 33), 3);
+            Assert.False(ErrorHelper.boolError[ErrorHelper.ERROR_LOW_SYS_FLOW_WX]);
         }
 
         [Fact]

@@ -55,11 +55,12 @@ namespace WinflowsCalcDLL.Tests
             Assert.Equal(2, Value(WinflowsData.EDI, 26));
             Assert.InRange(Value(WinflowsData.EDI, 21), 95, 99);
 
-            // work exchanger: the default rows as ERI writes its four grids back
+            // work exchanger: the default rows as ERI writes its four grids back; 40 gpm of brine
+            // suits the default model
             WinflowsData.Pump.Rows.Clear();
-            WinflowsData.streams[43].Flow = 0.01f;
+            WinflowsData.streams[43].Flow = 0.0025f;
             WinflowsData.streams[43].Pressure = 60f;
-            WinflowsData.streams[6].Flow = 0.02f;
+            WinflowsData.streams[6].Flow = 0.005f;
             WinflowsData.streams[6].Pressure = 62f;
             WinflowsData.WorkExchanger.Rows.Clear();
             DataView workExchanger = new DAL().GetWorkExchangerData();
@@ -76,7 +77,7 @@ namespace WinflowsCalcDLL.Tests
             Assert.True(Value(WinflowsData.WorkExchanger, 15) > 0);
             Assert.True(Value(WinflowsData.WorkExchanger, 28) > 0);
             // the twin-ERD readers add the HP pump flow and the ERD outlet flow: the whole feed
-            Assert.Equal(0.02, Value(WinflowsData.WorkExchanger, 7) + Value(WinflowsData.WorkExchanger, 15), 6);
+            Assert.Equal(0.005, Value(WinflowsData.WorkExchanger, 7) + Value(WinflowsData.WorkExchanger, 15), 6);
 
             // turbocharger and Pelton wheel: the default rows as their dialogs copy them
             Globals.TurboOnStage = 1;
@@ -85,7 +86,7 @@ namespace WinflowsCalcDLL.Tests
             foreach (DataRow row in turbo.Select("ParamType = 2"))
                 Assert.True(Convert.ToDouble(row["Value"]) > 0, "turbo ParamID " + row["ParamID"]);
 
-            WinflowsData.streams[8].Flow = 0.01f;
+            WinflowsData.streams[8].Flow = 0.0025f;
             WinflowsData.streams[8].Pressure = 60f;
             DataTable pelton = CalcsHelperTests.FromMasterData(WinflowsData.PeltonWheel, new DAL().GetPeltonWheelData());
             CalcsHelper.CalculatePelton(pelton);

@@ -353,7 +353,8 @@ namespace WinflowsCalcDLL.Data
         /// high-pressure pump (pump 1: inlet pressure, efficiency, motor efficiency) delivers the
         /// rest of the feed. Row layout: MasterData/README.md.
         /// Inputs (ParamID): 2 LP discharge pressure, 3 leakage %, 4 cost of power per kWh,
-        /// 5/6/7 booster pump, motor and VFD efficiency %, 19 volumetric mixing %.
+        /// 5/6/7 booster pump, motor and VFD efficiency %, 13 model (WorkExchModels key), 14
+        /// number of units, 19 volumetric mixing %.
         /// Results: 8 high-pressure pump flow, 9 ERD HP brine inlet flow, 10 ERD HP outlet
         /// pressure, 11 ERD LP brine outlet flow, 12 booster pressure rise, 15 ERD LP feed inlet
         /// flow, 16 ERD HP outlet flow, 17 leakage flow, 18 ERD efficiency %, 20 membrane feed
@@ -364,7 +365,42 @@ namespace WinflowsCalcDLL.Data
         /// </summary>
         public static void CalculateWorkExchanger(DataTable workExchanger)
         {
+            // A project is calculated before ERI has written its rows: it starts from the master
+            // data's rows, which ERI's OK then edits.
+            if (workExchanger.Rows.Count == 0)
+            {
+                foreach (DataRowView source in new DAL().GetWorkExchangerData())
+                {
+                    DataRow row = workExchanger.NewRow();
+                    foreach (DataColumn column in workExchanger.Columns)
+                        row[column] = source[column.ColumnName];
+                    workExchanger.Rows.Add(row);
+                }
+            }
             double brineFlow = WinflowsData.streams[43].Flow;
+
+            // Each unit of the chosen model (ParamID 13, units 14) takes its share of the brine.
+            // Outside the model's flow range the warning and its suggestion are raised and the
+            // exchanger is not calculated.
+            for (short error = ErrorHelper.ERROR_HI_PRESS_WX; error <= ErrorHelper.ERROR_LOWER_MEMB_DP_WX; error++)
+                ErrorHelper.ClearErrors(error);
+            DataRow model = MasterData.WorkExchModels.Rows.Find((int)GetParam(workExchanger, 13, 1));
+            if (model != null)
+            {
+                double unitGpm = UnitHelper.ToExtFlow(brineFlow, UnitHelper.UNIT_GPM) / Math.Max(GetParam(workExchanger, 14, 1), 1);
+                if (unitGpm > Utilities.GetValue(model["MaxFlow(gpm)"]))
+                {
+                    ErrorHelper.SetError(ErrorHelper.ERROR_HI_FLOW_WX);
+                    ErrorHelper.SetError(ErrorHelper.ERROR_LOWER_FLOW_WX);
+                    return;
+                }
+                if (unitGpm < Utilities.GetValue(model["MinFlow(gpm)"]))
+                {
+                    ErrorHelper.SetError(ErrorHelper.ERROR_LOW_SYS_FLOW_WX);
+                    ErrorHelper.SetError(ErrorHelper.ERROR_INC_SYS_FLOW_WX);
+                    return;
+                }
+            }
             double brinePress = WinflowsData.streams[43].Pressure;
             double feedFlow = WinflowsData.streams[6].Flow;
             double feedPress = RODataHelper.GetROStageFeedPress(RODataHelper.roData[0], 0);
