@@ -3,6 +3,7 @@ using System.Collections;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using WinflowsCalcDLL;
 using WinflowsCalcDLL.Data;
@@ -22,7 +23,6 @@ namespace AppUI.Tests
 
         static SimulationTests()
         {
-            TestProject.AnswerForgottenSavePrompts();
             Environment.SetEnvironmentVariable(Connection.PathSetting,
                 Path.Combine(Path.GetTempPath(), "winflows-sim-" + Guid.NewGuid().ToString("N") + ".prd"));
         }
@@ -230,6 +230,36 @@ namespace AppUI.Tests
             Assert.Equal(q1 + q2, Flow(MixStreams.MixedProduct), 1);
             double blend = (Salt(Product) + Salt(MixStreams.UpstreamPermRO1)) / (q1 + q2);
             Assert.InRange(StreamsHelper.GetStreamTDS(MixStreams.MixedProduct), 0.97 * blend, 1.03 * blend);
+        }
+
+        [Fact]
+        public void FeedPumpPowerIsFlowTimesHeadOverTheEfficienciesAndOKStoresThePump()
+        {
+            NewProject(Layout.SingleStage, 10, new double[] { 75 }, new[] { new[] { 2, 6, 1, 6 } });
+            RunSimulator();
+            using (PumpSpecification pumps = new PumpSpecification(1, "SinglePass", 0))
+            {
+                pumps.Show();
+                BindingFlags members = BindingFlags.Instance | BindingFlags.NonPublic;
+                Func<string, Control> control = name => (Control)typeof(PumpSpecification).GetField(name, members).GetValue(pumps);
+                ((CheckBox)control("chkAuto")).Checked = false;
+                control("txtFPumpEfficiency").Text = "80";
+                control("txtMotorEff").Text = "95";
+                control("txtVFDEff").Text = "97";
+                // The power is shown again when the inlet pressure changes.
+                control("txtFDischargePressure").Text = "15";
+                control("txtIPressFeed").Text = "2";
+
+                // kW = 100 × head (bar) × flow (m³/s) / (pump × motor × VFD efficiency)
+                double flow = double.Parse(control("txtFlowRate").Text) / 3600;
+                Assert.Equal(100 * (15 - 2) * flow / (0.8 * 0.95 * 0.97), double.Parse(control("lblFHP").Text), 1);
+
+                typeof(PumpSpecification).GetMethod("btnOK_Click", members).Invoke(pumps, new object[] { null, EventArgs.Empty });
+            }
+            DataRow feedPump = WinflowsData.Pump.Rows.Find(1);
+            Assert.False(Convert.ToBoolean(feedPump["isAuto"]));
+            Assert.Equal(80, Convert.ToDouble(feedPump["Efficiency"]));
+            Assert.Equal(UnitHelper.ToIntPres(15, UnitHelper.UNIT_BAR), Convert.ToDouble(feedPump["DischargePress"]), 4);
         }
 
         [Fact]
