@@ -20,11 +20,6 @@ namespace AppUI.Tests
     /// </summary>
     public class ChineseTests
     {
-        static ChineseTests()
-        {
-            TestProject.AnswerForgottenSavePrompts();
-        }
-
         private static readonly Assembly App = typeof(Utility).Assembly;
         private static readonly string TempFile = Path.Combine(Path.GetTempPath(), "winflows-zh-" + Guid.NewGuid().ToString("N") + ".prd");
         private static readonly Regex Cjk = new Regex(@"[\u4e00-\u9fff]");

@@ -18,11 +18,6 @@ namespace AppUI.Tests
     /// </summary>
     public class DosingStripperTests
     {
-        static DosingStripperTests()
-        {
-            TestProject.AnswerForgottenSavePrompts();
-        }
-
         private static readonly string TempFile = Path.Combine(Path.GetTempPath(), "winflows-dose-" + Guid.NewGuid().ToString("N") + ".prd");
 
         public DosingStripperTests()

@@ -17,11 +17,6 @@ namespace AppUI.Tests
     /// </summary>
     public class EdiErdTests
     {
-        static EdiErdTests()
-        {
-            TestProject.AnswerForgottenSavePrompts();
-        }
-
         private const double KwPerAtmM3s = 101.325;
         private static readonly string TempFile = Path.Combine(Path.GetTempPath(), "winflows-edi-" + Guid.NewGuid().ToString("N") + ".prd");
 

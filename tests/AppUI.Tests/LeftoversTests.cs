@@ -19,7 +19,6 @@ namespace AppUI.Tests
     {
         static LeftoversTests()
         {
-            TestProject.AnswerForgottenSavePrompts();
             Environment.SetEnvironmentVariable(Connection.PathSetting,
                 Path.Combine(Path.GetTempPath(), "winflows-left-" + Guid.NewGuid().ToString("N") + ".prd"));
         }

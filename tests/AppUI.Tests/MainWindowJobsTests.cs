@@ -26,7 +26,6 @@ namespace AppUI.Tests
 
         static MainWindowJobsTests()
         {
-            TestProject.AnswerForgottenSavePrompts();
             Environment.SetEnvironmentVariable(Connection.PathSetting,
                 Path.Combine(Path.GetTempPath(), "winflows-jobs-" + Guid.NewGuid().ToString("N") + ".prd"));
         }

@@ -19,11 +19,6 @@ namespace AppUI.Tests
     /// </summary>
     public class ProjectFilesTests : IDisposable
     {
-        static ProjectFilesTests()
-        {
-            TestProject.AnswerForgottenSavePrompts();
-        }
-
         private const BindingFlags Members = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
         private const int Product = 33;
         private static readonly string MasterFile = Path.Combine(Path.GetTempPath(), "winflows-files-" + Guid.NewGuid().ToString("N") + ".prd");

@@ -19,11 +19,6 @@ namespace AppUI.Tests
     /// </summary>
     public class ROElementDataTests : IDisposable
     {
-        static ROElementDataTests()
-        {
-            TestProject.AnswerForgottenSavePrompts();
-        }
-
         private static readonly string MasterFile = Path.Combine(Path.GetTempPath(), "winflows-ro-" + Guid.NewGuid().ToString("N") + ".prd");
         private readonly ROElementData form;
         /// <summary>Texts of the message boxes closed while a test ran.</summary>

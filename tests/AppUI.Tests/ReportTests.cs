@@ -28,7 +28,6 @@ namespace AppUI.Tests
         /// </summary>
         static ReportTests()
         {
-            TestProject.AnswerForgottenSavePrompts();
             string repo = AppDomain.CurrentDomain.BaseDirectory;
             while (!Directory.Exists(Path.Combine(repo, "001_AppUI")))
                 repo = Path.GetDirectoryName(repo.TrimEnd(Path.DirectorySeparatorChar));

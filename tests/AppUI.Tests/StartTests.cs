@@ -11,11 +11,6 @@ namespace AppUI.Tests
     /// <summary>The start: the main window, File > New and the flowsheet configuration.</summary>
     public class StartTests
     {
-        static StartTests()
-        {
-            TestProject.AnswerForgottenSavePrompts();
-        }
-
         private static readonly string TempFile = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "winflows-start-" + Guid.NewGuid().ToString("N") + ".prd");
 
         public StartTests()

@@ -14,49 +14,6 @@ namespace AppUI.Tests
     /// </summary>
     internal static class TestProject
     {
-        private static readonly Dictionary<Form, DateTime> promptsSeen = new Dictionary<Form, DateTime>();
-        private static System.Threading.Timer savePromptTimer;
-
-        /// <summary>
-        /// Safety net for the whole test assembly, started by every test class: a project closed
-        /// with unsaved edits asks "Do you want to save the design?" (a modal box). A test that
-        /// doesn't answer it itself would block the run, so a prompt still open after five
-        /// seconds is answered No.
-        /// </summary>
-        public static void AnswerForgottenSavePrompts()
-        {
-            if (savePromptTimer != null)
-                return;
-            BindingFlags members = BindingFlags.Instance | BindingFlags.NonPublic;
-            savePromptTimer = new System.Threading.Timer(state =>
-            {
-                try
-                {
-                    foreach (Form open in Application.OpenForms.Cast<Form>().ToArray())
-                    {
-                        if (open.GetType().Name != "MessageBoxForm"
-                            || (string)open.GetType().GetField("msgbox_text", members).GetValue(open) != "Do you want to save the design?")
-                            continue;
-                        lock (promptsSeen)
-                        {
-                            if (!promptsSeen.ContainsKey(open))
-                                promptsSeen[open] = DateTime.Now;
-                            else if ((DateTime.Now - promptsSeen[open]).TotalSeconds > 5)
-                            {
-                                promptsSeen.Remove(open);
-                                Button no = ((Button[])open.GetType().GetField("buttons", members).GetValue(open))[1];
-                                open.BeginInvoke(new Action(() => no.PerformClick()));
-                            }
-                        }
-                    }
-                }
-                catch (Exception)
-                {
-                    // The open-forms list changes under the tests; the next tick looks again.
-                }
-            }, null, 1000, 1000);
-        }
-
         /// <summary>
         /// Closes every open flowsheet without its save question, as a user answering No would
         /// leave it (a project left open by an earlier test would otherwise ask when its main

@@ -20,11 +20,6 @@ namespace AppUI.Tests
     /// </summary>
     public class UFTests
     {
-        static UFTests()
-        {
-            TestProject.AnswerForgottenSavePrompts();
-        }
-
         private static readonly string TempFile = Path.Combine(Path.GetTempPath(), "winflows-uf-" + Guid.NewGuid().ToString("N") + ".prd");
 
         /// <summary>ft2 to m2, and gfd per m/h (1 m/h = 589.017 gfd).</summary>

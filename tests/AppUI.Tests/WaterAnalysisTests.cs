@@ -20,11 +20,6 @@ namespace AppUI.Tests
     /// </summary>
     public class WaterAnalysisTests
     {
-        static WaterAnalysisTests()
-        {
-            TestProject.AnswerForgottenSavePrompts();
-        }
-
         private class Near : IEqualityComparer<double>
         {
             public bool Equals(double x, double y) { return Math.Abs(x - y) < 0.05; }
