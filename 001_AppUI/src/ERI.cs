@@ -160,12 +160,13 @@ namespace AppUI
 
             // Remove the Concentrate Anaylsis & Composition tabpage.
             tabControl1.TabPages.Remove(tabPage2);
-            // The two analysis tabs are removed, so SelectedIndex 1 counts only the tabs that
-            // remain.
+            // The two analysis tabs are removed, so the grid tab is the only one left, at index 0.
             tabControl1.TabPages.Remove(tabPage1);
 
-            // To highlight the Grid tab by default.
-            tabControl1.SelectedIndex = 1;
+            // To highlight the Grid tab by default. Mono shows no page after the selected one was
+            // removed until the selection changes, hence the step through -1.
+            tabControl1.SelectedIndex = -1;
+            tabControl1.SelectedIndex = 0;
 
             if (erdId == 1)
             {
@@ -684,10 +685,12 @@ namespace AppUI
 
             // Hiding rows 0 to 4 is only for the work exchanger (erdId 1). A DataGridView will not
             // hide the row at the binding's current position, which is row 0 right after binding.
-            // So binding is suspended while that row is hidden.
+            // So binding is suspended while that row is hidden; Mono checks the position even
+            // then, so it is first moved to row 5, the first row that stays shown.
             if (erdId == 1)
             {
                 CurrencyManager cm = (CurrencyManager)this.BindingContext[dgrdWorkExch2.DataSource];
+                cm.Position = 5;
                 cm.SuspendBinding();
                 dgrdWorkExch2.Rows[0].Visible = false;
                 cm.ResumeBinding();

@@ -191,6 +191,15 @@ namespace AppUI.Tests
                     Assert.True(Result(33) > 0);
                 }
             }
+
+            // A work exchanger's dialog hides the pressure exchanger's rows and shows its grid tab.
+            WinflowsData.ERDLocator.Rows[0][0] = ERDLocator.WorkExchanger;
+            using (ERI eri = new ERI())
+            {
+                eri.Show();
+                Assert.Equal(new[] { false, false, false, false, false, true }, Field<DataGridView>(eri, "dgrdWorkExch2").Rows.Cast<DataGridViewRow>().Take(6).Select(r => r.Visible));
+                Assert.True(Field<TabPage>(eri, "tabPage4").Visible);
+            }
         }
 
         private static double Result(int paramId)
