@@ -46,6 +46,16 @@ namespace AppUI
             foreach (DataRow row in parameters.Rows)
                 row["Value"] = ToDisplay(row);
             dgvParameters.DataSource = parameters;
+        }
+
+        /// <summary>
+        /// The grid makes its columns once the shown form binds it, so they are set up here.
+        /// </summary>
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            if (parameters == null)
+                return;
             foreach (DataGridViewColumn column in dgvParameters.Columns)
             {
                 column.SortMode = DataGridViewColumnSortMode.NotSortable;
