@@ -2993,7 +2993,8 @@ namespace AppUI
 			this.dataGridView3.RightToLeft = System.Windows.Forms.RightToLeft.No;
 			this.dataGridView3.RowHeadersVisible = false;
 			this.dataGridView3.RowHeadersWidth = 62;
-			this.dataGridView3.RowTemplate.Height = 16;
+			// 18: Mono draws no text in a row lower than the font needs.
+			this.dataGridView3.RowTemplate.Height = 18;
 			this.dataGridView3.ScrollBars = System.Windows.Forms.ScrollBars.None;
 			this.dataGridView3.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
 			this.dataGridView3.Size = new System.Drawing.Size(258, 431);

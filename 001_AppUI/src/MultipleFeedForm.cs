@@ -2286,7 +2286,8 @@ namespace AppUI
             this.multipleFeedDataGridView.RowHeadersDefaultCellStyle = dataGridViewCellStyle3;
             this.multipleFeedDataGridView.RowHeadersVisible = false;
             this.multipleFeedDataGridView.RowHeadersWidth = 62;
-            this.multipleFeedDataGridView.RowTemplate.Height = 18;
+            // 19: Mono draws no text in a row lower than the 9-point font needs.
+            this.multipleFeedDataGridView.RowTemplate.Height = 19;
             this.multipleFeedDataGridView.RowTemplate.Resizable = System.Windows.Forms.DataGridViewTriState.False;
             this.multipleFeedDataGridView.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.CellSelect;
             this.multipleFeedDataGridView.Size = new System.Drawing.Size(888, 453);

@@ -78,7 +78,8 @@ namespace AppUI
             this.dgrvIon.RowHeadersDefaultCellStyle = dataGridViewCellStyle3;
             this.dgrvIon.RowHeadersVisible = false;
             this.dgrvIon.RowHeadersWidth = 62;
-            this.dgrvIon.RowTemplate.Height = 17;
+            // 19: Mono draws no text in a row lower than the 9-point font needs.
+            this.dgrvIon.RowTemplate.Height = 19;
             this.dgrvIon.ScrollBars = System.Windows.Forms.ScrollBars.None;
             this.dgrvIon.Size = new System.Drawing.Size(274, 443);
             this.dgrvIon.TabIndex = 2;

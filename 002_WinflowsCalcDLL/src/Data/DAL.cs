@@ -237,6 +237,8 @@ namespace WinflowsCalcDLL.Data
         {
             string lstrSql = string.Empty;
             OleDbCommand commandTester = new OleDbCommand();
+            // Mono's OleDbCommand throws from its finalizer, which ends the program.
+            GC.SuppressFinalize(commandTester);
             DataTable detailTable = new DataTable();
 
             try
@@ -920,6 +922,8 @@ namespace WinflowsCalcDLL.Data
         {
             string lstrSql = string.Empty;
             OleDbCommand commandTester = new OleDbCommand();
+            // Mono's OleDbCommand throws from its finalizer, which ends the program.
+            GC.SuppressFinalize(commandTester);
             DataTable detailTable = new DataTable();
 
             try
