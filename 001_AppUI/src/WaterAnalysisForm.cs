@@ -453,11 +453,11 @@ namespace AppUI
             // a library water. Otherwise the previous choice is restored.
             if (mfresult == DialogResult.OK)
             {
-                cmbIonLibrary.SelectedValue = Utilities.GetValue(0);
+                cmbIonLibrary.SelectedValue = (int)Utilities.GetValue(0);
             }
             else
             {
-                cmbIonLibrary.SelectedValue = Utilities.GetValue(oldSelectedValue);
+                cmbIonLibrary.SelectedValue = (int)Utilities.GetValue(oldSelectedValue);
             }
 
             m_isStatus = false;

@@ -259,6 +259,26 @@ namespace AppUI.Tests
         }
 
         [Fact]
+        public void LibraryChoiceIsKeptAcrossVisitsToTheSeveralFeedsDialog()
+        {
+            WaterAnalysisForm form = new WaterAnalysisForm(1, true, false);
+            form.Show();
+            ComboBox library = Get<ComboBox>(form, "cmbIonLibrary");
+            library.SelectedValue = 2;
+            for (int visit = 0; visit < 2; visit++)
+            {
+                using (Timer close = new Timer { Interval = 200 })
+                {
+                    close.Tick += (s, e) => { foreach (MultipleFeedForm open in Application.OpenForms.OfType<MultipleFeedForm>().ToList()) open.Close(); };
+                    close.Start();
+                    Answering(() => Click(form, "btnMultipleFeed_Click"));
+                }
+                Assert.Equal(2, Convert.ToInt32(library.SelectedValue));
+            }
+            form.Close();
+        }
+
+        [Fact]
         public void TwoFeedsBlendToTheFlowWeightedAnalysis()
         {
             MultipleFeedForm form = OpenMultipleFeed(out WaterAnalysisForm analysis);
