@@ -206,8 +206,8 @@ namespace AppUI.Tests
                     f.Controls.Find("txtAge", true)[0].Text = "0.5";
                     f.Controls.Find("txtInterval", true)[0].Text = "1";
                     ((Button)f.Controls.Find("btnOK", true)[0]).PerformClick();
-                    openAfterOK = f.Visible && f.DialogResult == DialogResult.None;
-                    f.Close();
+                    // Looked at once the dialog's loop has handled the click.
+                    f.BeginInvoke(new Action(() => { openAfterOK = f.Visible && f.DialogResult == DialogResult.None; f.Close(); }));
                 });
                 Assert.Single(messages);
                 Assert.True(openAfterOK);
