@@ -156,6 +156,19 @@ namespace AppUI
         #endregion
 
         #region Load
+        /// <summary>
+        /// Mono puts the first stage cell in edit mode as SetGrid adds the rows, before it numbers
+        /// them, so its editor would hold an empty text that OK cannot commit; the editors are
+        /// refreshed from their cells once the dialog shows.
+        /// </summary>
+        protected override void OnShown(EventArgs e)
+        {
+            base.OnShown(e);
+            foreach (DataGridView dg in new[] { dgvPass1, dgvPass2, dgvPass3 })
+                if (dg.IsCurrentCellInEditMode)
+                    dg.RefreshEdit();
+        }
+
         private void ROElementData_Load(object sender, EventArgs e)
         {
             CheckLanguage();

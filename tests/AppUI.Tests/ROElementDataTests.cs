@@ -175,6 +175,15 @@ namespace AppUI.Tests
         }
 
         [Fact]
+        public void OpenedDialogCommitsItsStageNumbersWithoutANumberError()
+        {
+            DataGridView dg = Control<DataGridView>("dgvPass1");
+            WithDialogs(() => dg.EndEdit());
+            Assert.Empty(messages);
+            Assert.Equal("1", Convert.ToString(dg.Rows[0].Cells[0].Value));
+        }
+
+        [Fact]
         public void ElementAgeFromTheDialogIsSavedWithTheStages()
         {
             EnterStage(0, 4, 6, "AG-400");
