@@ -277,9 +277,12 @@ namespace AppUI
             e.Graphics.FillRectangle(l, 0, 0, Width, Height);
 
             // Selection is applied on the first paint only. isLoad is then cleared so later
-            // repaints do not override the user's choice.
+            // repaints do not override the user's choice. The grid's first row, selected by
+            // default, is cleared first: Mono keeps it selected beside the one chosen here, and
+            // OK stores the first selected row.
             if (isLoad)
             {
+                dgvFilters.ClearSelection();
                 if (WinflowsData.CF.Rows.Count > 0)
                 {
                     if (isLoad)

@@ -263,6 +263,31 @@ namespace AppUI.Tests
         }
 
         [Fact]
+        public void CartridgeFiltersAreSizedForTheFeedAndOKKeepsTheChoice()
+        {
+            NewProject(Layout.SingleStage, 10, new double[] { 75 }, new[] { new[] { 2, 6, 1, 6 } });
+            WinflowsData.CF.Rows.Clear();
+            using (CFForm cf = new CFForm())
+            {
+                cf.Show();
+                // The first paint selects the offered filter's row.
+                cf.Refresh();
+                Application.DoEvents();
+                BindingFlags members = BindingFlags.Instance | BindingFlags.NonPublic;
+                Func<string, string> text = name => ((Control)typeof(CFForm).GetField(name, members).GetValue(cf)).Text;
+                // With no choice stored the ninth filter is offered: CF-10-40, four 10-inch
+                // equivalents at 5 gpm each. The net feed, 13.33 m³/h, is 58.7 gpm: 58.7 / 4 / 5
+                // rounds up to 3 cartridges.
+                double gpm = UnitHelper.ToExtFlow(Calculation.CalculateSingleStageFlows()[2], UnitHelper.UNIT_GPM);
+                Assert.Equal(Math.Ceiling(gpm / 4 / 5).ToString(), text("txtNumFilters"));
+                Assert.StartsWith("3 CF-10-40 Filter Cartridges", text("lblOutPut"));
+
+                cf.onOkClick();
+            }
+            Assert.Equal(9, Convert.ToInt32(WinflowsData.CF.Rows[0]["CFID"]));
+        }
+
+        [Fact]
         public void AntiscalantDoseForTheFeed()
         {
             // 200 mg/l calcium and 480 mg/l sulfate: at 75 % recovery the concentrate holds four
