@@ -374,9 +374,44 @@ namespace AppUI
             dg.SelectionChanged += new EventHandler(dgvPass1_SelectionChanged);
             dg.CellValueChanged += new DataGridViewCellEventHandler(dgvPass1_CellValueChanged);
             dg.EditingControlShowing += new DataGridViewEditingControlShowingEventHandler(dgvPass1_EditingControlShowing);
+            if (Type.GetType("Mono.Runtime") != null)
+                dg.EditingControlShowing += new DataGridViewEditingControlShowingEventHandler(CommitKeyboardChoicesUnderMono);
             dg.CellEnter += new DataGridViewCellEventHandler(dgvPass1_CellEnter);
             dg.CellContentClick += new DataGridViewCellEventHandler(dgvPass1_CellContentClick);
             return dg;
+        }
+
+        /// <summary>
+        /// Mono opens no list on a click in a grid drop-down and raises no SelectionChangeCommitted
+        /// for a choice made with the keyboard, so under Mono a new application or element group
+        /// reaches the handlers that fill the next drop-down from the choice itself. The grid
+        /// setting the cell's own value in the editor is no choice and is passed over.
+        /// </summary>
+        private void CommitKeyboardChoicesUnderMono(object sender, DataGridViewEditingControlShowingEventArgs e)
+        {
+            ComboBox combo = e.Control as ComboBox;
+            if (combo == null)
+                return;
+            combo.SelectedIndexChanged -= new EventHandler(CommitKeyboardChoiceUnderMono);
+            combo.SelectedIndexChanged += new EventHandler(CommitKeyboardChoiceUnderMono);
+        }
+
+        private void CommitKeyboardChoiceUnderMono(object sender, EventArgs e)
+        {
+            DataGridViewComboBoxEditingControl combo = (DataGridViewComboBoxEditingControl)sender;
+            DataGridView dg = combo.EditingControlDataGridView;
+            int column = combo.Name == "SelectA" ? 14 : combo.Name == "SelectB" ? 15 : -1;
+            if (dg == null || column < 0 || combo.Text == "" || combo.Text == Convert.ToString(dg[column, combo.EditingControlRowIndex].Value))
+                return;
+            if (column == 14)
+            {
+                cmbElementsA_SelectionChangeCommitted(sender, e);
+                // A stage row made writable again leaves Mono's cells locked one by one, as the
+                // group cell of a new stage is; with its application chosen the group opens.
+                dg[15, combo.EditingControlRowIndex].ReadOnly = false;
+            }
+            else
+                cmbElementsB_SelectionChangeCommitted(sender, e);
         }
 
         private static Label NewLabel(string text, int x, int y, int width)

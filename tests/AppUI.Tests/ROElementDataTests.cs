@@ -184,6 +184,32 @@ namespace AppUI.Tests
         }
 
         [Fact]
+        public void ElementIsChosenThroughApplicationGroupAndModelAsWithTheKeyboard()
+        {
+            DataGridView dg = Control<DataGridView>("dgvPass1");
+            // Each choice as the editor takes it: entering the cell opens it, the choice changes
+            // its selection, leaving commits it.
+            Action<int, string> choose = (column, item) =>
+            {
+                dg.CurrentCell = dg[column, 0];
+                dg.BeginEdit(true);
+                ComboBox editor = (ComboBox)dg.EditingControl;
+                editor.SelectedIndex = editor.Items.Cast<object>().Select(i => editor.GetItemText(i)).ToList().IndexOf(item);
+                dg.EndEdit();
+            };
+            dg[1, 0].Value = 2;
+            dg[2, 0].Value = 6;
+            choose(14, "Brackish Water");
+            Assert.Contains("8 inch", ((DataGridViewComboBoxCell)dg[15, 0]).Items.Cast<object>());
+            choose(15, "8 inch");
+            choose(3, "AG-400");
+
+            WithDialogs(form.VaildateAndSave);
+            Assert.Empty(messages);
+            Assert.Equal(ElementNumber("AG-400"), Convert.ToInt32(Stage(1, 1)["ElementID"]));
+        }
+
+        [Fact]
         public void ElementAgeFromTheDialogIsSavedWithTheStages()
         {
             EnterStage(0, 4, 6, "AG-400");
