@@ -44,13 +44,13 @@ namespace AppUI
         private void InitializeComponent()
         {
             gbDoseLoc = new GroupBox();
-            optFinal = Option("optFinal", "Final permeate", StreamsHelper.STRM_TREATED_PERM, 0);
-            optFirst = Option("optFirst", "First split permeate", StreamsHelper.STRM_SPLIT_1, 1);
-            optSecond = Option("optSecond", "Second split permeate", StreamsHelper.STRM_SPLIT_2, 2);
-            optMixedProduct = Option("optMixedProduct", "Mixed product", StreamsHelper.MIX_PRODUCT_STREAM, 3);
-            optMixProdByPass = Option("optMixProdByPass", "Mixed product with bypass", StreamsHelper.MIX_PRODUCT_BYPASS_DOSED, 4);
-            optByPassDose1 = Option("optByPassDose1", "First permeate bypass", StreamsHelper.STRM_BYPASSPERM_1, 5);
-            optByPassDose2 = Option("optByPassDose2", "Second permeate bypass", StreamsHelper.STRM_BYPASSPERM_2, 6);
+            optFinal = FixedDialog.Option("optFinal", "Final permeate", StreamsHelper.STRM_TREATED_PERM, 0);
+            optFirst = FixedDialog.Option("optFirst", "First split permeate", StreamsHelper.STRM_SPLIT_1, 1);
+            optSecond = FixedDialog.Option("optSecond", "Second split permeate", StreamsHelper.STRM_SPLIT_2, 2);
+            optMixedProduct = FixedDialog.Option("optMixedProduct", "Mixed product", StreamsHelper.MIX_PRODUCT_STREAM, 3);
+            optMixProdByPass = FixedDialog.Option("optMixProdByPass", "Mixed product with bypass", StreamsHelper.MIX_PRODUCT_BYPASS_DOSED, 4);
+            optByPassDose1 = FixedDialog.Option("optByPassDose1", "First permeate bypass", StreamsHelper.STRM_BYPASSPERM_1, 5);
+            optByPassDose2 = FixedDialog.Option("optByPassDose2", "Second permeate bypass", StreamsHelper.STRM_BYPASSPERM_2, 6);
             btnOK = new Button();
             btnCancel = new Button();
 
@@ -64,24 +64,13 @@ namespace AppUI
             btnOK.Click += new EventHandler(btnOK_Click);
             btnCancel.Text = "Cancel";
             btnCancel.Location = new Point(197, 232);
-            btnCancel.DialogResult = DialogResult.Cancel;
 
             Text = "Product Dose Location";
             ClientSize = new Size(284, 267);
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            StartPosition = FormStartPosition.CenterParent;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            AcceptButton = btnOK;
-            CancelButton = btnCancel;
+            FixedDialog.Apply(this, btnOK, btnCancel);
             Controls.Add(gbDoseLoc);
             Controls.Add(btnOK);
             Controls.Add(btnCancel);
-        }
-
-        private static RadioButton Option(string name, string text, int location, int position)
-        {
-            return new RadioButton { Name = name, Text = text, Tag = location, AutoSize = true, Location = new Point(16, 22 + 26 * position) };
         }
 
         private void CheckLanguage()

@@ -57,24 +57,15 @@ namespace AppUI
         private void InitializeComponent()
         {
             gbLocation = new GroupBox();
-            optProduct1 = new RadioButton();
-            optProduct2 = new RadioButton();
-            optProduct3 = new RadioButton();
+            optProduct1 = FixedDialog.Option("optProduct1", "Product 1 (RO permeate)", null, 0);
+            optProduct2 = FixedDialog.Option("optProduct2", "Product 2", null, 1);
+            optProduct3 = FixedDialog.Option("optProduct3", "Product 3", null, 2);
             btnOK = new Button();
             btnCancel = new Button();
 
             gbLocation.Text = "Permeate treated by EDI";
             gbLocation.Location = new Point(12, 12);
             gbLocation.Size = new Size(260, 104);
-            optProduct1.Text = "Product 1 (RO permeate)";
-            optProduct1.Location = new Point(16, 22);
-            optProduct1.AutoSize = true;
-            optProduct2.Text = "Product 2";
-            optProduct2.Location = new Point(16, 48);
-            optProduct2.AutoSize = true;
-            optProduct3.Text = "Product 3";
-            optProduct3.Location = new Point(16, 74);
-            optProduct3.AutoSize = true;
             gbLocation.Controls.Add(optProduct1);
             gbLocation.Controls.Add(optProduct2);
             gbLocation.Controls.Add(optProduct3);
@@ -84,16 +75,10 @@ namespace AppUI
             btnOK.Click += new EventHandler(btnOK_Click);
             btnCancel.Text = "Cancel";
             btnCancel.Location = new Point(197, 128);
-            btnCancel.DialogResult = DialogResult.Cancel;
 
             Text = "EDI Location";
             ClientSize = new Size(284, 164);
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            StartPosition = FormStartPosition.CenterParent;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            AcceptButton = btnOK;
-            CancelButton = btnCancel;
+            FixedDialog.Apply(this, btnOK, btnCancel);
             Controls.Add(gbLocation);
             Controls.Add(btnOK);
             Controls.Add(btnCancel);

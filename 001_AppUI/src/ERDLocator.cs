@@ -35,20 +35,14 @@ namespace AppUI
         private void InitializeComponent()
         {
             gbDevice = new GroupBox();
-            optWorkExchanger = new RadioButton();
-            optPressureExchanger = new RadioButton();
+            optWorkExchanger = FixedDialog.Option("optWorkExchanger", "Work exchanger", null, 0);
+            optPressureExchanger = FixedDialog.Option("optPressureExchanger", "Pressure exchanger", null, 1);
             btnOK = new Button();
             btnCancel = new Button();
 
             gbDevice.Text = "Energy recovery device";
             gbDevice.Location = new Point(12, 12);
             gbDevice.Size = new Size(260, 80);
-            optWorkExchanger.Text = "Work exchanger";
-            optWorkExchanger.Location = new Point(16, 22);
-            optWorkExchanger.AutoSize = true;
-            optPressureExchanger.Text = "Pressure exchanger";
-            optPressureExchanger.Location = new Point(16, 48);
-            optPressureExchanger.AutoSize = true;
             gbDevice.Controls.Add(optWorkExchanger);
             gbDevice.Controls.Add(optPressureExchanger);
 
@@ -57,16 +51,10 @@ namespace AppUI
             btnOK.Click += new EventHandler(btnOK_Click);
             btnCancel.Text = "Cancel";
             btnCancel.Location = new Point(197, 104);
-            btnCancel.DialogResult = DialogResult.Cancel;
 
             Text = "Energy Recovery";
             ClientSize = new Size(284, 140);
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            StartPosition = FormStartPosition.CenterParent;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            AcceptButton = btnOK;
-            CancelButton = btnCancel;
+            FixedDialog.Apply(this, btnOK, btnCancel);
             Controls.Add(gbDevice);
             Controls.Add(btnOK);
             Controls.Add(btnCancel);

@@ -194,21 +194,15 @@ namespace AppUI
             this.btnOK.Click += new EventHandler(btnOK_Click);
             this.btnCancel.Name = "btnCancel";
             this.btnCancel.Text = "Cancel";
-            this.btnCancel.DialogResult = DialogResult.Cancel;
             this.btnCancel.Location = new Point(205, 142);
             this.btnCancel.Size = new Size(85, 26);
 
-            this.AcceptButton = this.btnOK;
-            this.CancelButton = this.btnCancel;
             this.ClientSize = new Size(304, 180);
             this.Controls.AddRange(new Control[] { rdAge, txtAge, rdFraction, txtFraction, rdInterval, txtInterval,
                 lblNote, btnCompute, btnOK, btnCancel });
-            this.FormBorderStyle = FormBorderStyle.FixedDialog;
-            this.MaximizeBox = false;
-            this.MinimizeBox = false;
+            FixedDialog.Apply(this, btnOK, btnCancel);
             this.Name = "ElementAge";
             this.ShowInTaskbar = false;
-            this.StartPosition = FormStartPosition.CenterParent;
             this.Text = "Element Age";
             this.Load += new EventHandler(ElementAge_Load);
             this.ResumeLayout(false);

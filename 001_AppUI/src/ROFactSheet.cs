@@ -143,20 +143,14 @@ namespace AppUI
             this.btnOK.Click += new EventHandler(btnOK_Click);
             this.btnCancel.Name = "btnCancel";
             this.btnCancel.Text = "Cancel";
-            this.btnCancel.DialogResult = DialogResult.Cancel;
             this.btnCancel.Location = new Point(257, 108);
             this.btnCancel.Size = new Size(85, 26);
 
-            this.AcceptButton = this.btnOK;
-            this.CancelButton = this.btnCancel;
             this.ClientSize = new Size(354, 146);
             this.Controls.AddRange(new Control[] { lblSelect, rdSheet1, lnkView1, rdSheet2, lnkView2, btnOK, btnCancel });
-            this.FormBorderStyle = FormBorderStyle.FixedDialog;
-            this.MaximizeBox = false;
-            this.MinimizeBox = false;
+            FixedDialog.Apply(this, btnOK, btnCancel);
             this.Name = "ROFactSheet";
             this.ShowInTaskbar = false;
-            this.StartPosition = FormStartPosition.CenterParent;
             this.Text = "RO Machine Fact Sheet";
             this.Load += new EventHandler(ROFactSheet_Load);
             this.ResumeLayout(false);

@@ -52,15 +52,9 @@ namespace AppUI
             btnOK.Click += new EventHandler(btnOK_Click);
             btnCancel.Text = english ? "Cancel" : "取消";
             btnCancel.Location = new Point(217, 50);
-            btnCancel.DialogResult = DialogResult.Cancel;
 
             ClientSize = new Size(304, 85);
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            StartPosition = FormStartPosition.CenterParent;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            AcceptButton = btnOK;
-            CancelButton = btnCancel;
+            FixedDialog.Apply(this, btnOK, btnCancel);
             Controls.Add(lblName);
             Controls.Add(txtName);
             Controls.Add(btnOK);

@@ -38,11 +38,11 @@ namespace AppUI
         private void InitializeComponent()
         {
             gbStripperLoc = new GroupBox();
-            optFinal = Option("optFinal", "Final permeate", StreamsHelper.STRM_TREATED_PERM, 0);
-            optFirst = Option("optFirst", "First split permeate", StreamsHelper.STRM_SPLIT_1, 1);
-            optSecond = Option("optSecond", "Second split permeate", StreamsHelper.STRM_SPLIT_2, 2);
-            optByPass1 = Option("optByPass1", "First permeate bypass", StreamsHelper.STRM_BYPASSPERM_1, 3);
-            optByPass2 = Option("optByPass2", "Second permeate bypass", StreamsHelper.STRM_BYPASSPERM_2, 4);
+            optFinal = FixedDialog.Option("optFinal", "Final permeate", StreamsHelper.STRM_TREATED_PERM, 0);
+            optFirst = FixedDialog.Option("optFirst", "First split permeate", StreamsHelper.STRM_SPLIT_1, 1);
+            optSecond = FixedDialog.Option("optSecond", "Second split permeate", StreamsHelper.STRM_SPLIT_2, 2);
+            optByPass1 = FixedDialog.Option("optByPass1", "First permeate bypass", StreamsHelper.STRM_BYPASSPERM_1, 3);
+            optByPass2 = FixedDialog.Option("optByPass2", "Second permeate bypass", StreamsHelper.STRM_BYPASSPERM_2, 4);
             btnOK = new Button();
             btnCancel = new Button();
 
@@ -56,24 +56,13 @@ namespace AppUI
             btnOK.Click += new EventHandler(btnOK_Click);
             btnCancel.Text = Globals.cmbLanguage == "English" ? "Cancel" : "取消";
             btnCancel.Location = new Point(197, 182);
-            btnCancel.DialogResult = DialogResult.Cancel;
 
             Text = "Product Stripper Location";
             ClientSize = new Size(284, 217);
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            StartPosition = FormStartPosition.CenterParent;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            AcceptButton = btnOK;
-            CancelButton = btnCancel;
+            FixedDialog.Apply(this, btnOK, btnCancel);
             Controls.Add(gbStripperLoc);
             Controls.Add(btnOK);
             Controls.Add(btnCancel);
-        }
-
-        private static RadioButton Option(string name, string text, int location, int position)
-        {
-            return new RadioButton { Name = name, Text = text, Tag = location, AutoSize = true, Location = new Point(16, 22 + 26 * position) };
         }
 
         private void btnOK_Click(object sender, EventArgs e)

@@ -50,24 +50,15 @@ namespace AppUI
         private void InitializeComponent()
         {
             gbStage = new GroupBox();
-            optStage1 = new RadioButton();
-            optStage2 = new RadioButton();
-            optStage3 = new RadioButton();
+            optStage1 = FixedDialog.Option("optStage1", "Stage 1 (high-pressure pump)", null, 0);
+            optStage2 = FixedDialog.Option("optStage2", "Stage 2", null, 1);
+            optStage3 = FixedDialog.Option("optStage3", "Stage 3", null, 2);
             btnOK = new Button();
             btnCancel = new Button();
 
             gbStage.Text = "Turbocharger placed before";
             gbStage.Location = new Point(12, 12);
             gbStage.Size = new Size(260, 104);
-            optStage1.Text = "Stage 1 (high-pressure pump)";
-            optStage1.Location = new Point(16, 22);
-            optStage1.AutoSize = true;
-            optStage2.Text = "Stage 2";
-            optStage2.Location = new Point(16, 48);
-            optStage2.AutoSize = true;
-            optStage3.Text = "Stage 3";
-            optStage3.Location = new Point(16, 74);
-            optStage3.AutoSize = true;
             gbStage.Controls.Add(optStage1);
             gbStage.Controls.Add(optStage2);
             gbStage.Controls.Add(optStage3);
@@ -77,16 +68,10 @@ namespace AppUI
             btnOK.Click += new EventHandler(btnOK_Click);
             btnCancel.Text = "Cancel";
             btnCancel.Location = new Point(197, 128);
-            btnCancel.DialogResult = DialogResult.Cancel;
 
             Text = "Turbocharger";
             ClientSize = new Size(284, 164);
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            StartPosition = FormStartPosition.CenterParent;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            AcceptButton = btnOK;
-            CancelButton = btnCancel;
+            FixedDialog.Apply(this, btnOK, btnCancel);
             Controls.Add(gbStage);
             Controls.Add(btnOK);
             Controls.Add(btnCancel);

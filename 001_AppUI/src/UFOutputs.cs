@@ -41,17 +41,17 @@ namespace AppUI
         {
             bool english = Globals.cmbLanguage == "English";
             tabOutputs = new TabControl();
-            dgvInputs = NewGrid();
-            dgvResults = NewGrid();
-            dgvOperation = NewGrid();
+            dgvInputs = UFSubForm.NewGrid(true);
+            dgvResults = UFSubForm.NewGrid(true);
+            dgvOperation = UFSubForm.NewGrid(true);
             btnClose = new Button();
 
             tabOutputs.Location = new Point(12, 12);
             tabOutputs.Size = new Size(700, 380);
             tabOutputs.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right | AnchorStyles.Bottom;
-            AddTab(english ? "Inputs" : "输入", dgvInputs);
-            AddTab(english ? "Results" : "结果", dgvResults);
-            AddTab(english ? "Operation" : "运行", dgvOperation);
+            UFSubForm.AddTab(tabOutputs, english ? "Inputs" : "输入", dgvInputs);
+            UFSubForm.AddTab(tabOutputs, english ? "Results" : "结果", dgvResults);
+            UFSubForm.AddTab(tabOutputs, english ? "Operation" : "运行", dgvOperation);
 
             btnClose.Text = english ? "Close" : "关闭";
             btnClose.Location = new Point(608, 402);
@@ -72,26 +72,6 @@ namespace AppUI
             Controls.Add(tabOutputs);
             Controls.Add(btnClose);
             Paint += new PaintEventHandler(UFOutputs_Paint);
-        }
-
-        private static DataGridView NewGrid()
-        {
-            DataGridView grid = new DataGridView();
-            grid.Dock = DockStyle.Fill;
-            grid.ReadOnly = true;
-            grid.AllowUserToAddRows = false;
-            grid.AllowUserToDeleteRows = false;
-            grid.RowHeadersVisible = false;
-            grid.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
-            grid.BackgroundColor = Color.AliceBlue;
-            return grid;
-        }
-
-        private void AddTab(string title, DataGridView grid)
-        {
-            TabPage page = new TabPage(title);
-            page.Controls.Add(grid);
-            tabOutputs.TabPages.Add(page);
         }
 
         private void FillTables()

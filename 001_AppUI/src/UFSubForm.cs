@@ -63,12 +63,12 @@ namespace AppUI
             tabInputs.Location = new Point(12, 12);
             tabInputs.Size = new Size(600, 330);
             tabInputs.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right | AnchorStyles.Bottom;
-            AddTab(english ? "UF Module" : "UF组件", dgvModule);
-            AddTab(english ? "UF Rack" : "UF膜堆", dgvRack);
-            AddTab(english ? "Backwash" : "反洗", dgvBackWash);
-            AddTab(english ? "Maintenance Cleaning" : "维护性清洗", dgvMaintenance);
-            AddTab(english ? "Cleaning Solution" : "清洗溶液", dgvSolution);
-            AddTab(english ? "Recovery Cleaning" : "恢复性清洗", dgvRecovery);
+            AddTab(tabInputs, english ? "UF Module" : "UF组件", dgvModule);
+            AddTab(tabInputs, english ? "UF Rack" : "UF膜堆", dgvRack);
+            AddTab(tabInputs, english ? "Backwash" : "反洗", dgvBackWash);
+            AddTab(tabInputs, english ? "Maintenance Cleaning" : "维护性清洗", dgvMaintenance);
+            AddTab(tabInputs, english ? "Cleaning Solution" : "清洗溶液", dgvSolution);
+            AddTab(tabInputs, english ? "Recovery Cleaning" : "恢复性清洗", dgvRecovery);
 
             lblWarning.Location = new Point(12, 350);
             lblWarning.Size = new Size(380, 40);
@@ -96,10 +96,12 @@ namespace AppUI
             Paint += new PaintEventHandler(UFSubForm_Paint);
         }
 
-        private static DataGridView NewGrid()
+        /// <summary>A grid filling its tab; the outputs form shows its grids read-only.</summary>
+        internal static DataGridView NewGrid(bool readOnly = false)
         {
             DataGridView grid = new DataGridView();
             grid.Dock = DockStyle.Fill;
+            grid.ReadOnly = readOnly;
             grid.AllowUserToAddRows = false;
             grid.AllowUserToDeleteRows = false;
             grid.RowHeadersVisible = false;
@@ -108,11 +110,11 @@ namespace AppUI
             return grid;
         }
 
-        private void AddTab(string title, DataGridView grid)
+        internal static void AddTab(TabControl tabs, string title, DataGridView grid)
         {
             TabPage page = new TabPage(title);
             page.Controls.Add(grid);
-            tabInputs.TabPages.Add(page);
+            tabs.TabPages.Add(page);
         }
 
         private static void StyleButton(Button button, string text, Point location)
