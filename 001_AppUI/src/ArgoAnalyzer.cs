@@ -120,18 +120,12 @@ namespace AppUI
             btnCancel = new Button();
             btnCancel.Text = english ? "Cancel" : "取消";
             btnCancel.Location = new Point(295, 355);
-            btnCancel.DialogResult = DialogResult.Cancel;
 
             Text = m_argoID == (int)FormType.ArgoConc
                 ? (english ? "Antiscalant Analyzer - Concentrate" : "阻垢剂分析 - 浓水")
                 : (english ? "Antiscalant Analyzer - Feed" : "阻垢剂分析 - 给水");
             ClientSize = new Size(382, 390);
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            StartPosition = FormStartPosition.CenterParent;
-            AcceptButton = btnOK;
-            CancelButton = btnCancel;
+            FixedDialog.Apply(this, btnOK, btnCancel);
             Controls.AddRange(new Control[] { lblAntiscalant, cmbAntiscalant, lblRecovery, nudRecovery, lblAluminium, txtAluminium,
                 btnCalculate, lblDoseFeed, lblDoseFeedVal, lblDoseDay, lblDoseDayVal, lblConcTDS, lblConcTDSVal, lblConcLSI, lblConcLSIVal,
                 dgvSaturation, btnOK, btnCancel });

@@ -18,15 +18,10 @@ namespace AppUI
             Label prompt = new Label { Text = "Password:", Location = new Point(12, 18), AutoSize = true };
             txtPassword = new TextBox { Name = "txtPassword", Location = new Point(90, 15), Width = 180, UseSystemPasswordChar = true };
             Button btnOK = new Button { Text = "OK", Location = new Point(114, 50), DialogResult = DialogResult.OK };
-            Button btnCancel = new Button { Text = "Cancel", Location = new Point(195, 50), DialogResult = DialogResult.Cancel };
+            Button btnCancel = new Button { Text = "Cancel", Location = new Point(195, 50) };
             Text = title;
             ClientSize = new Size(284, 85);
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            StartPosition = FormStartPosition.CenterParent;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            AcceptButton = btnOK;
-            CancelButton = btnCancel;
+            FixedDialog.Apply(this, btnOK, btnCancel);
             Controls.AddRange(new Control[] { prompt, txtPassword, btnOK, btnCancel });
         }
 

@@ -55,16 +55,10 @@ namespace AppUI
             btnOK.Click += new EventHandler(btnOK_Click);
             btnCancel.Text = english ? "Cancel" : "取消";
             btnCancel.Location = new Point(197, 126);
-            btnCancel.DialogResult = DialogResult.Cancel;
 
             Text = english ? "Mix Streams" : "混合水流";
             ClientSize = new Size(284, 161);
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            StartPosition = FormStartPosition.CenterParent;
-            AcceptButton = btnOK;
-            CancelButton = btnCancel;
+            FixedDialog.Apply(this, btnOK, btnCancel);
             Controls.Add(lblStreams);
             Controls.Add(clbStreams);
             Controls.Add(btnOK);

@@ -85,16 +85,10 @@ namespace AppUI
             btnOK.Click += new EventHandler(btnOK_Click);
             btnCancel.Text = "Cancel";
             btnCancel.Location = new Point(297, 292);
-            btnCancel.DialogResult = DialogResult.Cancel;
 
             Text = "Options";
             ClientSize = new Size(384, 327);
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            StartPosition = FormStartPosition.CenterParent;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            AcceptButton = btnOK;
-            CancelButton = btnCancel;
+            FixedDialog.Apply(this, btnOK, btnCancel);
             Controls.Add(tabOptions);
             Controls.Add(btnOK);
             Controls.Add(btnCancel);

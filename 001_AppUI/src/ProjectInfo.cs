@@ -47,16 +47,11 @@ namespace AppUI
 
             btnOK = new Button { Text = english ? "OK" : "确定", Location = new Point(216, 262) };
             btnOK.Click += new EventHandler(btnOK_Click);
-            btnCancel = new Button { Text = english ? "Cancel" : "取消", Location = new Point(297, 262), DialogResult = DialogResult.Cancel };
+            btnCancel = new Button { Text = english ? "Cancel" : "取消", Location = new Point(297, 262) };
 
             Text = english ? "Project Information" : "项目信息";
             ClientSize = new Size(384, 297);
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            StartPosition = FormStartPosition.CenterParent;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            AcceptButton = btnOK;
-            CancelButton = btnCancel;
+            FixedDialog.Apply(this, btnOK, btnCancel);
             Controls.Add(btnOK);
             Controls.Add(btnCancel);
         }

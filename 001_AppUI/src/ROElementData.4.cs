@@ -644,22 +644,16 @@ namespace AppUI
             this.btnCancel = new Button();
             this.btnCancel.Name = "btnCancel";
             this.btnCancel.Text = "Cancel";
-            this.btnCancel.DialogResult = DialogResult.Cancel;
             this.btnCancel.Location = new Point(871, 478);
             this.btnCancel.Size = new Size(85, 26);
 
             // Form
-            this.AcceptButton = this.btnOK;
-            this.CancelButton = this.btnCancel;
             this.ClientSize = new Size(968, 516);
             this.Controls.AddRange(new Control[] { tabControl1, grpElement, lblROModelLink, lblROModelLink1, lblROModelLink2,
                 btnCalc, button2, btnOK, btnCancel });
-            this.FormBorderStyle = FormBorderStyle.FixedDialog;
-            this.MaximizeBox = false;
-            this.MinimizeBox = false;
+            FixedDialog.Apply(this, btnOK, btnCancel);
             this.Name = "ROElementData";
             this.ShowInTaskbar = false;
-            this.StartPosition = FormStartPosition.CenterParent;
             this.Text = "RO Array Design";
             this.Load += new EventHandler(ROElementData_Load);
             this.ResumeLayout(false);

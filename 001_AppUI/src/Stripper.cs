@@ -92,16 +92,11 @@ namespace AppUI
 
             btnOK = new Button { Text = english ? "OK" : "确定", Location = new Point(216, 182) };
             btnOK.Click += new EventHandler(btnOK_Click);
-            btnCancel = new Button { Text = english ? "Cancel" : "取消", Location = new Point(297, 182), DialogResult = DialogResult.Cancel };
+            btnCancel = new Button { Text = english ? "Cancel" : "取消", Location = new Point(297, 182) };
 
             Text = english ? "CO2 Stripper" : "CO2 脱气塔";
             ClientSize = new Size(384, 217);
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            StartPosition = FormStartPosition.CenterParent;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            AcceptButton = btnOK;
-            CancelButton = btnCancel;
+            FixedDialog.Apply(this, btnOK, btnCancel);
             Controls.Add(tabControl1);
             Controls.Add(btnOK);
             Controls.Add(btnCancel);

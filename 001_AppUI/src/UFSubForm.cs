@@ -79,16 +79,10 @@ namespace AppUI
             StyleButton(btnOK, english ? "OK" : "确定", new Point(400, 355));
             btnOK.Click += new EventHandler(btnOK_Click);
             StyleButton(btnCancel, english ? "Cancel" : "取消", new Point(508, 355));
-            btnCancel.DialogResult = DialogResult.Cancel;
 
             Text = english ? "Winflows UF - Other Inputs" : "Winflows UF - 其它输入";
             ClientSize = new Size(624, 395);
-            StartPosition = FormStartPosition.CenterParent;
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            AcceptButton = btnOK;
-            CancelButton = btnCancel;
+            FixedDialog.Apply(this, btnOK, btnCancel);
             Controls.Add(tabInputs);
             Controls.Add(lblWarning);
             Controls.Add(btnOK);
