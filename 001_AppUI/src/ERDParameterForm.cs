@@ -76,20 +76,8 @@ namespace AppUI
         private static DataTable SourceRows(DataTable project, DataView masterData)
         {
             DataTable table = project.Clone();
-            if (masterData == null)
-                return table;
-            foreach (DataRowView source in masterData)
-            {
-                DataRow row = table.NewRow();
-                foreach (DataColumn column in table.Columns)
-                {
-                    if (masterData.Table.Columns.Contains(column.ColumnName))
-                        row[column.ColumnName] = source[column.ColumnName];
-                }
-                if (table.Columns[0].ColumnName.EndsWith("ID") && row[0] == DBNull.Value)
-                    row[0] = 1;
-                table.Rows.Add(row);
-            }
+            if (masterData != null)
+                DataHelper.AddMasterDataRows(table, masterData);
             return table;
         }
 

@@ -368,15 +368,7 @@ namespace WinflowsCalcDLL.Data
             // A project is calculated before ERI has written its rows: it starts from the master
             // data's rows, which ERI's OK then edits.
             if (workExchanger.Rows.Count == 0)
-            {
-                foreach (DataRowView source in new DAL().GetWorkExchangerData())
-                {
-                    DataRow row = workExchanger.NewRow();
-                    foreach (DataColumn column in workExchanger.Columns)
-                        row[column] = source[column.ColumnName];
-                    workExchanger.Rows.Add(row);
-                }
-            }
+                DataHelper.AddMasterDataRows(workExchanger, new DAL().GetWorkExchangerData());
             double brineFlow = WinflowsData.streams[43].Flow;
 
             // Each unit of the chosen model (ParamID 13, units 14) takes its share of the brine.

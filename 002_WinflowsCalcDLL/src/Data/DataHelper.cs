@@ -1,3 +1,5 @@
+using System;
+using System.Data;
 using WinflowsCalcDLL.Utility;
 
 namespace WinflowsCalcDLL.Data
@@ -61,6 +63,27 @@ namespace WinflowsCalcDLL.Data
                 data = res[column];
 
             return data;
+        }
+
+        /// <summary>
+        /// Adds the master-data rows of a device's parameter table to the project's table, column
+        /// by column: a column the master data lacks stays empty, and an empty ID in the first
+        /// column becomes 1.
+        /// </summary>
+        public static void AddMasterDataRows(DataTable table, DataView masterData)
+        {
+            foreach (DataRowView source in masterData)
+            {
+                DataRow row = table.NewRow();
+                foreach (DataColumn column in table.Columns)
+                {
+                    if (masterData.Table.Columns.Contains(column.ColumnName))
+                        row[column.ColumnName] = source[column.ColumnName];
+                }
+                if (table.Columns[0].ColumnName.EndsWith("ID") && row[0] == DBNull.Value)
+                    row[0] = 1;
+                table.Rows.Add(row);
+            }
         }
     }
 }
