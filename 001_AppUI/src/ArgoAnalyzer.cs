@@ -66,12 +66,6 @@ namespace AppUI
             LoadArgoRow();
         }
 
-        /// <summary>Dose in the feed, ppm, as the last calculation gave it ("N.A." when none fits).</summary>
-        public string DosePPMFeed { get; private set; }
-
-        /// <summary>Dose per day, kg, as the last calculation gave it ("N.A." when none fits).</summary>
-        public string DoseKgPerDay { get; private set; }
-
         private void InitializeComponent()
         {
             bool english = Globals.cmbLanguage == "English";
@@ -209,8 +203,6 @@ namespace AppUI
             int flowStream = stream;
             Argo.CalculateASDoseFeed(recovery, asChoice, m_argoID == (int)FormType.ArgoConc, asName, false, asDose, m_dtAntiscalants,
                 ref kgPerDay, ref ppmFeed, ref alConcPPM, ref aluminium, ref flowStream, m_argoID);
-            DosePPMFeed = ppmFeed;
-            DoseKgPerDay = kgPerDay;
 
             lblDoseFeedVal.Text = ppmFeed;
             lblDoseDayVal.Text = kgPerDay;

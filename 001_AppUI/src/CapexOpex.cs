@@ -27,9 +27,6 @@ namespace CapexOpexCostEstimate
         private DataGridView dgvMembrane, dgvChemical, dgvPump;
         private Button btnCalculate, btnOK, btnCancel;
 
-        /// <summary>The total cost per m3 of product after the last calculation, as shown.</summary>
-        public string TotalPerM3 { get { return lblTotal.Text; } }
-
         public CapexOpex()
         {
             InitializeComponent();

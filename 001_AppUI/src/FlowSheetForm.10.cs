@@ -158,8 +158,7 @@ namespace AppUI
                         if (Utilities.GetValue(WinflowsData.FlowSpecification.Rows[0]["Recycle2"]) == 0 &&
                             Utilities.GetValue(WinflowsData.FlowSpecification.Rows[0]["Recycle3"]) == 0)
                         {
-                            // ByPassPerm is passed by reference and may be updated by the call.
-                            // The returned value replaces the raw second-pass permeate on the
+                            // The call sets ByPassPerm. The returned value replaces the raw second-pass permeate on the
                             // label.
                             f4 = Calculation.UpdatePermeateUpStreamFlows(arrCalculatedValue[23], 2, out ByPassPerm);
                             lblRO2PermFlow.Text = UnitHelper.ToExtFlow(f4, UnitHelper.FlowUnit).ToString(strDecimalPlace) + " " + flowUnit;

@@ -213,8 +213,6 @@ namespace AppUI
                         {
                             // With a split flow on pass 2, the permeate shown comes from
                             // UpdatePermeateUpStreamFlows rather than FMData[19] directly.
-                            // ByPassPerm is passed by ref, so any value it holds from earlier
-                            // steps in this method flows into the call.
                             SecondRoFeed = Calculation.UpdatePermeateUpStreamFlows(FMData[19], 2, out ByPassPerm);
                             lblRO2PermFlow.Text = UnitHelper.ToExtFlow(SecondRoFeed, UnitHelper.FlowUnit).ToString(formatStr) + " " + UnitName;
                         }

@@ -13,8 +13,8 @@ namespace AppUI
     /// <summary>
     /// Draws the EDI unit for the PDF report: the stack model and count with its feed, product,
     /// concentrate and electrode-bleed flows, product conductivity and pressure, and power, from
-    /// the calculated EDI table (rows 17 product, 18 feed, 19 recovery, 26 stacks, 29 AC power,
-    /// 31 product conductivity, 32 product pressure, 33 electrode bleed, 34 concentrate). The
+    /// the calculated EDI table (rows 17 product, 18 feed, 25 recovery, 26 stacks, 31 AC power,
+    /// 35 product conductivity, 32 product pressure, 33 electrode bleed, 34 concentrate). The
     /// drawing is the background of FlowsheetData.EDIpanel, which this form hosts so the caller
     /// can capture it.
     /// </summary>
@@ -72,7 +72,7 @@ namespace AppUI
                 g.DrawString("EDI", bold, Brushes.Navy, stack.Left + 8, stack.Top + 8);
                 g.DrawString(string.IsNullOrEmpty(stackModel) ? "" : stackModel, font, Brushes.Black, stack.Left + 8, stack.Top + 32);
                 g.DrawString("Stacks: " + Row(edi, 26).ToString("0"), font, Brushes.Black, stack.Left + 8, stack.Top + 52);
-                g.DrawString("Power: " + UnitHelper.ToExtPower(Row(edi, 29), UnitHelper.PowerUnit).ToString("0.00") + " " + powerUnit,
+                g.DrawString("Power: " + UnitHelper.ToExtPower(Row(edi, 31), UnitHelper.PowerUnit).ToString("0.00") + " " + powerUnit,
                     font, Brushes.Black, stack.Left + 8, stack.Top + 72);
 
                 g.DrawLine(arrow, 20, 125, stack.Left, 125);
@@ -81,8 +81,8 @@ namespace AppUI
 
                 g.DrawLine(arrow, stack.Right, 110, 620, 110);
                 g.DrawString("Product", bold, Brushes.Black, 440, 40);
-                g.DrawString(flow(17) + "  (" + Row(edi, 19).ToString("0.0") + " %)", font, Brushes.Black, 440, 60);
-                g.DrawString(Row(edi, 31).ToString("0.000") + " µS/cm", font, Brushes.Black, 440, 78);
+                g.DrawString(flow(17) + "  (" + Row(edi, 25).ToString("0.0") + " %)", font, Brushes.Black, 440, 60);
+                g.DrawString(Row(edi, 35).ToString("0.000") + " µS/cm", font, Brushes.Black, 440, 78);
                 g.DrawString(UnitHelper.ToExtPres(Row(edi, 32), UnitHelper.PresUnit).ToString("0.00") + " " + presUnit, font, Brushes.Black, 440, 118);
 
                 g.DrawLine(arrow, 290, stack.Bottom, 290, 270);

@@ -260,13 +260,8 @@ namespace AppUI
             string password = AskPassword("Load additional antiscalant");
             if (password == null)
                 return;
-            int category = CheckPassword(password, AntiscalantScreen, false);
-            if (category <= 0)
-            {
+            if (CheckPassword(password, AntiscalantScreen, false) <= 0)
                 Refused();
-                return;
-            }
-            Globals.AntiscalantCategory = category;
         }
 
         private void elementListToolStripMenuItem_Click(object sender, EventArgs e)

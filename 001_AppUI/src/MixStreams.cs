@@ -20,7 +20,6 @@ namespace AppUI
         public const int Product = 33;
         public const int UpstreamPermRO1 = 50;
         public const int UpstreamPermRO2 = 53;
-        public const int MixedProduct = 55;
 
         private Label lblStreams;
         private CheckedListBox clbStreams;

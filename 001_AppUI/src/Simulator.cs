@@ -31,9 +31,6 @@ namespace AppUI
             }
         }
 
-        /// <summary>The exception that stopped the last run, or null when it finished.</summary>
-        public Exception CalculationError { get; private set; }
-
         private void InitializeComponent()
         {
             progressBar = new ProgressBar();
@@ -75,7 +72,6 @@ namespace AppUI
                 ErrorHelper.InitializeErrors();
             ErrorHelper.ClearAllErrors();
             Globals.boolBadCalc = false;
-            CalculationError = null;
             worker.RunWorkerAsync();
         }
 
@@ -109,7 +105,6 @@ namespace AppUI
         {
             if (e.Error != null)
             {
-                CalculationError = e.Error;
                 Globals.boolBadCalc = true;
                 ErrorHelper.SetError(ErrorHelper.ERROR_FATAL);
                 DialogResult = DialogResult.Abort;

@@ -8,9 +8,6 @@ namespace WinflowsCalcDLL .Data
     {
         #region "Variable Declaration"
         /// <summary>
-        /// constant maximum value
-        /// </summary>
-        /// <summary>
         /// Cartridge filter table
         /// </summary>
         public static DataTable filters = null;

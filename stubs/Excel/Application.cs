@@ -55,8 +55,6 @@ namespace Microsoft.Office.Interop.Excel
             this.app = app;
         }
 
-        public int Count => Items.Count;
-
         /// <summary>
         /// Reads the .xls file at <paramref name="Filename"/>; Save writes it back there. Only
         /// ReadOnly has an effect (Save then refuses); the other arguments steer Excel's own dialogs
@@ -70,7 +68,7 @@ namespace Microsoft.Office.Interop.Excel
             HSSFWorkbook book;
             using (FileStream stream = File.OpenRead(Filename))
                 book = new HSSFWorkbook(stream);
-            return Register(new Workbook(app, book, Path.GetFullPath(Filename), ReadOnly is bool readOnly && readOnly));
+            return Register(new Workbook(book, Path.GetFullPath(Filename), ReadOnly is bool readOnly && readOnly));
         }
 
         /// <summary>
@@ -81,7 +79,7 @@ namespace Microsoft.Office.Interop.Excel
         {
             HSSFWorkbook book = new HSSFWorkbook();
             book.CreateSheet("Sheet1");
-            return Register(new Workbook(app, book, null, false));
+            return Register(new Workbook(book, null, false));
         }
 
         private Workbook Register(Workbook workbook)
@@ -114,9 +112,8 @@ namespace Microsoft.Office.Interop.Excel
         /// <summary>Fonts derived by a formatting call, keyed by the source font and the change.</summary>
         internal readonly Dictionary<string, IFont> DerivedFonts = new Dictionary<string, IFont>();
 
-        internal Workbook(Application app, HSSFWorkbook book, string fullName, bool readOnly)
+        internal Workbook(HSSFWorkbook book, string fullName, bool readOnly)
         {
-            Application = app;
             Book = book;
             FullName = fullName;
             this.readOnly = readOnly;
@@ -125,10 +122,8 @@ namespace Microsoft.Office.Interop.Excel
 
         internal HSSFWorkbook Book { get; }
 
-        public Application Application { get; }
-
         /// <summary>The file the workbook was opened from; null for an added workbook.</summary>
-        public string FullName { get; private set; }
+        private string FullName { get; set; }
 
         public Sheets Sheets { get; }
 

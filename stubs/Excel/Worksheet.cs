@@ -199,8 +199,6 @@ namespace Microsoft.Office.Interop.Excel
             this.sheet = sheet;
         }
 
-        public int Count => sheet.Sheet.RowBreaks.Length;
-
         /// <summary>Adds a page break above the first row of <paramref name="Before"/>.</summary>
         public void Add(object Before)
         {
@@ -266,8 +264,6 @@ namespace Microsoft.Office.Interop.Excel
         {
             this.shape = shape;
         }
-
-        public string Name => shape.ShapeName;
 
         /// <summary>Rotation in degrees, clockwise.</summary>
         public float Rotation

@@ -221,12 +221,11 @@ namespace AppUI.Tests
             Assert.Equal(new DAL().GetPeltonWheelData().Count, WinflowsData.PeltonWheel.Rows.Count);
         }
 
-        /// <summary>The EDI master-data rows (as Dosing loads them) with these inputs.</summary>
+        /// <summary>The EDI master-data rows with these inputs.</summary>
         private static DataTable EdiTable(double resistivity, double flowPerStack, double rectifierEff, double feedPressure)
         {
             DataTable edi = WinflowsData.EDI.Clone();
-            foreach (DataRow row in new DAL().GetEDIData().Rows)
-                edi.Rows.Add(new object[] { row["EDIID"], row["UnitID"], row["ParamType"], row["ParamID"], row["Parameter"], row["Range"], row["Unit"], row["Value"] });
+            DataHelper.AddMasterDataRows(edi, new DAL().GetEDIData().DefaultView);
             edi.Rows[0]["Value"] = resistivity;
             edi.Rows[2]["Value"] = flowPerStack;
             edi.Rows[4]["Value"] = rectifierEff;
@@ -365,6 +364,29 @@ namespace AppUI.Tests
             {
                 Assert.Same(image, FlowsheetData.EDIpanel.Parent);
                 Assert.NotNull(FlowsheetData.EDIpanel.BackgroundImage);
+            }
+
+            // The picture prints recovery (row 25), AC power (31) and product conductivity (35),
+            // not silica target (19) or kWh/kgal (29).
+            DataTable edi = new DataTable();
+            edi.Columns.Add("Value", typeof(double));
+            for (int i = 0; i < 36; i++)
+                edi.Rows.Add(i + 1.0);
+            Func<byte[]> picture = () =>
+            {
+                using (var bitmap = ImageEDI.Render("MK-3", edi))
+                using (var png = new MemoryStream())
+                {
+                    bitmap.Save(png, System.Drawing.Imaging.ImageFormat.Png);
+                    return png.ToArray();
+                }
+            };
+            byte[] drawn = picture();
+            foreach (int row in new[] { 19, 25, 29, 31, 35 })
+            {
+                edi.Rows[row][0] = 500.0;
+                Assert.True(drawn.SequenceEqual(picture()) == (row == 19 || row == 29), "row " + row);
+                edi.Rows[row][0] = row + 1.0;
             }
         }
     }

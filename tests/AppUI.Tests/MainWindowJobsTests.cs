@@ -44,10 +44,7 @@ namespace AppUI.Tests
             WinflowsData.WinflowsDataBase.Clear();
             FlowsheetData.ResetFlowSheet();
             Globals.streams.Clear();
-            // A closed flowsheet leaves no streams; the flowsheet's Load makes 77 (FlowSheetForm.2.cs).
-            WinflowsData.streams = new StreamType[77];
-            for (int i = 0; i < WinflowsData.streams.Length; i++)
-                WinflowsData.streams[i] = new StreamType(34);
+            TestProject.NewStreams();
             UnitHelper.TempUnit = UnitHelper.UNIT_DEGC;
             UnitHelper.PresUnit = UnitHelper.UNIT_BAR;
             UnitHelper.FlowUnit = FlowM3h;
@@ -57,53 +54,7 @@ namespace AppUI.Tests
                 false, false, false, false, false, false, false, false, false, false, false, false, false, false, false, false });
             FlowsheetData.isSingleStage = true;
 
-            double hco3 = 0.00197, na = 0.0257 + hco3, cl = 0.0257, h = Math.Pow(10, -7.5);
-            double[] molal = new double[35];
-            molal[1] = h; molal[4] = na; molal[12] = 1e-14 / h; molal[15] = cl;
-            molal[32] = hco3; molal[33] = hco3 * h / 4.47e-7; molal[34] = hco3 * 4.68e-11 / h;
-            foreach (DataRow r in MasterData.IonLibraryMolal.Rows)
-            {
-                int id = Convert.ToInt32(r["IonID"]);
-                double m = id < 35 ? molal[id] : 0;
-                r["molal"] = m;
-                r["BaseMolal"] = m;
-                r["BaseMg/l"] = m * Convert.ToDouble(r["Mass"]) * 1000;
-            }
-            DataTable water = new DataTable();
-            foreach (string c in new[] { "IonID", "Ion", "Polarity", "Charge", "Mass", "mg/l", "meq/l", "ppm as CACO3", "molal" })
-                water.Columns.Add(c);
-            water.Rows.Add(4, "Sodium", "+", 1, 22.99, na * 22990, na * 1000, na * 50043, na);
-            water.Rows.Add(15, "Chloride", "-", -1, 35.453, cl * 35453, cl * 1000, cl * 50043, cl);
-            water.Rows.Add(32, "Bicarbonate", "-", -1, 61.017, hco3 * 61017, hco3 * 1000, hco3 * 50043, hco3);
-            Globals.Temperature = Globals.FeedTemp = Globals.RO1Temp = 25;
-            ArrayList al = new ArrayList { "98", "1600", "7.5", "25", "0", "3", "0", "0", "0", "0", "0", "0", "0" };
-            Assert.True(Utilities.SetFeedStreamData(al, 1, water, 0, new[] { hco3, molal[33], molal[34] }));
-            FlowsheetData.isFeedOK = true;
-        }
-
-        /// <summary>Shows a form, answering any message box it raises with OK; returns their texts.</summary>
-        private static System.Collections.Generic.List<string> AnswerMessages(Func<DialogResult> show, Action<Form> onDialog = null)
-        {
-            var messages = new System.Collections.Generic.List<string>();
-            using (Timer answer = new Timer { Interval = 200 })
-            {
-                answer.Tick += (s, e) =>
-                {
-                    foreach (Form open in Application.OpenForms.Cast<Form>().ToArray())
-                    {
-                        if (open.GetType().Name.Contains("MessageBox"))
-                        {
-                            messages.Add(string.Join(" ", open.Controls.Cast<Control>().Select(c => c.Text)) + open.Text);
-                            open.BeginInvoke(new Action(open.Close));
-                        }
-                        else if (onDialog != null && open.Modal)
-                            onDialog(open);
-                    }
-                };
-                answer.Start();
-                show();
-            }
-            return messages;
+            SimulationTests.SetFeed();
         }
 
         [Fact]
@@ -129,11 +80,7 @@ namespace AppUI.Tests
             }
             Assert.Equal(0, Convert.ToInt32(WinflowsData.Dosing.Rows.Find(1)["ChemicalID"]));
 
-            using (Simulator simulator = new Simulator())
-            {
-                AnswerMessages(() => simulator.ShowDialog());
-                Assert.Null(simulator.CalculationError);
-            }
+            Assert.Equal(DialogResult.OK, SimulationTests.RunSimulator());
             Assert.Equal(10, UnitHelper.ToExtFlow(StreamsHelper.GetStreamFlow(Product), FlowM3h), 1);
             Assert.InRange(StreamsHelper.GetStreamTDS(Product), 0, 0.05 * StreamsHelper.GetStreamTDS(0));
         }
@@ -155,13 +102,13 @@ namespace AppUI.Tests
             {
                 capex.Show();
                 // 6000/10/24/350/5 + 2000/10/24/350/10 = 0.017 -> 0.02; 2*1.5/10 = 0.30; 0.8*0.1 = 0.08.
-                Assert.Equal("0.40", capex.TotalPerM3);
+                Assert.Equal("0.40", Field<Label>(capex, "lblTotal").Text);
 
                 // Ten more elements raise the element share to 11000/10/24/350/5 = 0.026 (0.03 in all).
                 DataGridView membrane = (DataGridView)capex.Controls["dgvMembrane"];
                 membrane.Rows[0].Cells[2].Value = 22;
                 capex.Calculate();
-                Assert.Equal("0.41", capex.TotalPerM3);
+                Assert.Equal("0.41", Field<Label>(capex, "lblTotal").Text);
                 capex.SaveData();
             }
             Assert.Equal(22, Convert.ToInt32(WinflowsData.CapexMemb.Rows[0]["ElemCount"]));

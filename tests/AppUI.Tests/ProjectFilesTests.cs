@@ -80,47 +80,9 @@ namespace AppUI.Tests
             form.GetType().GetMethod(handler, Members).Invoke(form, new object[] { null, EventArgs.Empty });
         }
 
-        /// <summary>
-        /// Runs action while a timer answers the modal dialogs it opens: a message box with the
-        /// button whose text is answer (else its first button), a file dialog with fileName, and
-        /// any other dialog through onDialog (once each).
-        /// </summary>
         private void Answering(Action action, string answer = "OK", string fileName = null, Action<Form> onDialog = null)
         {
-            Dictionary<Form, int> seen = new Dictionary<Form, int>();
-            Timer timer = new Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
-            {
-                foreach (Form open in Application.OpenForms.Cast<Form>().ToList())
-                {
-                    FieldInfo owner = open.GetType().GetField("owner", Members);
-                    if (open.GetType().Name == "MessageBoxForm")
-                    {
-                        messages.Add(Get<string>(open, "msgbox_text"));
-                        Button[] buttons = Get<Button[]>(open, "buttons").Where(b => b != null).ToArray();
-                        (buttons.FirstOrDefault(b => b.Text.Replace("&", "") == answer) ?? buttons[0]).PerformClick();
-                    }
-                    else if (owner != null && owner.GetValue(open) is FileDialog)
-                    {
-                        ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", Members).GetValue(owner.GetValue(open))).Text = fileName;
-                        ((Button)typeof(FileDialog).GetField("openSaveButton", Members).GetValue(owner.GetValue(open))).PerformClick();
-                    }
-                    else if (open.Modal && open.Visible && onDialog != null && !seen.ContainsKey(open))
-                    {
-                        seen[open] = 0;
-                        open.BeginInvoke(onDialog, open);
-                    }
-                    else if (seen.ContainsKey(open) && ++seen[open] == 60)
-                    {
-                        // A dialog its answer left open fails the step rather than hanging it.
-                        messages.Add("left open: " + open.GetType().Name);
-                        open.Close();
-                    }
-                }
-            };
-            timer.Start();
-            try { action(); }
-            finally { timer.Stop(); timer.Dispose(); }
+            messages.AddRange(TestProject.Answering(action, answer, fileName, onDialog));
         }
 
         private static void EnterIon(WaterAnalysisForm form, int ionId, double mgl)

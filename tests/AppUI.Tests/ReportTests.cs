@@ -43,25 +43,6 @@ namespace AppUI.Tests
         private static void CalculatedProject()
         {
             SimulationTests.NewProject(SimulationTests.Layout.SingleStage, 10, new double[] { 75 }, new[] { new[] { 2, 6, 1, 6 } });
-            // The water-analysis grid hands over every ion, entered or not, with the two totals
-            // (the simulation tests give the three entered ones only): the same feed again.
-            double hco3 = 0.00197, na = 0.0257 + hco3, cl = 0.0257, h = Math.Pow(10, -7.5);
-            string[] names = { "Calcium (Ca)", "Magnesium (Mg)", "Sodium (Na)", "Potassium (K)", "Ammonium (NH4)", "Barium (Ba)", "Strontium (Sr)",
-                "Iron (Fe)", "Manganese (Mn)", "Total Cations", "Sulfate (SO4)", "Chloride (Cl)", "Fluoride (F)", "Nitrate (NO3)", "Bromide (Br)",
-                "Phosphate (PO4)", "Boron (B)", "Silica (SiO2)", "Hydrogen Sulfide (H2S)", "Bicarbonate (HCO3)", "Carbon Dioxide (CO2)",
-                "Carbonate (CO3)", "Total Anions" };
-            double[] mass = { 40.08, 24.305, 22.99, 39.098, 18.04, 137.33, 87.62, 55.845, 54.938, 0, 96.06, 35.453, 19.0, 62.0, 79.9, 94.97, 10.81, 60.08, 34.08, 61.017, 44.01, 60.01, 0 };
-            int[] charge = { 2, 2, 1, 1, 1, 2, 2, 2, 2, 0, -2, -1, -1, -1, -1, -3, 0, 0, 0, -1, 0, -2, 0 };
-            DataTable water = new DataTable();
-            foreach (string c in new[] { "IonID", "Ion", "Polarity", "Charge", "Mass", "mg/l", "meq/l", "ppm as CACO3", "molal" })
-                water.Columns.Add(c);
-            for (int i = 0; i < names.Length; i++)
-            {
-                double m = i == 2 ? na : i == 11 ? cl : i == 19 ? hco3 : 0;
-                water.Rows.Add(i + 1, names[i], charge[i] >= 0 ? "+" : "-", charge[i], mass[i], m * mass[i] * 1000, m * 1000, m * 50043, m);
-            }
-            System.Collections.ArrayList al = new System.Collections.ArrayList { "98", "1600", "7.5", "25", "0", "3", "0", "0", "0", "0", "0", "0", "0" };
-            Assert.True(WinflowsCalcDLL.Utility.Utilities.SetFeedStreamData(al, 1, water, 0, new[] { hco3, hco3 * h / 4.47e-7, hco3 * 4.68e-11 / h }));
             Assert.Equal(DialogResult.OK, SimulationTests.RunSimulator());
         }
 
@@ -78,47 +59,6 @@ namespace AppUI.Tests
             ConfigurationManager.RefreshSection("appSettings");
         }
 
-        /// <summary>
-        /// Runs <paramref name="report"/> while a timer types <paramref name="file"/> into the save
-        /// dialog and accepts it, and closes any message box; returns the message boxes' texts.
-        /// </summary>
-        private static string[] Answering(string file, Action report)
-        {
-            var messages = new System.Collections.Generic.List<string>();
-            using (Timer answer = new Timer { Interval = 300 })
-            {
-                answer.Tick += (s, e) =>
-                {
-                    foreach (Form open in Application.OpenForms.Cast<Form>().ToArray())
-                    {
-                        if (open.GetType().Name.Contains("MessageBox"))
-                        {
-                            messages.Add(string.Join(" ", open.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                                .Where(f => f.FieldType == typeof(string)).Select(f => f.GetValue(open))));
-                            open.Close();
-                        }
-                        else if (open.AcceptButton != null && Controls(open).OfType<ComboBox>().Any())
-                        {
-                            Controls(open).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
-                            open.AcceptButton.PerformClick();
-                        }
-                    }
-                };
-                answer.Start();
-                report();
-            }
-            return messages.ToArray();
-        }
-
-        private static System.Collections.Generic.IEnumerable<Control> Controls(Control parent)
-        {
-            foreach (Control c in parent.Controls)
-            {
-                yield return c;
-                foreach (Control inner in Controls(c))
-                    yield return inner;
-            }
-        }
 
         /// <summary>PdfReport is internal to the program: made and called as FlowSheetForm does.</summary>
         private static void Pdf(Image flowsheet)
@@ -162,7 +102,7 @@ namespace AppUI.Tests
             CalculatedProject();
             Sections();
             string file = Path.Combine(Folder, "all.xls");
-            Assert.Empty(Answering(file, () => new ExcelReport().StartPoint(new Bitmap(400, 200), true)));
+            Assert.Empty(TestProject.Answering(() => new ExcelReport().StartPoint(new Bitmap(400, 200), true), fileName: file));
 
             var sheets = Workbook(file, out HSSFWorkbook book);
             ISheet results = book.GetSheet("Results Summary");
@@ -182,7 +122,7 @@ namespace AppUI.Tests
             CalculatedProject();
             Sections();
             string file = Path.Combine(Folder, "all.pdf");
-            Assert.Empty(Answering(file, () => Pdf(new Bitmap(400, 200))));
+            Assert.Empty(TestProject.Answering(() => Pdf(new Bitmap(400, 200)), fileName: file));
 
             string text = PdfText(file);
             Assert.Matches(@"Product\s+" + Permeate.ToString("0.00") + @"\s", text);
@@ -198,8 +138,8 @@ namespace AppUI.Tests
             {
                 Sections("InputSummary");
                 string xls = Path.Combine(Folder, "noinput.xls"), pdf = Path.Combine(Folder, "noinput.pdf");
-                Assert.Empty(Answering(xls, () => new ExcelReport().StartPoint(new Bitmap(400, 200), true)));
-                Assert.Empty(Answering(pdf, () => Pdf(new Bitmap(400, 200))));
+                Assert.Empty(TestProject.Answering(() => new ExcelReport().StartPoint(new Bitmap(400, 200), true), fileName: xls));
+                Assert.Empty(TestProject.Answering(() => Pdf(new Bitmap(400, 200)), fileName: pdf));
 
                 Workbook(xls, out HSSFWorkbook book);
                 Assert.True(book.IsSheetVeryHidden(book.GetSheetIndex("Input Data Summary")));
@@ -210,7 +150,7 @@ namespace AppUI.Tests
 
                 // Every section off: neither report asks for a file.
                 Sections(OptionsForm.ReportKeys);
-                Assert.Single(Answering(Path.Combine(Folder, "none.xls"), () => new ExcelReport().StartPoint(new Bitmap(400, 200), true)));
+                Assert.Single(TestProject.Answering(() => new ExcelReport().StartPoint(new Bitmap(400, 200), true), fileName: Path.Combine(Folder, "none.xls")));
                 Assert.False(File.Exists(Path.Combine(Folder, "none.xls")));
             }
             finally

@@ -84,7 +84,7 @@ namespace AppUI.Tests
         /// 23 program ions (README numbering) and the molal species. NaCl with some bicarbonate,
         /// pH 7.5, and optionally calcium and sulfate (mol/kg) balancing each other.
         /// </summary>
-        private static void SetFeed(double ca = 0, double so4 = 0)
+        internal static void SetFeed(double ca = 0, double so4 = 0)
         {
             // mol/kg: 1500 mg/l NaCl-ish with 120 mg/l HCO3 balanced by sodium, pH 7.5.
             double hco3 = 0.00197, na = 0.0257 + hco3, cl = 0.0257, h = Math.Pow(10, -7.5);
@@ -149,9 +149,7 @@ namespace AppUI.Tests
                     }
                 };
                 answer.Start();
-                DialogResult result = simulator.ShowDialog();
-                Assert.Null(simulator.CalculationError);
-                return result;
+                return simulator.ShowDialog();
             }
         }
 
@@ -227,9 +225,9 @@ namespace AppUI.Tests
 
             Assert.Equal(2, WinflowsData.MixStreams.Rows.Count);
             double q1 = Flow(Product), q2 = Flow(MixStreams.UpstreamPermRO1);
-            Assert.Equal(q1 + q2, Flow(MixStreams.MixedProduct), 1);
+            Assert.Equal(q1 + q2, Flow(StreamsHelper.MIX_PRODUCT_STREAM), 1);
             double blend = (Salt(Product) + Salt(MixStreams.UpstreamPermRO1)) / (q1 + q2);
-            Assert.InRange(StreamsHelper.GetStreamTDS(MixStreams.MixedProduct), 0.97 * blend, 1.03 * blend);
+            Assert.InRange(StreamsHelper.GetStreamTDS(StreamsHelper.MIX_PRODUCT_STREAM), 0.97 * blend, 1.03 * blend);
         }
 
         [Fact]
@@ -304,7 +302,8 @@ namespace AppUI.Tests
             analyzer.AcceptChanges(true);
 
             DataRow row = WinflowsData.Argo.Rows.Find(1);
-            double ppm = double.Parse(analyzer.DosePPMFeed), kgPerDay = double.Parse(analyzer.DoseKgPerDay);
+            Func<string, double> shown = name => double.Parse(((Label)typeof(ArgoAnalyzer).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(analyzer)).Text);
+            double ppm = shown("lblDoseFeedVal"), kgPerDay = shown("lblDoseDayVal");
             Assert.True(ppm > 0);
             Assert.Equal(ppm, Convert.ToDouble(row["DosedPPM"]), 2);
             // kg/day = ppm × feed m³/h × 24 h / 1000

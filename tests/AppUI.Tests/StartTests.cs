@@ -25,15 +25,6 @@ namespace AppUI.Tests
             return (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(form);
         }
 
-        /// <summary>Closes a flowsheet without the save question (its edits are accepted first).</summary>
-        private static void CloseWithoutSaving(FlowSheetForm flowSheet)
-        {
-            WinflowsData.WinflowsDataBase.AcceptChanges();
-            typeof(FlowSheetForm).GetField("m_isFlowSheetStateChanged", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(flowSheet, false);
-            typeof(FlowSheetForm).GetField("isChanged", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(flowSheet, false);
-            flowSheet.Close();
-        }
-
         [Fact]
         public void MainWindow_HasTheMenusAndLabelTheFlowsheetUses()
         {
@@ -47,7 +38,7 @@ namespace AppUI.Tests
                 foreach (string item in new[] { "capexOpexToolStripMenuItem", "streamDataResultsToolStripMenuItem", "explorerDataResultsToolStripMenuItem" })
                     Assert.NotNull(results.DropDownItems[item]);
                 Assert.NotNull(main.Controls["lblReport"]);
-                CloseWithoutSaving(flowSheet);
+                TestProject.CloseOpenProjects();
             }
         }
 
@@ -67,11 +58,11 @@ namespace AppUI.Tests
                 Assert.NotNull(flowSheet.childToolstrip.Items["newToolStripButton"]);
 
                 // A second New replaces the first flowsheet: one at a time.
-                CloseWithoutSaving(flowSheet);
+                TestProject.CloseOpenProjects();
                 Assert.Null(flowSheet.childToolstrip.Items["newToolStripButton"]);
                 FlowSheetForm second = main.NewFlowSheet();
                 Assert.Single(main.MdiChildren);
-                CloseWithoutSaving(second);
+                TestProject.CloseOpenProjects();
             }
         }
 
@@ -103,7 +94,7 @@ namespace AppUI.Tests
                 Assert.Null(WinflowsData.ROData.Rows.Find(2));
                 Assert.NotNull(WinflowsData.ROData.Rows.Find(1));
                 Assert.Equal(singlePassProduct, product.Text);
-                CloseWithoutSaving(flowSheet);
+                TestProject.CloseOpenProjects();
             }
         }
 
@@ -128,7 +119,7 @@ namespace AppUI.Tests
                 Assert.True(FlowsheetData.isFeedStripper);
                 Assert.True(Field<ToolStripButton>(flowSheet, "feedStripperToolStripButton").Checked);
                 Assert.NotNull(WinflowsData.Stripping.Rows.Find(1));
-                CloseWithoutSaving(flowSheet);
+                TestProject.CloseOpenProjects();
             }
         }
     }

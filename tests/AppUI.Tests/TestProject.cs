@@ -32,21 +32,46 @@ namespace AppUI.Tests
             NewStreams();
         }
 
-        /// <summary>Runs action while a timer answers each message box it shows with its first button.</summary>
-        public static List<string> Answering(Action action)
+        /// <summary>
+        /// Runs action while a timer answers the modal dialogs it opens: a message box with the
+        /// button whose text is answer (else its first button), a file dialog with fileName, and
+        /// any other dialog through onDialog (once each); returns the message boxes' texts.
+        /// </summary>
+        public static List<string> Answering(Action action, string answer = "OK", string fileName = null, Action<Form> onDialog = null)
         {
             List<string> messages = new List<string>();
+            Dictionary<Form, int> seen = new Dictionary<Form, int>();
             BindingFlags members = BindingFlags.Instance | BindingFlags.NonPublic;
             using (Timer timer = new Timer { Interval = 50 })
             {
                 timer.Tick += (s, e) =>
                 {
                     foreach (Form open in Application.OpenForms.Cast<Form>().ToList())
+                    {
+                        object owner = open.GetType().GetField("owner", members)?.GetValue(open);
                         if (open.GetType().Name == "MessageBoxForm")
                         {
                             messages.Add((string)open.GetType().GetField("msgbox_text", members).GetValue(open));
-                            ((Button[])open.GetType().GetField("buttons", members).GetValue(open))[0].PerformClick();
+                            Button[] buttons = ((Button[])open.GetType().GetField("buttons", members).GetValue(open)).Where(b => b != null).ToArray();
+                            (buttons.FirstOrDefault(b => b.Text.Replace("&", "") == answer) ?? buttons[0]).PerformClick();
                         }
+                        else if (owner is FileDialog)
+                        {
+                            ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", members).GetValue(owner)).Text = fileName;
+                            ((Button)typeof(FileDialog).GetField("openSaveButton", members).GetValue(owner)).PerformClick();
+                        }
+                        else if (open.Modal && open.Visible && onDialog != null && !seen.ContainsKey(open))
+                        {
+                            seen[open] = 0;
+                            open.BeginInvoke(onDialog, open);
+                        }
+                        else if (seen.ContainsKey(open) && ++seen[open] == 60)
+                        {
+                            // A dialog its answer left open fails the step rather than hanging it.
+                            messages.Add("left open: " + open.GetType().Name);
+                            open.Close();
+                        }
+                    }
                 };
                 timer.Start();
                 action();

@@ -60,49 +60,14 @@ namespace AppUI.Tests
             Call(form, handler, null, EventArgs.Empty);
         }
 
-        /// <summary>
-        /// Runs action while a timer answers every modal dialog it opens: a message box with its
-        /// first button (OK / Yes), whose text is returned; a file dialog with fileName; the
-        /// profile-name dialog with profileName.
-        /// </summary>
-        private static List<string> Answering(Action action, string fileName = null, string profileName = null)
+        /// <summary>Answers the profile-name dialog with name.</summary>
+        private static Action<Form> Naming(string name)
         {
-            List<string> messages = new List<string>();
-            Timer timer = new Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
+            return f =>
             {
-                foreach (Form open in Application.OpenForms.Cast<Form>().ToList())
-                {
-                    FieldInfo owner = open.GetType().GetField("owner", Members);
-                    if (open.GetType().Name == "MessageBoxForm")
-                    {
-                        messages.Add(Get<string>(open, "msgbox_text"));
-                        Get<Button[]>(open, "buttons")[0].PerformClick();
-                    }
-                    else if (owner != null && owner.GetValue(open) is FileDialog dialog)
-                    {
-                        typeof(FileDialog).GetField("fileNameComboBox", Members).GetValue(dialog).GetType();
-                        ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", Members).GetValue(dialog)).Text = fileName;
-                        ((Button)typeof(FileDialog).GetField("openSaveButton", Members).GetValue(dialog)).PerformClick();
-                    }
-                    else if (open is RenameForm rename)
-                    {
-                        Get<TextBox>(rename, "txtName").Text = profileName;
-                        Get<Button>(rename, "btnOK").PerformClick();
-                    }
-                }
+                Get<TextBox>(f, "txtName").Text = name;
+                Get<Button>(f, "btnOK").PerformClick();
             };
-            timer.Start();
-            try
-            {
-                action();
-            }
-            finally
-            {
-                timer.Stop();
-                timer.Dispose();
-            }
-            return messages;
         }
 
         private static DataTable Grid(WaterAnalysisForm form)
@@ -198,14 +163,14 @@ namespace AppUI.Tests
             Assert.Equal(0, Cell(grid, 1, "meq/l"));
             Assert.Equal(2 * 25 / 24.305 + 200 / 22.99, Cell(grid, 10, "meq/l"), 2);
 
-            List<string> messages = Answering(() => Enter(form, 2, -5.0));
+            List<string> messages = TestProject.Answering(() => Enter(form, 2, -5.0));
             Assert.Equal(new[] { "Feed Composition must be a positive number." }, messages);
             Assert.Equal(0, Cell(grid, 2, "mg/l"));
 
             // Balance with nothing entered says so instead of computing.
             foreach (int ion in new[] { 2, 3, 11, 12 })
                 Enter(form, ion, 0.0);
-            messages = Answering(() => Click(form, "btnBalance_Click"));
+            messages = TestProject.Answering(() => Click(form, "btnBalance_Click"));
             Assert.Equal(new[] { "Please enter water composition" }, messages);
             form.Close();
         }
@@ -220,14 +185,14 @@ namespace AppUI.Tests
             string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".csv");
             try
             {
-                Assert.Empty(Answering(() => Click(form, "button5_Click"), file));
+                Assert.Empty(TestProject.Answering(() => Click(form, "button5_Click"), fileName: file));
                 Assert.Equal(2 + 18 + 3, File.ReadAllLines(file).Length);
 
-                Assert.Single(Answering(() => Click(form, "btnClear_Click")));
+                Assert.Single(TestProject.Answering(() => Click(form, "btnClear_Click")));
                 Assert.Equal(0, Cell(Grid(form), 12, "mg/l"));
                 Get<TextBox>(form, "txtPh").Text = "9";
 
-                Assert.Empty(Answering(() => Click(form, "btnImport_Click"), file));
+                Assert.Empty(TestProject.Answering(() => Click(form, "btnImport_Click"), fileName: file));
                 DataTable after = Grid(form);
                 Assert.Equal(before, ions.Select(ion => Math.Round(Cell(after, ion, "mg/l"), 2)).ToArray(), new Near());
                 Assert.Equal(7.5, Utilities.GetValue(Get<TextBox>(form, "txtPh").Text), 3);
@@ -271,7 +236,7 @@ namespace AppUI.Tests
                 {
                     close.Tick += (s, e) => { foreach (MultipleFeedForm open in Application.OpenForms.OfType<MultipleFeedForm>().ToList()) open.Close(); };
                     close.Start();
-                    Answering(() => Click(form, "btnMultipleFeed_Click"));
+                    TestProject.Answering(() => Click(form, "btnMultipleFeed_Click"));
                 }
                 Assert.Equal(2, Convert.ToInt32(library.SelectedValue));
             }
@@ -291,10 +256,10 @@ namespace AppUI.Tests
             Get<TextBox>(form, "txtAlkalinity2").Text = "120";
 
             // Balance Total first asks for the pending stream balances.
-            Assert.Equal(new[] { "Data changed for stream 1, perform balance !" }, Answering(() => Click(form, "btnTotalBalance_Click")));
+            Assert.Equal(new[] { "Data changed for stream 1, perform balance !" }, TestProject.Answering(() => Click(form, "btnTotalBalance_Click")));
             Click(form, "btnBalance1_Click");
             Click(form, "btnBalance2_Click");
-            Assert.Empty(Answering(() => Click(form, "btnTotalBalance_Click")));
+            Assert.Empty(TestProject.Answering(() => Click(form, "btnTotalBalance_Click")));
 
             DataGridView grid = Get<DataGridView>(form, "multipleFeedDataGridView");
             foreach (int row in new[] { 0, 1, 2, 10, 11 })
@@ -323,7 +288,7 @@ namespace AppUI.Tests
             grid[5, 0].Value = 55.5;
 
             // A new profile (library entry 0 selected) takes its name from the name dialog.
-            Assert.Empty(Answering(() => Click(form, "SaveItem_Click"), profileName: "Plant well"));
+            Assert.Empty(TestProject.Answering(() => Click(form, "SaveItem_Click"), onDialog: Naming("Plant well")));
             DAL dal = new DAL();
             DataRow saved = dal.FillIonLibraryCombo(1).Select("Name = 'Plant well'").Single();
             int id = Convert.ToInt32(saved["IonLibraryId"]);
@@ -333,11 +298,11 @@ namespace AppUI.Tests
             Assert.Equal("Plant well", profile.Text);
 
             // Saving it again (Yes to update) under a new name renames it.
-            Assert.Single(Answering(() => Click(form, "SaveItem_Click"), profileName: "Plant well 2"));
+            Assert.Single(TestProject.Answering(() => Click(form, "SaveItem_Click"), onDialog: Naming("Plant well 2")));
             Assert.Empty(dal.FillIonLibraryCombo(1).Select("Name = 'Plant well'"));
             Assert.Equal(id, Convert.ToInt32(dal.FillIonLibraryCombo(1).Select("Name = 'Plant well 2'").Single()["IonLibraryId"]));
 
-            Assert.Single(Answering(() => Click(form, "Delete_Click")));
+            Assert.Single(TestProject.Answering(() => Click(form, "Delete_Click")));
             Assert.Empty(dal.FillIonLibraryCombo(1).Select("Name = 'Plant well 2'"));
             Assert.Empty(dal.FillIonComposition(true, 0, id).Rows);
             Assert.Equal(0, Convert.ToInt32(profile.SelectedValue));

@@ -17,20 +17,11 @@ namespace WinflowsCalcDLL.Tests
             Environment.SetEnvironmentVariable(Connection.PathSetting, TempFile);
         }
 
-        /// <summary>
-        /// A device's master-data rows copied into a copy of its project table column by column
-        /// (as the ERD dialogs and ERI do); a column missing from the master data throws.
-        /// </summary>
+        /// <summary>A device's master-data rows in a copy of its project table, as the ERD dialogs start them.</summary>
         internal static DataTable FromMasterData(DataTable project, DataView master)
         {
             DataTable table = project.Clone();
-            foreach (DataRowView source in master)
-            {
-                DataRow row = table.NewRow();
-                foreach (DataColumn column in table.Columns)
-                    row[column.ColumnName] = source[column.ColumnName];
-                table.Rows.Add(row);
-            }
+            DataHelper.AddMasterDataRows(table, master);
             return table;
         }
 

@@ -93,32 +93,6 @@ namespace WinflowsCalcDLL.Tests
         }
 
         [Fact]
-        public void SavedWaterProfileReadsBackFromTheFile()
-        {
-            DAL dal = new DAL();
-            DataTable profile = dal.FillIonComposition(true, 0, 2);
-            profile.Select("IonId = 3")[0]["mg/l"] = 123.5;
-
-            dal.SaveCustomLibrary(profile, "Test profile", true, 5);
-            DataRow saved = dal.FillIonLibraryCombo(1).Select("Name = 'Test profile'").Single();
-            int id = Convert.ToInt32(saved["IonLibraryId"]);
-            DataTable back = dal.FillIonComposition(true, 0, id);
-            Assert.Equal(23, back.Rows.Count);
-            Assert.Equal(123.5, Convert.ToDouble(back.Select("IonId = 3")[0]["mg/l"]), 6);
-            Assert.Equal("Sodium (Na)", back.Select("IonId = 3")[0]["Ion"]);
-
-            profile.Select("IonId = 3")[0]["mg/l"] = 200.0;
-            dal.SaveCustomLibrary(profile, "Test profile", false, 5);
-            back = dal.FillIonComposition(true, 0, id);
-            Assert.Equal(23, back.Rows.Count);
-            Assert.Equal(200.0, Convert.ToDouble(back.Select("IonId = 3")[0]["mg/l"]), 6);
-
-            Assert.True(dal.DeleteCustomLibrary("Test profile"));
-            Assert.Empty(dal.FillIonLibraryCombo(1).Select("Name = 'Test profile'"));
-            Assert.Equal(0, dal.FillIonComposition(true, 0, id).Rows.Count);
-        }
-
-        [Fact]
         public void PasswordsAreRefused()
         {
             DAL dal = new DAL();

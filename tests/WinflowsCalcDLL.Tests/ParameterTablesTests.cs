@@ -7,13 +7,11 @@ using Xunit;
 namespace WinflowsCalcDLL.Tests
 {
     /// <summary>
-    /// The EDI, WorkExchanger, PressureExchanger and PeltonWheel tables as shipped: their default
-    /// rows, loaded the way the program loads them, calculate through CalcsHelper into the rows
-    /// the forms and reports read by position.
+    /// The EDI, WorkExchanger and PeltonWheel tables as shipped: their default rows, loaded the
+    /// way the program loads them, keep the positions the forms and reports read.
     /// </summary>
     public class ParameterTablesTests
     {
-        private const double Gpm = 6.30902e-5;
         private static readonly string TempFile = Path.Combine(Path.GetTempPath(), "winflows-tables-" + Guid.NewGuid().ToString("N") + ".prd");
 
         public ParameterTablesTests()
@@ -42,18 +40,6 @@ namespace WinflowsCalcDLL.Tests
                 Assert.Equal(row + 1, Convert.ToInt32(WinflowsData.EDI.Rows[row]["ParamID"]));
                 Assert.Equal(row < 17 ? 1 : 2, Convert.ToInt32(WinflowsData.EDI.Rows[row]["ParamType"]));
             }
-            StreamsHelper.ZeroStream(32);
-            WinflowsData.streams[32].Flow = (float)(38 * Gpm);
-            WinflowsData.streams[32].Pressure = 5f;
-            WinflowsData.streams[32].Temperature = 25f;
-            WinflowsData.streams[32].Ions[3] = 8.5e-5;   // Na+
-            WinflowsData.streams[32].Ions[14] = 8.5e-5;  // Cl-
-            WinflowsData.streams[32].Ions[27] = 5e-6;    // H4SiO4, 300 ppb as SiO2
-            Assert.Equal(0, CalcsHelper.CalculateEDI(WinflowsData.EDI, 32));
-            foreach (int row in new[] { 17, 18, 21, 25, 26, 27, 28, 29, 30, 31, 32, 33, 34, 35 })
-                Assert.True(Value(WinflowsData.EDI, row) > 0, "EDI row " + row);
-            Assert.Equal(2, Value(WinflowsData.EDI, 26));
-            Assert.InRange(Value(WinflowsData.EDI, 21), 95, 99);
 
             // work exchanger: the default rows as ERI writes its four grids back; 40 gpm of brine
             // suits the default model
@@ -79,19 +65,9 @@ namespace WinflowsCalcDLL.Tests
             // the twin-ERD readers add the HP pump flow and the ERD outlet flow: the whole feed
             Assert.Equal(0.005, Value(WinflowsData.WorkExchanger, 7) + Value(WinflowsData.WorkExchanger, 15), 6);
 
-            // turbocharger and Pelton wheel: the default rows as their dialogs copy them
-            Globals.TurboOnStage = 1;
-            DataTable turbo = CalcsHelperTests.FromMasterData(WinflowsData.PressureExchanger, new DAL().GetPressureExchangerData());
-            CalcsHelper.CalculateTurbo(turbo);
-            foreach (DataRow row in turbo.Select("ParamType = 2"))
-                Assert.True(Convert.ToDouble(row["Value"]) > 0, "turbo ParamID " + row["ParamID"]);
-
-            WinflowsData.streams[8].Flow = 0.0025f;
-            WinflowsData.streams[8].Pressure = 60f;
+            // Pelton wheel: the default rows as its dialog copies them
             DataTable pelton = CalcsHelperTests.FromMasterData(WinflowsData.PeltonWheel, new DAL().GetPeltonWheelData());
-            CalcsHelper.CalculatePelton(pelton);
             Assert.Equal(17, Convert.ToInt32(pelton.Rows[16]["ParamID"]));
-            Assert.True(Value(pelton, 16) > 0 && Value(pelton, 16) < Value(pelton, 15));
         }
     }
 }

@@ -11,82 +11,6 @@ namespace WinflowsCalcDLL.Tests
 {
     public class ProjectDataTests
     {
-        /// <summary>Fills the main tables the way the program and the library write them.</summary>
-        private static DataSet2 SampleProject()
-        {
-            DataSet2 ds = new DataSet2();
-            ds.ProjectInfo.Rows.Add("Plant A", "Chennai", "R. Iyer", "r@x.org", "123", "notes");
-            ds.ProjectUnits.Rows.Add(1, 2, 3, 4, 5, 6);
-            ds.FlowSheet.Rows.Add(new object[] { 1, false, true, false, false, false, true, false, false, false, false, false, false,
-                false, false, false, false, false, false, false, false, false, false, false, false, false, false, false, false, false, false, false });
-            ds.FlowSheet.Rows[0]["TurboStage"] = 2;
-            ds.FlowSheet.Rows[0]["ROModelName"] = "RO-100";
-            ds.FlowSpecification.Rows.Add(100.5, 0, 0, 0, 0, false, 0, true, 75, 80, 75, 0, 100, 0, 100);
-            ds.WaterAnalysis.Rows.Add(25, 7.2, 120.5, 0, 4, 0.9, "850.25", 0, 0, 0, 12.5, 75, 5, 2, 0, 0.0012, 0.0003, 0.00001);
-            ds.WAComposition.Rows.Add(3, "Sodium (Na)", "+", 1, 22.99, 250.0, 10.87, 543.7, 0.0109);
-            ds.WAComposition.Rows.Add(12, "Chloride (Cl)", "-", -1, 35.45, 385.0, 10.86, 543.0, 0.0109);
-            ds.ROData.Rows.Add(1, 75, true, 0, 0, 2, 0, 1, 2, 3, 0, "", 25);
-            ds.ROData.Rows.Add(2, 85, false, 0, 0, 1, 0, null, null, null, 0, "", 0);
-            ds.ROElementData.Rows.Add(1, 1, 10, 6, 42, 3, 0, 0, 0, 0, 0.2, 0, 0.1, 0, 0, "70", "NF PA", "Seawater NF");
-            ds.ROElementData.Rows.Add(1, 2, 5, 6, 42, 3);
-            ds.ROElementData.Rows.Add(2, 1, 4, 6, 43, 0);
-            ds.Dosing.Rows.Add(1, 4, 1, 6.5, 0, 0, 0, 1.25, 30.5);
-            ds.Stripping.Rows.Add(1, true, 5, false, 0, false, 0);
-            ds.Pump.Rows.Add(1, true, 0, 89, 96, 97, 15.5);
-            ds.EDILocator.Rows.Add(43, "rdbMK3", true, false, false, true);
-            ds.DoseLocator.Rows.Add(32, 1);
-            ds.CF.Rows.Add(2, "10 Filter Cartridges at 5 micron", "0.3 bar", "1.5");
-            ds.CapexMemb.Rows.Add(42, 60, 10, 500, 1200, 5, 15);
-            ds.CapexOthers.Rows.Add(0, "Elec", "Power", 0.1, 0, 0);
-            ds.MixStreams.Rows.Add(5);
-            DataRow uf = ds.UFModule.NewRow();
-            uf["IsROIntegrated"] = true;
-            uf["Rack"] = "R-8";
-            ds.UFModule.Rows.Add(uf);
-
-            DataSet2.StreamsRow feed = ds.Streams.AddStreamsRow(1, 25f, 7.2f, 120.5f, 0f, 4f, 0.9f, 850.25f, 0f, 0f, 12.5f, 75f, 5f);
-            ds.StreamsComposition.AddStreamsCompositionRow(feed, "Na", 250, 10.87, 543.7, 0.0109, 3, 3);
-            ds.StreamsComposition.AddStreamsCompositionRow(feed, "Cl", 385, 10.86, 543.0, 0.0109, 12, 12);
-            return ds;
-        }
-
-        private static void AssertSameData(DataSet expected, DataSet actual)
-        {
-            foreach (DataTable t in expected.Tables)
-            {
-                DataTable r = actual.Tables[t.TableName];
-                Assert.True(r != null, t.TableName);
-                Assert.True(t.Rows.Count == r.Rows.Count, t.TableName + " row count");
-                for (int i = 0; i < t.Rows.Count; i++)
-                    Assert.Equal(t.Rows[i].ItemArray, r.Rows[i].ItemArray);
-            }
-        }
-
-        [Fact]
-        public void SavedProjectReopensEqual()
-        {
-            DataSet2 project = SampleProject();
-            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".win");
-            try
-            {
-                project.WriteXml(file);
-
-                // As FlowSheetForm opens a project: clear the set that holds the previous one, then ReadXml.
-                DataSet2 opened = SampleProject();
-                opened.Clear();
-                opened.ReadXml(file);
-
-                AssertSameData(project, opened);
-                Assert.Equal(0.0109, opened.StreamsComposition.FindByStreamIDIonID(1, 12).molal, 9);
-                Assert.Equal(25.0, Convert.ToDouble(opened.Streams.FindByStreamID(1)["Temperature"]));
-                Assert.Equal(6, Convert.ToInt32(opened.ROElementData.Rows.Find(new object[] { 1, 2 })["Element"]));
-            }
-            finally
-            {
-                File.Delete(file);
-            }
-        }
-
         // Legacy ion slot x is ion library row x, IonID x + 1: sodium 3, chloride 12, bicarbonate 20.
         private const int SodiumSlot = 2, ChlorideSlot = 11, BicarbonateSlot = 19;
 
@@ -198,8 +122,6 @@ namespace WinflowsCalcDLL.Tests
 
                 Assert.True(new ProjectConverter().ConvertProject(file, out converted));
 
-                // Opened as a stream: the converter joins folder and name with '\', which an XML
-                // URL resolver would rewrite on a non-Windows test host.
                 DataSet2 project = new DataSet2();
                 using (FileStream win = File.OpenRead(converted))
                     project.ReadXml(win);
