@@ -142,7 +142,7 @@ namespace AppUI.Tests
                 Assert.Equal(net * 2, Convert.ToDouble(rows[1][2]), 0.006);
                 Assert.True(Convert.ToDouble(rows[2][1]) > net);
                 Assert.Equal(27.0 / 36, Convert.ToDouble(rows[7][1]), 2);
-                Assert.Equal("Surface water", watcher.Inputs.Rows[4][1]);
+                Assert.Equal("Surface water", watcher.Inputs.Rows[3][1]);
                 Assert.Equal("UFR-12", watcher.Inputs.Rows[1][1]);
                 // the catalogue gives every operating value: flows, air, heater, chemicals
                 Assert.All(watcher.Operation.Rows.Cast<DataRow>(), r => Assert.InRange(Convert.ToDouble(r[2]), 1e-6, 1e9));
@@ -189,6 +189,27 @@ namespace AppUI.Tests
                     Assert.Equal("20", FlowSheetForm.UFClass.BackWash[7, 2]);
                 }
                 Assert.Empty(watcher.Messages);
+            }
+        }
+
+        [Fact]
+        public void OutputsGiveTheTankVolumesInTheVolumeUnitAndEachFeedInputUnderItsLabel()
+        {
+            // 500,000 gal/day: the tanks are stored in m³ and shown in gallons
+            UnitHelper.VolumeUnit = 3;
+            using (ModalWatcher watcher = new ModalWatcher())
+            using (UFInputs form = OpenDesign(500000, 2, out int modules))
+            {
+                Handler(form, "btnCalculateUF_Click", form);
+                Assert.Empty(watcher.Messages);
+                DataRow[] rows = watcher.Results.Rows.Cast<DataRow>().ToArray();
+                Assert.EndsWith(", gal", rows[8][0].ToString());
+                Assert.Equal(FlowSheetForm.UFClass.VolWorkCIPTank * 264.172, Convert.ToDouble(rows[8][1]), 0.01 * FlowSheetForm.UFClass.VolWorkCIPTank * 264.172);
+                Assert.Equal(FlowSheetForm.UFClass.VolBWTank * 264.172, Convert.ToDouble(rows[9][1]), 0.01 * FlowSheetForm.UFClass.VolBWTank * 264.172);
+                Assert.InRange(FlowSheetForm.UFClass.VolWorkCIPTank, 1, 1e3);
+
+                Assert.Equal(new object[] { "Feed Source and Quality", "Surface water" }, watcher.Inputs.Rows[3].ItemArray.Take(2));
+                Assert.Equal(new object[] { "Feed Pretreatment", "Turbidity < 5 NTU" }, watcher.Inputs.Rows[4].ItemArray.Take(2));
             }
         }
 

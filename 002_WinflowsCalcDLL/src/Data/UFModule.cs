@@ -1222,8 +1222,8 @@ namespace WinflowsCalcDLL.Data
                 UFClass.UFInputValue.Add(1, cmbUFMod);
                 UFClass.UFInputValue.Add(2, cmbRack);
                 UFClass.UFInputValue.Add(3, cmbRack2);
-                UFClass.UFInputValue.Add(4, cmbSourceQuality);
-                UFClass.UFInputValue.Add(5, cmbFeed);
+                UFClass.UFInputValue.Add(4, cmbFeed);
+                UFClass.UFInputValue.Add(5, cmbSourceQuality);
                 UFClass.UFInputValue.Add(6, UFClass.RecommandedFlux);
                 // Fluxes are converted from internal units to the chosen flux unit and shown with
                 // two decimals.
@@ -1339,10 +1339,8 @@ namespace WinflowsCalcDLL.Data
             outputs[6, 1] = UnitHelper.ToExtFlow(Utility.Utilities.GetValue(UFClass.InstFeedFlowPerPlant), UnitHelper.FlowUnit).ToString("0.00");
             outputs[7, 1] = UnitHelper.ToExtFlow(Utility.Utilities.GetValue(UFClass.InstFeedFlowFlush), UnitHelper.FlowUnit).ToString("0.00");
             outputs[8, 1] = Utility.Utilities.GetValue(UFClass.RatioModuleSpaceFree).ToString("0.00");
-            // The CIP and break tank volumes are printed without conversion to the volume unit,
-            // even though their labels carry that unit name.
-            outputs[9, 1] = Utility.Utilities.GetValue(UFClass.VolWorkCIPTank).ToString("0.00");
-            outputs[10, 1] = Utility.Utilities.GetValue(UFClass.VolBWTank).ToString("0.00");
+            outputs[9, 1] = UnitHelper.ToExtVolume(Utility.Utilities.GetValue(UFClass.VolWorkCIPTank), UnitHelper.VolumeUnit).ToString("0.00");
+            outputs[10, 1] = UnitHelper.ToExtVolume(Utility.Utilities.GetValue(UFClass.VolBWTank), UnitHelper.VolumeUnit).ToString("0.00");
         }
 
 
