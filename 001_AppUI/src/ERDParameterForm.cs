@@ -210,13 +210,13 @@ namespace AppUI
     /// <summary>
     /// Turbocharger data (PressureExchanger table: turbine and pump efficiencies, exhaust
     /// pressure; results boost, recovered power, high-pressure pump discharge), calculated from
-    /// the concentrate copy in stream 43.
+    /// the concentrate, stream 8.
     /// </summary>
     public class Turbo : ERDParameterForm
     {
         public Turbo()
             : base(Globals.cmbLanguage == "Chinese" ? "涡轮增压" : "Turbocharger", WinflowsData.PressureExchanger,
-                  new DAL().GetPressureExchangerData(), 43, CalcsHelper.CalculateTurbo)
+                  new DAL().GetPressureExchangerData(), 8, CalcsHelper.CalculateTurbo)
         {
         }
     }

@@ -639,17 +639,19 @@ namespace AppUI
             }
 
             //---- Cell Type ----//
-            DataGridViewComboBoxCell comboCell2 = new DataGridViewComboBoxCell();
+            DataGridViewComboBoxCell comboCell2 = new ModelCell();
             // The model combo reads model ids and names from MasterData.WorkExchModels.
             comboCell2.DataSource = MasterData.WorkExchModels;
             comboCell2.DisplayMember = "WorkExchModelName";
             comboCell2.ValueMember = "WorkExchModelID";
 
             //DataGridViewComboBoxDisplayStyle Properties //
-            comboCell2.DisplayStyle = DataGridViewComboBoxDisplayStyle.Nothing;
+            comboCell2.DisplayStyle = DataGridViewComboBoxDisplayStyle.DropDownButton;
 
-            // The model list has no drop-down button, so row 0 looks like plain text.
+            // Row 0 holds the model selector, the one cell of this grid the user edits.
+            dgrdWorkExch2.ReadOnly = false;
             dgrdWorkExch2.Rows[0].Cells["Value"] = comboCell2;
+            dgrdWorkExch2.Rows[0].ReadOnly = false;
 
             foreach (System.Data.DataRow row in (dgrdWorkExch2.DataSource as System.Data.DataTable).Rows)
             {
@@ -2358,5 +2360,26 @@ namespace AppUI
 
         #endregion
 
+        /// <summary>
+        /// The ERD model cell: it holds the model's integer id as the Value column's double, and
+        /// shows and takes the model's name (a plain list cell matches neither type, and Mono's
+        /// shows the bare value).
+        /// </summary>
+        private class ModelCell : DataGridViewComboBoxCell
+        {
+            protected override object GetFormattedValue(object value, int rowIndex, ref DataGridViewCellStyle cellStyle, TypeConverter valueTypeConverter, TypeConverter formattedValueTypeConverter, DataGridViewDataErrorContexts context)
+            {
+                DataRow model = value is double ? MasterData.WorkExchModels.Rows.Find((int)(double)value) : null;
+                return model != null ? model["WorkExchModelName"] : base.GetFormattedValue(value, rowIndex, ref cellStyle, valueTypeConverter, formattedValueTypeConverter, context);
+            }
+
+            public override object ParseFormattedValue(object formattedValue, DataGridViewCellStyle cellStyle, TypeConverter formattedValueTypeConverter, TypeConverter valueTypeConverter)
+            {
+                foreach (DataRow model in MasterData.WorkExchModels.Rows)
+                    if (Convert.ToString(model["WorkExchModelName"]) == Convert.ToString(formattedValue))
+                        return Convert.ToDouble(model["WorkExchModelID"]);
+                return base.ParseFormattedValue(formattedValue, cellStyle, formattedValueTypeConverter, valueTypeConverter);
+            }
+        }
     }
 }

@@ -124,8 +124,8 @@ namespace AppUI.Tests
         {
             TurboTable(80, 80, 1);
             Globals.TurboOnStage = 1;
-            WinflowsData.streams[43].Flow = 0.01f;
-            WinflowsData.streams[43].Pressure = 60f;
+            WinflowsData.streams[8].Flow = 0.01f;
+            WinflowsData.streams[8].Pressure = 60f;
             WinflowsData.streams[6].Flow = 0.02f;
             WinflowsData.streams[6].Pressure = 62f;
             using (Turbo turbo = new Turbo())
@@ -200,6 +200,74 @@ namespace AppUI.Tests
                 Assert.Equal(new[] { false, false, false, false, false, true }, Field<DataGridView>(eri, "dgrdWorkExch2").Rows.Cast<DataGridViewRow>().Take(6).Select(r => r.Visible));
                 Assert.True(Field<TabPage>(eri, "tabPage4").Visible);
             }
+        }
+
+        [Fact]
+        public void EriModelCellShowsTheModelsNameAndTakesALargerModelFromItsList()
+        {
+            // 100 m³/h of product at 75 %: about 147 gpm of brine, over the 50 gpm of model 1
+            SimulationTests.NewProject(SimulationTests.Layout.SingleStage, 100, new double[] { 75 }, new[] { new[] { 12, 6, 6, 6 } });
+            WinflowsData.ERDLocator.Rows.Add(ERDLocator.Concentrate);
+            FlowsheetData.isERI = true;
+            ErrorHelper.InitializeErrors();
+            Assert.Equal(DialogResult.OK, SimulationTests.RunSimulator());
+            using (ERI eri = new ERI())
+            {
+                eri.Show();
+                DataGridView results = Field<DataGridView>(eri, "dgrdWorkExch2");
+                DataGridViewCell model = results.Rows[0].Cells["Value"];
+
+                Assert.Equal("PX-S45", model.FormattedValue);
+                Assert.True(results.Rows[1].Cells["Value"].ReadOnly);
+
+                // the user picks PX-S220 from the cell's list
+                results.CurrentCell = model;
+                Assert.True(results.BeginEdit(false));
+                ComboBox list = Assert.IsAssignableFrom<ComboBox>(results.EditingControl);
+                list.SelectedIndex = list.FindStringExact("PX-S220");
+                results.NotifyCurrentCellDirty(true);
+                Assert.True(results.EndEdit());
+                Assert.Equal("PX-S220", model.FormattedValue);
+                TestProject.Answering(() => Click(eri, "btnOK"));
+            }
+            // the next calculation takes the brine in the larger model
+            Assert.Equal(2, Result(13));
+            Assert.Equal(DialogResult.OK, SimulationTests.RunSimulator());
+            Assert.False(ErrorHelper.boolError[ErrorHelper.ERROR_HI_FLOW_WX]);
+            Assert.True(Result(33) > 0);
+        }
+
+        [Fact]
+        public void TurbochargerAndPeltonWheelRecoverTheConcentratesEnergyOnTheFirstCalculation()
+        {
+            foreach (bool turbo in new[] { true, false })
+            {
+                SimulationTests.NewProject(SimulationTests.Layout.SingleStage, 100, new double[] { 75 }, new[] { new[] { 12, 6, 6, 6 } });
+                FlowsheetData.isTurbo = turbo;
+                FlowsheetData.isPelton = !turbo;
+                Globals.TurboOnStage = 1;
+                Assert.Equal(DialogResult.OK, SimulationTests.RunSimulator());
+                DataTable table = turbo ? WinflowsData.PressureExchanger : WinflowsData.PeltonWheel;
+                Func<int, double> value = id => Convert.ToDouble(table.Select("ParamID = " + id)[0]["Value"]);
+                // the brine is the concentrate, stream 8, which leaves the array at pressure
+                double brine = WinflowsData.streams[8].Flow, pressure = WinflowsData.streams[8].Pressure;
+                Assert.True(brine > 0 && pressure > 1);
+                if (turbo)
+                {
+                    // the turbine takes its efficiency of the brine's power above the exhaust pressure
+                    Assert.Equal(brine, value(7), 6);
+                    Assert.Equal(pressure, value(8), 4);
+                    Assert.Equal(value(1) / 100 * brine * (pressure - value(3)) * KwPerAtmM3s, value(5), 3);
+                    Assert.True(value(4) > 0 && value(19) > 0);
+                }
+                else
+                {
+                    Assert.Equal(brine, value(14), 6);
+                    Assert.Equal(value(1) / 100 * brine * pressure * KwPerAtmM3s, value(15), 3);
+                    Assert.True(value(12) > 0);
+                }
+            }
+            FlowsheetData.isTurbo = FlowsheetData.isPelton = false;
         }
 
         private static double Result(int paramId)

@@ -461,7 +461,7 @@ namespace WinflowsCalcDLL.Data
         }
 
         /// <summary>
-        /// Turbocharger: the brine (stream 43) expands in the turbine from its pressure to the
+        /// Turbocharger: the brine (the first pass's concentrate, stream 8) expands in the turbine from its pressure to the
         /// exhaust pressure, and the shaft drives a pump impeller on the feed of the stage named by
         /// Globals.TurboOnStage, so boost = ηturbine·ηpump·Qbrine·(Pbrine − Pexhaust)/Qfeed. The
         /// boost goes to Globals.TurboBoostPressure (the array adds it to that stage); on stage 1
@@ -474,8 +474,10 @@ namespace WinflowsCalcDLL.Data
         /// </summary>
         public static void CalculateTurbo(DataTable pressureExchanger)
         {
-            double brineFlow = WinflowsData.streams[43].Flow;
-            double brinePress = WinflowsData.streams[43].Pressure;
+            if (pressureExchanger.Rows.Count == 0)
+                DataHelper.AddMasterDataRows(pressureExchanger, new DAL().GetPressureExchangerData());
+            double brineFlow = WinflowsData.streams[8].Flow;
+            double brinePress = WinflowsData.streams[8].Pressure;
             double exhaust = GetParam(pressureExchanger, 3, 0);
             double turbineEff = Fraction(GetParam(pressureExchanger, 1, 0));
             double pumpEff = Fraction(GetParam(pressureExchanger, 2, 0));
@@ -527,6 +529,8 @@ namespace WinflowsCalcDLL.Data
         /// </summary>
         public static void CalculatePelton(DataTable peltonWheel)
         {
+            if (peltonWheel.Rows.Count == 0)
+                DataHelper.AddMasterDataRows(peltonWheel, new DAL().GetPeltonWheelData());
             double brineFlow = WinflowsData.streams[8].Flow;
             double brinePress = WinflowsData.streams[8].Pressure;
             double feedFlow = WinflowsData.streams[6].Flow;
