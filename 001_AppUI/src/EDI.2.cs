@@ -153,6 +153,8 @@ namespace AppUI
 				}
 			}
 			dgrdEDI1.Columns[6].Width = 95;
+			// The ranges are set again from the values in display units.
+			SetRangestoInputParameters();
 			// The RO permeate pressure row only matters when the stage is fed from an RO unit, so
 			// it is hidden in stand-alone mode.
 			if (FlowsheetData.isEDIStandAlone)
@@ -498,8 +500,8 @@ namespace AppUI
 		}
 
 		/// <summary>
-		/// First checks the pressure-loss entry against 0.34 bar, expressed in display units and
-		/// rounded to one decimal; in psi that is about 4.9. If that passes, it checks that the
+		/// First checks the pressure-loss entry against 0.34 atm, expressed in display units and
+		/// rounded to one decimal; in psi that is 5.0. If that passes, it checks that the
 		/// entry plus the feed pressure does not exceed the upstream stream pressure. The second
 		/// failure only shows a warning; the method still returns true.
 		/// </summary>

@@ -233,16 +233,22 @@ namespace AppUI
                     sr.Close();
                     Balance();
 
-                    WinflowsData.WAComposition.Load((dgrdWaterWork.DataSource as DataTable).CreateDataReader());
-                    List<double> ions = new List<double>();
-                    for (int cntr = 0; cntr < MasterData.IonLibraryMolal.Rows.Count; cntr++)
+                    // Only a stand-alone EDI's analysis is the project's feed (cleared above). In a
+                    // flowsheet the EDI takes the RO permeate, and the project's feed analysis and
+                    // stream stay as they are.
+                    if (FlowsheetData.isEDIStandAlone)
                     {
-                        // Only the first 34 library rows are copied, matching the 34-ion length
-                        // used for stream ion arrays elsewhere in this class.
-                        if (cntr < 34)
-                            ions.Add(Convert.ToDouble(MasterData.IonLibraryMolal.Rows[cntr]["molal"]));
+                        WinflowsData.WAComposition.Load((dgrdWaterWork.DataSource as DataTable).CreateDataReader());
+                        List<double> ions = new List<double>();
+                        for (int cntr = 0; cntr < MasterData.IonLibraryMolal.Rows.Count; cntr++)
+                        {
+                            // Only the first 34 library rows are copied, matching the 34-ion length
+                            // used for stream ion arrays elsewhere in this class.
+                            if (cntr < 34)
+                                ions.Add(Convert.ToDouble(MasterData.IonLibraryMolal.Rows[cntr]["molal"]));
+                        }
+                        Array.Copy(ions.ToArray(), WinflowsData.streams[0].Ions, 34);
                     }
-                    Array.Copy(ions.ToArray(), WinflowsData.streams[0].Ions, 34);
 
                     CalcSaturation(0);
                 }

@@ -554,6 +554,9 @@ namespace AppUI
             string strTargetResistivity = string.Empty;
             string strMaxTotalAlkalinity = string.Empty, strMaxTotalHardness = string.Empty, strHardness = string.Empty;
             string strTotAlk = string.Empty, strSilcontent = string.Empty, strTotROPermFlow = string.Empty, strRORejCO2 = string.Empty;
+            // The selected model's feed limits (Globals.maxTEA and the others) are set before
+            // they are shown.
+            SetDefaultRangesForEDIGrid();
 
             if (Globals.EDI_MK3)
             {

@@ -364,6 +364,112 @@ namespace AppUI.Tests
             Assert.True(Convert.ToDouble(WinflowsData.EDI.Rows[17]["Value"]) > 0);
         }
 
+        /// <summary>A calculated single-stage RO whose permeate (stream 32) feeds the EDI, in psi.</summary>
+        private static void EdiOnTheROPermeate()
+        {
+            SimulationTests.NewProject(SimulationTests.Layout.SingleStage, 10, new double[] { 75 }, new[] { new[] { 2, 6, 1, 6 } });
+            FlowsheetData.isEDI = true;
+            FlowsheetData.isEDIStandAlone = false;
+            WinflowsData.EDILocator.Rows.Add(32, "rdbMK3", false, false, false, false);
+            Assert.Equal(DialogResult.OK, SimulationTests.RunSimulator());
+            UnitHelper.PresUnit = 1;
+            UnitHelper.FlowUnit = 5;
+            WinflowsData.streams[32].Pressure = 6.5f;  // a permeate back pressure of about 95 psi
+            Globals.IsEDICalculated = true;
+        }
+
+        [Fact]
+        public void EdiFromTheMasterDataPassesItsOwnChecksShowsItsLimitsAndFillsTheFeedRows()
+        {
+            EdiOnTheROPermeate();
+            Globals.minTEA = Globals.maxTEA = Globals.minTEC = Globals.maxTEC = Globals.maxSilica = Globals.flowFactor = 0;
+            using (EDI edi = new EDI(1, false, false, 1))
+            {
+                edi.Show();
+                DataGridView inputs = Field<DataGridView>(edi, "dgrdEDI1");
+                // the model's limits are shown from the start, here and in Feed Requirements
+                Assert.Equal("0 - 25 ppm CaCO3", inputs.Rows[9].Cells["Range"].Value);
+                Assert.Equal("0 - 1000 ppb", inputs.Rows[14].Cells["Range"].Value);
+                Assert.Equal("0 - 25 ppm CaCO3", FeedReq_EDI.FeedRequirements().Select("Parameter = 'Total exchangeable anions'")[0]["Requirement"]);
+
+                // the shipped pressure loss (5 psi) passes its check
+                Assert.Equal(5.0, Convert.ToDouble(inputs.Rows[7].Cells["Value"].Value), 1);
+                MethodInfo endEdit = typeof(EDI).GetMethod("dgrdEDI1_CellEndEdit", BindingFlags.Instance | BindingFlags.NonPublic);
+                endEdit.Invoke(edi, new object[] { inputs, new DataGridViewCellEventArgs(6, 7) });
+                Assert.Equal("", Field<Label>(edi, "lblWarningNote").Text);
+
+                inputs.Rows[2].Cells["Value"].Value = UnitHelper.ToExtFlow(Globals.GetFlowPerStackMax(), UnitHelper.FlowUnit) * 0.99;
+                edi.CalculateEDI();
+                Assert.True(Convert.ToDouble(WinflowsData.EDI.Rows[17]["Value"]) > 0);
+                Assert.True(Convert.ToDouble(inputs.Rows[9].Cells["Value"].Value) > 0);
+            }
+            // the feed rows hold the permeate's analysis
+            Func<int, double> row = i => Convert.ToDouble(WinflowsData.EDI.Rows[i]["Value"]);
+            Assert.Equal(WinflowsData.streams[32].Flow, row(11), 6);
+            Assert.InRange(row(9), 0.9 * row(10), 1.2 * row(10) + 1);
+            Assert.InRange(row(12), 0.01, row(9));
+            Assert.True(row(15) > 0);
+            Assert.Equal(0, row(14));
+            Assert.InRange(Math.Abs(row(16)), 0, 1e-9);
+        }
+
+        /// <summary>Runs action while a timer answers the file dialog it opens with file.</summary>
+        private static void ChoosingFile(string file, Action action)
+        {
+            BindingFlags members = BindingFlags.Instance | BindingFlags.NonPublic;
+            using (Timer timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form open in Application.OpenForms.Cast<Form>().ToList())
+                    {
+                        FieldInfo owner = open.GetType().GetField("owner", members);
+                        if (owner != null && owner.GetValue(open) is FileDialog dialog)
+                        {
+                            ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", members).GetValue(dialog)).Text = file;
+                            ((Button)typeof(FileDialog).GetField("openSaveButton", members).GetValue(dialog)).PerformClick();
+                        }
+                    }
+                };
+                timer.Start();
+                action();
+            }
+        }
+
+        [Fact]
+        public void EdiCsvImportedInAFlowsheetGivesTheEdiItsInputsAndTheNextCalculationRuns()
+        {
+            EdiOnTheROPermeate();
+            DataTable feed = WinflowsData.WAComposition.Copy();
+            double[] feedIons = (double[])WinflowsData.streams[0].Ions.Clone();
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".csv");
+            try
+            {
+                using (EDI edi = new EDI(1, false, false, 1))
+                {
+                    edi.Show();
+                    DataGridView inputs = Field<DataGridView>(edi, "dgrdEDI1");
+                    inputs.Rows[4].Cells["Value"].Value = 85.0;
+                    Assert.Empty(TestProject.Answering(() => ChoosingFile(file, () => Click(edi, "btnExport"))));
+                    inputs.Rows[4].Cells["Value"].Value = 90.0;
+                    Assert.Empty(TestProject.Answering(() => ChoosingFile(file, () => Click(edi, "btnImport"))));
+                    Assert.Equal(85.0, Convert.ToDouble(inputs.Rows[4].Cells["Value"].Value));
+                    Click(edi, "btnOK");
+                }
+                Assert.Equal(85.0, Convert.ToDouble(WinflowsData.EDI.Rows[4]["Value"]));
+                // the project's feed stays as the water analysis gave it
+                Assert.Equal(feed.Rows.Count, WinflowsData.WAComposition.Rows.Count);
+                Assert.Equal(feed.Rows.Cast<DataRow>().Select(r => r["mg/l"]), WinflowsData.WAComposition.Rows.Cast<DataRow>().Select(r => r["mg/l"]));
+                Assert.Equal(feedIons, WinflowsData.streams[0].Ions);
+                Assert.Equal(DialogResult.OK, SimulationTests.RunSimulator());
+            }
+            finally
+            {
+                File.Delete(file);
+                FlowsheetData.isEDI = false;
+            }
+        }
+
         [Fact]
         public void EdiFormWarnsWhenTheFlowPerStackIsBeyondTheStacksRange()
         {

@@ -609,6 +609,7 @@ namespace WinflowsCalcDLL.Data
         {
             double feedFlow = WinflowsData.streams[feedStream].Flow;
             int productStream = EDIProductStream(feedStream);
+            SetEDIFeedRows(edi, feedStream);
             if (feedFlow <= 0)
             {
                 StreamsHelper.CopyStream(feedStream, productStream);
@@ -689,6 +690,37 @@ namespace WinflowsCalcDLL.Data
             SetRow(edi, 35, productConductivity);
             Globals.IsEDICalculated = true;
             return 0;
+        }
+
+        /// <summary>
+        /// The EDI's read-only feed rows from its feed stream: 9 TEA (anions, CO2 and silica) and
+        /// 10 TEC (cations), ppm CaCO3; 11 total RO permeate flow; 12 total alkalinity, ppm CaCO3;
+        /// 14 silica, ppb; 15 CO2, mg/l; 16 charge balance (net charge, eq/kg, as the feed checks
+        /// take it). Hardness (13) comes from the form's analysis.
+        /// </summary>
+        private static void SetEDIFeedRows(DataTable edi, int feedStream)
+        {
+            double[] ions = WinflowsData.streams[feedStream].Ions;
+            double percent = Chemistry.WeightPercentSolute(Chemistry.CalculateGramSolutePerKgWater(ions));
+            // mg CaCO3 per L for one eq per kg of water
+            double caCO3 = Chemistry.DensityFromMolal(percent, Globals.Temperature) / 1000 * (1 - 0.01 * percent) * 1000 * 100.087 / 2;
+            double cations = 0, anions = ions[32] + ions[27];
+            for (int ion = 1; ion < 34; ion++)
+            {
+                double eq = ions[ion] * MasterData.PrincipalSpecies[ion, 1];
+                if (eq > 0)
+                    cations += eq;
+                else
+                    anions -= eq;
+            }
+            double alkCaCO3;
+            SetRow(edi, 9, anions * caCO3);
+            SetRow(edi, 10, cations * caCO3);
+            SetRow(edi, 11, WinflowsData.streams[feedStream].Flow);
+            SetRow(edi, 12, StreamsHelper.GetStreamAlkalinity(ions, out alkCaCO3));
+            SetRow(edi, 14, SpeciesPpb(ions, IsSilica, SilicaMolarMass));
+            SetRow(edi, 15, ions[32] * 44.01 * caCO3 / 50.0435);
+            SetRow(edi, 16, StreamsHelper.CalculateStreamChargeBalance(feedStream));
         }
 
         private const double SilicaPassageFloor = 0.02;
