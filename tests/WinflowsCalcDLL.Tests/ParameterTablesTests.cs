@@ -81,13 +81,13 @@ namespace WinflowsCalcDLL.Tests
 
             // turbocharger and Pelton wheel: the default rows as their dialogs copy them
             Globals.TurboOnStage = 1;
+            WinflowsData.streams[8].Flow = 0.0025f;
+            WinflowsData.streams[8].Pressure = 60f;
             DataTable turbo = CalcsHelperTests.FromMasterData(WinflowsData.PressureExchanger, new DAL().GetPressureExchangerData());
             CalcsHelper.CalculateTurbo(turbo);
             foreach (DataRow row in turbo.Select("ParamType = 2"))
                 Assert.True(Convert.ToDouble(row["Value"]) > 0, "turbo ParamID " + row["ParamID"]);
 
-            WinflowsData.streams[8].Flow = 0.0025f;
-            WinflowsData.streams[8].Pressure = 60f;
             DataTable pelton = CalcsHelperTests.FromMasterData(WinflowsData.PeltonWheel, new DAL().GetPeltonWheelData());
             CalcsHelper.CalculatePelton(pelton);
             Assert.Equal(17, Convert.ToInt32(pelton.Rows[16]["ParamID"]));
