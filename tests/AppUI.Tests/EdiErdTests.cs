@@ -124,8 +124,8 @@ namespace AppUI.Tests
         {
             TurboTable(80, 80, 1);
             Globals.TurboOnStage = 1;
-            WinflowsData.streams[43].Flow = 0.01f;
-            WinflowsData.streams[43].Pressure = 60f;
+            WinflowsData.streams[8].Flow = 0.01f;
+            WinflowsData.streams[8].Pressure = 60f;
             WinflowsData.streams[6].Flow = 0.02f;
             WinflowsData.streams[6].Pressure = 62f;
             using (Turbo turbo = new Turbo())
@@ -200,6 +200,74 @@ namespace AppUI.Tests
                 Assert.Equal(new[] { false, false, false, false, false, true }, Field<DataGridView>(eri, "dgrdWorkExch2").Rows.Cast<DataGridViewRow>().Take(6).Select(r => r.Visible));
                 Assert.True(Field<TabPage>(eri, "tabPage4").Visible);
             }
+        }
+
+        [Fact]
+        public void EriModelCellShowsTheModelsNameAndTakesALargerModelFromItsList()
+        {
+            // 100 m³/h of product at 75 %: about 147 gpm of brine, over the 50 gpm of model 1
+            SimulationTests.NewProject(SimulationTests.Layout.SingleStage, 100, new double[] { 75 }, new[] { new[] { 12, 6, 6, 6 } });
+            WinflowsData.ERDLocator.Rows.Add(ERDLocator.Concentrate);
+            FlowsheetData.isERI = true;
+            ErrorHelper.InitializeErrors();
+            Assert.Equal(DialogResult.OK, SimulationTests.RunSimulator());
+            using (ERI eri = new ERI())
+            {
+                eri.Show();
+                DataGridView results = Field<DataGridView>(eri, "dgrdWorkExch2");
+                DataGridViewCell model = results.Rows[0].Cells["Value"];
+
+                Assert.Equal("PX-S45", model.FormattedValue);
+                Assert.True(results.Rows[1].Cells["Value"].ReadOnly);
+
+                // the user picks PX-S220 from the cell's list
+                results.CurrentCell = model;
+                Assert.True(results.BeginEdit(false));
+                ComboBox list = Assert.IsAssignableFrom<ComboBox>(results.EditingControl);
+                list.SelectedIndex = list.FindStringExact("PX-S220");
+                results.NotifyCurrentCellDirty(true);
+                Assert.True(results.EndEdit());
+                Assert.Equal("PX-S220", model.FormattedValue);
+                TestProject.Answering(() => Click(eri, "btnOK"));
+            }
+            // the next calculation takes the brine in the larger model
+            Assert.Equal(2, Result(13));
+            Assert.Equal(DialogResult.OK, SimulationTests.RunSimulator());
+            Assert.False(ErrorHelper.boolError[ErrorHelper.ERROR_HI_FLOW_WX]);
+            Assert.True(Result(33) > 0);
+        }
+
+        [Fact]
+        public void TurbochargerAndPeltonWheelRecoverTheConcentratesEnergyOnTheFirstCalculation()
+        {
+            foreach (bool turbo in new[] { true, false })
+            {
+                SimulationTests.NewProject(SimulationTests.Layout.SingleStage, 100, new double[] { 75 }, new[] { new[] { 12, 6, 6, 6 } });
+                FlowsheetData.isTurbo = turbo;
+                FlowsheetData.isPelton = !turbo;
+                Globals.TurboOnStage = 1;
+                Assert.Equal(DialogResult.OK, SimulationTests.RunSimulator());
+                DataTable table = turbo ? WinflowsData.PressureExchanger : WinflowsData.PeltonWheel;
+                Func<int, double> value = id => Convert.ToDouble(table.Select("ParamID = " + id)[0]["Value"]);
+                // the brine is the concentrate, stream 8, which leaves the array at pressure
+                double brine = WinflowsData.streams[8].Flow, pressure = WinflowsData.streams[8].Pressure;
+                Assert.True(brine > 0 && pressure > 1);
+                if (turbo)
+                {
+                    // the turbine takes its efficiency of the brine's power above the exhaust pressure
+                    Assert.Equal(brine, value(7), 6);
+                    Assert.Equal(pressure, value(8), 4);
+                    Assert.Equal(value(1) / 100 * brine * (pressure - value(3)) * KwPerAtmM3s, value(5), 3);
+                    Assert.True(value(4) > 0 && value(19) > 0);
+                }
+                else
+                {
+                    Assert.Equal(brine, value(14), 6);
+                    Assert.Equal(value(1) / 100 * brine * pressure * KwPerAtmM3s, value(15), 3);
+                    Assert.True(value(12) > 0);
+                }
+            }
+            FlowsheetData.isTurbo = FlowsheetData.isPelton = false;
         }
 
         private static double Result(int paramId)
@@ -293,6 +361,89 @@ namespace AppUI.Tests
             Assert.Equal(WinflowsData.streams[32].Flow, WinflowsData.streams[43].Flow, 4);
             Assert.Equal(Math.Ceiling(WinflowsData.streams[32].Flow / Globals.GetFlowPerStackMax() / 0.99), Convert.ToDouble(WinflowsData.EDI.Rows[26]["Value"]));
             Assert.True(Convert.ToDouble(WinflowsData.EDI.Rows[17]["Value"]) > 0);
+        }
+
+        /// <summary>A calculated single-stage RO whose permeate (stream 32) feeds the EDI, in psi.</summary>
+        private static void EdiOnTheROPermeate()
+        {
+            SimulationTests.NewProject(SimulationTests.Layout.SingleStage, 10, new double[] { 75 }, new[] { new[] { 2, 6, 1, 6 } });
+            FlowsheetData.isEDI = true;
+            FlowsheetData.isEDIStandAlone = false;
+            WinflowsData.EDILocator.Rows.Add(32, "rdbMK3", false, false, false, false);
+            Assert.Equal(DialogResult.OK, SimulationTests.RunSimulator());
+            UnitHelper.PresUnit = 1;
+            UnitHelper.FlowUnit = 5;
+            WinflowsData.streams[32].Pressure = 6.5f;  // a permeate back pressure of about 95 psi
+            Globals.IsEDICalculated = true;
+        }
+
+        [Fact]
+        public void EdiFromTheMasterDataPassesItsOwnChecksShowsItsLimitsAndFillsTheFeedRows()
+        {
+            EdiOnTheROPermeate();
+            Globals.minTEA = Globals.maxTEA = Globals.minTEC = Globals.maxTEC = Globals.maxSilica = Globals.flowFactor = 0;
+            using (EDI edi = new EDI(1, false, false, 1))
+            {
+                edi.Show();
+                DataGridView inputs = Field<DataGridView>(edi, "dgrdEDI1");
+                // the model's limits are shown from the start, here and in Feed Requirements
+                Assert.Equal("0 - 25 ppm CaCO3", inputs.Rows[9].Cells["Range"].Value);
+                Assert.Equal("0 - 1000 ppb", inputs.Rows[14].Cells["Range"].Value);
+                Assert.Equal("0 - 25 ppm CaCO3", FeedReq_EDI.FeedRequirements().Select("Parameter = 'Total exchangeable anions'")[0]["Requirement"]);
+
+                // the shipped pressure loss (5 psi) passes its check
+                Assert.Equal(5.0, Convert.ToDouble(inputs.Rows[7].Cells["Value"].Value), 1);
+                MethodInfo endEdit = typeof(EDI).GetMethod("dgrdEDI1_CellEndEdit", BindingFlags.Instance | BindingFlags.NonPublic);
+                endEdit.Invoke(edi, new object[] { inputs, new DataGridViewCellEventArgs(6, 7) });
+                Assert.Equal("", Field<Label>(edi, "lblWarningNote").Text);
+
+                inputs.Rows[2].Cells["Value"].Value = UnitHelper.ToExtFlow(Globals.GetFlowPerStackMax(), UnitHelper.FlowUnit) * 0.99;
+                edi.CalculateEDI();
+                Assert.True(Convert.ToDouble(WinflowsData.EDI.Rows[17]["Value"]) > 0);
+                Assert.True(Convert.ToDouble(inputs.Rows[9].Cells["Value"].Value) > 0);
+            }
+            // the feed rows hold the permeate's analysis
+            Func<int, double> row = i => Convert.ToDouble(WinflowsData.EDI.Rows[i]["Value"]);
+            Assert.Equal(WinflowsData.streams[32].Flow, row(11), 6);
+            Assert.InRange(row(9), 0.9 * row(10), 1.2 * row(10) + 1);
+            Assert.InRange(row(12), 0.01, row(9));
+            Assert.True(row(15) > 0);
+            Assert.Equal(0, row(14));
+            Assert.InRange(Math.Abs(row(16)), 0, 1e-9);
+        }
+
+        [Fact]
+        public void EdiCsvImportedInAFlowsheetGivesTheEdiItsInputsAndTheNextCalculationRuns()
+        {
+            EdiOnTheROPermeate();
+            DataTable feed = WinflowsData.WAComposition.Copy();
+            double[] feedIons = (double[])WinflowsData.streams[0].Ions.Clone();
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".csv");
+            try
+            {
+                using (EDI edi = new EDI(1, false, false, 1))
+                {
+                    edi.Show();
+                    DataGridView inputs = Field<DataGridView>(edi, "dgrdEDI1");
+                    inputs.Rows[4].Cells["Value"].Value = 85.0;
+                    Assert.Empty(TestProject.Answering(() => Click(edi, "btnExport"), fileName: file));
+                    inputs.Rows[4].Cells["Value"].Value = 90.0;
+                    Assert.Empty(TestProject.Answering(() => Click(edi, "btnImport"), fileName: file));
+                    Assert.Equal(85.0, Convert.ToDouble(inputs.Rows[4].Cells["Value"].Value));
+                    Click(edi, "btnOK");
+                }
+                Assert.Equal(85.0, Convert.ToDouble(WinflowsData.EDI.Rows[4]["Value"]));
+                // the project's feed stays as the water analysis gave it
+                Assert.Equal(feed.Rows.Count, WinflowsData.WAComposition.Rows.Count);
+                Assert.Equal(feed.Rows.Cast<DataRow>().Select(r => r["mg/l"]), WinflowsData.WAComposition.Rows.Cast<DataRow>().Select(r => r["mg/l"]));
+                Assert.Equal(feedIons, WinflowsData.streams[0].Ions);
+                Assert.Equal(DialogResult.OK, SimulationTests.RunSimulator());
+            }
+            finally
+            {
+                File.Delete(file);
+                FlowsheetData.isEDI = false;
+            }
         }
 
         [Fact]

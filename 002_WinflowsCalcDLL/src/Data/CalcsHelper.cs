@@ -461,7 +461,7 @@ namespace WinflowsCalcDLL.Data
         }
 
         /// <summary>
-        /// Turbocharger: the brine (stream 43) expands in the turbine from its pressure to the
+        /// Turbocharger: the brine (the first pass's concentrate, stream 8) expands in the turbine from its pressure to the
         /// exhaust pressure, and the shaft drives a pump impeller on the feed of the stage named by
         /// Globals.TurboOnStage, so boost = ηturbine·ηpump·Qbrine·(Pbrine − Pexhaust)/Qfeed. The
         /// boost goes to Globals.TurboBoostPressure (the array adds it to that stage); on stage 1
@@ -474,8 +474,10 @@ namespace WinflowsCalcDLL.Data
         /// </summary>
         public static void CalculateTurbo(DataTable pressureExchanger)
         {
-            double brineFlow = WinflowsData.streams[43].Flow;
-            double brinePress = WinflowsData.streams[43].Pressure;
+            if (pressureExchanger.Rows.Count == 0)
+                DataHelper.AddMasterDataRows(pressureExchanger, new DAL().GetPressureExchangerData());
+            double brineFlow = WinflowsData.streams[8].Flow;
+            double brinePress = WinflowsData.streams[8].Pressure;
             double exhaust = GetParam(pressureExchanger, 3, 0);
             double turbineEff = Fraction(GetParam(pressureExchanger, 1, 0));
             double pumpEff = Fraction(GetParam(pressureExchanger, 2, 0));
@@ -527,6 +529,8 @@ namespace WinflowsCalcDLL.Data
         /// </summary>
         public static void CalculatePelton(DataTable peltonWheel)
         {
+            if (peltonWheel.Rows.Count == 0)
+                DataHelper.AddMasterDataRows(peltonWheel, new DAL().GetPeltonWheelData());
             double brineFlow = WinflowsData.streams[8].Flow;
             double brinePress = WinflowsData.streams[8].Pressure;
             double feedFlow = WinflowsData.streams[6].Flow;
@@ -605,6 +609,7 @@ namespace WinflowsCalcDLL.Data
         {
             double feedFlow = WinflowsData.streams[feedStream].Flow;
             int productStream = EDIProductStream(feedStream);
+            SetEDIFeedRows(edi, feedStream);
             if (feedFlow <= 0)
             {
                 StreamsHelper.CopyStream(feedStream, productStream);
@@ -685,6 +690,37 @@ namespace WinflowsCalcDLL.Data
             SetRow(edi, 35, productConductivity);
             Globals.IsEDICalculated = true;
             return 0;
+        }
+
+        /// <summary>
+        /// The EDI's read-only feed rows from its feed stream: 9 TEA (anions, CO2 and silica) and
+        /// 10 TEC (cations), ppm CaCO3; 11 total RO permeate flow; 12 total alkalinity, ppm CaCO3;
+        /// 14 silica, ppb; 15 CO2, mg/l; 16 charge balance (net charge, eq/kg, as the feed checks
+        /// take it). Hardness (13) comes from the form's analysis.
+        /// </summary>
+        private static void SetEDIFeedRows(DataTable edi, int feedStream)
+        {
+            double[] ions = WinflowsData.streams[feedStream].Ions;
+            double percent = Chemistry.WeightPercentSolute(Chemistry.CalculateGramSolutePerKgWater(ions));
+            // mg CaCO3 per L for one eq per kg of water
+            double caCO3 = Chemistry.DensityFromMolal(percent, Globals.Temperature) / 1000 * (1 - 0.01 * percent) * 1000 * 100.087 / 2;
+            double cations = 0, anions = ions[32] + ions[27];
+            for (int ion = 1; ion < 34; ion++)
+            {
+                double eq = ions[ion] * MasterData.PrincipalSpecies[ion, 1];
+                if (eq > 0)
+                    cations += eq;
+                else
+                    anions -= eq;
+            }
+            double alkCaCO3;
+            SetRow(edi, 9, anions * caCO3);
+            SetRow(edi, 10, cations * caCO3);
+            SetRow(edi, 11, WinflowsData.streams[feedStream].Flow);
+            SetRow(edi, 12, StreamsHelper.GetStreamAlkalinity(ions, out alkCaCO3));
+            SetRow(edi, 14, SpeciesPpb(ions, IsSilica, SilicaMolarMass));
+            SetRow(edi, 15, ions[32] * 44.01 * caCO3 / 50.0435);
+            SetRow(edi, 16, StreamsHelper.CalculateStreamChargeBalance(feedStream));
         }
 
         private const double SilicaPassageFloor = 0.02;
