@@ -188,7 +188,7 @@ namespace CapexOpexCostEstimate
                     if (Convert.ToInt32(row.Cells[0].Value) == elementID)
                         same = row;
                 if (same == null)
-                    dgvMembrane.Rows.Add(elementID, ElementName(elementID), elements, vessels, 0, 0, 3, 10);
+                    dgvMembrane.Rows.Add(elementID, ElementName(elementID), elements, vessels, 0.0, 0.0, 3.0, 10.0);
                 else
                 {
                     same.Cells[2].Value = Convert.ToInt32(same.Cells[2].Value) + elements;
@@ -208,7 +208,7 @@ namespace CapexOpexCostEstimate
                     continue;
                 DataRow chemical = MasterData.Chemicals.Rows.Find(chemicalID);
                 string name = chemical == null ? chemicalID.ToString() : Convert.ToString(chemical["ChemicalName"]);
-                dgvChemical.Rows.Add(id++, name, 0, (Utilities.GetValue(dose["FlowRateKGPS"]) * 3600).ToString("0.00"));
+                dgvChemical.Rows.Add(id++, name, 0.0, (Utilities.GetValue(dose["FlowRateKGPS"]) * 3600).ToString("0.00"));
             }
         }
 
@@ -237,12 +237,14 @@ namespace CapexOpexCostEstimate
                 {
                     energy = 0;
                 }
-                // energy is per m3 pumped; the cost table wants it per m3 of product.
-                double pumped = RODataHelper.GetROStageFeedFlow(RODataHelper.roData[type - 1], 0);
+                // energy is per m3 pumped; the cost table wants it per m3 of product. The stage
+                // feed is a mass flow (kg/s): turned into m3/s as CapEx.CalculateHP does.
+                double tds = Chemistry.WeightPercentSolute(Chemistry.CalculateGramSolutePerKgWater(RODataHelper.GetROStageFeedIons(RODataHelper.roData[type - 1], 0)));
+                double pumped = RODataHelper.GetROStageFeedFlow(RODataHelper.roData[type - 1], 0) / Chemistry.DensityFromMolal(tds, Globals.Temperature) / (1 - 0.01 * tds);
                 double perProduct = product > 0 ? energy * pumped / product : 0;
                 if (double.IsNaN(perProduct) || double.IsInfinity(perProduct))
                     perProduct = 0;
-                dgvPump.Rows.Add(type, names[type - 1], perProduct.ToString("0.000"), 0);
+                dgvPump.Rows.Add(type, names[type - 1], perProduct.ToString("0.000"), 0.0);
             }
         }
 

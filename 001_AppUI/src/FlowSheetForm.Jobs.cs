@@ -4,10 +4,11 @@ namespace AppUI
     {
         /// <summary>
         /// Shows a design the main window's jobs changed (wizard, auto design, units) as the
-        /// input dialogs do when they close with OK.
+        /// input dialogs do when they close with OK, laid out again for the layout they chose.
         /// </summary>
         internal void ShowDesignChanges()
         {
+            SetFlowSheetControls();
             m_isFlowSheetStateChanged = true;
             OnDataChange();
             SetRecycleLabels();

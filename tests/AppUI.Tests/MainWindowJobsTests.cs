@@ -171,6 +171,75 @@ namespace AppUI.Tests
         }
 
         [Fact]
+        public void AutoDesign_OffersTheFeedThatGivesTheProductAtTheRecovery()
+        {
+            NewBrackishProject();
+            WinflowsData.FlowSpecification.Rows.Add(new object[] { 0, 0, 0, 0, 0, false, 0, true, 75, 75, 75, 0, 100, 0, 100 });
+            WinflowsData.FlowSpecification.Rows[0]["Product"] = UnitHelper.ToIntFlow(10, FlowM3h);
+            using (ExpertDesign expert = new ExpertDesign())
+            {
+                expert.Show();
+                // 10 m³/h of product at 75 % takes 13.33 m³/h of feed.
+                Assert.Equal(13.33, Utilities.GetValue(Field<TextBox>(expert, "txtFeedFlow").Text), 2);
+            }
+        }
+
+        [Fact]
+        public void Wizard_LaysTheDiagramOutForTheChosenLayout()
+        {
+            TestProject.CloseOpenProjects();
+            WinflowsData.WinflowsDataBase.Clear();
+            FlowsheetData.ResetFlowSheet();
+            using (MDIParentForm main = new MDIParentForm())
+            {
+                main.Show();
+                // The first page takes a two-stage layout; the user then leaves the wizard.
+                AnswerMessages(() => { main.RunWizard(); return DialogResult.OK; }, page =>
+                {
+                    if (page is FlowSheetConfiguration)
+                    {
+                        Field<RadioButton>(page, "radBtnTwoStage").Checked = true;
+                        Field<Button>(page, "btnOK").PerformClick();
+                    }
+                    else if (page is WaterAnalysisForm)
+                        Field<Button>(page, "btnExit").PerformClick();
+                });
+                FlowSheetForm flowSheet = main.MdiChildren.OfType<FlowSheetForm>().Single();
+                Assert.True(FlowsheetData.isTwoStage);
+                Assert.True(Field<Button>(flowSheet, "btnRO2").Visible);
+                TestProject.CloseOpenProjects();
+            }
+        }
+
+        [Fact]
+        public void CapexOpex_PricesTheDesignsPumpingPerM3AndTakesDecimalCosts()
+        {
+            SimulationTests.NewProject(SimulationTests.Layout.SingleStage, 10, new double[] { 75 }, new[] { new[] { 2, 6, 1, 6 } });
+            Assert.Equal(DialogResult.OK, SimulationTests.RunSimulator());
+            using (CapexOpex capex = new CapexOpex())
+            {
+                capex.Show();
+                DataGridView pump = (DataGridView)capex.Controls["dgvPump"];
+                DataGridView membrane = (DataGridView)capex.Controls["dgvMembrane"];
+                // About 10 bar over a 75 % array at 70-80 % efficiency: half a kWh per m³.
+                double energy = Utilities.GetValue(pump.Rows[0].Cells[2].Value);
+                Assert.InRange(energy, 0.2, 2);
+
+                foreach (var typed in new[] { Tuple.Create(pump, 3, "0.10"), Tuple.Create(membrane, 4, "450.5") })
+                {
+                    typed.Item1.CurrentCell = typed.Item1.Rows[0].Cells[typed.Item2];
+                    Assert.True(typed.Item1.BeginEdit(true));
+                    typed.Item1.EditingControl.Text = typed.Item3;
+                    Assert.True(typed.Item1.EndEdit());
+                }
+                Field<Button>(capex, "btnCalculate").PerformClick();
+                Assert.Equal(0.1, Utilities.GetValue(pump.Rows[0].Cells[3].Value), 3);
+                Assert.Equal(450.5, Utilities.GetValue(membrane.Rows[0].Cells[4].Value), 3);
+                Assert.Equal("Pumping ($/m3): " + (energy * 0.1).ToString("0.00"), capex.Controls.OfType<Label>().Single(l => l.Text.StartsWith("Pumping")).Text);
+            }
+        }
+
+        [Fact]
         public void Units_AFlowUnitChangeConvertsTheShownFlow()
         {
             NewBrackishProject();

@@ -858,11 +858,12 @@ namespace WinflowsCalcDLL.Utility
         }
 
         /// <summary>
-        /// Evaluated left to right as flow / recovery / 100. Example: 10 / 0.75 / 100 = 0.1333.
+        /// The feed that gives the product flow at the recovery in percent: flow * 100 / recovery.
+        /// Example: 10 * 100 / 75 = 13.33.
         /// </summary>
         public static float GetFeedFlow(float flow, float recovery )
         {
-            return (flow) / recovery / 100;
+            return flow * 100 / recovery;
         }
 
         /// <summary>
