@@ -53,6 +53,9 @@ namespace AppUI
 			// Required for Windows Form Designer support
 			//
 			InitializeComponent();
+			// Made before any edit: under Mono the first unit combo would create it while binding
+			// its list, and the grid, rebinding to it, would end that edit and drop the combo.
+			BindingContext = new BindingContext();
 		}
 
 		private void DesignGuidelines_Load(object sender, System.EventArgs e)
@@ -476,8 +479,10 @@ namespace AppUI
             ComboBox cmb = e.Control as ComboBox;
             // The grid reuses its editing control. Removing the handler first keeps it attached
             // only once, however many times a unit cell is edited. Only the combo cells in column
-            // 2 are left editable, so the control here is expected to be a ComboBox.
+            // 2 are left editable, so the control here is expected to be a ComboBox. Its list
+            // starts on the unit the cell shows, so only a unit chosen after this converts.
             cmb.SelectedValueChanged -= new EventHandler(cmb_SelectedValueChanged);
+            cmb.SelectedIndex = cmb.FindStringExact(Convert.ToString(dataGridView1.CurrentCell.Value));
             cmb.SelectedValueChanged += new EventHandler(cmb_SelectedValueChanged);
         }
 
@@ -510,12 +515,11 @@ namespace AppUI
 
                     // All three flux unit cells get the selected value, because rows 3 to 5 always
                     // share one unit.
-                    var dgvValue = dataGridView1[2, 4].Value = dataGridView1[2, 5].Value = (sender as ComboBox).SelectedValue;
+                    var dgvValue = dataGridView1[2, 4].Value = dataGridView1[2, 5].Value = (sender as ComboBox).Text;
                     dgvComboBox3.Value = dgvValue;
                     
-                    // The new unit is read back from the synced cell, so it must hold a numeric
-                    // subunit id.
-                    newFluxUnit = Convert.ToInt16(dataGridView1[2, 4].Value);
+                    // The cells show the unit's name; the new unit is the selected subunit id.
+                    newFluxUnit = Convert.ToInt16((sender as ComboBox).SelectedValue);
                     ChangeUnits(3, 5, currFluxUnit, newFluxUnit, 4);
                     
                     int sel1 = Convert.ToInt32((sender as ComboBox).SelectedValue);
@@ -547,17 +551,16 @@ namespace AppUI
                 case 16:
                 case 17:
                     currFlowUnit2 = newFlowUnit2;
-                    // All eight flow unit cells share one unit. The new unit is then read back
-                    // from row 17.
-                    dataGridView1[2, 10].Value = (sender as ComboBox).SelectedValue;
-                    dataGridView1[2, 11].Value = (sender as ComboBox).SelectedValue;
-                    dataGridView1[2, 12].Value = (sender as ComboBox).SelectedValue;
-                    dataGridView1[2, 13].Value = (sender as ComboBox).SelectedValue;
-                    dataGridView1[2, 14].Value = (sender as ComboBox).SelectedValue;
-                    dataGridView1[2, 15].Value = (sender as ComboBox).SelectedValue;
-                    dataGridView1[2, 16].Value = (sender as ComboBox).SelectedValue;
-                    dataGridView1[2, 17].Value = (sender as ComboBox).SelectedValue;
-                    newFlowUnit2 = Convert.ToInt16(dataGridView1[2, 17].Value);
+                    // All eight flow unit cells share one unit, shown by its name.
+                    dataGridView1[2, 10].Value = (sender as ComboBox).Text;
+                    dataGridView1[2, 11].Value = (sender as ComboBox).Text;
+                    dataGridView1[2, 12].Value = (sender as ComboBox).Text;
+                    dataGridView1[2, 13].Value = (sender as ComboBox).Text;
+                    dataGridView1[2, 14].Value = (sender as ComboBox).Text;
+                    dataGridView1[2, 15].Value = (sender as ComboBox).Text;
+                    dataGridView1[2, 16].Value = (sender as ComboBox).Text;
+                    dataGridView1[2, 17].Value = (sender as ComboBox).Text;
+                    newFlowUnit2 = Convert.ToInt16((sender as ComboBox).SelectedValue);
                     ChangeUnits(10, 17, currFlowUnit2, newFlowUnit2, 3);
 
                     if ((sender as ComboBox).SelectedValue.ToString() == "14")

@@ -240,6 +240,32 @@ namespace AppUI.Tests
         }
 
         [Fact]
+        public void DesignGuidelines_AUnitChosenInAUnitCellConvertsItsRows()
+        {
+            NewBrackishProject();
+            using (DesignGuidelines guidelines = new DesignGuidelines())
+            {
+                guidelines.Show();
+                DataGridView grid = (DataGridView)guidelines.Controls["dataGridView1"];
+                double flux = Utilities.GetValue(grid[3, 3].Value), flow = Utilities.GetValue(grid[3, 10].Value);
+                // The flux rows from lmh to gfd, the flow rows from m³/h to gpm, as a user picks
+                // them in the unit cells' lists.
+                foreach (var pick in new[] { Tuple.Create(3, "gfd"), Tuple.Create(10, "gpm") })
+                {
+                    grid.CurrentCell = grid[2, pick.Item1];
+                    Assert.True(grid.BeginEdit(true));
+                    ComboBox units = (ComboBox)grid.EditingControl;
+                    units.SelectedIndex = units.FindStringExact(pick.Item2);
+                    Assert.True(grid.EndEdit());
+                }
+                Assert.Equal(new object[] { "gfd", "gfd", "gfd" }, new[] { 3, 4, 5 }.Select(r => grid[2, r].FormattedValue));
+                Assert.Equal(flux / 1.69779, Utilities.GetValue(grid[3, 3].Value), 2);
+                Assert.Equal("gpm", grid[2, 17].FormattedValue);
+                Assert.Equal(flow * 4.40287, Utilities.GetValue(grid[3, 10].Value), 1);
+            }
+        }
+
+        [Fact]
         public void Units_AFlowUnitChangeConvertsTheShownFlow()
         {
             NewBrackishProject();
