@@ -176,6 +176,46 @@ namespace AppUI.Tests
             Assert.True(book.IsSheetVeryHidden(book.GetSheetIndex("EDI")));
         }
 
+        /// <summary>The row whose first cell (or the given column) reads caption.</summary>
+        private static IRow Captioned(ISheet sheet, string caption, int col = 0, int from = 0)
+        {
+            return Enumerable.Range(from, sheet.LastRowNum + 1 - from).Select(sheet.GetRow)
+                .First(r => r != null && r.GetCell(col) != null && r.GetCell(col).ToString() == caption);
+        }
+
+        private static double Number(IRow row, int col) => double.Parse(row.GetCell(col).ToString());
+
+        [Fact]
+        public void ExcelReportCaptionsNameTheValuesBesideThem()
+        {
+            CalculatedProject();
+            Sections();
+            string file = Path.Combine(Folder, "captions.xls");
+            Assert.Empty(Answering(file, () => new ExcelReport().StartPoint(new Bitmap(400, 200), true)));
+            Workbook(file, out HSSFWorkbook book);
+
+            Assert.Equal(StreamsHelper.GetStreamTDS(34), Number(Captioned(book.GetSheet("Results Summary"), "Conc. TDS", 3), 4), 2);
+
+            ISheet process = book.GetSheet("Process Data");
+            Assert.Equal(UnitHelper.ToExtFlow(StreamsHelper.GetStreamFlow(46), UnitHelper.FlowUnit), Number(Captioned(process, "Split Permeate Flow"), 4), 3);
+            Assert.Equal(UnitHelper.ToExtPres(RODataHelper.GetROStageFeedPress(RODataHelper.roData[0], 0), UnitHelper.PresUnit), Number(Captioned(process, "Discharge Pressure"), 4), 3);
+            Assert.Equal(UnitHelper.ToExtPres(Convert.ToDouble(WinflowsData.Pump.Rows.Find(1)["InletPress"]), UnitHelper.PresUnit), Number(Captioned(process, "Inlet Pressure"), 4), 3);
+
+            // The raw feed is the first stream: no calcium or magnesium, and its conductivity.
+            ISheet streams = book.GetSheet("Streams Info");
+            Assert.Equal(0, Number(Captioned(streams, "Hardness"), 2), 3);
+            Assert.Equal(StreamsHelper.GetStreamConductivity(0), Number(Captioned(streams, "Conductivity, µS/cm"), 2), 0);
+
+            // The first element: recovery from its own flows, TDS the sum of its permeate ions.
+            ISheet element = book.GetSheet("Element Detail Data");
+            int block = Captioned(element, "Pass 1 Stage 1").RowNum;
+            double feed = Number(Captioned(element, "Feed", 0, block), 1), permeate = Number(Captioned(element, "Permeate", 0, block), 1);
+            Assert.Equal(100 * permeate / feed, Number(Captioned(element, "Recovery, %", 0, block), 1), 0);
+            double ions = new[] { "Na", "Cl", "HCO3" }.Sum(ion => Number(Captioned(element, ion, 0, block), 1));
+            Assert.Equal(ions, Number(Captioned(element, "TDS, mg/L", 0, block), 1), 0);
+            Assert.InRange(Number(Captioned(element, "pH", 0, block), 1), 4, 9);
+        }
+
         [Fact]
         public void PdfReportHoldsTheCalculatedPermeate()
         {

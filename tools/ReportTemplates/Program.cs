@@ -163,7 +163,7 @@ namespace ReportTemplates
         private static void ArraySection(int row)
         {
             Title(row, T("Array Information", "膜堆信息"));
-            Label(row + 1, 4, T("Perm. TDS", "产水 TDS"));
+            Label(row + 1, 4, T("Conc. TDS", "浓水 TDS"));
             Label(row + 1, 7, T("Conc. Flow", "浓水流量"));
             string[] head = chinese ? new[] { "段", "容器数", "元件数", "膜元件", "", "", "", "", "产水 TDS" }
                 : new[] { "Stage", "Vessels", "Elements", "Element", "", "", "", "", "Perm. TDS" };
@@ -245,8 +245,8 @@ namespace ReportTemplates
             Name("pdPass1", 33, 5);
             Name("pdPass2", 33, 6);
             Name("pdPass3", 33, 7);
-            string[] ro = chinese ? new[] { "进水流量", "进水压力", "回收率", "产水流量", "浓水流量" }
-                : new[] { "Feed Flow", "Feed Pressure", "Recovery", "Permeate Flow", "Concentrate Flow" };
+            string[] ro = chinese ? new[] { "进水流量", "进水压力", "回收率", "产水流量", "分流产水流量" }
+                : new[] { "Feed Flow", "Feed Pressure", "Recovery", "Permeate Flow", "Split Permeate Flow" };
             for (int i = 0; i < ro.Length; i++)
                 Label(34 + i, 1, ro[i]);
 
@@ -257,8 +257,8 @@ namespace ReportTemplates
             Name("pdPass11", 40, 5);
             Name("pdPass22", 40, 6);
             Name("pdPass32", 40, 7);
-            string[] pump = chinese ? new[] { "进水流量", "压力增加", "水力功率", "效率", "功率" }
-                : new[] { "Feed Flow", "Pressure Increase", "Hydraulic Power", "Efficiency", "Power" };
+            string[] pump = chinese ? new[] { "进水流量", "入口压力", "出口压力", "效率", "功率" }
+                : new[] { "Feed Flow", "Inlet Pressure", "Discharge Pressure", "Efficiency", "Power" };
             for (int i = 0; i < pump.Length; i++)
                 Label(41 + i, 1, pump[i]);
         }
@@ -268,8 +268,8 @@ namespace ReportTemplates
             Sheet(T("Streams Info", "流股"), T("Streams Information", "流股信息"));
             string[] names = { "one", "six", "eleven", "sixteen", "twenty1", "twenty6" };
             string[] props = chinese
-                ? new[] { "流量", "温度", "压力", "碱度", "密度", "离子强度", "渗透压", "pH", "S&DSI" }
-                : new[] { "Flow", "Temperature", "Pressure", "Alkalinity", "Density", "Ionic Strength", "Osmotic Pressure", "pH", "S&DSI" };
+                ? new[] { "流量", "温度", "压力", "硬度", "密度", "离子强度", "渗透压", "pH", "电导率, µS/cm" }
+                : new[] { "Flow", "Temperature", "Pressure", "Hardness", "Density", "Ionic Strength", "Osmotic Pressure", "pH", "Conductivity, µS/cm" };
             string[] saturations = { "BaSO4 %", "CaF2 %", "CaSO4 %", "SiO2 %", "SrSO4 %", "Struvite %", "LSI", "S&DSI" };
             // A page of four streams takes 46 rows: the stream names two rows above the first ion,
             // the ions and totals, the properties and the saturations.
@@ -299,8 +299,30 @@ namespace ReportTemplates
                 {
                     Title(row, T("Pass " + pass + " Stage " + stage, "第" + pass + "级 第" + stage + "段"));
                     Name("p" + pass + "s" + stage, row, 1, row + 79, 9);
+                    ElementRows(row);
                     row += 80;
                 }
+        }
+
+        /// <summary>
+        /// The row captions of what ExcelReport.ElementDetailData writes into each element's
+        /// column, by their offset from the block's first row. It writes the flow, pressure, flux
+        /// and A-value captions (offsets 7, 10, 18 and 19) itself, with their units.
+        /// </summary>
+        private static void ElementRows(int row)
+        {
+            var captions = new (int, string, string)[] {
+                (8, "Feed", "进水"), (9, "Permeate", "产水"), (11, "Feed", "进水"), (12, "Net Driving", "净驱动压"),
+                (13, "Delta P", "压降"), (14, "Feed Osm. Press", "进水渗透压"), (16, "Recovery, %", "回收率, %"),
+                (17, "Beta (Conc. Pol.)", "β值(浓差极化)"), (20, "Permeate Species, mg/L", "产水离子浓度，mg/L"),
+                (42, "TDS, mg/L", "TDS, mg/L"), (44, "pH", "pH"), (45, "Conductivity, µS/cm", "电导率, µS/cm"),
+                (46, "Hardness, ppm as CaCO3", "硬度, ppm as CaCO3"), (47, "Density, kg/m3", "密度, kg/m3"),
+                (48, "Ionic Strength", "离子强度"), (50, "Saturation Data", "难溶盐饱和度数据"), (57, "LSI", "LSI"), (58, "S&DSI", "S&DSI") };
+            foreach (var (offset, english, chineseText) in captions)
+                Label(row + offset, 1, T(english, chineseText));
+            IonTable(row + 21, 1, Cations);
+            IonTable(row + 30, 1, Anions);
+            IonTable(row + 51, 1, new[] { "BaSO4 %", "CaF2 %", "CaSO4 %", "SiO2 %", "SrSO4 %", "Struvite %" });
         }
 
         private static void Edi()
