@@ -141,7 +141,7 @@ namespace AppUI.Tests
             {
                 main.Show();
                 // The first page takes a two-stage layout; the user then leaves the wizard.
-                AnswerMessages(() => { main.RunWizard(); return DialogResult.OK; }, page =>
+                TestProject.Answering(() => main.RunWizard(), onDialog: page =>
                 {
                     if (page is FlowSheetConfiguration)
                     {

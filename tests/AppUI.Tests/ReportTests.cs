@@ -131,7 +131,7 @@ namespace AppUI.Tests
             CalculatedProject();
             Sections();
             string file = Path.Combine(Folder, "captions.xls");
-            Assert.Empty(Answering(file, () => new ExcelReport().StartPoint(new Bitmap(400, 200), true)));
+            Assert.Empty(TestProject.Answering(() => new ExcelReport().StartPoint(new Bitmap(400, 200), true), fileName: file));
             Workbook(file, out HSSFWorkbook book);
 
             Assert.Equal(StreamsHelper.GetStreamTDS(34), Number(Captioned(book.GetSheet("Results Summary"), "Conc. TDS", 3), 4), 2);
