@@ -78,11 +78,10 @@ namespace AppUI
         private void btnOK_Click(object sender, EventArgs e)
         {
             if (!Compute())
-            {
-                this.DialogResult = DialogResult.None;
                 return;
-            }
             AcceptedAge = AverageAge;
+            // Set last: Mono closes a modal form as soon as its result is set.
+            this.DialogResult = DialogResult.OK;
         }
 
         /// <summary>
@@ -188,7 +187,6 @@ namespace AppUI
             this.btnCompute.Click += new EventHandler(btnCompute_Click);
             this.btnOK.Name = "btnOK";
             this.btnOK.Text = "OK";
-            this.btnOK.DialogResult = DialogResult.OK;
             this.btnOK.Location = new Point(114, 142);
             this.btnOK.Size = new Size(85, 26);
             this.btnOK.Click += new EventHandler(btnOK_Click);
