@@ -536,16 +536,15 @@ namespace AppUI
                 }
                 else if(Convert.ToDouble(row["UnitID"]) == 2) // Pressure  UnitType 
                 {
-                    // The default LP discharge pressure is written without unit conversion, and
-                    // the Unit text is left as stored. Saved pressures are converted to display
-                    // units instead.
+                    // A new design takes the default LP discharge pressure (already in display
+                    // units); saved pressures are converted to display units.
+                    row["Unit"] = UnitHelper.GetUnitName(UnitType.Pressure, UnitHelper.PresUnit);
                     if (!Globals.IsFileExists && Convert.ToDouble(row["ParamID"]) == 2)
                     {
                         row["Value"] = Utilities.DefaultLPDischargePressure();
                     }
                     else
                     {
-                        row["Unit"] = UnitHelper.GetUnitName(UnitType.Pressure, UnitHelper.PresUnit);
                         row["Value"] = UnitHelper.ToExtPres( Convert.ToDouble(row["Value"]), UnitHelper.PresUnit);
                     }
                     if (Convert.ToDouble(row["ParamID"]) == 2)

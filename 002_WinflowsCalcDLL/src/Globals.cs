@@ -424,13 +424,13 @@ namespace WinflowsCalcDLL
             dgrdTemp.Columns["IonCh"].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleLeft;
             dgrdTemp.Columns["IonCh"].Width = 151;
 
-            // This grid expects "mg/l", "mEq/l" and "ppm as CACO3" columns to exist.
+            // This grid expects "mg/l", "meq/l" and "ppm as CaCO3" columns to exist.
             if (dgrdTemp.Name.ToUpper() == "dgrdWaterWork".ToUpper())
             {
                 dgrdTemp.Columns["IonCh"].Width = 145;
                 dgrdTemp.Columns["mg/l"].Width = 85;
-                dgrdTemp.Columns["mEq/l"].Width = 85;
-                dgrdTemp.Columns["ppm as CACO3"].Width = 85;
+                dgrdTemp.Columns["meq/l"].Width = 85;
+                dgrdTemp.Columns["ppm as CaCO3"].Width = 85;
 
             }
 

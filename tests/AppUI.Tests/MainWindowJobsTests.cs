@@ -241,8 +241,8 @@ namespace AppUI.Tests
             config.Descendants("add").Single(a => (string)a.Attribute("key") == "UpdateAddress").SetAttributeValue("value", new Uri(server + "/").AbsoluteUri);
             config.Save(Path.Combine(dir, "AppUI.exe.config"));
 
-            // The notice's caption is Application.ProductName: with no product attribute, the assembly name.
-            string title = typeof(MDIParentForm).Assembly.GetCustomAttribute<AssemblyProductAttribute>()?.Product ?? typeof(MDIParentForm).Assembly.GetName().Name;
+            // The notice's caption is Application.ProductName, the program's name: a second window so titled.
+            string title = "\"Winflows\"";
             using (Process program = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(dir, "AppUI.exe") + "\"") { UseShellExecute = false, WorkingDirectory = dir }))
             {
                 try
@@ -254,7 +254,7 @@ namespace AppUI.Tests
                         Process list = Process.Start(new ProcessStartInfo("xwininfo", "-root -tree") { UseShellExecute = false, RedirectStandardOutput = true });
                         string windows = list.StandardOutput.ReadToEnd();
                         list.WaitForExit();
-                        if (windows.Contains("\"" + title + "\""))
+                        if (windows.IndexOf(title) != windows.LastIndexOf(title))
                             return true;
                         // The check runs as the main window loads; it is given 8 s after that.
                         if (afterMain >= 0 || windows.Contains("\"Winflows\""))

@@ -1,9 +1,14 @@
 using System;
+using System.Diagnostics;
+using System.Globalization;
+using System.Linq;
 using System.Reflection;
+using System.Xml.Linq;
 using System.Windows.Forms;
 using AppUI;
 using WinflowsCalcDLL;
 using WinflowsCalcDLL.Data;
+using WinflowsCalcDLL.Utility;
 using Xunit;
 
 namespace AppUI.Tests
@@ -32,6 +37,71 @@ namespace AppUI.Tests
             typeof(FlowSheetForm).GetField("m_isFlowSheetStateChanged", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(flowSheet, false);
             typeof(FlowSheetForm).GetField("isChanged", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(flowSheet, false);
             flowSheet.Close();
+        }
+
+        /// <summary>
+        /// The start-up update check writes the day it ran to the Lastchecked setting, so the
+        /// next start within 30 days does not check (nor show a newer version's notice) again.
+        /// </summary>
+        [Fact]
+        public void StartUpUpdateCheck_WritesTheDayItRan()
+        {
+            string bin = System.IO.Path.GetDirectoryName(new Uri(typeof(MDIParentForm).Assembly.CodeBase).LocalPath);
+            string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "winflows-start-" + Guid.NewGuid().ToString("N"));
+            System.IO.Directory.CreateDirectory(System.IO.Path.Combine(dir, "MasterData"));
+            foreach (string file in System.IO.Directory.GetFiles(bin).Where(f => f.EndsWith(".dll") || f.EndsWith(".exe") || f.EndsWith(".exe.config")))
+                System.IO.File.Copy(file, System.IO.Path.Combine(dir, System.IO.Path.GetFileName(file)));
+            foreach (string file in System.IO.Directory.GetFiles(System.IO.Path.Combine(bin, "MasterData")))
+                System.IO.File.Copy(file, System.IO.Path.Combine(dir, "MasterData", System.IO.Path.GetFileName(file)));
+            string config = System.IO.Path.Combine(dir, "AppUI.exe.config");
+            XDocument settings = XDocument.Load(config);
+            settings.Descendants("add").Single(a => (string)a.Attribute("key") == "Lastchecked").SetAttributeValue("value", "01/01/2000");
+            settings.Save(config);
+            Func<string> lastChecked = () => XDocument.Load(config).Descendants("add").Single(a => (string)a.Attribute("key") == "Lastchecked").Attribute("value").Value;
+            using (Process program = Process.Start(new ProcessStartInfo("mono", "\"" + System.IO.Path.Combine(dir, "AppUI.exe") + "\"") { UseShellExecute = false, WorkingDirectory = dir }))
+            {
+                try
+                {
+                    for (int i = 0; i < 60 && lastChecked() == "01/01/2000"; i++)
+                        System.Threading.Thread.Sleep(500);
+                    Assert.Equal(DateTime.Today.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture), lastChecked());
+                }
+                finally
+                {
+                    program.Kill();
+                    program.WaitForExit();
+                    System.IO.Directory.Delete(dir, true);
+                }
+            }
+        }
+
+        /// <summary>
+        /// With pressure in bar, a new design's work exchanger shows its default low-pressure
+        /// discharge pressure with the display unit, not the master data's psi.
+        /// </summary>
+        [Fact]
+        public void WorkExchanger_ShowsTheDefaultDischargePressureInTheDisplayUnit()
+        {
+            short pressure = UnitHelper.PresUnit;
+            UnitHelper.PresUnit = 9;
+            WinflowsData.WorkExchanger.Rows.Clear();
+            WinflowsData.ERDLocator.Rows.Clear();
+            WinflowsData.ERDLocator.Rows.Add(ERDLocator.WorkExchanger);
+            try
+            {
+                using (ERI eri = new ERI())
+                {
+                    eri.Show();
+                    DataGridViewRow discharge = ((DataGridView)eri.Controls.Find("dgrdWorkExch1", true)[0]).Rows.Cast<DataGridViewRow>()
+                        .Single(r => Convert.ToInt32(r.Cells["ParamID"].Value) == 2);
+                    Assert.Equal("bar", discharge.Cells["Unit"].Value);
+                    Assert.Equal(Utilities.DefaultLPDischargePressure(), Convert.ToDouble(discharge.Cells["Value"].Value), 3);
+                }
+            }
+            finally
+            {
+                UnitHelper.PresUnit = pressure;
+            }
         }
 
         [Fact]

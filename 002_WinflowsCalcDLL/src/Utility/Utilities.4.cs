@@ -579,6 +579,9 @@ namespace WinflowsCalcDLL.Utility
 
                     if (((TimeSpan)(DateTime.Today - lastDBUpdateCheckDate)).TotalDays <= 30.0)
                         return;
+                    // The start-up checks (AppUpdate runs just before) wait 30 days from today.
+                    config.AppSettings.Settings["Lastchecked"].Value = DateTime.Today.ToString("MM/dd/yyyy", enUS);
+                    config.Save(ConfigurationSaveMode.Modified);
                 }
                 
                 WebClient client = new WebClient();
