@@ -27,6 +27,7 @@ namespace AppUI
         public ERDLocator()
         {
             InitializeComponent();
+            CheckLanguage();
             int current = WinflowsData.ERDLocator.Rows.Count > 0 ? Convert.ToInt32(WinflowsData.ERDLocator.Rows[0][0]) : WorkExchanger;
             optWorkExchanger.Checked = current != Concentrate;
             optPressureExchanger.Checked = current == Concentrate;
@@ -58,6 +59,17 @@ namespace AppUI
             Controls.Add(gbDevice);
             Controls.Add(btnOK);
             Controls.Add(btnCancel);
+        }
+
+        private void CheckLanguage()
+        {
+            if (Globals.cmbLanguage == "Chinese")
+            {
+                Utility.SettingCulture("AppUI.ChineseResx.FlowSheetConfiguration");
+                this.Text = gbDevice.Text = Utility.ControlValue("flwConfiggpbox6");
+                btnOK.Text = Utility.ControlValue("btnOK");
+                btnCancel.Text = Utility.ControlValue("btnCancel");
+            }
         }
 
         /// <summary>

@@ -308,8 +308,8 @@ namespace AppUI
 
         /// <summary>
         /// Switches the program's language (Globals.cmbLanguage, read by every form) and redraws
-        /// the flowsheet in it. The Chinese texts come from the AppUI.ChineseResx.FlowSheetForm
-        /// resources; without them the English texts stay.
+        /// the flowsheet and the main window's menus in it. The Chinese texts come from the
+        /// AppUI.ChineseResx resources; without them the English menu texts stay.
         /// </summary>
         private void SetLanguage(string language)
         {
@@ -317,6 +317,9 @@ namespace AppUI
             Globals.IsChinese = language == "Chinese";
             toolStripMenuEnglish.Checked = !Globals.IsChinese;
             toolStripMenuChinese.Checked = Globals.IsChinese;
+            if (Globals.IsChinese)
+                Utility.SettingCulture("AppUI.ChineseResx.WaterAnalysisForm");
+            btnWaterAnalysis.Text = Globals.IsChinese ? Utility.ControlValue("strWatAnaFor") : "Water\nanalysis";
             if (Globals.IsChinese)
             {
                 try
@@ -327,8 +330,8 @@ namespace AppUI
                     ApplyText(saveAsToolStripMenuItem, "strSaveAs");
                     ApplyText(inputToolStripMenuItem, "strInput");
                     ApplyText(projectInfoToolStripMenuItem, "strProjectInfo");
-                    ApplyText(flowsheetToolStripMenuItem2, "strFlowsheet");
-                    ApplyText(flowsheetToolStripMenuItem1, "strFlowsheet1");
+                    ApplyText(flowsheetToolStripMenuItem2, "strFlowsheet1");
+                    ApplyText(flowsheetToolStripMenuItem1, "strFlowsheet");
                     ApplyText(feedToolStripMenuItem, "strFeed");
                     ApplyText(arrayDataToolStripMenuItem, "strArrayData");
                     ApplyText(flowRatesToolStripMenuItem, "strFlowRates");
@@ -384,6 +387,37 @@ namespace AppUI
                 cfToolStripMenuItem.Text = "Cartridge filter";
                 uFPretreatmentToolStripMenuItem.Text = "UF pretreatment";
             }
+            // The diagram, its tabs and the Flowsheet menu's toggles: the resource text in Chinese.
+            btnFeed.Text = Globals.IsChinese ? Utility.ControlValue("lblFeed") : "Feed";
+            foreach (Label label in new Label[] { lblRecovery1, lblRecovery2, lblRecovery3 })
+                label.Text = Globals.IsChinese ? Utility.ControlValue("Recovery") : "Recovery";
+            foreach (Label label in new Label[] { lblArrRecovery1, lblArrRecovery2, lblArrRecovery3 })
+                label.Text = Globals.IsChinese ? Utility.ControlValue("lblArrRecovery1") : "Array recovery";
+            lblSysRecovery.Text = Globals.IsChinese ? Utility.ControlValue("strSystemRecovery") : "System recovery";
+            tabPage1.Text = Globals.IsChinese ? Utility.ControlValue("UFPretreatment") : "UF pretreatment";
+            tabPage2.Text = Globals.IsChinese ? Utility.ControlValue("Flowsheet") : "Flowsheet";
+            toolStripLabel1.Text = Globals.IsChinese ? Utility.ControlValue("Flowsheet") : "Flowsheet:";
+            toolStripLabel2.Text = Globals.IsChinese ? Utility.ControlValue("dosing") : "Dosing:";
+            toolStripLabel3.Text = Globals.IsChinese ? Utility.ControlValue("Stripping") : "Stripping:";
+            toolStripButton1.Text = Globals.IsChinese ? Utility.ControlValue("strCalculate") : "Calculate";
+            singlePassToolStripMenuItem.Text = Globals.IsChinese ? Utility.ControlValue("strSinglePass") : "Single pass";
+            twoPassToolStripMenuItem.Text = Globals.IsChinese ? Utility.ControlValue("strTwoPass") : "Two pass";
+            twoStageToolStripMenuItem.Text = Globals.IsChinese ? Utility.ControlValue("strBrineStaged") : "Two stage (brine staged)";
+            threePassToolStripMenuItem.Text = Globals.IsChinese ? Utility.ControlValue("strThreePassFeed") : "Three pass (feed)";
+            threePassInterToolStripMenuItem.Text = Globals.IsChinese ? Utility.ControlValue("strThreePassInter") : "Three pass (inter)";
+            feedPreDosingToolStripMenuItem.Text = Globals.IsChinese ? Utility.ControlValue("strFeedPreDosing") : "Feed pre-dosing";
+            feedAfterDosigingToolStripMenuItem.Text = Globals.IsChinese ? Utility.ControlValue("strFeedAfterDosing") : "Feed after-dosing";
+            argoAnalyzerToolStripMenuItem.Text = Globals.IsChinese ? Utility.ControlValue("strArgoAnalyzer") : "Antiscalant analyzer";
+            argoConcToolStripMenuItem.Text = Globals.IsChinese ? Utility.ControlValue("strArgoAnalyzerConc") : "Antiscalant analyzer (concentrate)";
+            cO2StripperProductToolStripMenuItem.Text = Globals.IsChinese ? Utility.ControlValue("strProductStripper") : "Product stripper";
+            feedBypassToolStripMenuItem.Text = Globals.IsChinese ? Utility.ControlValue("strFeedBypass") : "Feed bypass";
+            eDIToolStripMenuItem.Text = Globals.IsChinese ? Utility.ControlValue("strEDI") : "EDI";
+            workExchangerToolStripMenuItem.Text = Globals.IsChinese ? Utility.ControlValue("strWorkPressure") : "Energy recovery device";
+            pressureExchangerToolStripMenuItem.Text = Globals.IsChinese ? Utility.ControlValue("strTurbo") : "Turbocharger";
+            peltonWheelToolStripMenuItem.Text = Globals.IsChinese ? Utility.ControlValue("strPeltonWheel") : "Pelton wheel";
+            optionsToolStripMenuItem.Text = Globals.IsChinese ? Utility.ControlValue("strOptions") : "&Options";
+            if (MdiParent is MDIParentForm)
+                ((MDIParentForm)MdiParent).ApplyLanguage();
             if (!isLoading && IsHandleCreated)
             {
                 SetFlowSheetControls();

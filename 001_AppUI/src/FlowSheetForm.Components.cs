@@ -433,8 +433,11 @@ namespace AppUI
             reportsToolStripMenuItem.Text = "Reports";
             reportsToolStripMenuItem.Visible = false;
             optionsToolStripMenuItem.Name = "optionsToolStripMenuItem";
-            optionsToolStripMenuItem.Text = "Options";
+            optionsToolStripMenuItem.Text = "&Options";
             optionsToolStripMenuItem.Visible = false;
+            // The language switch joins the main window's Options menu: a menu of its own would
+            // fall past the right edge of the merged menu bar on a 1280 px screen.
+            optionsToolStripMenuItem.MergeAction = MergeAction.MatchOnly;
 
             // Language
             toolStripMenuEnglish.Name = "toolStripMenuEnglish";
@@ -448,13 +451,14 @@ namespace AppUI
             toolStripLanguage.Name = "toolStripLanguage";
             toolStripLanguage.Text = "Language 语言";
             toolStripLanguage.DropDownItems.AddRange(new ToolStripItem[] { toolStripMenuEnglish, toolStripMenuChinese });
+            optionsToolStripMenuItem.DropDownItems.Add(toolStripLanguage);
 
             menuStrip1.Name = "menuStrip1";
             menuStrip1.Visible = false;
             menuStrip1.ItemClicked += new ToolStripItemClickedEventHandler(menuStrip1_ItemClicked);
             menuStrip1.Items.AddRange(new ToolStripItem[] {
                 fileToolStripMenuItem, inputToolStripMenuItem, flowsheetToolStripMenuItem1, calculateToolStripMenuItem,
-                viewToolStripMenuItem, unitOpReportsToolStripMenuItem, reportsToolStripMenuItem, optionsToolStripMenuItem, toolStripLanguage });
+                viewToolStripMenuItem, unitOpReportsToolStripMenuItem, reportsToolStripMenuItem, optionsToolStripMenuItem });
 
             // ---- Toolbar (childToolstrip): the flowsheet configuration toggles ----
             toolStripLabel1.Name = "toolStripLabel1";

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
@@ -205,7 +206,7 @@ namespace AppUI
             aboutToolStripMenuItem.Text = "About";
             aboutToolStripMenuItem.Click += new EventHandler(aboutToolStripMenuItem_Click);
 
-            // The flowsheet's File and Input menus merge into these; its other menus are
+            // The flowsheet's File, Input and Options menus merge into these; its other menus are
             // appended after Results. The flowsheet is always maximized, so the menu strip
             // starts with its window icon and Results is Items[11].
             windowToolStripMenuItem.Name = "windowToolStripMenuItem";
@@ -272,8 +273,13 @@ namespace AppUI
             Text = "Winflows";
             WindowState = FormWindowState.Maximized;
             Load += new EventHandler(MDIParentForm_Load);
-            if (Globals.cmbLanguage == "Chinese")
-                ApplyChineseTexts();
+            foreach (ToolStripMenuItem menu in menuStrip1.Items)
+            {
+                englishTexts[menu] = menu.Text;
+                foreach (ToolStripItem item in menu.DropDownItems)
+                    englishTexts[item] = item.Text;
+            }
+            ApplyLanguage();
             menuStrip1.ResumeLayout(false);
             menuStrip1.PerformLayout();
             toolStrip1.ResumeLayout(false);
@@ -282,7 +288,20 @@ namespace AppUI
             PerformLayout();
         }
 
-        /// <summary>Menu texts from the AppUI.ChineseResx.MDIParent resources.</summary>
+        /// <summary>The menus' own texts, put back when the language is switched to English.</summary>
+        private readonly Dictionary<ToolStripItem, string> englishTexts = new Dictionary<ToolStripItem, string>();
+
+        /// <summary>The menus in the chosen language (Globals.cmbLanguage); the flowsheet's language switch calls it.</summary>
+        public void ApplyLanguage()
+        {
+            if (Globals.cmbLanguage == "Chinese")
+                ApplyChineseTexts();
+            else
+                foreach (KeyValuePair<ToolStripItem, string> english in englishTexts)
+                    english.Key.Text = english.Value;
+        }
+
+        /// <summary>Menu texts from the AppUI.ChineseResx.MDIParent (and FlowSheetForm) resources.</summary>
         private void ApplyChineseTexts()
         {
             Utility.SettingCulture("AppUI.ChineseResx.MDIParent");
@@ -311,6 +330,12 @@ namespace AppUI
             checkForUpdatesToolStripMenuItem.Text = Utility.ControlValue("strCheck");
             helpToolStripMenuItem.Text = Utility.ControlValue("strHelp");
             aboutToolStripMenuItem.Text = Utility.ControlValue("strAbout");
+            capexOpexToolStripMenuItem.Text = Utility.ControlValue("strCapex");
+            Utility.SettingCulture("AppUI.ChineseResx.FlowSheetForm");
+            inputToolStripMenuItem.Text = Utility.ControlValue("strInput");
+            resultsToolStripMenuItem.Text = Utility.ControlValue("strResults");
+            streamDataResultsToolStripMenuItem.Text = Utility.ControlValue("strStreamData");
+            explorerDataResultsToolStripMenuItem.Text = Utility.ControlValue("strExplorer");
         }
 
         /// <summary>

@@ -40,6 +40,7 @@ namespace AppUI
         public OptionsForm(int tabIndex)
         {
             InitializeComponent();
+            CheckLanguage();
             if (tabIndex == ReportOptions)
                 tabOptions.SelectedTab = tpReport;
             else if (tabIndex == UnitOptions)
@@ -92,6 +93,22 @@ namespace AppUI
             Controls.Add(tabOptions);
             Controls.Add(btnOK);
             Controls.Add(btnCancel);
+        }
+
+        private void CheckLanguage()
+        {
+            if (Globals.cmbLanguage == "Chinese")
+            {
+                Utility.SettingCulture("AppUI.ChineseResx.MDIParent");
+                Text = Utility.ControlValue("strOption");
+                tpGeneral.Text = Utility.ControlValue("strGOptions");
+                tpUnits.Text = Utility.ControlValue("strUnits");
+                Utility.SettingCulture("AppUI.ChineseResx.FlowSheetForm");
+                tpReport.Text = Utility.ControlValue("strReportOptions");
+                Utility.SettingCulture("AppUI.ChineseResx.FlowSheetConfiguration");
+                btnOK.Text = Utility.ControlValue("btnOK");
+                btnCancel.Text = Utility.ControlValue("btnCancel");
+            }
         }
 
         private void LoadValues()

@@ -139,6 +139,111 @@ namespace AppUI.Tests
                 Assert.DoesNotContain(Texts(form), p => Cjk.IsMatch(p.Value ?? ""));
         }
 
+        private static T Find<T>(Control parent, string name) where T : Control
+        {
+            return (T)parent.Controls.Find(name, true)[0];
+        }
+
+        private static string MenuText(MenuStrip menu, params string[] path)
+        {
+            ToolStripItem item = menu.Items[path[0]];
+            foreach (string name in path.Skip(1))
+                item = ((ToolStripMenuItem)item).DropDownItems[name];
+            return item?.Text;
+        }
+
+        /// <summary>
+        /// The language switch sits in the main window's Options menu (a menu of its own fell off
+        /// a 1280 px menu bar); Chinese turns the main window's menus and the diagram's labels,
+        /// a flowsheet opened in Chinese still merges into those menus, and English turns them back.
+        /// </summary>
+        [Fact]
+        public void LanguageSwitchInOptionsTurnsTheMainWindowAndTheFlowsheetBothWays()
+        {
+            TestProject.CloseOpenProjects();
+            using (MDIParentForm main = new MDIParentForm())
+            {
+                main.Show();
+                FlowSheetForm flowSheet = main.NewFlowSheet();
+                MenuStrip menu = (MenuStrip)main.Controls["menuStrip1"];
+                try
+                {
+                    ToolStripMenuItem language = (ToolStripMenuItem)((ToolStripMenuItem)menu.Items["optionsToolStripMenuItem"]).DropDownItems["toolStripLanguage"];
+                    ((ToolStripMenuItem)language.DropDownItems["toolStripMenuChinese"]).PerformClick();
+                    foreach (string text in new[] { MenuText(menu, "fileToolStripMenuItem"), MenuText(menu, "optionsToolStripMenuItem", "unitsToolStripMenuItem"),
+                        MenuText(menu, "inputToolStripMenuItem"), Find<Button>(flowSheet, "btnFeed").Text, Find<Button>(flowSheet, "btnWaterAnalysis").Text,
+                        Find<Label>(flowSheet, "lblArrRecovery1").Text, Find<TabPage>(flowSheet, "tabPage2").Text })
+                        Assert.Matches(Cjk, text);
+
+                    TestProject.CloseOpenProjects();
+                    flowSheet = main.NewFlowSheet();
+                    Assert.NotNull(MenuText(menu, "fileToolStripMenuItem", "saveToolStripMenuItem"));
+                    Assert.NotNull(MenuText(menu, "inputToolStripMenuItem", "feedToolStripMenuItem"));
+                    language = (ToolStripMenuItem)((ToolStripMenuItem)menu.Items["optionsToolStripMenuItem"]).DropDownItems["toolStripLanguage"];
+                    ((ToolStripMenuItem)language.DropDownItems["toolStripMenuEnglish"]).PerformClick();
+                    Assert.Equal("&File", MenuText(menu, "fileToolStripMenuItem"));
+                    Assert.Equal("Units", MenuText(menu, "optionsToolStripMenuItem", "unitsToolStripMenuItem"));
+                    Assert.Equal("Feed", Find<Button>(flowSheet, "btnFeed").Text);
+                    Assert.Equal("Array recovery", Find<Label>(flowSheet, "lblArrRecovery1").Text);
+                }
+                finally
+                {
+                    Globals.cmbLanguage = "English";
+                    TestProject.CloseOpenProjects();
+                }
+            }
+        }
+
+        /// <summary>The ERD locator and the options dialog in Chinese; the locator still stores its choice on OK.</summary>
+        [Fact]
+        public void ErdLocatorAndOptionsComeUpInChinese()
+        {
+            Globals.cmbLanguage = "Chinese";
+            try
+            {
+                using (OptionsForm options = new OptionsForm(OptionsForm.UnitOptions))
+                    Assert.True(Texts(options).Keys.Count(c => Cjk.IsMatch(c.Text)) >= 3);
+                using (ERDLocator locator = new ERDLocator())
+                {
+                    locator.Show();
+                    Assert.True(Texts(locator).Keys.Count(c => Cjk.IsMatch(c.Text)) >= 3);
+                    Find<RadioButton>(locator, "optPressureExchanger").Checked = true;
+                    locator.AcceptButton.PerformClick();
+                    Assert.Equal(ERDLocator.Concentrate, Convert.ToInt32(WinflowsData.ERDLocator.Rows[0][0]));
+                }
+            }
+            finally
+            {
+                Globals.cmbLanguage = "English";
+            }
+        }
+
+        /// <summary>The EDI dialog in Chinese loads its ion names, its stacks and both parameter grids.</summary>
+        [Fact]
+        public void EdiComesUpInChineseWithItsIonsStacksAndParameters()
+        {
+            WinflowsData.EDI.Rows.Clear();
+            WinflowsData.EDILocator.Rows.Clear();
+            FlowsheetData.isEDIStandAlone = true;
+            Globals.cmbLanguage = "Chinese";
+            try
+            {
+                using (EDI edi = new EDI(1, true, false, 1))
+                {
+                    edi.Show();
+                    Assert.NotEmpty(Find<ComboBox>(edi, "cmbStacks").Items);
+                    Assert.NotEqual(0, Find<DataGridView>(edi, "dgrdEDI1").Rows.Count);
+                    Assert.NotEqual(0, Find<DataGridView>(edi, "dgrdEDI3").Rows.Count);
+                    Assert.Matches(Cjk, Convert.ToString(Find<DataGridView>(edi, "dgrdWaterWork").Rows[0].Cells["IonCh"].Value));
+                }
+            }
+            finally
+            {
+                Globals.cmbLanguage = "English";
+                FlowsheetData.isEDIStandAlone = false;
+            }
+        }
+
         private static string SourceFolder()
         {
             for (DirectoryInfo dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); dir != null; dir = dir.Parent)
