@@ -239,6 +239,7 @@ namespace AppUI.Tests
             File.WriteAllText(Path.Combine(server, "DBVersion.txt"), "0.50\n");
             XDocument config = XDocument.Load(Path.Combine(bin, "AppUI.exe.config"));
             config.Descendants("add").Single(a => (string)a.Attribute("key") == "UpdateAddress").SetAttributeValue("value", new Uri(server + "/").AbsoluteUri);
+            config.Descendants("add").Single(a => (string)a.Attribute("key") == "Lastchecked").SetAttributeValue("value", "01/01/2000");
             config.Save(Path.Combine(dir, "AppUI.exe.config"));
 
             // The notice's caption is Application.ProductName, the program's name: a second window so titled.
