@@ -696,7 +696,9 @@ namespace AppUI
                     objMultiWaterAn.DeleteCustomLibrary(cmbMultiProfile3.Text);
             }
             int id = 0;
-            //Reset combo box after deletion
+            //Reset combo box after deletion. As in SaveItem_Click, the rebinding must not reload
+            // library compositions, nor ask for the profile just deleted.
+            m_isSelectionChanged = true;
             DataTable comboBindingSource = objMultiWaterAn.FillIonLibraryCombo(1);
             this.cmbMultiProfile1.DisplayMember = "Name";
             this.cmbMultiProfile1.ValueMember = "IonLibraryId";
@@ -719,6 +721,7 @@ namespace AppUI
             BindingContext bindingContext3 = new BindingContext();
             cmbMultiProfile3.BindingContext = bindingContext3;
             this.cmbMultiProfile3.SelectedValue = id;
+            m_isSelectionChanged = false;
 
             if (colIndex > 4 && colIndex < 9)
             {
