@@ -536,7 +536,8 @@ namespace WinflowsCalcDLL.Utility
                 WinflowsData.FlowSheet.Rows.Add(new object [] {   1, singleStage, boolTwoPass, boolTwoStage, false, false,
                         boolProp[0],boolProp[1], boolProp[2], false,
 				        boolProp[3], boolProp[5], boolProp[6], false, 
-                        boolProp[7],boolProp[9], boolProp[10],boolProp[11], false });
+                        boolProp[7],boolProp[9], boolProp[10],boolProp[11], false,
+                        false, boolFeedOK, boolFlowSpecOK, boolArrayOK });
                 
 				return true;
 			}
