@@ -5,6 +5,7 @@ using System.Windows.Forms;
 
 using WinflowsCalcDLL;
 using WinflowsCalcDLL.Data;
+using WinflowsCalcDLL.Utility;
 
 namespace AppUI
 {
@@ -117,6 +118,13 @@ namespace AppUI
             else
             {
                 progressBar.Value = progressBar.Maximum;
+                // This run's system recovery, worked out as the Explorer does from the feed and
+                // product flows it shows, for the diagram's box read as soon as this closes.
+                string format = UnitHelper.FlowUnit == 13 ? "0.00E+00" : "0.00";
+                string feed = UnitHelper.ToExtFlow(WinflowsData.streams[0].Flow, UnitHelper.FlowUnit).ToString(format);
+                string product = UnitHelper.ToExtFlow(WinflowsData.streams[33].Flow, UnitHelper.FlowUnit).ToString(format);
+                float recovery = Utilities.GetValue(feed) > 0f ? Utilities.SetRecovery(product, "", "", feed) * 100f : 0f;
+                Globals.SystemRecovery = float.IsNaN(recovery) ? 0f : recovery;
                 DialogResult = DialogResult.OK;
             }
             Close();

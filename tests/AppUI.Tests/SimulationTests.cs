@@ -188,6 +188,18 @@ namespace AppUI.Tests
         }
 
         [Fact]
+        public void SimulatorLeavesThisRunsSystemRecoveryForTheDiagram()
+        {
+            NewProject(Layout.TwoPass, 10, new double[] { 75, 75 }, new[] { new[] { 2, 6, 1, 6 }, new[] { 2, 6, 1, 6 } });
+            Globals.SystemRecovery = 0;
+
+            Assert.Equal(DialogResult.OK, RunSimulator());
+
+            // Product over raw feed, not the first pass's 75 %.
+            Assert.Equal(100 * Flow(Product) / Flow(RawFeed), Globals.SystemRecovery, 0.1);
+        }
+
+        [Fact]
         public void ADesignOverTheElementLimitsIsListedInTheErrorForm()
         {
             // 20 m³/h from one vessel of two elements is far over the flux and recovery limits;
