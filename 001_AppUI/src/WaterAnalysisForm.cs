@@ -70,6 +70,11 @@ namespace AppUI
             if (dgrdWater == null)
                 InitializeComponent();
 
+            // The form's scaling leaves the saturation labels lower than a line of text, and Mono
+            // then draws nothing in them; sized to their text they show.
+            foreach (Label label in groupBox1.Controls)
+                label.AutoSize = true;
+
             if (dgrdWater.Columns.Count > 0)
                 dgrdWater.Columns["IonId"].Visible = false;
         }
@@ -340,8 +345,9 @@ namespace AppUI
 
         /// <summary>
         /// In EDI stand-alone, recovery and all scaling and osmotic results are hidden.
-        /// Conductivity and density move up into the first two rows. The else branch puts them back
-        /// at their designer rows.
+        /// Conductivity and density move up into the first two rows. Otherwise they keep their
+        /// designer rows, which the form's scaling has already moved; design-unit points set here
+        /// would put them below the group.
         /// </summary>
         private void UpdateUIforStandAlone()
         {
@@ -378,14 +384,6 @@ namespace AppUI
                 lblCaSO4.Visible = true; lblSiO2.Visible = true; lblSnDI.Visible = true;
                 lblSrSO4.Visible = true; lblStruvite.Visible = true; lblLSI.Visible = true;
                 lblPi.Visible = true; lblOPUnit.Visible = true;
-
-                label23.Location = new System.Drawing.Point(7, 256);
-                lblConductivity.Location = new System.Drawing.Point(176, 256);
-                label28.Location = new System.Drawing.Point(235, 256);
-
-                lblDensity.Location = new System.Drawing.Point(7, 282);
-                lblFeedDensity.Location = new System.Drawing.Point(176, 282);
-                label15.Location = new System.Drawing.Point(235, 282);
             }
         }
 

@@ -172,6 +172,23 @@ namespace AppUI.Tests
         }
 
         [Fact]
+        public void SaturationDataShowsEachIndexAndValueInItsGroup()
+        {
+            WaterAnalysisForm form = EnterBrackishFeed();
+            Click(form, "btnBalance_Click");
+            GroupBox group = Get<GroupBox>(form, "groupBox1");
+            foreach (string name in new[] { "label7", "lblBaSO4", "label9", "lblCaF2", "label8", "lblCaSO4", "label6", "lblSiO2",
+                "label5", "lblSrSO4", "label19", "lblStruvite", "label4", "lblLSI", "label10", "lblPi", "label23", "lblConductivity",
+                "lblDensity", "lblFeedDensity" })
+            {
+                // Mono draws nothing in a label lower than its text.
+                Label label = Get<Label>(form, name);
+                Assert.True(label.Visible && label.Height >= label.PreferredHeight && label.Bottom <= group.ClientSize.Height, name);
+            }
+            form.Close();
+        }
+
+        [Fact]
         public void BalanceAddsSodiumForAnAnionExcess()
         {
             WaterAnalysisForm form = EnterBrackishFeed();
