@@ -137,6 +137,23 @@ namespace AppUI.Tests
         }
 
         [Fact]
+        public void SaturationDataShowsEachIndexAndValueInItsGroup()
+        {
+            WaterAnalysisForm form = EnterBrackishFeed();
+            Click(form, "btnBalance_Click");
+            GroupBox group = Get<GroupBox>(form, "groupBox1");
+            foreach (string name in new[] { "label7", "lblBaSO4", "label9", "lblCaF2", "label8", "lblCaSO4", "label6", "lblSiO2",
+                "label5", "lblSrSO4", "label19", "lblStruvite", "label4", "lblLSI", "label10", "lblPi", "label23", "lblConductivity",
+                "lblDensity", "lblFeedDensity" })
+            {
+                // Mono draws nothing in a label lower than its text.
+                Label label = Get<Label>(form, name);
+                Assert.True(label.Visible && label.Height >= label.PreferredHeight && label.Bottom <= group.ClientSize.Height, name);
+            }
+            form.Close();
+        }
+
+        [Fact]
         public void BalanceAddsSodiumForAnAnionExcess()
         {
             WaterAnalysisForm form = EnterBrackishFeed();
@@ -306,6 +323,24 @@ namespace AppUI.Tests
             Assert.Empty(dal.FillIonLibraryCombo(1).Select("Name = 'Plant well 2'"));
             Assert.Empty(dal.FillIonComposition(true, 0, id).Rows);
             Assert.Equal(0, Convert.ToInt32(profile.SelectedValue));
+            form.Close();
+            analysis.Close();
+        }
+
+        [Fact]
+        public void DeletingTheThirdStreamsProfileLeavesTheDialogOpen()
+        {
+            MultipleFeedForm form = OpenMultipleFeed(out WaterAnalysisForm analysis);
+            ComboBox profile = Get<ComboBox>(form, "cmbMultiProfile3");
+            form.GetType().GetField("colIndex", Members).SetValue(form, 13);
+            profile.SelectedValue = 0;
+            Assert.Empty(Answering(() => Click(form, "SaveItem_Click"), profileName: "Third well"));
+            Assert.Equal("Third well", profile.Text);
+
+            Assert.Single(Answering(() => Click(form, "Delete_Click")));
+            Assert.Empty(new DAL().FillIonLibraryCombo(1).Select("Name = 'Third well'"));
+            Assert.Equal(0, Convert.ToInt32(profile.SelectedValue));
+            Assert.False(form.IsDisposed);
             form.Close();
             analysis.Close();
         }
