@@ -334,10 +334,10 @@ namespace AppUI.Tests
             ComboBox profile = Get<ComboBox>(form, "cmbMultiProfile3");
             form.GetType().GetField("colIndex", Members).SetValue(form, 13);
             profile.SelectedValue = 0;
-            Assert.Empty(Answering(() => Click(form, "SaveItem_Click"), profileName: "Third well"));
+            Assert.Empty(TestProject.Answering(() => Click(form, "SaveItem_Click"), onDialog: Naming("Third well")));
             Assert.Equal("Third well", profile.Text);
 
-            Assert.Single(Answering(() => Click(form, "Delete_Click")));
+            Assert.Single(TestProject.Answering(() => Click(form, "Delete_Click")));
             Assert.Empty(new DAL().FillIonLibraryCombo(1).Select("Name = 'Third well'"));
             Assert.Equal(0, Convert.ToInt32(profile.SelectedValue));
             Assert.False(form.IsDisposed);
