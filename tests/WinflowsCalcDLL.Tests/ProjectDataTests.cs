@@ -137,6 +137,8 @@ namespace WinflowsCalcDLL.Tests
                 Assert.Equal(12.0, (double)sodium["meq/l"], 2);        // 275.88 / 22.99 x 1
                 DataRow chloride = project.WAComposition.Select("IonID = " + (ChlorideSlot + 1))[0];
                 Assert.Equal(10.0, (double)chloride["meq/l"], 2);      // 354.5 / 35.45 x 1
+                // stream 1, which opening the project reads for the feed: 12 mmol/kg sodium
+                Assert.Equal(0.012, project.StreamsComposition.FindByStreamIDIonID(1, 4).molal, 3);
 
                 DataRow flows = project.FlowSpecification.Rows[0];
                 Assert.Equal(75.0, (double)flows["Product"]);

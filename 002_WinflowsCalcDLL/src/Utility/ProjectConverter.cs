@@ -259,6 +259,10 @@ namespace WinflowsCalcDLL.Utility
                 //2) pH is below 4.5 + (1.412 - density)
 				//since HCO3 & CO3 will be negative in both the cases
                 Balance(WinflowsData.WAComposition, Streams[0].floatTemperature, Streams[0].floatPH, (float) Alk);
+                // The molalities of this analysis in the ion library, as the water analysis works them out.
+                double guessDensity, solute, strength, dissolved;
+                Utilities.CalculateMolalForIons(WinflowsData.WAComposition, Streams[0].floatTemperature, Streams[0].floatPH, Alk, false, 5,
+                    out guessDensity, out solute, out strength, out dissolved);
 
 				// The calculation streams are rebuilt from scratch each time, and only stream 0
 				// receives the converted feed values; the rest stay at their defaults.
@@ -282,7 +286,14 @@ namespace WinflowsCalcDLL.Utility
                         WinflowsData.streams[0].Ions[count] = Convert.ToDouble(dr["Molal"]);
 					count++;
 				}
-				return true;
+				// Stream 1, which opening the project reads, stored as the water analysis' OK does
+				// (alkalinity, TDS, pH, temperature, turbidity, SDI, fouling, 0, 0, 0, flow, pressure,
+				// 0; library ions 32-34 are HCO3, CO2 and CO3).
+				System.Collections.ArrayList water = new System.Collections.ArrayList { Math.Round(Alk, 2), tds, Streams[0].floatPH, Streams[0].floatTemperature,
+					0, Streams[0].floatSDI, Streams[0].floatFouling, 0, 0, 0, Streams[0].floatFlow, Streams[0].floatPressure, 0 };
+				double[] carbonate = { Convert.ToDouble(MasterData.IonLibraryMolal.Rows.Find(32)["BaseMolal"]),
+					Convert.ToDouble(MasterData.IonLibraryMolal.Rows.Find(33)["BaseMolal"]), Convert.ToDouble(MasterData.IonLibraryMolal.Rows.Find(34)["BaseMolal"]) };
+				return Utilities.SetFeedStreamData(water, FlowsheetData.FeedSource, WinflowsData.WAComposition.Copy(), 0, carbonate);
             }
             catch (Exception)
             {
