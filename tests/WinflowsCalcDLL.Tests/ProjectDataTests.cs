@@ -119,6 +119,12 @@ namespace WinflowsCalcDLL.Tests
                 ions[ChlorideSlot] = 354.5;
                 ions[BicarbonateSlot] = 122.04;
                 WriteLegacyProject(file, ions);
+                // The flags follow the version, 487 text bytes, 50 shorts and 27 streams of 230
+                // bytes: feed OK at 6805, array OK at 6807, flow spec OK at 6809. Array OK is
+                // cleared.
+                byte[] all = File.ReadAllBytes(file);
+                all[6807] = all[6808] = 0;
+                File.WriteAllBytes(file, all);
 
                 Assert.True(new ProjectConverter().ConvertProject(file, out converted));
 
@@ -148,43 +154,8 @@ namespace WinflowsCalcDLL.Tests
                 Assert.Equal(2, (int)project.ROData.Rows.Find(1)["NumBanks"]);
                 Assert.Equal(2, (int)project.ROElementData.Rows.Find(new object[] { 1, 2 })["Vessel"]);
                 Assert.Equal(2, (int)project.Dosing.Rows.Find(1)["DosingOption"]);
-                Assert.True((bool)project.FlowSheet.Rows.Find(1)["issinglestage"]);
-            }
-            finally
-            {
-                if (converted != string.Empty)
-                    File.Delete(converted);
-                Directory.Delete(dir, true);
-            }
-        }
-
-        [Fact]
-        public void LegacyProjectKeepsItsFeedFlowAndArrayFlags()
-        {
-            string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
-            Directory.CreateDirectory(dir);
-            string file = Path.Combine(dir, "flags.dat");
-            string converted = string.Empty;
-            try
-            {
-                double[] ions = new double[23];
-                ions[SodiumSlot] = 275.88;
-                ions[ChlorideSlot] = 354.5;
-                ions[BicarbonateSlot] = 122.04;
-                WriteLegacyProject(file, ions);
-                // The flags follow the version, 487 text bytes, 50 shorts and 27 streams of 230
-                // bytes: feed OK at 6805, array OK at 6807, flow spec OK at 6809. Array OK is
-                // cleared.
-                byte[] all = File.ReadAllBytes(file);
-                all[6807] = all[6808] = 0;
-                File.WriteAllBytes(file, all);
-
-                Assert.True(new ProjectConverter().ConvertProject(file, out converted));
-
-                DataSet2 project = new DataSet2();
-                using (FileStream win = File.OpenRead(converted))
-                    project.ReadXml(win);
                 DataRow flowSheet = project.FlowSheet.Rows.Find(1);
+                Assert.True((bool)flowSheet["issinglestage"]);
                 Assert.True((bool)flowSheet["isFeedOK"]);
                 Assert.True((bool)flowSheet["isFlowRateOK"]);
                 Assert.False((bool)flowSheet["isArrayOK"]);
