@@ -97,7 +97,7 @@ namespace AppUI.Tests
         private static double Permeate => UnitHelper.ToExtFlow(StreamsHelper.GetStreamFlow(33), UnitHelper.FlowUnit);
 
         [Fact]
-        public void ExcelReportHoldsTheCalculatedPermeate()
+        public void ExcelReportHoldsTheCalculatedPermeateUnderItsCaptions()
         {
             CalculatedProject();
             Sections();
@@ -114,26 +114,8 @@ namespace AppUI.Tests
             Assert.Contains(sheets["Input Data Summary"], r => r.StartsWith("Product Flow:|"));
             // Sections the flowsheet has no device for are hidden.
             Assert.True(book.IsSheetVeryHidden(book.GetSheetIndex("EDI")));
-        }
 
-        /// <summary>The row whose first cell (or the given column) reads caption.</summary>
-        private static IRow Captioned(ISheet sheet, string caption, int col = 0, int from = 0)
-        {
-            return Enumerable.Range(from, sheet.LastRowNum + 1 - from).Select(sheet.GetRow)
-                .First(r => r != null && r.GetCell(col) != null && r.GetCell(col).ToString() == caption);
-        }
-
-        private static double Number(IRow row, int col) => double.Parse(row.GetCell(col).ToString());
-
-        [Fact]
-        public void ExcelReportCaptionsNameTheValuesBesideThem()
-        {
-            CalculatedProject();
-            Sections();
-            string file = Path.Combine(Folder, "captions.xls");
-            Assert.Empty(TestProject.Answering(() => new ExcelReport().StartPoint(new Bitmap(400, 200), true), fileName: file));
-            Workbook(file, out HSSFWorkbook book);
-
+            // Each caption names the value beside it.
             Assert.Equal(StreamsHelper.GetStreamTDS(34), Number(Captioned(book.GetSheet("Results Summary"), "Conc. TDS", 3), 4), 2);
 
             ISheet process = book.GetSheet("Process Data");
@@ -149,12 +131,21 @@ namespace AppUI.Tests
             // The first element: recovery from its own flows, TDS the sum of its permeate ions.
             ISheet element = book.GetSheet("Element Detail Data");
             int block = Captioned(element, "Pass 1 Stage 1").RowNum;
-            double feed = Number(Captioned(element, "Feed", 0, block), 1), permeate = Number(Captioned(element, "Permeate", 0, block), 1);
-            Assert.Equal(100 * permeate / feed, Number(Captioned(element, "Recovery, %", 0, block), 1), 0);
+            double feed = Number(Captioned(element, "Feed", 0, block), 1), elementPermeate = Number(Captioned(element, "Permeate", 0, block), 1);
+            Assert.Equal(100 * elementPermeate / feed, Number(Captioned(element, "Recovery, %", 0, block), 1), 0);
             double ions = new[] { "Na", "Cl", "HCO3" }.Sum(ion => Number(Captioned(element, ion, 0, block), 1));
             Assert.Equal(ions, Number(Captioned(element, "TDS, mg/L", 0, block), 1), 0);
             Assert.InRange(Number(Captioned(element, "pH", 0, block), 1), 4, 9);
         }
+
+        /// <summary>The row whose first cell (or the given column) reads caption.</summary>
+        private static IRow Captioned(ISheet sheet, string caption, int col = 0, int from = 0)
+        {
+            return Enumerable.Range(from, sheet.LastRowNum + 1 - from).Select(sheet.GetRow)
+                .First(r => r != null && r.GetCell(col) != null && r.GetCell(col).ToString() == caption);
+        }
+
+        private static double Number(IRow row, int col) => double.Parse(row.GetCell(col).ToString());
 
         [Fact]
         public void PdfReportHoldsTheCalculatedPermeate()
