@@ -276,18 +276,8 @@ namespace WinflowsCalcDLL.Utility
                 WinflowsData.streams[0].SDI = Streams[0].floatSDI;
                 WinflowsData.streams[0].Temperature = Streams[0].floatTemperature;
 
-				//Ions
-				int count = 0;
-				foreach (DataRow dr in MasterData.IonLibraryMolal.Rows)
-				{
-					// Only the first 34 ions of the molal library are copied, matching the 34 ion
-					// slots each stream is created with.
-					if (count < 34)
-                        WinflowsData.streams[0].Ions[count] = Convert.ToDouble(dr["Molal"]);
-					count++;
-				}
-				// Stream 1, which opening the project reads, stored as the water analysis' OK does
-				// (alkalinity, TDS, pH, temperature, turbidity, SDI, fouling, 0, 0, 0, flow, pressure,
+				// Stream 1, which opening the project reads, stored as the water analysis' OK does,
+				// which also copies the library's 34 ion molalities into stream 0 (alkalinity, TDS, pH, temperature, turbidity, SDI, fouling, 0, 0, 0, flow, pressure,
 				// 0; library ions 32-34 are HCO3, CO2 and CO3).
 				System.Collections.ArrayList water = new System.Collections.ArrayList { Math.Round(Alk, 2), tds, Streams[0].floatPH, Streams[0].floatTemperature,
 					0, Streams[0].floatSDI, Streams[0].floatFouling, 0, 0, 0, Streams[0].floatFlow, Streams[0].floatPressure, 0 };
