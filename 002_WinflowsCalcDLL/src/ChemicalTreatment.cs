@@ -311,28 +311,28 @@ namespace WinflowsCalcDLL
 
                         }
                         break;
-                    case 2://NaOH
-                    case 4://KOH
-                    case 5://Na2CO3 Post Converrsion to NaOH
+                    case 2://HCl
+                    case 4://CaO
+                    case 5://NaOH
                     case 8://Ca(OH)2
-                    case 11://CaO Post Converrsion to Ca(OH)2
+                    case 11://HNO3
                         if (dosingOption == 1)
                         {
-                            if (chemical == 2)//NaOH
+                            if (chemical == 2)//HCl
                             {
-                                // Each hydroxide or base adds its counter-ion to the product.
+                                // Each acid or base adds its counter-ion to the product.
                                 // Divalent calcium takes half the charge, as in -charge / 2. The
                                 // sign differs between branches because each ion slot carries its
                                 // own charge convention in the balance.
                                 chargeAdded = charge;
                                 WinflowsData.streams[product].Ions[14] += chargeAdded;
                             }
-                            else if (chemical == 4)//KOH
+                            else if (chemical == 4)//CaO
                             {
                                 chargeAdded = -charge / 2;
                                 WinflowsData.streams[product].Ions[1] += chargeAdded;
                             }
-                            else if (chemical == 5)//Na2CO3
+                            else if (chemical == 5)//NaOH
                             {
                                 chargeAdded = -charge;
                                 WinflowsData.streams[product].Ions[3] += chargeAdded;
@@ -343,7 +343,7 @@ namespace WinflowsCalcDLL
                                 chargeAdded = -charge / 2;
                                 WinflowsData.streams[product].Ions[1] += chargeAdded;
                             }
-                            else if (chemical == 11)//CaO
+                            else if (chemical == 11)//HNO3
                             {
                                 chargeAdded = charge;
                                 WinflowsData.streams[product].Ions[17] += chargeAdded;
@@ -351,8 +351,8 @@ namespace WinflowsCalcDLL
 
                         }
                         break;
-                    case 3://CO2
-                    case 9://Ca(CO3)2
+                    case 3://Na2CO3
+                    case 9://CaCO3
                         if (dosingOption == 1)
                         {
                             // chargeAdded is the imbalance divided by the net charge carried per
@@ -475,14 +475,14 @@ namespace WinflowsCalcDLL
                                 CO3Conc = MasterData.PrincipalSpecies[0, 3] / deltaH;
                             }
                         }
-                        if (chemical == 3)//CO2
+                        if (chemical == 3)//Na2CO3
                         {
-                            // For CO2 the carbon total grows by the dose, and Ions[3] is raised by
+                            // For Na2CO3 the carbon total grows by the dose, and Ions[3] is raised by
                             // twice the dose to balance charge.
                             TotalCarbon += chargeAdded;
                             WinflowsData.streams[product].Ions[3] += 2 * chargeAdded;
                         }
-                        else if (chemical == 9)//Ca(CO3)2
+                        else if (chemical == 9)//CaCO3
                         {
                             if (dosingOption == 1)
                             {
@@ -503,7 +503,7 @@ namespace WinflowsCalcDLL
                             WinflowsData.streams[product].Ions[33] = TotalCarbon / (1 + deltaH / MasterData.PrincipalSpecies[33, 3] + Math.Pow(deltaH, 2) / MasterData.PrincipalSpecies[31, 3] / MasterData.PrincipalSpecies[33, 3]);
                         }
                         break;
-                    case 6://NaHCO3 Mass 84.007 
+                    case 6://CO2
                         if (dosingOption == 1)
                         {
                             // The imbalance is scaled by total carbon over the current carbonate
@@ -518,10 +518,10 @@ namespace WinflowsCalcDLL
                             WinflowsData.streams[product].Ions[33] = TotalCarbon / (1 + deltaH / MasterData.PrincipalSpecies[33, 3] + Math.Pow(deltaH, 2) / MasterData.PrincipalSpecies[31, 3] / MasterData.PrincipalSpecies[33, 3]);
                         }
                         break;
-                    // CaCl2 ignores dosingOption and always works from the hardness target. Its
+                    // The softener ignores dosingOption and always works from the hardness target. Its
                     // molar mass is read from the master row for chemical 9, not from the row for
                     // chemical 10.
-                    case 10://CaCl2
+                    case 10://Sodium cycle softener (NaCl)
                         StreamsHelper.CopyStream(feed, product, false);
                         chargeAdded = (targetHardness / (Utilities.GetValue(MasterData.Chemicals.Rows.Find(9)["Mass"]) * density * 1000));
                         ca = WinflowsData.streams[feed].Ions[1];
@@ -560,15 +560,15 @@ namespace WinflowsCalcDLL
                             }
                             return 0;
                         }
-                        // Sets Na and K to zero because CaCl2 contains no Sodium or Potassium.
+                        // The softener takes out the other hardness ions (Ba, Sr, Fe, Mn).
                         WinflowsData.streams[product].Ions[7] = 0;
                         WinflowsData.streams[product].Ions[8] = 0;
                         WinflowsData.streams[product].Ions[9] = 0;
                         WinflowsData.streams[product].Ions[10] = 0;
-                        //           Splits the original ratio of Ca:Mg and maintains that as it reacts with CaCl2           
+                        // The remaining hardness keeps the feed's Ca:Mg ratio.
                         newCa = (chargeAdded * ca / (ca + Mg));
                         newMg = (chargeAdded * Mg / (ca + Mg));
-                        // From here chargeAdded holds the doubled chloride amount, and the mass
+                        // From here chargeAdded holds the sodium (NaCl) exchanged for it, and the mass
                         // balance below uses that value.
                         chargeAdded = chargeTemp;
                         WinflowsData.streams[product].Ions[1] = newCa;

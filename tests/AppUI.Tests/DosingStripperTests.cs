@@ -94,6 +94,24 @@ namespace AppUI.Tests
         }
 
         [Fact]
+        public void CausticRaisesAndHydrochloricAcidLowersThePH()
+        {
+            // The chemicals as the dosing dialog lists them from the master data, by name.
+            Func<string, int> id = name => Convert.ToInt32(MasterData.Chemicals.Select("ChemicalName = '" + name + "'")[0]["ChemicalID"]);
+            SetStream(StreamsHelper.STRM_NET_FEED, 7.5);
+            double naOH = ChemicalTreatment.DoseStream(StreamsHelper.STRM_NET_FEED, StreamsHelper.STRM_TEMP_1, id("NaOH"), 1, 8.5f, 0, 0, 0, out double kgPerS, 1);
+            // Up to pH 8.5 about a tenth of the bicarbonate's 1.97 mmol/kg takes sodium: about 7 mg/l NaOH.
+            Assert.InRange(naOH, 0.006, 0.009);
+            Assert.Equal(8.5f, WinflowsData.streams[StreamsHelper.STRM_TEMP_1].PH);
+            Assert.True(WinflowsData.streams[StreamsHelper.STRM_TEMP_1].Ions[3] > WinflowsData.streams[StreamsHelper.STRM_NET_FEED].Ions[3]);
+            double hCl = ChemicalTreatment.DoseStream(StreamsHelper.STRM_NET_FEED, StreamsHelper.STRM_TEMP_1, id("HCl"), 1, 6.5f, 0, 0, 0, out kgPerS, 1);
+            // Down to pH 6.5 CO2/HCO3 goes from 0.071 to 0.71; with the activity coefficients that is
+            // about 0.65 mmol/kg, 24 mg/l HCl.
+            Assert.InRange(hCl, 0.020, 0.028);
+            Assert.True(WinflowsData.streams[StreamsHelper.STRM_TEMP_1].Ions[14] > WinflowsData.streams[StreamsHelper.STRM_NET_FEED].Ions[14]);
+        }
+
+        [Fact]
         public void ProductStripperLowersCO2AndRaisesPH()
         {
             WinflowsData.Stripping.Rows.Clear();
