@@ -86,6 +86,20 @@ namespace WinflowsCalcDLL.Tests
         }
 
         [Fact]
+        public void CartridgeFilterDropAtTheDesignFlow()
+        {
+            // CF-10-40: four 10-inch equivalents at 5 gpm, 0.0102 atm per gpm for water at 25 °C.
+            // 60 gpm on three cartridges is 5 gpm each: 0.051 atm, 0.75 psi.
+            UnitHelper.PresUnit = UnitHelper.UNIT_PSI;
+            UnitHelper.FlowUnit = UnitHelper.UNIT_GPM;
+            Globals.Temperature = 25;
+            Globals.streamID = 0;
+            WinflowsData.streams[0] = new StreamType(34);
+            Assert.Equal(3, Calculation.CFCalculation(9, 60, out float dp, out float flowPerTIE, false));
+            Assert.Equal(0.75, dp, 2);
+        }
+
+        [Fact]
         public void WorkExchangerReturnsBrineEnergyLessLeakageWithinItsModelsFlowRange()
         {
             WinflowsData.Pump.Rows.Clear();
