@@ -519,6 +519,12 @@ namespace AppUI
                 FlowsheetData.isPermeateRecycle = false;
                 DisabledRecovery();
             }
+            // Units the configuration dialog or the wizard chose are drawn by their toolbar
+            // buttons' handlers, as when the buttons themselves are clicked.
+            feedPreDoseToolStripButton.Checked = FlowsheetData.isFeedPreDose;
+            feedAfterDoseToolStripButton.Checked = FlowsheetData.isFeedAfterDose;
+            feedStripperToolStripButton.Checked = FlowsheetData.isFeedStripper;
+            argoAnalyzerToolStripButton.Checked = FlowsheetData.isArgoAnalyzer || FlowsheetData.isArgoConc;
             AlignChemLabels();
             SetRecycleLabels();
             if (Globals.cmbLanguage == "English")

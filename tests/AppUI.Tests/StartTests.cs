@@ -192,5 +192,26 @@ namespace AppUI.Tests
                 TestProject.CloseOpenProjects();
             }
         }
+
+        [Fact]
+        public void Configuration_DrawsTheFeedUnitsItChose()
+        {
+            using (MDIParentForm main = new MDIParentForm())
+            {
+                main.Show();
+                FlowSheetForm flowSheet = main.NewFlowSheet();
+                TestProject.Answering(() => Field<ToolStripMenuItem>(flowSheet, "flowsheetToolStripMenuItem2").PerformClick(), onDialog: page =>
+                {
+                    foreach (string option in new[] { "chkbxFeedPreDose", "chkFeedAfterDose", "chkFeedStripper", "chkArgoAnalyzer" })
+                        Field<CheckBox>(page, option).Checked = true;
+                    Field<Button>(page, "btnOK").PerformClick();
+                });
+                foreach (string unit in new[] { "btnFeedPreDose", "btnFeedAfterDose", "btnFeedStripper", "btnArgoAnalyzer" })
+                    Assert.True(Field<Button>(flowSheet, unit).Visible, unit);
+                Assert.True(Field<ToolStripButton>(flowSheet, "feedStripperToolStripButton").Checked);
+                Assert.NotNull(WinflowsData.Stripping.Rows.Find(1));
+                TestProject.CloseOpenProjects();
+            }
+        }
     }
 }
