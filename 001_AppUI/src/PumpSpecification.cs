@@ -1426,6 +1426,7 @@ namespace AppUI
             // 
             // lblFHP
             // 
+            this.lblFHP.AutoSize = true;
             this.lblFHP.ForeColor = System.Drawing.Color.RoyalBlue;
             this.lblFHP.Location = new System.Drawing.Point(154, 94);
             this.lblFHP.Name = "lblFHP";
@@ -1834,6 +1835,7 @@ namespace AppUI
             // 
             // lblIPHorsePower
             // 
+            this.lblIPHorsePower.AutoSize = true;
             this.lblIPHorsePower.ForeColor = System.Drawing.Color.RoyalBlue;
             this.lblIPHorsePower.Location = new System.Drawing.Point(154, 94);
             this.lblIPHorsePower.Name = "lblIPHorsePower";
@@ -2223,6 +2225,7 @@ namespace AppUI
             // 
             // lblProdHorsePower
             // 
+            this.lblProdHorsePower.AutoSize = true;
             this.lblProdHorsePower.ForeColor = System.Drawing.Color.RoyalBlue;
             this.lblProdHorsePower.Location = new System.Drawing.Point(154, 94);
             this.lblProdHorsePower.Name = "lblProdHorsePower";

@@ -263,6 +263,8 @@ namespace AppUI.Tests
                 // kW = 100 × head (bar) × flow (m³/s) / (pump × motor × VFD efficiency)
                 double flow = double.Parse(control("txtFlowRate").Text) / 3600;
                 Assert.Equal(100 * (15 - 2) * flow / (0.8 * 0.95 * 0.97), double.Parse(control("lblFHP").Text), 1);
+                // Mono draws nothing in a label lower than its text.
+                Assert.True(control("lblFHP").Height >= ((Label)control("lblFHP")).PreferredHeight);
 
                 typeof(PumpSpecification).GetMethod("btnOK_Click", members).Invoke(pumps, new object[] { null, EventArgs.Empty });
             }
