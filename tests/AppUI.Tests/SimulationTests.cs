@@ -117,7 +117,7 @@ namespace AppUI.Tests
             water.Select("IonID = 10")[0]["meq/l"] = cations;
             water.Select("IonID = 23")[0]["meq/l"] = anions;
 
-            Globals.Temperature = Globals.FeedTemp = Globals.RO1Temp = 25;
+            Globals.Temperature = Globals.FeedTemp = Globals.RO1Temp = Globals.RO2Temp = Globals.RO3Temp = 25;
             // alkalinity, TDS, pH, temperature, turbidity, SDI, fouling, flux, recovery, salt passage, 0, 0, 0
             double tds = water.Select("IonID <> 10 AND IonID <> 23").Sum(r => Convert.ToDouble(r["mg/l"]));
             ArrayList al = new ArrayList { "98", tds.ToString("0"), "7.5", "25", "0", "3", "0", "0", "0", "0", "0", "0", "0" };
@@ -183,6 +183,26 @@ namespace AppUI.Tests
                 Assert.InRange(StreamsHelper.GetStreamTDS(Product), 0.001 * StreamsHelper.GetStreamTDS(RawFeed), 0.05 * StreamsHelper.GetStreamTDS(RawFeed));
             Assert.Empty(Messages);
             Assert.False(Globals.boolBadCalc);
+        }
+
+        [Theory]
+        // Stage 1 takes half of the 13.33 m³/h feed; pass 1 makes pass 2's 13.33 m³/h feed, with a
+        // pump between the passes and pass 2's concentrate not returned to pass 1.
+        [InlineData(Layout.TwoStage, new double[] { 50, 50 }, new[] { 2, 6 }, new[] { 1, 6 }, 10 * 0.5 / 0.75)]
+        [InlineData(Layout.TwoPass, new double[] { 75, 75 }, new[] { 2, 6, 1, 6 }, new[] { 2, 6, 1, 6 }, 10 / 0.75)]
+        public void FirstStageOrPassNeedsThePressureOfItsArrayAlone(Layout layout, double[] recoveries, int[] first, int[] second, double firstProduct)
+        {
+            NewProject(Layout.SingleStage, firstProduct, new[] { recoveries[0] }, new[] { first });
+            Assert.Equal(DialogResult.OK, RunSimulator());
+            double alone = WinflowsData.streams[6].Pressure;
+
+            NewProject(layout, 10, recoveries, new[] { first, second });
+            FlowsheetData.isInterPump = true;
+            WinflowsData.FlowSpecification.Rows[0]["Recycle3"] = 0;
+            Assert.Equal(DialogResult.OK, RunSimulator());
+
+            // At the feed's 25 °C, not at the 0 °C the later array's feed stream holds before it runs.
+            Assert.Equal(alone, WinflowsData.streams[6].Pressure, 3);
         }
 
         [Fact]

@@ -448,7 +448,7 @@ namespace WinflowsCalcDLL.Data
 
                 if (pressure <= 0)
                 {
-                    Trace.WriteLine("TDS: " + StreamsHelper.GetStreamTDS(6).ToString());
+                    Trace.WriteLine("TDS: " + Utilities.CalculateTDS(StreamsHelper.GetStreamCompositionForOutput(StreamsHelper.GetStreamComposition(6)), 2).ToString());
                     // Calculate Permeate Back pressure
                     worker.ReportProgress(11);
                     deTotFeedFlow = StreamsHelper.GetStreamFlow(RODataHelper.GetROFeedStream(tempROData) - 1);
