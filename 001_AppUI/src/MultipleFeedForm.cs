@@ -1860,8 +1860,8 @@ namespace AppUI
 
         /// <summary>
         /// Balances stream 1 into stream 63. The three shares together may not exceed 100; if they
-        /// do, this share is set to 0 and Balance Total is disabled. The button disables itself in
-        /// both cases, so Balance Total no longer reports stream 1 as pending.
+        /// do, this share is set to 0, Balance Total is disabled and the button stays on, so
+        /// Balance Total reports stream 1 as pending until it is balanced.
         /// </summary>
         private void btnBalance1_Click(object sender, EventArgs e)
         {
@@ -1903,6 +1903,7 @@ namespace AppUI
                 txtFeed1.Focus();
                 txtFeed1.Text = "0.00";
                 this.btnTotalBalance.Enabled = false;
+                return;
             }
             feedCounter = 1;
             btnBalance1.Enabled = false;
@@ -1949,6 +1950,7 @@ namespace AppUI
                 txtFeed2.Focus();
                 txtFeed2.Text = "0.00";
                 this.btnTotalBalance.Enabled = false;
+                return;
             }
             feedCounter = 1;
             btnBalance2.Enabled = false;
@@ -1995,6 +1997,7 @@ namespace AppUI
                 txtFeed3.Focus();
                 txtFeed3.Text = "0.00";
                 this.btnTotalBalance.Enabled = false;
+                return;
             }
             feedCounter = 1;
             btnBalance3.Enabled = false;
@@ -2061,7 +2064,7 @@ namespace AppUI
 
                 // Streams whose block has zero TDS take no part. With all three, 63 and 64 are
                 // mixed into 66, and then 65 is mixed with that result into 66 again. With two,
-                // the pair is mixed straight into 66.
+                // the pair is mixed straight into 66. With one, it is copied into 66.
                 if (tds1 != 0 && tds2 != 0 && tds3 != 0)
                 {
                     StreamsHelper.MixStream(63, 64, 66);
@@ -2078,6 +2081,10 @@ namespace AppUI
                 else if (tds1 != 0 && tds3 != 0)
                 {
                     StreamsHelper.MixStream(63, 65, 66);
+                }
+                else
+                {
+                    StreamsHelper.CopyStream(tds1 != 0 ? 63 : tds2 != 0 ? 64 : 65, 66);
                 }
 
                 UpdateFeedTempPHandAlkTotal(66);

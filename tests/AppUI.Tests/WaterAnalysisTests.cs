@@ -294,6 +294,66 @@ namespace AppUI.Tests
             analysis.Close();
         }
 
+        /// <summary>
+        /// Runs the water analysis' Multiple Feed button, with fill answering the dialog, and
+        /// returns the message boxes' texts.
+        /// </summary>
+        private static List<string> ThroughMultipleFeed(WaterAnalysisForm analysis, Action<MultipleFeedForm> fill)
+        {
+            return TestProject.Answering(() => Click(analysis, "btnMultipleFeed_Click"), onDialog: f => fill((MultipleFeedForm)f));
+        }
+
+        private static void Pick(MultipleFeedForm form, int stream, string water, string share, string alkalinity)
+        {
+            ComboBox profile = Get<ComboBox>(form, "cmbMultiProfile" + stream);
+            profile.SelectedIndex = profile.FindStringExact(water);
+            Get<TextBox>(form, "txtFeed" + stream).Text = share;
+            Get<TextBox>(form, "txtAlkalinity" + stream).Text = alkalinity;
+        }
+
+        [Fact]
+        public void OneFeedAtTheWholeShareBecomesTheAnalysis()
+        {
+            WaterAnalysisForm analysis = new WaterAnalysisForm(1, true, false);
+            analysis.Show();
+            ThroughMultipleFeed(analysis, form =>
+            {
+                Pick(form, 1, "Brackish Water", "100", "150");
+                Click(form, "btnBalance1_Click");
+                Click(form, "btnTotalBalance_Click");
+                Click(form, "btnDone_Click");
+            });
+            Assert.Equal(120, Cell(Grid(analysis), 1, "mg/l"), 1);
+            Assert.Equal(150, Utilities.GetValue(Get<TextBox>(analysis, "txtTotalAlkalinity").Text), 1);
+            Assert.Equal(25, Utilities.GetValue(Get<TextBox>(analysis, "txtTemp").Text), 1);
+            analysis.Close();
+        }
+
+        [Fact]
+        public void RefusedShareStaysPendingUntilItsStreamIsBalanced()
+        {
+            WaterAnalysisForm analysis = new WaterAnalysisForm(1, true, false);
+            analysis.Show();
+            List<string> messages = ThroughMultipleFeed(analysis, form =>
+            {
+                Pick(form, 1, "Brackish Water", "120", "150");
+                Pick(form, 2, "Surface Water", "0", "80");
+                Click(form, "btnBalance1_Click");
+                Get<TextBox>(form, "txtFeed1").Text = "60";
+                Get<TextBox>(form, "txtFeed2").Text = "40";
+                Click(form, "btnBalance2_Click");
+                Click(form, "btnTotalBalance_Click");
+                Click(form, "btnBalance1_Click");
+                Click(form, "btnTotalBalance_Click");
+                Click(form, "btnDone_Click");
+            });
+            Assert.Equal(new[] { "Feed total must not exceed 100", "Data changed for stream 1, perform balance !" }, messages);
+            Assert.Equal(88, Cell(Grid(analysis), 1, "mg/l"), 0);
+            Assert.Equal(122, Utilities.GetValue(Get<TextBox>(analysis, "txtTotalAlkalinity").Text), 0);
+            Assert.Equal(25, Utilities.GetValue(Get<TextBox>(analysis, "txtTemp").Text), 1);
+            analysis.Close();
+        }
+
         [Fact]
         public void SavedProfileReadsBackByNameAndIsDeleted()
         {
