@@ -48,7 +48,12 @@ namespace AppUI.Tests
             XDocument settings = XDocument.Load(config);
             settings.Descendants("add").Single(a => (string)a.Attribute("key") == "Lastchecked").SetAttributeValue("value", "01/01/2000");
             settings.Save(config);
-            Func<string> lastChecked = () => XDocument.Load(config).Descendants("add").Single(a => (string)a.Attribute("key") == "Lastchecked").Attribute("value").Value;
+            // While the program rewrites the file it can be read empty: that counts as not yet written.
+            Func<string> lastChecked = () =>
+            {
+                try { return XDocument.Load(config).Descendants("add").Single(a => (string)a.Attribute("key") == "Lastchecked").Attribute("value").Value; }
+                catch (System.Xml.XmlException) { return "01/01/2000"; }
+            };
             using (Process program = Process.Start(new ProcessStartInfo("mono", "\"" + System.IO.Path.Combine(dir, "AppUI.exe") + "\"") { UseShellExecute = false, WorkingDirectory = dir }))
             {
                 try
