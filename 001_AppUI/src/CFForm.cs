@@ -419,6 +419,12 @@ namespace AppUI
 		private void txtFPT_Leave(object sender, System.EventArgs e)
 		{
             cfID = Convert.ToInt32(dgvFilters.Rows[dgvFilters.SelectedRows[0].Index].Cells[0].Value);
+            double typedFPT;
+            if (!double.TryParse(txtFPT.Text, out typedFPT))
+            {
+                txtFPT.Text = string.Format("{0:0.00}", Convert.ToDouble(Calculation.CFFPT));
+                return;
+            }
             Calculation.CFFPT = txtFPT.Text;
             // CFFPT takes the typed text in the user's unit, and CFFPT_GPM is rebuilt in unit code
             // 5, so both stay in step before recalculating.
@@ -451,6 +457,12 @@ namespace AppUI
 			if(e.KeyValue == 13)
 			{
 				cfID = Convert.ToInt32(dgvFilters.Rows[dgvFilters.SelectedRows[0].Index].Cells[0].Value);
+				double typedFPT;
+				if (!double.TryParse(txtFPT.Text, out typedFPT))
+				{
+					txtFPT.Text = string.Format("{0:0.00}", Convert.ToDouble(Calculation.CFFPT));
+					return;
+				}
 				Calculation.CFFPT = txtFPT.Text;
 				Calculation.CFFPT_GPM = Convert.ToString(UnitHelper.ToExtFlow(Convert.ToDouble(UnitHelper.ToIntFlow(Convert.ToDouble(Calculation.CFFPT), UnitHelper.FlowUnit)), 5));
 				filtersNumber = Calculation.CFCalculation(cfID, flow, out filterDP,out flowPerTIE, true);
