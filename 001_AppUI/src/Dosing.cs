@@ -1206,22 +1206,22 @@ namespace AppUI
         }
 
         /// <summary>
-        /// Shared by all hardness radio buttons; it acts on the selected page in the same way as
-        /// the pH handler.
+        /// Shared by all hardness radio buttons; it acts on the hardness box of the sender's own
+        /// page.
         /// </summary>
         private void rbPreHard_CheckedChanged(object sender, EventArgs e)
         {
-            if (tabControl1.SelectedTab == tabControl1.TabPages["PreFeedDosing"])
+            if (sender == rbPreHard)
                 txtPreHard.Enabled = (sender as RadioButton).Checked;
-            else if (tabControl1.SelectedTab == tabControl1.TabPages["AfterFeedDosing"])
+            else if (sender == rbAfterHard)
                 txtAfterHard.Enabled = (sender as RadioButton).Checked;
-            else if (tabControl1.SelectedTab == tabControl1.TabPages["InterstageDosing"])
+            else if (sender == rbInterHard)
                 txtInterHard.Enabled = (sender as RadioButton).Checked;
-            else if (tabControl1.SelectedTab == tabControl1.TabPages["PreProductDosing"])
+            else if (sender == rbPreProdHard)
                 txtPreProdHard.Enabled = (sender as RadioButton).Checked;
-            else if (tabControl1.SelectedTab == tabControl1.TabPages["ProductDosing"])
+            else if (sender == rbProdHard)
                 txtProdHard.Enabled = (sender as RadioButton).Checked;
-            else if (tabControl1.SelectedTab == tabControl1.TabPages["Product1Dosing"])
+            else if (sender == rbProd1Hard)
                 txtProd1Hard.Enabled = (sender as RadioButton).Checked;
         }
 
