@@ -335,10 +335,10 @@ namespace AppUI
 		{
 			// Remembers the flow value before it is edited, so it can be compared with the new
 			// entry later.
-			if (e.ColumnIndex == 6 && e.RowIndex == 1)
+			if (e.ColumnIndex == dgrdEDI1.Columns["Value"].Index && e.RowIndex == 1)
 			{
-				if (dgrdEDI1.Rows[e.RowIndex].Cells[6].Value != null)
-					ProdFlowOld = System.Convert.ToDouble(dgrdEDI1.Rows[e.RowIndex].Cells[6].Value);
+				if (dgrdEDI1.Rows[e.RowIndex].Cells["Value"].Value != null)
+					ProdFlowOld = System.Convert.ToDouble(dgrdEDI1.Rows[e.RowIndex].Cells["Value"].Value);
 			}
 		}
 
@@ -361,7 +361,8 @@ namespace AppUI
 		/// <summary>
 		/// Rebuilds the shared EDI table from both grids, converting display units back to internal
 		/// ones. Input rows are added first, then results, so the row order matches what
-		/// LoadOutputGrid indexes, including row 19. Rows with an unlisted UnitID are dropped.
+		/// LoadOutputGrid indexes, including row 19. Rows with an unlisted UnitID keep their value
+		/// unconverted.
 		/// </summary>
 		private void UpdateDatasetEDI()
 		{
@@ -387,6 +388,8 @@ namespace AppUI
 					WinflowsData.EDI.Rows.Add(row["EDIID"], row["UnitID"], row["ParamType"], row["ParamID"], row["Parameter"], row["Range"], row["Unit"], UnitHelper.ToIntFlow(System.Convert.ToDouble(row["Value"]), UnitHelper.FlowUnit));
 				else if (System.Convert.ToDouble(row["UnitID"]) == 5.0)
 					WinflowsData.EDI.Rows.Add(row["EDIID"], row["UnitID"], row["ParamType"], row["ParamID"], row["Parameter"], row["Range"], row["Unit"], UnitHelper.ToIntPower(System.Convert.ToDouble(row["Value"]), UnitHelper.PowerUnit));
+				else
+					WinflowsData.EDI.Rows.Add(row["EDIID"], row["UnitID"], row["ParamType"], row["ParamID"], row["Parameter"], row["Range"], row["Unit"], row["Value"]);
 			}
 			// outputFlow, the flow given to the EDI feed stream, is the feed flow (input ParamID 2)
 			// in internal units.
@@ -403,6 +406,8 @@ namespace AppUI
 					WinflowsData.EDI.Rows.Add(row2["EDIID"], row2["UnitID"], row2["ParamType"], row2["ParamID"], row2["Parameter"], row2["Range"], row2["Unit"], UnitHelper.ToIntFlow(System.Convert.ToDouble(row2["Value"]), UnitHelper.FlowUnit));
 				else if (System.Convert.ToDouble(row2["UnitID"]) == 5.0)
 					WinflowsData.EDI.Rows.Add(row2["EDIID"], row2["UnitID"], row2["ParamType"], row2["ParamID"], row2["Parameter"], row2["Range"], row2["Unit"], UnitHelper.ToIntPower(System.Convert.ToDouble(row2["Value"]), UnitHelper.PowerUnit));
+				else
+					WinflowsData.EDI.Rows.Add(row2["EDIID"], row2["UnitID"], row2["ParamType"], row2["ParamID"], row2["Parameter"], row2["Range"], row2["Unit"], row2["Value"]);
 			}
 			dgrdEDI1.Columns[6].Width = 95;
 		}
