@@ -207,22 +207,23 @@ namespace AppUI
                     if (FlowsheetData.isEDIStandAlone)
                     {
                         WinflowsData.WAComposition.Clear();
+                        double intTemperature = Convert.ToDouble(UnitHelper.ToIntTemp(Utilities.GetValue(lblTemperature.Text), UnitHelper.TempUnit));
                         if (WinflowsData.WaterAnalysis.Rows.Count == 0)
                         {
                             // A new analysis row is built from the imported labels, with fixed
                             // defaults in the remaining columns; TDS and recovery are not taken
                             // from the file.
-                            WinflowsData.WaterAnalysis.Rows.Add(lblTemperature.Text, lblPH.Text, lblTotalAlkalinity.Text, 0, 4, 0.9, 0, 0, 0, 0, 0.0, 75, 5);
+                            WinflowsData.WaterAnalysis.Rows.Add(intTemperature, lblPH.Text, lblTotalAlkalinity.Text, 0, 4, 0.9, 0, 0, 0, 0, 0.0, 75, 5);
                         }
                         else
                         {
-                            WinflowsData.WaterAnalysis.Rows[0]["temperature"] = lblTemperature.Text;
+                            WinflowsData.WaterAnalysis.Rows[0]["temperature"] = intTemperature;
                             WinflowsData.WaterAnalysis.Rows[0]["Alkalinity"] = lblTotalAlkalinity.Text;
                             WinflowsData.WaterAnalysis.Rows[0]["ph"] = lblPH.Text;
                             WinflowsData.WaterAnalysis.Rows[0]["SDI"] = lblSDI.Text;
                         }
 
-                        WinflowsData.streams[0].Temperature = Convert.ToSingle(lblTemperature.Text);
+                        WinflowsData.streams[0].Temperature = Convert.ToSingle(intTemperature);
                         WinflowsData.streams[0].PH = Convert.ToSingle(lblPH.Text);
                         WinflowsData.streams[0].Alkalinity = Convert.ToSingle(lblTotalAlkalinity.Text);
 
