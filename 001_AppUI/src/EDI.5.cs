@@ -80,9 +80,9 @@ namespace AppUI
         }
         private void HardnessWarning()
         {
-            // Hardness is read from the Value cell of dgrdEDI1 row 12.
-            float DCHardness = Utilities.GetValue(dgrdEDI1.Rows[12].Cells["Value"].Value);
-            if (cmbStacks.SelectedText == "MK-3")
+            // Hardness is read from the Value cell of dgrdEDI1 row 13.
+            float DCHardness = Utilities.GetValue(dgrdEDI1.Rows[13].Cells["Value"].Value);
+            if (Convert.ToString(cmbStacks.SelectedItem).ToLower() == "mk-3")
             {
                 if (Globals.cmbLanguage == "English")
                 {
