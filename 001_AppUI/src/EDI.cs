@@ -620,6 +620,8 @@ namespace AppUI
             {
                 int libId = Convert.ToInt32(cmbIonLibrary.SelectedValue.ToString());
                 dtStreamComposition = objEdi.FillIonCompositionEDI(libId);
+                base.LoadIonCompositionGrid(dtStreamComposition);
+                ErrorHelper.dtEDIStreamComposition = dtStreamComposition;
                 lblTemperature.Text = UnitHelper.ToExtTemp(25, UnitHelper.TempUnit).ToString("0.00");
                 lblPH.Text = "7";
                 lblTDS.Text = Utilities.GetValue("0.00").ToString("0.00");
