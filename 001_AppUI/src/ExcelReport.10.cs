@@ -314,7 +314,13 @@ namespace AppUI
                             // are text values ending in a percent sign.
                             ret = Utilities.CalculateSaturation(feedIons, Globals.Temperature, pHg, TDS, (int)percentRecovery);
                         }
-                        catch { }
+                        catch
+                        {
+                            // Saturation could not be calculated for this element: fill every read
+                            // position so the cells show 0 and the report carries on.
+                            ret = new ArrayList(20);
+                            for (int s = 0; s < 12; s++) ret.Add((s == 4 || s == 10 || s == 11) ? (object)float.NaN : "0 %");
+                        }
                         ws.Cells[headerRow, rowColNum] = (ret[10].ToString() == float.NaN.ToString()) ? 0 : Utilities.GetValue(ret[10]);
                         headerRow = headerRow + 1;
                         // Sum of the first two composition rows, expressed as ppm as CaCO3, with
