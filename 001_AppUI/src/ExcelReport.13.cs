@@ -235,14 +235,18 @@ namespace AppUI
             System.Data.DataRow pumpRow;
             pumpRow = WinflowsData.Pump.Rows.Find(1);
 
-            effFactorCalc = Utilities.GetValue(pumpRow["Efficiency"]);
-            efficiencyFactor1 = Utilities.GetValue(pumpRow["MotorEff"]);
-            efficiencyFactor2 = Utilities.GetValue(pumpRow["VFDEff"]);
+            if (pumpRow != null)
+            {
+                effFactorCalc = Utilities.GetValue(pumpRow["Efficiency"]);
+                efficiencyFactor1 = Utilities.GetValue(pumpRow["MotorEff"]);
+                efficiencyFactor2 = Utilities.GetValue(pumpRow["VFDEff"]);
+            }
 
             float power2 = 0, currentPower = 0;
             // The turbo boost is added back to the inlet pressure for the horsepower calculation,
             // to balance the subtraction at line 194.
-            power2 = Utilities.GetValue(WinflowsData.Pump.Rows.Find(1)["InletPress"]) + Convert.ToSingle(turboChargerPressure);
+            if (pumpRow != null)
+                power2 = Utilities.GetValue(pumpRow["InletPress"]) + Convert.ToSingle(turboChargerPressure);
 
             pumpPower = Utilities.CalculateHP(1, effFactorCalc, efficiencyFactor1, efficiencyFactor2, power2, ref efficiencyFactor3);
 
@@ -276,6 +280,7 @@ namespace AppUI
                 // Pelton value. effFactorCalc is already a percentage here, so dividing by 100
                 // turns it into a fraction.
                 pumpPower = (100 * workExchangerPressureIncrease * flowPass1) / (effFactorCalc / 100);
+                pumpPower = (float)UnitHelper.ToExtPower(pumpPower, UnitHelper.PowerUnit);
             }
             row++;
             ws.Cells[row, 4] = UnitHelper.GetUnitName((short)5, UnitHelper.PowerUnit);
