@@ -570,7 +570,7 @@ namespace AppUI
                 }
                 else if (Utilities.GetValue(dr["UnitID"]) == (int)Utilities.unitID.flow)
                 {
-                    Value = Utilities.GetValue(dr["Value"]);
+                    Value = UnitHelper.ToExtFlow(Utilities.GetValue(dr["Value"]), UnitHelper.FlowUnit);
                     ws.Cells[row, Dcol - 2] = this.flowUnit;
                 }
                 else if (Utilities.GetValue(dr["UnitID"]) == (int)Utilities.unitID.power)
