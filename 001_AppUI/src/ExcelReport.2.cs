@@ -634,8 +634,11 @@ namespace AppUI
             {
                 flowSpecifications = (Excel.Range)((Excel.Range)workSheet.Cells[row1, 1]).EntireRow;
                 flowSpecifications.Delete(Excel.XlDeleteShiftDirection.xlShiftUp);
-                flowSpecifications = (Excel.Range)((Excel.Range)workSheet.Cells[row1, 1]).EntireRow;
-                flowSpecifications.Delete(Excel.XlDeleteShiftDirection.xlShiftUp);
+                if (!FlowsheetData.isTwoPass)
+                {
+                    flowSpecifications = (Excel.Range)((Excel.Range)workSheet.Cells[row1, 1]).EntireRow;
+                    flowSpecifications.Delete(Excel.XlDeleteShiftDirection.xlShiftUp);
+                }
             }
         }
         #endregion
