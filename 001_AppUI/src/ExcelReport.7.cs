@@ -548,9 +548,8 @@ namespace AppUI
                         ws.Cells[finalRow, finalCol] = permPress;
                         finalRow = finalRow + 1;
                         double[] ionStrengthBank = new double[MasterData.maxIonPair];
-                        // The osmotic pressure uses perm_Ph before it is set for this stage. The
-                        // first stage of the first pass gets 0, and later stages get the previous
-                        // stage's pH.
+                        // The osmotic pressure uses this stage's permeate pH.
+                        perm_Ph = (float)RODataHelper.roData[KK - 1].stage[stageNo - 1].permPh;
                         string val = UnitHelper.ToExtPres(Data.Chemistry.OsmoticPressureFromPairs(permIons, ionStrengthBank, Globals.Temperature, (double)perm_Ph, false), UnitHelper.PresUnit).ToString("0.00");
 
                         if (Globals.cmbLanguage == "English")
