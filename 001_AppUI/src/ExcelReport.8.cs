@@ -17,6 +17,7 @@ namespace AppUI {
             float stdMixTFRC = 0.0f;
             float stdMixTFRCAlk = 0.0f;
             float stdMixTFRCpH = 0.0f;
+            float stdMixTFRCpHFlow = 0.0f;
             float stdMixTFRCSDI = 0.0f;
             float stdMixTFRCIS = 0.0f;
             float stdSolutionDensity = 0.0f;
@@ -46,8 +47,8 @@ namespace AppUI {
                     (float) WinflowsCalcDLL.Data.StreamsHelper.GetStreamFlow(Convert.ToInt32(sid)) * stdSolutionDensity *
                     (1.0f - 0.01f * stdSoluteWeightPercent);
 
-                // Ionic strength is accumulated as a mass-weighted sum and passed to ChargeBalance
-                // in that form.
+                // Ionic strength is accumulated as a mass-weighted sum and averaged below, like
+                // SDI, before it is passed to ChargeBalance.
                 stdMixTFRCIS +=
                     (float) WinflowsCalcDLL.Data.StreamsHelper.CalculateStreamIS(Convert.ToInt32(sid)) *
                     stdStreamDensity;
@@ -62,6 +63,7 @@ namespace AppUI {
                 stdMixTFRCpH +=
                     (float) WinflowsCalcDLL.Data.StreamsHelper.GetStreampH(Convert.ToInt32(sid)) * stdStreamAlk *
                     stdStreamDensity;
+                stdMixTFRCpHFlow += (float) WinflowsCalcDLL.Data.StreamsHelper.GetStreampH(Convert.ToInt32(sid)) * stdStreamDensity;
                 stdMixTFRCAlk += stdStreamAlk * stdStreamDensity;
                 stdMixTFRC += stdStreamDensity;
 
@@ -77,9 +79,11 @@ namespace AppUI {
 
             // The divisor is the alkalinity-weighted total, which matches the weighting above.
             // Example: pH 7 with alkalinity 2 and mass 9.8, and pH 8 with alkalinity 1 and mass
-            // 10, give (137.2 + 80) / (19.6 + 10) ≈ 7.34.
-            stdMixTFRCpH = stdMixTFRCpH / stdMixTFRCAlk;
+            // 10, give (137.2 + 80) / (19.6 + 10) ≈ 7.34. With no alkalinity at all the pH is
+            // weighted by water mass alone.
+            stdMixTFRCpH = stdMixTFRCAlk != 0.0f ? stdMixTFRCpH / stdMixTFRCAlk : stdMixTFRCpHFlow / stdMixTFRC;
             stdMixTFRCSDI = stdMixTFRCSDI / stdMixTFRC;
+            stdMixTFRCIS = stdMixTFRCIS / stdMixTFRC;
 
             // Converts the averaged pH into a hydrogen ion value to start ChargeBalance.
             // ChargeBalance returns the balanced pH through its out argument, which replaces the
@@ -96,7 +100,8 @@ namespace AppUI {
             stdSoluteWeightPercent =
                     (float)
                         WinflowsCalcDLL.Data.Chemistry.WeightPercentSolute(
-                            WinflowsCalcDLL.Data.Chemistry.CalculateGramSolutePerKgWater(stdStreamCompo));
+                            WinflowsCalcDLL.Data.Chemistry.CalculateGramSolutePerKgWater(
+                                WinflowsCalcDLL.Data.StreamsHelper.GetStreamComposition(55)));
             stdSolutionDensity =
                 (float)
                     WinflowsCalcDLL.Data.Chemistry.DensityFromMolal(stdSoluteWeightPercent,
