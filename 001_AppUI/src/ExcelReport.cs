@@ -34,6 +34,7 @@ namespace AppUI
             
             System.Diagnostics.Process[] processBefore = null;
             int[] processIDBefore = new int[10];
+            System.Diagnostics.Process[] processStarted = null;
             
             CultureInfo oldCI = null;
 
@@ -214,6 +215,7 @@ namespace AppUI
 
 
                 app = new Excel9.Application();
+                processStarted = Process.GetProcessesByName("EXCEL");
 
 
                 watch.Reset();
@@ -438,10 +440,15 @@ namespace AppUI
                 watch.Start();
 
                 app.Interactive = true;
-                // The workbook is left showing its first sheet instead of whichever section was
+                // The workbook is left showing its first visible sheet instead of whichever section was
                 // filled last.
                 if (app.ActiveWorkbook.Worksheets.Count > 0)
-                    (app.ActiveWorkbook.Worksheets[1] as Excel.Worksheet).Activate();
+                    for (int i = 1; i <= app.ActiveWorkbook.Worksheets.Count; i++)
+                        if ((app.ActiveWorkbook.Worksheets[i] as Excel.Worksheet).Visible == Excel.XlSheetVisibility.xlSheetVisible)
+                        {
+                            (app.ActiveWorkbook.Worksheets[i] as Excel.Worksheet).Activate();
+                            break;
+                        }
                 // A PDF report never saves the opened template.
                 if (isExcelReport)
                     workBook.Save();
@@ -473,8 +480,8 @@ namespace AppUI
 
 
                 // Excel processes that were not running before this report started are taken to be
-                // the ones this method created, and are killed. Any Excel the user opened while
-                // the report was being built is caught by this as well.
+                // the ones this method created, and are killed. Only those already running just
+                // after the Application was created are killed, so an Excel opened later stays running.
                 if (processBefore != null)
                 {
                     // The array is sized to the snapshot here, so the ten-element array allocated
@@ -497,7 +504,7 @@ namespace AppUI
                         // running.
                         int index = Array.IndexOf(processIDBefore, procAfter.Id, 0);
 
-                        if (index == -1)
+                        if (index == -1 && (processStarted == null || Array.Exists(processStarted, p => p.Id == procAfter.Id)))
                             procAfter.Kill();
                     }
                 }
@@ -506,10 +513,10 @@ namespace AppUI
                 ct.CurrentCulture = oldCI;
 
                 // fileName is non-empty only after the dialog returned OK and the copy succeeded.
-                // Cancel and a failed copy both clear it, so nothing is opened in those cases. The
-                // file is still opened after an exception in the try block, with whatever was
+                // Cancel and a failed copy both clear it, so nothing is opened in those cases. An
+                // existing file is still opened after an exception in the try block, with whatever was
                 // written up to that point.
-                if (fileName != string.Empty)
+                if (fileName != string.Empty && File.Exists(fileName))
                 {
                     Process process = new Process();
                     process.StartInfo.FileName = fileName;
