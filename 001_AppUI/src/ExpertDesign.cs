@@ -90,7 +90,7 @@ namespace AppUI
 
 			txtFeedFlow.Text = Convert.ToString(Utilities.GetFeedFlow(Flow, Rec));
 
-			if (optPHAuto.Checked)
+			if (WinflowsData.Dosing.Rows.Find(1) != null)
 			{
 				Chem = Convert.ToInt32(WinflowsData.Dosing.Rows.Find(1)["ChemicalID"]);
 				if (Chem == 0)
@@ -98,7 +98,11 @@ namespace AppUI
 				else
 				{
 					optPHInput.Checked = true;
-					nudPH.Value = Convert.ToDecimal(Utilities.GetValue(WinflowsData.Dosing.Rows[0]["TargetPH"]));
+					// A pH outside nudPH's 3-8 (the dosing dialog takes 0-14) would throw, so it keeps
+					// the default.
+					float PH = Utilities.GetValue(WinflowsData.Dosing.Rows[0]["TargetPH"]);
+					if (PH >= (float)nudPH.Minimum && PH <= (float)nudPH.Maximum)
+						nudPH.Value = Convert.ToDecimal(PH);
 				}
 			}
 		    if (Globals.cmbLanguage == "Chinese")
@@ -163,6 +167,10 @@ namespace AppUI
 				{
 					FlowsheetData.isArrayOK = true;
 				}
+			}
+			else
+			{
+				this.DialogResult = System.Windows.Forms.DialogResult.None;
 			}
 		}
 		
