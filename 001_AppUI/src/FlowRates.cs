@@ -1262,7 +1262,7 @@ namespace AppUI
 					textProduct.Focus();
 					return;
 				}
-				if (radBtnSpecConcentrate.Checked && Convert.ToDouble(textConcentrate.Text) == 0)
+				if (radBtnSpecConcentrate.Checked && (textConcentrate.Text == "" || Convert.ToDouble(textConcentrate.Text) == 0))
 				{
                if ( Globals.cmbLanguage == "English" )
                   MessageBox.Show("Flow rates should not be zero !","Winflows",MessageBoxButtons.OK,MessageBoxIcon.Asterisk);
@@ -1272,7 +1272,7 @@ namespace AppUI
 					textConcentrate.Focus();
 					return;
 				}
-				if (radBtnSpecFeed.Checked && Convert.ToDouble(textFeed.Text) == 0)
+				if (radBtnSpecFeed.Checked && (textFeed.Text == "" || Convert.ToDouble(textFeed.Text) == 0))
 				{
                if ( Globals.cmbLanguage == "English" )
                   MessageBox.Show("Flow rates should not be zero !","Winflows",MessageBoxButtons.OK,MessageBoxIcon.Asterisk);
@@ -1407,7 +1407,7 @@ namespace AppUI
 					double totRecycle = 0;
 					if (FlowsheetData.isTwoPass)
 					{
-						if(WinflowsData.ROData.Rows.Count>0)
+						if(WinflowsData.ROData.Rows.Count>1)
 						{
 							// The total recycle is SplitFlow from the second RO row, converted to
 							// display units.
@@ -1518,8 +1518,11 @@ namespace AppUI
 				ValidateFlowRates();
 
 			}
-			catch
-			{}
+			catch(Exception ex)
+			{
+				DialogResult = DialogResult.None;
+				MessageBox.Show(ex.Message,"Winflows",MessageBoxButtons.OK,MessageBoxIcon.Asterisk);
+			}
 		}
 
 		private void ValidateFlowRates()
@@ -1999,6 +2002,9 @@ namespace AppUI
       /// </summary>
       private void txtRecycle32_TextChanged(object sender, System.EventArgs e)
       {
+		// A partly typed entry, such as a lone separator, is skipped until it is a number.
+		if(!RecyclesAreNumbers())
+			return;
 		if(FlowsheetData.isThreePass)
 		{
 			if(txtRecycle21.Text != string.Empty && txtRecycle22.Text != string.Empty && 
@@ -2032,8 +2038,23 @@ namespace AppUI
 		}
       }
 
+      /// <summary>
+      /// True when every recycle box is empty or converts as Convert.ToDouble would.
+      /// </summary>
+      private bool RecyclesAreNumbers()
+      {
+         double value;
+         foreach (TextBox box in new TextBox[] { txtRecycle1, txtRecycle22, txtRecycle21, txtRecycle33, txtRecycle32 })
+            if (box.Text != string.Empty && !double.TryParse(box.Text, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.CurrentCulture, out value))
+               return false;
+         return true;
+      }
+
       private void txtRecycle21_TextChanged(object sender, System.EventArgs e)
       {
+		// A partly typed entry, such as a lone separator, is skipped until it is a number.
+		if(!RecyclesAreNumbers())
+			return;
 		if(FlowsheetData.isThreePass)
 		{
 			if(txtRecycle21.Text != string.Empty && txtRecycle22.Text != string.Empty && 
@@ -2081,6 +2102,9 @@ namespace AppUI
 
       private void txtRecycle33_TextChanged(object sender, System.EventArgs e)
       {
+		// A partly typed entry, such as a lone separator, is skipped until it is a number.
+		if(!RecyclesAreNumbers())
+			return;
 		  if(FlowsheetData.isThreePass)
 		  {
 			  if(txtRecycle21.Text != string.Empty && txtRecycle22.Text != string.Empty && 
