@@ -170,8 +170,11 @@ namespace AppUI
 				this.chkERI.Text=Utility.ControlValue("chkERI");
 				this.chkTurbo.Text=Utility.ControlValue("chkTurbo");
 				this.chkPelton.Text=Utility.ControlValue("chkPelton");
-				this.btnOK.Text = Utility.ControlValue("btnOK");
-				this.btnCancel.Text = Utility.ControlValue("btnCancel");
+				if (!m_isWizard)
+				{
+					this.btnOK.Text = Utility.ControlValue("btnOK");
+					this.btnCancel.Text = Utility.ControlValue("btnCancel");
+				}
 				this.btnExit.Text = Utility.ControlValue("btnExit");
 				this.chkArgoAnalyzerConc.Text=Utility.ControlValue("chkArgoAnalyzerConc");
 				this.chkproductDosing1.Text=Utility.ControlValue("chkproductDosing1");
