@@ -85,12 +85,13 @@ namespace AppUI
                         lblRO2FeedFlow.Visible = true;
                         float lrecycle2 = (arrCalculatedValue[10] + arrCalculatedValue[11]);
                         lblRO1PermFlow.Text = UnitHelper.ToExtFlow(lrecycle2, UnitHelper.FlowUnit).ToString(strDecimalPlace) + " " + flowUnit;
+                        f1 = arrCalculatedValue[10];
                     }
 
-                    // This block runs under the same SplitFlow condition as the one above and runs
-                    // after it. Its permeate text, without the split flow, is the one left on the
-                    // label.
-                    if (Utilities.GetValue(WinflowsData.ROData.Rows[0]["SplitFlow"]) > 0)
+                    // This block runs when the first RO row has a split product. Its permeate
+                    // text, without the split flow, is shown on the label and starts the
+                    // second-pass feed.
+                    if (Utilities.GetValue(WinflowsData.ROData.Rows[0]["SplitProduct"]) > 0)
                     {
                         if (Utilities.GetValue(WinflowsData.FlowSpecification.Rows[0]["Recycle2"]) > 0)
                             lblRO2FeedFlow.Visible = true;
