@@ -131,10 +131,9 @@ namespace AppUI {
             UFButton.CheckedChanged += new System.EventHandler(this.UFButton_CheckedChanged);
 
             ERITSButton.Checked = FlowsheetData.isERI;
-            // Turbo and Pelton stay checked only if they were already checked and the design also
-            // selects them. Loading can clear these two buttons but never turn them on.
-            TurboTSButton.Checked = TurboTSButton.Checked && FlowsheetData.isTurbo;
-            PeltonTSButton.Checked = PeltonTSButton.Checked && FlowsheetData.isPelton;
+            // Turbo and Pelton follow the units that the design selects.
+            TurboTSButton.Checked = FlowsheetData.isTurbo;
+            PeltonTSButton.Checked = FlowsheetData.isPelton;
             txtFeedByPass.Visible = toolStripButton15.Checked;
             btnFeedStripper.Visible = feedStripperToolStripButton.Checked;
             lblChemPD.Visible = btnFeedPreDose.Visible = feedPreDoseToolStripButton.Checked;
@@ -328,7 +327,7 @@ namespace AppUI {
 
         /// <summary>
         /// Always shows the Save dialog, even when a file name is known. Cancelling writes nothing,
-        /// and any error while saving is swallowed.
+        /// and any error while saving is shown to the user.
         /// </summary>
         private void SaveAsExistingProgram() {
             SaveFileDialog d = new SaveFileDialog();
@@ -362,7 +361,8 @@ namespace AppUI {
                 this.OnDataChange();
                 WinflowsData.WinflowsDataBase.WriteXml(m_FileName);
                 WinflowsData.WinflowsDataBase.AcceptChanges();
-            } catch (Exception) {
+            } catch (Exception ex) {
+                MessageBox.Show(this, ex.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
             } finally {
             }
 
@@ -387,6 +387,10 @@ namespace AppUI {
                 }
                 if (d == DialogResult.Yes) {
                     SaveAsExistingProgram();
+                    if (WinflowsData.WinflowsDataBase.HasChanges()) {
+                        e.Cancel = true;
+                        return;
+                    }
                 } else if (d == DialogResult.Cancel) {
                     e.Cancel = true;
                     return;
