@@ -374,7 +374,8 @@ namespace AppUI
             if (Data.WinflowsData.FlowSpecification.Rows.Count == 0)
                 Data.WinflowsData.FlowSpecification.Rows.Add(new object[] { 0, 0, 0, 0, 0, false, 0, true, 75, 75, 75, 0, 100, 0, 100 });
 
-            if (txtProduct.Text != null && txtProduct.Text != "" && Globals.ProdOptedFlow != Convert.ToDouble(txtProduct.Text))
+            double prodValue;
+            if (txtProduct.Text != null && txtProduct.Text != "" && double.TryParse(txtProduct.Text, out prodValue) && Globals.ProdOptedFlow != prodValue)
             {
                 DataRow row = Data.WinflowsData.FlowSpecification.Rows[0];
                 // Stored in internal flow units converted from the current display unit. Flow Spec
@@ -397,7 +398,8 @@ namespace AppUI
             if (Data.WinflowsData.FlowSpecification.Rows.Count == 0)
                 Data.WinflowsData.FlowSpecification.Rows.Add(new object[] { 0, 0, 0, 0, 0, false, 0, true, 75, 75, 75, 0, 100, 0, 100 });
 
-            if (txtConcentrate.Text != null && txtConcentrate.Text != "" && Globals.ConcOptedFlow != Convert.ToDouble(txtConcentrate.Text))
+            double concValue;
+            if (txtConcentrate.Text != null && txtConcentrate.Text != "" && double.TryParse(txtConcentrate.Text, out concValue) && Globals.ConcOptedFlow != concValue)
             {
                 DataRow row = Data.WinflowsData.FlowSpecification.Rows[0];
 
