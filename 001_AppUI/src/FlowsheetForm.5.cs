@@ -314,7 +314,8 @@ namespace AppUI
 
         private void textBox3_Leave(object sender, EventArgs e)
         {
-            if (Convert.ToDouble(txtFeedFlow.Text) == 0)
+            double feedFlow;
+            if (!double.TryParse(txtFeedFlow.Text, out feedFlow) || feedFlow == 0)
             {
                 MessageBox.Show("Flow rates should not be zero !", "Winflows", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 return;
@@ -530,11 +531,11 @@ namespace AppUI
                 // The analyzer's data is pushed back through a non-interactive analyzer form on
                 // every run except the first. isCalculateFirstTime is set just below, so this
                 // happens from the second calculation onward.
-                if (!FlowsheetData.isCalculateFirstTime)
+                if (FlowsheetData.isCalculateFirstTime)
                 {
                     if (FlowsheetData.isArgoAnalyzer)
                     {
-                        ArgoAnalyzer argoAnalyzer = new ArgoAnalyzer(m_projectNumber, m_isNew, false, 2);
+                        ArgoAnalyzer argoAnalyzer = new ArgoAnalyzer(m_projectNumber, m_isNew, false, 1);
                         argoAnalyzer.AcceptChanges(true);
                     }
                 }
@@ -629,7 +630,8 @@ namespace AppUI
             }
             catch (Exception ex)
             {
-
+                isCalcsRunning = false;
+                MessageBox.Show(ex.Message, "Winflows", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
 
         }
