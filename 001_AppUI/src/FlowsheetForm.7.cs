@@ -533,7 +533,7 @@ namespace AppUI
                     if (FlowsheetData.isArgoAnalyzer)
                     {
                         FlowsheetData.isCalculateFirstTime = false;
-                        ArgoAnalyzer argo = new ArgoAnalyzer(m_projectNumber, m_isNew, false, 2);
+                        ArgoAnalyzer argo = new ArgoAnalyzer(m_projectNumber, m_isNew, false, 1);
                         argo.AcceptChanges(true);
                         FlowsheetData.isCalculateFirstTime = true;
                     }
@@ -549,12 +549,13 @@ namespace AppUI
 
                 WinflowsData.WinflowsDataBase.WriteXml(m_FileName);
                 // AcceptChanges runs only after a successful write, so a failed write keeps the
-                // pending changes; the empty catch means that failure is not reported.
+                // pending changes; the catch reports that failure to the user.
                 WinflowsData.WinflowsDataBase.AcceptChanges();
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message);
             }
             finally
             {
