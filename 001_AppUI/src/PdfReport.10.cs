@@ -165,8 +165,8 @@ namespace AppUI
 
             feedDoseConfiguration = FlowsheetData.isFeedPreDose ? "Yes" : "No";
             afterFeedDoseConfiguration = FlowsheetData.isFeedAfterDose ? "Yes" : "No";
-            productDose1Configuration = FlowsheetData.isProductDose ? "Yes" : "No";
-            productDose2Configuration = FlowsheetData.isProduct1Dose ? "Yes" : "No";
+            productDose1Configuration = FlowsheetData.isProduct1Dose ? "Yes" : "No";
+            productDose2Configuration = FlowsheetData.isProductDose ? "Yes" : "No";
             feedStripperConfiguration = FlowsheetData.isFeedStripper ? "Yes" : "No";
             productStripperConfiguration = FlowsheetData.isProductStripper ? "Yes" : "No";
             bypassConfiguration = FlowsheetData.isFeedByPass ? "Yes" : "No";
@@ -185,9 +185,9 @@ namespace AppUI
                 arrStrings.Add("AfterFeed Dosing");
                 arrStrings.Add(afterFeedDoseConfiguration); 
                 arrStrings.Add("Product Dosing 1");
-                arrStrings.Add(productDose2Configuration); 
+                arrStrings.Add(productDose1Configuration); 
                 arrStrings.Add("Product Dosing 2");
-                arrStrings.Add(productDose1Configuration);      
+                arrStrings.Add(productDose2Configuration);      
                 arrStrings.Add("Feed Stripping");
                 arrStrings.Add(feedStripperConfiguration);
                 arrStrings.Add("Product Stripping");
@@ -254,7 +254,7 @@ namespace AppUI
                 if ((FlowsheetData.isTurbo || FlowsheetData.isPelton) || FlowsheetData.isERI)
                 {
                     stripperEDI = "Yes";
-                    arrStrings.Add(recycleConfiguration);
+                    arrStrings.Add(stripperEDI);
                 }
             }
             else 
@@ -478,7 +478,7 @@ namespace AppUI
 
                 // For a standalone flowsheet on a non-EDI sheet, this blank makes up for the
                 // dropped RO-1 pair. It pushes the SDI label to 11 and the SDI value to 12 again.
-                if (FlowsheetData.isEDIStandAlone)
+                if (FlowsheetData.isEDIStandAlone && !isEDISheet)
                 {
                    
                     arrStrings.Add(" ");
@@ -498,7 +498,7 @@ namespace AppUI
                     arrStrings.Add(" ");
                 }
                 arrStrings.Add(" ");
-                if (FlowsheetData.isEDIStandAlone)
+                if (FlowsheetData.isEDIStandAlone && !isEDISheet)
                 {
                     arrStrings.Add(" ");
                     arrStrings.Add(" ");
@@ -510,7 +510,10 @@ namespace AppUI
             {
                 arrStrings.Add("进水信息");
                 arrStrings.Add("温度, " + tempUnit);
-                arrStrings.Add(Globals.FeedTemp);
+                if (isEDISheet)
+                    arrStrings.Add(Math.Round(Data.UnitHelper.ToExtTemp(Data.StreamsHelper.GetStreamTemperature(intEDIStream), Data.UnitHelper.TempUnit), 2));
+                else
+                    arrStrings.Add(Math.Round(Globals.FeedTemp, 2));
                 if (!FlowsheetData.isEDIStandAlone && !isEDISheet)
                 {
                     arrStrings.Add("RO-1:");
@@ -550,7 +553,7 @@ namespace AppUI
                 else
                     arrStrings.Add(Math.Round(Data.StreamsHelper.GetStreampH(0), 2));
 
-                if (FlowsheetData.isEDIStandAlone)
+                if (FlowsheetData.isEDIStandAlone && !isEDISheet)
                 {
                    
                     arrStrings.Add(" ");                     
@@ -571,7 +574,7 @@ namespace AppUI
                     arrStrings.Add(" ");
                 }
                 arrStrings.Add(" ");
-                if (FlowsheetData.isEDIStandAlone)
+                if (FlowsheetData.isEDIStandAlone && !isEDISheet)
                 {
                     arrStrings.Add(" ");
                     arrStrings.Add(" ");
@@ -734,18 +737,18 @@ namespace AppUI
       
             // The first nine ions (0 to 8) go into the left name/value column pair. The rest go
             // into the right pair, up to index 21 and no further than the list holds.
-            for (int i = 0; i < 22; i++)
+            for (int i = 0; i < Math.Min(22, words.Count); i++)
             {
                 if (i == 0 || i <= 8)
                 {
-                    cell = WriteCellByCell(words[i].ToString(), arial, 1, 0, 5, 0);
+                    cell = WriteCellByCell(words[i].ToString(), Globals.cmbLanguage == "English" ? arial : ChinesefontNormal, 1, 0, 5, 0);
                     table_one.AddCell(cell);
                     cell = WriteCellByCell(words2[i].ToString(), arial, 1, 0, 5, 0);
                     table_three.AddCell(cell);
                 }
                 else if (i == 9 || i < words.Count)
                 {
-                    cell = WriteCellByCell(words[i].ToString(), arial, 1, 0, 5, 0);
+                    cell = WriteCellByCell(words[i].ToString(), Globals.cmbLanguage == "English" ? arial : ChinesefontNormal, 1, 0, 5, 0);
                     table_two.AddCell(cell);
                     cell = WriteCellByCell(words2[i].ToString(), arial, 1, 0, 5, 0);
                     table_four.AddCell(cell);
