@@ -183,6 +183,8 @@ namespace AppUI
                     // instead.
                     if (pass > 0 && FlowPass1 > 0)
                         sPDFPumpData3.Add(FlowPass1.ToString("0.00"));
+                    else if (pass > 0)
+                        sPDFPumpData3.Add(" ");
                     if (erdLocator == (int)ERDLocator.Concentrate)
                     {
                         // With the device on the concentrate, the main pump flow is the sum of the
@@ -292,14 +294,18 @@ namespace AppUI
 
                     // Get Efficiency
                     DataRow _myRow = WinflowsData.Pump.Rows.Find(1);
-                    effPump = Utilities.GetValue(_myRow["Efficiency"]);
-                    powerPump = Utilities.GetValue(_myRow["MotorEff"]);
-                    VFDPowEff = Utilities.GetValue(_myRow["VFDEff"]);
+                    if (_myRow != null)
+                    {
+                        effPump = Utilities.GetValue(_myRow["Efficiency"]);
+                        powerPump = Utilities.GetValue(_myRow["MotorEff"]);
+                        VFDPowEff = Utilities.GetValue(_myRow["VFDEff"]);
+                    }
 
                     // The pressure passed to CalculateHP stays in internal units. It is the inlet
                     // pressure plus the turbo boost, and it is not converted the way the displayed
                     // values are.
-                    pressPump1 = Utilities.GetValue(WinflowsData.Pump.Rows.Find(1)["InletPress"]) + Convert.ToSingle(TurboBoosterPress);
+                    if (_myRow != null)
+                        pressPump1 = Utilities.GetValue(_myRow["InletPress"]) + Convert.ToSingle(TurboBoosterPress);
 
                     wcPower = Utilities.CalculateHP(1, effPump, powerPump, VFDPowEff, pressPump1, ref speed);
                     if (FlowsheetData.isPelton)
@@ -327,6 +333,7 @@ namespace AppUI
                         float _dp = (float)UnitHelper.ToIntPres(toPressPump - fromPressPump, UnitHelper.PresUnit);
                         _dp = (float)UnitHelper.ToExtPres(_dp, (short)UnitPowerSystem.SI);
                         wcPower = 100 * _dp * pumpFeedFlow / (effPump / 100);
+                        wcPower = (float)UnitHelper.ToExtPower(wcPower, UnitHelper.PowerUnit);
                     }
                     sPDFPumpData3.Add(wcPower.ToString("0.00"));
 
@@ -433,6 +440,13 @@ namespace AppUI
                     sPDFPumpData3.Add(wcPower.ToString("0.00"));
 
                     totalPower1 += wcPower;
+                }
+                else
+                {
+                    sPDFPumpData3.Add(" ");
+                    sPDFPumpData3.Add(" ");
+                    sPDFPumpData3.Add(" ");
+                    sPDFPumpData3.Add(" ");
                 }
 
                 Double PDFFlow1, PDFFlow2;
