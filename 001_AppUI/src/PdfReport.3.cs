@@ -569,12 +569,13 @@ namespace AppUI
         /// <summary>
         /// Appends a two-cell row: "&lt;stream&gt; &lt;Dosing|Softening&gt; &lt;no&gt; to" and
         /// "&lt;value&gt; &lt;kind&gt; using &lt;chemical&gt;". The string arguments are passed by
-        /// ref and hold the last written values. If ChemicalID is 0, they keep what the previous
-        /// stream set. TempCell is passed by value, so reassigning it here does not change the
+        /// ref and hold the last written values. If ChemicalID is 0, no row is added and they keep
+        /// what the previous stream set. TempCell is passed by value, so reassigning it here does not change the
         /// caller's cell.
         /// </summary>
         private void GetDoseStringInfo(DataRow dr, string FeedType, ref string chemicalName, ref string isSoftner, ref string isPH, ref string value, PdfPCell TempCell, ref PdfPTable DosePhTable, string no)
         {
+            if (Convert.ToInt32(dr["ChemicalID"]) == 0) return;
             if (Convert.ToInt32(dr["ChemicalID"]) != 0)
             {
                 chemicalName = MasterData.Chemicals.Rows.Find(dr["chemicalID"])["Type"].ToString();
