@@ -163,9 +163,9 @@ namespace AppUI
                 PdfPCell nestedCell = new PdfPCell();
 
                 // A header row and a fresh pair of label columns are built only at the start of
-                // each group of four streams. Only the first five groups (m up to 16) get them, so
-                // at most 20 streams are printed with labels.
-                if (m == 0 || m == 4 || m == 8 || m == 12 || m == 16)
+                // each group of four streams. Every group gets them, so each stream column is
+                // printed with labels.
+                if (m % 4 == 0)
                 {
                     PdfPTable nestedTable3 = new PdfPTable(6);
                     nestedCell = new PdfPCell();
@@ -287,7 +287,7 @@ namespace AppUI
                 // nestedTable4 below. The order is: one row per ion name, then TDS, flow,
                 // temperature, pressure, hardness, density, ionic strength, osmotic pressure, pH,
                 // conductivity, a blank row, the saturation heading and eight saturation rows.
-                if (m == 0 || m == 4 || m == 8 || m == 12 || m == 16)
+                if (m % 4 == 0)
                 {
                     if (WinflowsCalcDLL.Globals.cmbLanguage == "English")
                     {
