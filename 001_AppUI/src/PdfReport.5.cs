@@ -232,6 +232,7 @@ namespace AppUI
                         // A fresh pairConds buffer is made for each stage. The same buffer is then
                         // passed to the osmotic pressure call and the conductivity call.
                         pairConds = new double[MasterData.maxIonPair];
+                        permPh = RODataHelper.roData[n - 1].stage[nSt - 1].permPh;
                         strOsmotic = UnitHelper.ToExtPres(Chemistry.OsmoticPressureFromPairs(permIons, pairConds, (double)Globals.Temperature, (double)permPh, false), UnitHelper.PresUnit).ToString("0.00");
                         pc = WriteCellByCell(strOsmotic, arial, 1, 0, 1, 0);
                         table1.AddCell(pc);
