@@ -135,7 +135,7 @@ namespace AppUI
                     }
                     else if (WinflowsCalcDLL.Utility.Utilities.GetValue(drw["UnitID"]) == 3)
                     {
-                        dblTmp = WinflowsCalcDLL.Utility.Utilities.GetValue(drw["Value"]);
+                        dblTmp = UnitHelper.ToExtFlow((double)WinflowsCalcDLL.Utility.Utilities.GetValue(drw["Value"]), WinflowsCalcDLL.Data.UnitHelper.FlowUnit);
                         colUnit.Add(flowUnit);
                     }
                     else if (WinflowsCalcDLL.Utility.Utilities.GetValue(drw["UnitID"]) == 5)
@@ -174,7 +174,7 @@ namespace AppUI
                     }
                     else if (WinflowsCalcDLL.Utility.Utilities.GetValue(drw["UnitID"]) == 3)
                     {
-                        dblTmp = WinflowsCalcDLL.Utility.Utilities.GetValue(drw["Value"]);
+                        dblTmp = UnitHelper.ToExtFlow((double)WinflowsCalcDLL.Utility.Utilities.GetValue(drw["Value"]), WinflowsCalcDLL.Data.UnitHelper.FlowUnit);
                         colUnit.Add(flowUnit);
                     }
                     else if (WinflowsCalcDLL.Utility.Utilities.GetValue(drw["UnitID"]) == 5)
@@ -370,6 +370,7 @@ namespace AppUI
             pdfDoc.Add(main_tbl);
 
             celldat = null;
+            main_tbl = new iTextSharp.text.pdf.PdfPTable(3);
             // Stage 1 gets fixed wording. Any other stage number is appended to the note text, for
             // example "Stage-2".
             if (WinflowsCalcDLL.Globals.TurboOnStage == 1)
@@ -389,7 +390,7 @@ namespace AppUI
                 main_tbl.AddCell(celldat);
             }
 
-            main_tbl = new iTextSharp.text.pdf.PdfPTable(3);
+            main_tbl.CompleteRow();
 
 
             main_tbl.WidthPercentage = 118;
