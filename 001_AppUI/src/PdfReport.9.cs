@@ -163,8 +163,8 @@ namespace AppUI
             }
 
             // colVal 2 adds a recirculation pump row using the main feed flow, rounded to two
-            // decimals. The value is added only when WorkExchanger has rows.
-            if (colVal == 2)
+            // decimals. The row is added only when WorkExchanger has rows.
+            if (colVal == 2 && WinflowsData.WorkExchanger.Rows.Count > 0)
             {
                 if (Globals.cmbLanguage == "English")
                     arParam1.Add("Recirculation Pump Flow Rate");
