@@ -646,9 +646,9 @@ namespace AppUI
 				}
 			}
 
-            if (Convert.ToDouble(txtFDischargePressure.Text) > 0)
+            if (Utilities.GetValue(txtFDischargePressure.Text) > 0)
             {            
-                if (Convert.ToDouble(txtIPressFeed.Text) > Convert.ToDouble(txtFDischargePressure.Text))
+                if (Utilities.GetValue(txtIPressFeed.Text) > Utilities.GetValue(txtFDischargePressure.Text))
                 {
                     if (WinflowsCalcDLL.Globals.cmbLanguage == "English") MessageBox.Show("Feed inlet pressure should not be greater than pump discharge pressure", "Winflows", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     else
