@@ -289,13 +289,13 @@ namespace AppUI
                                 FlowsheetData.isTurbo = true;
                             else
                                 FlowsheetData.isTurbo = false;
-                            if (Globals.IsWEX == true && !(Convert.ToInt32(WinflowsData.ERDLocator.Rows[0]["ERDID"]) == 1))
+                            if (Globals.IsWEX == true && (WinflowsData.ERDLocator.Rows.Count == 0 || !(Convert.ToInt32(WinflowsData.ERDLocator.Rows[0]["ERDID"]) == 1)))
                             {
                                 WinflowsData.ERDLocator.Clear();
                                 WinflowsData.ERDLocator.Rows.Add(1);
                                 FlowsheetData.isERI = true;
                             }
-                            else if (Globals.IsPEX == true && !(Convert.ToInt32(WinflowsData.ERDLocator.Rows[0]["ERDID"]) == 2))
+                            else if (Globals.IsPEX == true && (WinflowsData.ERDLocator.Rows.Count == 0 || !(Convert.ToInt32(WinflowsData.ERDLocator.Rows[0]["ERDID"]) == 2)))
                             {
                                 WinflowsData.ERDLocator.Clear();
                                 WinflowsData.ERDLocator.Rows.Add(2);
@@ -314,7 +314,7 @@ namespace AppUI
                 {
                     for (int i = 0; i < MasterData.ROMachData.Length; i++)
                     {
-                        if (cmbROMachPass2.Text.ToUpper() == MasterData.ROMachData[i].MachineModel.ToUpper())
+                        if (MasterData.ROMachData[i].MachineModel != null && cmbROMachPass2.Text.ToUpper() == MasterData.ROMachData[i].MachineModel.ToUpper())
                         {
                             int ROElemID = GetElementNum(MasterData.ROMachData[i].Pass1ElementModel);
                             if (WinflowsData.FlowSpecification.Rows.Count > 0)
@@ -402,7 +402,7 @@ namespace AppUI
 
         private void dgvPass1_SelectionChanged(object sender, EventArgs e)
         {
-            if (!(sender as DataGridView).CurrentRow.ReadOnly)
+            if ((sender as DataGridView).CurrentRow != null && !(sender as DataGridView).CurrentRow.ReadOnly)
                 ShowElementInfo(sender as DataGridView, (sender as DataGridView).CurrentRow.Index);
         }
 
