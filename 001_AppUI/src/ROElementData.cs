@@ -33,7 +33,9 @@ namespace AppUI
 
                     // Copies brand, group and model from the row above, so a new stage opens with
                     // the element used by the stage before it. This only runs when this row has no
-                    // brand yet. A row above with no brand set throws here.
+                    // brand yet. A row above with no brand set leaves this row as it is.
+                    if (dg[14, dg.CurrentRow.Index - 1].Value == null)
+                        return;
                     BrandGroup = dg[14, dg.CurrentRow.Index - 1].Value.ToString();
                     BrandSubGroup = dg[15, dg.CurrentRow.Index - 1].Value.ToString();
                     BrandElement = dg[3, dg.CurrentRow.Index - 1].FormattedValue.ToString();
@@ -508,8 +510,7 @@ namespace AppUI
         {
             foreach (DataGridViewRow dr in dg.Rows)
             {
-                // Checks vessel-count column 2 of every row against 8, even though the message
-                // talks about elements.
+                // Checks elements-per-vessel column 2 of every row against 8.
                 if (Utilities.GetValue(dr.Cells[2].Value) > 8)
                     return false;
             }
@@ -636,7 +637,7 @@ namespace AppUI
 
             // Fills the brand list in column 14 one row behind: each pass adds the brand kept from
             // the previous matching row, then looks at the current row. The brand from the last
-            // matching row is therefore never added, and rows that match no category keep the
+            // matching row is added after the loop, and rows that match no category keep the
             // previous brand in sDataa.
             foreach (DataRow dr in MasterData.Elements.Rows)
             {
@@ -661,6 +662,9 @@ namespace AppUI
                     }
                 }
             }
+
+            if (sDataa != "" && !((DataGridViewComboBoxColumn)dg.Columns[14]).Items.Contains(sDataa))
+                ((DataGridViewComboBoxColumn)dg.Columns[14]).Items.Add(sDataa);
 
             dg.Columns[0].ReadOnly = true;//序号
 
