@@ -817,7 +817,7 @@ namespace AppUI
                     if (Globals.cmbLanguage == "English")
                         MessageBox.Show("Target instantaneous flux cannot be greater than the Maximum flux (" + txtMaxFlux.Text + UnitHelper.GetUnitName(4, UnitHelper.FluxUnit) + ").", "Winflows", MessageBoxButtons.OK, MessageBoxIcon.Asterisk); else
                         MessageBox.Show("目标瞬时通量不要大于最大通量 (" + txtMaxFlux.Text + UnitHelper.GetUnitName(4, UnitHelper.FluxUnit) + ").", "Winflows", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-                    this.txtTargetInstaFlux.Text = FlowSheetForm.UFClass.FluxTargetInstant.ToString("0.00");
+                    this.txtTargetInstaFlux.Text = UnitHelper.ToExtFlux(FlowSheetForm.UFClass.FluxTargetInstant, UnitHelper.FluxUnit).ToString("0.00");
                 }
                 else
                 {
@@ -951,10 +951,10 @@ namespace AppUI
             }
 
             // With a single train there is no idle case, so column 2 is left empty.
-            if (FlowSheetForm.UFClass.NoOfTrains == 1)
+            if (FlowSheetForm.UFClass.NoUFTrain == 1)
             {
                 outputs[1, 1] = EAUtility.CheckValue(System.Convert.ToString(FlowSheetForm.UFClass.FluxRecomMinTemp, UnitHelper.NumberFormat)).ToString("0.00", UnitHelper.NumberFormat);
-                outputs[2, 1] = EAUtility.CheckValue(System.Convert.ToString(FlowSheetForm.UFClass.FluxRecomMinTemp, UnitHelper.NumberFormat)).ToString("0.00", UnitHelper.NumberFormat);
+                outputs[2, 1] = EAUtility.CheckValue(System.Convert.ToString(FlowSheetForm.UFClass.MaxFluxAtMinTemp, UnitHelper.NumberFormat)).ToString("0.00", UnitHelper.NumberFormat);
                 outputs[3, 1] = EAUtility.CheckValue(System.Convert.ToString(FlowSheetForm.UFClass.FluxAllNet, UnitHelper.NumberFormat)).ToString("0.00", UnitHelper.NumberFormat);
                 outputs[4, 1] = EAUtility.CheckValue(System.Convert.ToString(FlowSheetForm.UFClass.FluxAllInstant, UnitHelper.NumberFormat)).ToString("0.00", UnitHelper.NumberFormat);
                 outputs[5, 1] = EAUtility.CheckValue(System.Convert.ToString(FlowSheetForm.UFClass.FluxAllInstantfluxAllNet, UnitHelper.NumberFormat)).ToString("0.00", UnitHelper.NumberFormat);
@@ -965,7 +965,7 @@ namespace AppUI
             else
             {
                 outputs[1, 1] = EAUtility.CheckValue(System.Convert.ToString(FlowSheetForm.UFClass.FluxRecomMinTemp, UnitHelper.NumberFormat)).ToString("0.00", UnitHelper.NumberFormat);
-                outputs[2, 1] = EAUtility.CheckValue(System.Convert.ToString(FlowSheetForm.UFClass.FluxRecomMinTemp, UnitHelper.NumberFormat)).ToString("0.00", UnitHelper.NumberFormat);
+                outputs[2, 1] = EAUtility.CheckValue(System.Convert.ToString(FlowSheetForm.UFClass.MaxFluxAtMinTemp, UnitHelper.NumberFormat)).ToString("0.00", UnitHelper.NumberFormat);
                 outputs[3, 1] = EAUtility.CheckValue(System.Convert.ToString(FlowSheetForm.UFClass.FluxAllNet, UnitHelper.NumberFormat)).ToString("0.00", UnitHelper.NumberFormat);
                 outputs[4, 1] = EAUtility.CheckValue(System.Convert.ToString(FlowSheetForm.UFClass.FluxAllInstant, UnitHelper.NumberFormat)).ToString("0.00", UnitHelper.NumberFormat);
                 outputs[5, 1] = EAUtility.CheckValue(System.Convert.ToString(FlowSheetForm.UFClass.FluxAllInstantfluxAllNet, UnitHelper.NumberFormat)).ToString("0.00", UnitHelper.NumberFormat);
@@ -973,7 +973,7 @@ namespace AppUI
                 outputs[7, 1] = EAUtility.CheckValue(System.Convert.ToString(FlowSheetForm.UFClass.RatioModuleSpaceFree, UnitHelper.NumberFormat)).ToString("0.00", UnitHelper.NumberFormat);
 
                 outputs[1, 2] = EAUtility.CheckValue(System.Convert.ToString(FlowSheetForm.UFClass.FluxRecomMinTemp, UnitHelper.NumberFormat)).ToString("0.00", UnitHelper.NumberFormat);
-                outputs[2, 2] = EAUtility.CheckValue(System.Convert.ToString(FlowSheetForm.UFClass.FluxRecomMinTemp, UnitHelper.NumberFormat)).ToString("0.00", UnitHelper.NumberFormat);
+                outputs[2, 2] = EAUtility.CheckValue(System.Convert.ToString(FlowSheetForm.UFClass.MaxFluxAtMinTemp, UnitHelper.NumberFormat)).ToString("0.00", UnitHelper.NumberFormat);
                 outputs[3, 2] = EAUtility.CheckValue(System.Convert.ToString(FlowSheetForm.UFClass.Flux1idleNet, UnitHelper.NumberFormat)).ToString("0.00", UnitHelper.NumberFormat);
                 outputs[4, 2] = EAUtility.CheckValue(System.Convert.ToString(FlowSheetForm.UFClass.Flux1idleInstant, UnitHelper.NumberFormat)).ToString("0.00", UnitHelper.NumberFormat);
                 outputs[5, 2] = EAUtility.CheckValue(System.Convert.ToString(FlowSheetForm.UFClass.FluxN1AllInstantfluxAllNet, UnitHelper.NumberFormat)).ToString("0.00", UnitHelper.NumberFormat);
