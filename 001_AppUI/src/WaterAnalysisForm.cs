@@ -326,8 +326,8 @@ namespace AppUI
                 btnOK.Enabled = true;
                 btnBalance.Enabled = false;
             }
-
-            btnOK.Enabled = false;
+            else
+                btnOK.Enabled = false;
             m_isStatus = false;
 
             // The OSM flag is consumed here, so it enables OK for this one opening only.
@@ -986,9 +986,9 @@ namespace AppUI
             writer.WriteLine(l);
             writer.WriteLine("Multiple Feed Water Composition");
             l = "Ion" + dec_sep + " mg / l_1" + dec_sep + "meq/l_1" + dec_sep + "PPM as CaCO3_1"
-                    + dec_sep + "mg/l_2" + dec_sep + "meq/l_2" + dec_sep + "PPM as CaCO3_2"
-                    + dec_sep + "mg/l_3" + dec_sep + "Meq/l_3" + dec_sep + "PPM as CaCO3_3"
-                    + dec_sep + "mg/l_total" + dec_sep + "meq/l_total" + dec_sep
+                    + dec_sep + dec_sep + "mg/l_2" + dec_sep + "meq/l_2" + dec_sep + "PPM as CaCO3_2"
+                    + dec_sep + dec_sep + "mg/l_3" + dec_sep + "Meq/l_3" + dec_sep + "PPM as CaCO3_3"
+                    + dec_sep + dec_sep + "mg/l_total" + dec_sep + "meq/l_total" + dec_sep
                     + "PPM as CaCO3_total";
             writer.WriteLine(l);
 
