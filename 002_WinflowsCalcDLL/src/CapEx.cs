@@ -98,6 +98,14 @@ namespace WinflowsCalcDLL {
 
             // Manual values are read only from pump row 1 and applied only to type 1. VFDEff is
             // what CalculateHP receives as vfdEff.
+            if (WinflowsData.Pump.Rows.Count == 0) {
+                if (Globals.cmbLanguage == "English") {
+                    MessageBox.Show("Pump Input Missing. Please specifiy pump parameters.");
+                } else {
+                    MessageBox.Show("没有泵输入。请输入泵参数。");
+                }
+                return;
+            }
             DataRow dtRow = WinflowsData.Pump.Rows.Find(1);
 
             if (type == 1 && !Convert.ToBoolean(dtRow["isAuto"])) {
