@@ -175,7 +175,10 @@ namespace WinflowsCalcDLL.Data
                                                                 StreamsHelper.GetStreamFlow(1), UnitHelper.FlowUnit);
                     else
                         EnergyByPassFlow = UnitHelper.ToExtFlow(StreamsHelper.GetStreamFlow(streamID), UnitHelper.FlowUnit);
-                    double FeedFlow = UnitHelper.ToExtFlow(StreamsHelper.GetStreamFlow(streamID), 14);
+                    // Streams 3 and 5 lie after the bypass split, so only the raw feed loses stream 1.
+                    double FeedFlow = FlowsheetData.isFeedByPass && streamID == 0
+                        ? UnitHelper.ToExtFlow(StreamsHelper.GetStreamFlow(streamID) - StreamsHelper.GetStreamFlow(1), 14)
+                        : UnitHelper.ToExtFlow(StreamsHelper.GetStreamFlow(streamID), 14);
 
                     // Picks the concentrate stream of the configuration. This is only used to
                     // decide whether there is any flow at all.
@@ -212,7 +215,7 @@ namespace WinflowsCalcDLL.Data
                     ASDose_KgPerDay = ASDose_PPM_Feed * FeedFlow * 24 * 1000 / 1000000.0;
                     }
                     else
-                        ASDose_KgPerDay = ASDose_PPM_Feed * FeedFlow * 3.784 * 60 * 24 / 1000000.0;
+                        ASDose_KgPerDay = ASDose_PPM_Feed * FeedFlow * 24 * 1000 / 1000000.0;
                 }
                 else
                 {
@@ -543,6 +546,7 @@ namespace WinflowsCalcDLL.Data
                 CAlky = 50 * tCO_3[0] / (MWCo3[0] / Charge_MWCo3[0]) - (DosedAlky - tCaCO3[0]) * 1.14;
             }
 
+            DataTable feedComposition = ionComposition.Copy();
             int instrength = 99;
             DataRow ArgoDr;
             ArgoDr = WinflowsData.Argo.Rows.Find(m_argoID);
@@ -623,8 +627,8 @@ namespace WinflowsCalcDLL.Data
                         }
                     }
 
-                    // Each pass works on a fresh copy, so the dose shifts are applied to the
-                    // current ionComposition and not stacked on earlier ones.
+                    // Each pass works on a fresh copy, so the acid dose shifts are applied to the
+                    // undosed feed analysis and not stacked on earlier ones.
                     DataTable dt = ionComposition.Copy();
                     if (blnAcid)
                     {
@@ -634,6 +638,7 @@ namespace WinflowsCalcDLL.Data
                         // brine control it runs once.
                         do
                         {
+                            dt = feedComposition.Copy();
                             foreach (DataRow dr in dt.Rows)
                             {
                                 if (Convert.ToInt32(dr["IonID"]) == 20)
@@ -662,8 +667,7 @@ namespace WinflowsCalcDLL.Data
                                 Alky = tCaCO3[i];
 
                             TDS[i] = 0;
-                            // ionComposition is replaced by the shifted copy. Later recoveries
-                            // start from this dosed analysis.
+                            // ionComposition is replaced by the shifted copy for this pass.
                             ionComposition = dt.Copy();
                             foreach (DataRow dr in ionComposition.Rows)
                             {
@@ -1400,14 +1404,14 @@ namespace WinflowsCalcDLL.Data
                     // metal additions, then the dilution factor.
                     ASDose[i, ISS] = ASDose[i, ISS] * FMult[ISS];
 
-                    // The minimum feed dose is converted to brine with integer division
-                    // 100/(100−i). Example: i = 70 gives 100/30 = 3, not 3.33. Between 29999 and
+                    // The minimum feed dose is converted to brine by 100/(100−i). Example:
+                    // i = 70 gives 100/30 = 3.33. Between 29999 and
                     // 30000 TDS neither minimum applies.
-                    if ((TDS[i] < 29999) && (ASDose[i, ISS] < WL[ISS] * (100 / (100 - i))))
-                        ASDose[i, ISS] = WL[ISS] * (100 / (100 - i));
+                    if ((TDS[i] < 29999) && (ASDose[i, ISS] < WL[ISS] * (100.0 / (100 - i))))
+                        ASDose[i, ISS] = WL[ISS] * (100.0 / (100 - i));
 
-                    if ((TDS[i] > 30000) && (ASDose[i, ISS] < WH[ISS] * (100 / (100 - i))))
-                        ASDose[i, ISS] = WH[ISS] * (100 / (100 - i));
+                    if ((TDS[i] > 30000) && (ASDose[i, ISS] < WH[ISS] * (100.0 / (100 - i))))
+                        ASDose[i, ISS] = WH[ISS] * (100.0 / (100 - i));
 
 
                     // Fe and Al concentrations (ratios 6 and 8) are added as ppm on top of the
@@ -1606,6 +1610,7 @@ namespace WinflowsCalcDLL.Data
                 DosedAlky = (50 * tCO_3[0] / (MWCo3[0] / Charge_MWCo3[0]) + tCaCO3[0] * 1.14) / (CO2 + 1) / 1.14;
                 CAlky = 50 * tCO_3[0] / (MWCo3[0] / Charge_MWCo3[0]) - (DosedAlky - tCaCO3[0]) * 1.14;
             }
+            DataTable feedComposition = ionComposition.Copy();
             int instrength = 99;
             DataRow dr1;
             dr1 = WinflowsData.Argo.Rows.Find(m_argoID);
@@ -1690,6 +1695,7 @@ namespace WinflowsCalcDLL.Data
                             double en;
                             do
                             {
+                                dt = feedComposition.Copy();
                                 foreach (DataRow dr in dt.Rows)
                                 {
                                     if (Convert.ToInt32(dr["IonID"]) == 20)
@@ -2404,11 +2410,11 @@ namespace WinflowsCalcDLL.Data
 
                         ASDose[i, ISS] = ASDose[i, ISS] * FMult[ISS];
 
-                        if ((TDS[i] < 29999) && (ASDose[i, ISS] < WL[ISS] * (100 / (100 - i))))
-                            ASDose[i, ISS] = WL[ISS] * (100 / (100 - i));
+                        if ((TDS[i] < 29999) && (ASDose[i, ISS] < WL[ISS] * (100.0 / (100 - i))))
+                            ASDose[i, ISS] = WL[ISS] * (100.0 / (100 - i));
 
-                        if ((TDS[i] > 30000) && (ASDose[i, ISS] < WH[ISS] * (100 / (100 - i))))
-                            ASDose[i, ISS] = WH[ISS] * (100 / (100 - i));
+                        if ((TDS[i] > 30000) && (ASDose[i, ISS] < WH[ISS] * (100.0 / (100 - i))))
+                            ASDose[i, ISS] = WH[ISS] * (100.0 / (100 - i));
 
                         ASDose[i, ISS] = ASDose[i, ISS] + Ratio[i, 6] + Ratio[i, 8];
 
