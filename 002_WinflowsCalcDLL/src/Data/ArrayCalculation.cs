@@ -646,6 +646,7 @@ namespace WinflowsCalcDLL.Data
                     Stopwatch sw_calcFluxSolvePressure = new Stopwatch();
 
                     sw_calcFluxSolvePressure.Start();
+                    ctr = 0;
 
                     // Main pressure search, capped at cc rounds. ctr also drives progress
                     // reporting.
@@ -818,7 +819,8 @@ namespace WinflowsCalcDLL.Data
                             caption = "设计错误或计算错误";
                         }
 
-                        MessageBox.Show(sArrayBadMssg, caption);
+                        if (!Globals.isWebServiceCall && sArrayBadMssg != null)
+                            MessageBox.Show(sArrayBadMssg, caption);
                         ErrorHelper.SetError((int)Errors.Warnings.eNoSolution);  
                         Globals.boolBadCalc = true;                        
                         SAVEARRAY(pass);
@@ -937,7 +939,7 @@ namespace WinflowsCalcDLL.Data
 
                     if (QP > 0)
                     {
-                        float tempPH = (float)(-MasterData.PrincipalSpecies[0, 5] * Math.Log10(pIsIon[0]));                                             
+                        float tempPH = (float)(-Math.Log10(pIsIon[0] * MasterData.PrincipalSpecies[0, 5]));
                         CC = CC + StreamsHelper.CalculateStreamIS(pIsIon) * QP;
                         StreamsHelper.GetStreamAlkalinity(pIsIon, out alc);
                         alc_P = alc_P + (float)alc * QP;
@@ -1175,6 +1177,10 @@ namespace WinflowsCalcDLL.Data
             double[] splitPermCalc = new double[19];
             double deSumPermFlow = 0, deSumSplitFlow = 0;
             float totalSDI = 0, totalSDISplit = 0, pHSum = 0, pHSumSplit = 0;
+
+            for (i = 0; i < counterStage; i++)
+                for (j = 0; j < RODataHelper.roData[pass].stage[i].numElements; j++)
+                    RODataHelper.roData[pass].stage[i].module[j].splitFlow = 0;
            
             for (i = 0; i < counterStage; i++)
             {                            
@@ -1343,23 +1349,24 @@ namespace WinflowsCalcDLL.Data
             // and is excluded from the product.
             if (FlowsheetData.isPermeateRecycle && FlowsheetData.RecycleStagePermID == 2)
             {
+                int recycleStage = RODataHelper.GetRONumBanks(RODataHelper.roData[0]) - 1;
                 float recyclePerm = (float)Chemistry.WeightPercentSolute(
-                    Chemistry.CalculateGramSolutePerKgWater(RODataHelper.roData[0].stage[counterStage - 1].permIons));
+                    Chemistry.CalculateGramSolutePerKgWater(RODataHelper.roData[0].stage[recycleStage].permIons));
                 dblReno = (float)Chemistry.DensityFromMolal(recyclePerm,
                     Globals.Temperature);
 
-                WinflowsData.streams[54].Flow = RODataHelper.roData[0].stage[counterStage - 1].permFlow /
+                WinflowsData.streams[54].Flow = RODataHelper.roData[0].stage[recycleStage].permFlow /
                     (float)dblReno / (1 - 0.01f * recyclePerm);
                 Globals.dblPermeateRecycle = UnitHelper.ToExtFlow(WinflowsData.streams[54].Flow, UnitHelper.FlowUnit);
 
-                Utilities.CalculateActCoefAndKii(StreamsHelper.CalculateStreamIS(RODataHelper.roData[0].stage[counterStage - 1].permIons),
+                Utilities.CalculateActCoefAndKii(StreamsHelper.CalculateStreamIS(RODataHelper.roData[0].stage[recycleStage].permIons),
                     Globals.Temperature, true);
 
-                WinflowsData.streams[54].PH = -(float)Math.Log10(RODataHelper.roData[0].stage[counterStage - 1].permIons[0]
+                WinflowsData.streams[54].PH = -(float)Math.Log10(RODataHelper.roData[0].stage[recycleStage].permIons[0]
                     * MasterData.PrincipalSpecies[0, 5]);
                 WinflowsData.streams[54].SDI = 1.0f;
                 WinflowsData.streams[54].Temperature = Globals.Temperature;
-                Array.Copy(RODataHelper.roData[0].stage[counterStage - 1].permIons, WinflowsData.streams[54].Ions, 34);
+                Array.Copy(RODataHelper.roData[0].stage[recycleStage].permIons, WinflowsData.streams[54].Ions, 34);
             }
             
 
@@ -2084,7 +2091,7 @@ namespace WinflowsCalcDLL.Data
                 {
                     if (currentFlux < oldFlux)
                     {
-                        if (oldFlux < fluxJ1HighMin)
+                        if (fluxJ1HighMin == 0 || oldFlux < fluxJ1HighMin)
                         {
                             fluxJ1HighMin = oldFlux;
                             fluxYHighMin = currentFlux;
@@ -2117,7 +2124,7 @@ namespace WinflowsCalcDLL.Data
                     oldJ = oldFlux;
                     if (currentFlux < oldFlux)
                     {
-                        if (oldFlux < fluxJ1HighMin)
+                        if (fluxJ1HighMin == 0 || oldFlux < fluxJ1HighMin)
                         {
                             fluxJ1HighMin = oldFlux;
                             fluxYHighMin = currentFlux;
