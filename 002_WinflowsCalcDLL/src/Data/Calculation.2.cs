@@ -21,6 +21,7 @@ namespace WinflowsCalcDLL.Data
             float resultSolutePercent = 0.0f;
             float resultDensity = 0.0f;
             float resultSDI = 0.0f;
+            float resultPHFlow = 0.0f;
 
             double[] muladdSpeciesConc = new double[19];
             for (int i = 0; i < 19; i++)
@@ -37,13 +38,14 @@ namespace WinflowsCalcDLL.Data
                 double[] curSpeciesConc = StreamsHelper.GetTotalSpecies(resultComposition);
                 //  Flow: m3/h * density * solvent fraction
                 curFlow = StreamsHelper.GetStreamFlow(Convert.ToInt32(i)) * resultDensity * (1.0f - 0.01f * resultSolutePercent);
-                resultIS += StreamsHelper.CalculateStreamIS(Convert.ToInt32(i));
+                resultIS += StreamsHelper.CalculateStreamIS(Convert.ToInt32(i)) * curFlow;
                 resultSDI += (float)StreamsHelper.GetStreamSDI(Convert.ToInt32(i)) * curFlow;
                 //  alkalinity in (CaCO3) mg/L
                 curAlkalinity = (float)StreamsHelper.GetStreamAlkalinity(Convert.ToInt32(i), out dummy);
                 // pH is weighted by alkalinity times flow, not by flow alone, so low-alkalinity
                 // streams barely shift the blended pH.
                 resultPH += (float)StreamsHelper.GetStreampH(Convert.ToInt32(i)) * curAlkalinity * curFlow;
+                resultPHFlow += (float)StreamsHelper.GetStreampH(Convert.ToInt32(i)) * curFlow;
                 resultAlkalinityFlow += curAlkalinity * curFlow;
                 resultFlow += curFlow;
                 for (int j = 0; j < 19; j++) muladdSpeciesConc[j] += curSpeciesConc[j] * curFlow;
@@ -53,10 +55,10 @@ namespace WinflowsCalcDLL.Data
             // infinity.
             for (int j = 0; j < 19; j++) muladdSpeciesConc[j] = muladdSpeciesConc[j] / resultFlow;
 
-            // If every stream has zero alkalinity this divides zero by zero and the pH becomes
-            // NaN.
-            resultPH = resultPH / resultAlkalinityFlow;
+            // If every stream has zero alkalinity the pH falls back to a flow-weighted average.
+            resultPH = resultAlkalinityFlow != 0.0f ? resultPH / resultAlkalinityFlow : resultPHFlow / resultFlow;
             resultSDI = resultSDI / resultFlow;
+            resultIS = resultIS / resultFlow;
 
             double resulthydrogenconc = (Math.Pow(10.0, (double)-resultPH));
 
@@ -69,9 +71,8 @@ namespace WinflowsCalcDLL.Data
             for (; index < 34; index++)
                 WinflowsData.streams[55].Ions[index] = resultConc[index];
 
-            // resultComposition still holds the last stream in the loop, so density and solute
-            // percent come from that stream, not from the blend.
-            resultSolutePercent = (float)Chemistry.WeightPercentSolute(Chemistry.CalculateGramSolutePerKgWater(resultComposition));
+            // Density and solute percent of the blend, from the composition just written to 55.
+            resultSolutePercent = (float)Chemistry.WeightPercentSolute(Chemistry.CalculateGramSolutePerKgWater(StreamsHelper.GetStreamComposition(55)));
             resultDensity = (float)Chemistry.DensityFromMolal(resultSolutePercent, Globals.Temperature);
 
             // Reverses the solvent-mass conversion to recover a volumetric flow for the blend.
