@@ -242,7 +242,7 @@ namespace WinflowsCalcDLL.Data
                     }
                     else
                     {
-                        if (Utilities.GetValue(WinflowsData.FlowSpecification.Rows[0]["Recycle3"]) > 0 || Utilities.GetValue(WinflowsData.FlowSpecification.Rows[0]["Recycle3"]) > 0)
+                        if (Utilities.GetValue(WinflowsData.FlowSpecification.Rows[0]["Recycle3"]) > 0 || Utilities.GetValue(WinflowsData.FlowSpecification.Rows[0]["Recycle5"]) > 0)
                             break;
                         // With no concentrate recycle, one pass is enough, so the loop is left
                         // without a convergence check.
@@ -250,6 +250,7 @@ namespace WinflowsCalcDLL.Data
                             break;
                         // Converges the recycle guess (39) against the recycled concentrate stream
                         // (7).
+                        StreamsHelper.SplitStream(8, 7, 10, System.Convert.ToBoolean(WinflowsData.FlowSpecification.Rows[0]["isRecyclePercent"]), Utilities.GetValue(WinflowsData.FlowSpecification.Rows[0]["Recycle"]));
                         boolIter = wegRO1Recycle.RecycleConvergence(39, 7);
                     }
                 } while (!boolIter);
@@ -427,9 +428,9 @@ namespace WinflowsCalcDLL.Data
                 }
                 else
                 {
-                    // With no Recycle5, stream 29 takes all of the pass 3 concentrate flow.
-                    StreamsHelper.SplitStream(25, 29, 27, true, 0);
-                    WinflowsData.streams[29].Flow = WinflowsData.streams[25].Flow;
+                    // With no Recycle5, stream 29 takes all of the pass 3 remainder flow.
+                    StreamsHelper.SplitStream(27, 28, 29, true, 0);
+                    WinflowsData.streams[29].Flow = WinflowsData.streams[27].Flow;
                 }
 
                 // Stream 40 becomes 7 + 18 + 28, which is the total returned to the pass 1 feed,
