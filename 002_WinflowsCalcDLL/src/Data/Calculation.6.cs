@@ -227,7 +227,10 @@ namespace WinflowsCalcDLL.Data
                             break;
                         }
                         else
+                        {
+                            StreamsHelper.SplitStream(8, 7, 10, Convert.ToBoolean(WinflowsData.FlowSpecification.Rows[0]["isRecyclePercent"]), Utilities.GetValue(WinflowsData.FlowSpecification.Rows[0]["Recycle"]));
                             convergen3 = wegsteinControl5.RecycleConvergence(39, 7);
+                        }
                     }
                 } while (!convergen3);
                 //******* SPLIT STREAM BACK TO PERMEATE PASS ONE *******
@@ -388,14 +391,14 @@ namespace WinflowsCalcDLL.Data
                         StreamsHelper.SplitStream(25, 28, 29, Convert.ToBoolean(WinflowsData.FlowSpecification.Rows[0]["isRecyclePercent"]), Utilities.GetValue(WinflowsData.FlowSpecification.Rows[0]["Recycle5"]));
                         // This is the same remainder correction as for pass 2, applied to stream
                         // 29. It needs both Recycle4 and Recycle5 to be set, and it scales the
-                        // current value of stream 29 rather than stream 25.
+                        // pass 3 concentrate, stream 25.
                         if (Utilities.GetValue(WinflowsData.FlowSpecification.Rows[0]["Recycle4"]) > 0 && Utilities.GetValue(WinflowsData.FlowSpecification.Rows[0]["Recycle5"]) > 0)
                         {
                             float tempco = Utilities.GetValue(WinflowsData.FlowSpecification.Rows[0]["Recycle4"]) + Utilities.GetValue(WinflowsData.FlowSpecification.Rows[0]["Recycle5"]);
                             if (Convert.ToBoolean(WinflowsData.FlowSpecification.Rows[0]["isRecyclePercent"]))
-                                WinflowsData.streams[29].Flow = WinflowsData.streams[29].Flow * (1 - tempco / 100);
+                                WinflowsData.streams[29].Flow = WinflowsData.streams[25].Flow * (1 - tempco / 100);
                             else
-                                WinflowsData.streams[29].Flow = WinflowsData.streams[29].Flow - tempco;
+                                WinflowsData.streams[29].Flow = WinflowsData.streams[25].Flow - tempco;
                         }
                     }
                     else
