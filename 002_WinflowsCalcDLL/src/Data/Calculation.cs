@@ -217,7 +217,7 @@ namespace WinflowsCalcDLL.Data
 
                 if (Convert.ToInt32(WinflowsData.DoseLocator.Rows.Find(1)[0]) == 46)
                 {
-                    WinflowsData.Dosing.Rows.Find(6)["AddedKGPCM"] = ChemicalTreatment.DoseStream(32, 49, (int)Utilities.GetValue(WinflowsData.Dosing.Rows.Find(6)["ChemicalID"]), (int)Utilities.GetValue(WinflowsData.Dosing.Rows.Find(6)["DosingOption"]), Utilities.GetValue(WinflowsData.Dosing.Rows.Find(6)["targetpH"]), Utilities.GetValue(WinflowsData.Dosing.Rows.Find(6)["TotalHardness"]), Utilities.GetValue(WinflowsData.Dosing.Rows.Find(6)["targetAlkalinity"]), Utilities.GetValue(WinflowsData.Dosing.Rows.Find(6)["targetLSI"]), out CF_adjust, 6);
+                    WinflowsData.Dosing.Rows.Find(6)["AddedKGPCM"] = ChemicalTreatment.DoseStream(46, 49, (int)Utilities.GetValue(WinflowsData.Dosing.Rows.Find(6)["ChemicalID"]), (int)Utilities.GetValue(WinflowsData.Dosing.Rows.Find(6)["DosingOption"]), Utilities.GetValue(WinflowsData.Dosing.Rows.Find(6)["targetpH"]), Utilities.GetValue(WinflowsData.Dosing.Rows.Find(6)["TotalHardness"]), Utilities.GetValue(WinflowsData.Dosing.Rows.Find(6)["targetAlkalinity"]), Utilities.GetValue(WinflowsData.Dosing.Rows.Find(6)["targetLSI"]), out CF_adjust, 6);
                     WinflowsData.Dosing.Rows.Find(6)["FlowRateKGPS"] = CF_adjust;
                 }
                 else
@@ -225,7 +225,7 @@ namespace WinflowsCalcDLL.Data
 
                 if (Convert.ToInt32(WinflowsData.DoseLocator.Rows.Find(1)[0]) == 47)
                 {
-                    WinflowsData.Dosing.Rows.Find(6)["AddedKGPCM"] = ChemicalTreatment.DoseStream(32, 52, (int)Utilities.GetValue(WinflowsData.Dosing.Rows.Find(6)["ChemicalID"]), (int)Utilities.GetValue(WinflowsData.Dosing.Rows.Find(6)["DosingOption"]), Utilities.GetValue(WinflowsData.Dosing.Rows.Find(6)["targetpH"]), Utilities.GetValue(WinflowsData.Dosing.Rows.Find(6)["TotalHardness"]), Utilities.GetValue(WinflowsData.Dosing.Rows.Find(6)["targetAlkalinity"]), Utilities.GetValue(WinflowsData.Dosing.Rows.Find(6)["targetLSI"]), out CF_adjust, 6);
+                    WinflowsData.Dosing.Rows.Find(6)["AddedKGPCM"] = ChemicalTreatment.DoseStream(47, 52, (int)Utilities.GetValue(WinflowsData.Dosing.Rows.Find(6)["ChemicalID"]), (int)Utilities.GetValue(WinflowsData.Dosing.Rows.Find(6)["DosingOption"]), Utilities.GetValue(WinflowsData.Dosing.Rows.Find(6)["targetpH"]), Utilities.GetValue(WinflowsData.Dosing.Rows.Find(6)["TotalHardness"]), Utilities.GetValue(WinflowsData.Dosing.Rows.Find(6)["targetAlkalinity"]), Utilities.GetValue(WinflowsData.Dosing.Rows.Find(6)["targetLSI"]), out CF_adjust, 6);
                     WinflowsData.Dosing.Rows.Find(6)["FlowRateKGPS"] = CF_adjust;
                 }
                 else
