@@ -344,12 +344,11 @@ namespace WinflowsCalcDLL.Data
         }
 
         /// <summary>
-        /// This reads stage 1's feed pressure, while SetROFeedPress writes the pass-level feedPress
-        /// field. A value set there is not returned here.
+        /// This reads the pass-level feedPress field, which SetROFeedPress writes.
         /// </summary>
         public static float GetROFeedPress(ROData data)
         {
-            return data.stage[0].feedPress;
+            return data.feedPress;
         }
 
         public static void SetROPermFlow(ref ROData data, float value)
