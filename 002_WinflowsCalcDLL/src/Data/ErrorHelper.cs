@@ -991,6 +991,7 @@ namespace WinflowsCalcDLL.Data
                 strErrorMsg[ERROR_HI_AVEG_PERM_FLUX_RO1] = "警告！！一级RO的平均产水通量超出了最大通量上限。" + "\n" + "请参考设计指南中针对不同水源的正常工作范围和最大上限。";
                 strErrorMsg[ERROR_HI_AVEG_PERM_FLUX_RO2] = "警告！！二级RO的平均产水通量超出了最大通量上限。" + "\n" + "请参考设计指南中针对不同水源的正常工作范围和最大上限。";
                 strErrorMsg[ERROR_HI_AVEG_PERM_FLUX_RO3] = "警告！！三级RO的平均产水通量超出了最大通量上限。" + "\n" + "请参考设计指南中针对不同水源的正常工作范围和最大上限。";
+                strErrorMsg[ERROR_HI_AVEG_PERM_FLUX_RO1_SEA_WATER_NF] = "警告！！一级RO的平均产水通量超出了最大通量上限。" + "\n" + "NF膜元件处理海水时推荐的平均产水通量为15 gfd (25.5 lmh)。";
 
                 strErrorMsg[ERROR_LOW_PH_Feed] = "警告！！给水加药: 出口pH值必须高于入口。\n";
                 strErrorMsg[ERROR_LOW_PH_After] = "警告！！给水后加药: 出口pH值必须高于入口。\n";
