@@ -526,7 +526,7 @@ namespace WinflowsCalcDLL.Data
             // recycle was sized.
             if (floatRejectFlow > 0)
             {
-                WinflowsData.ROData.Rows.Find(ExpertArray)["Recovery"] = 0.5f;
+                WinflowsData.ROData.Rows.Find(ExpertArray)["Recovery"] = 50;
                 WinflowsData.FlowSpecification.Rows[0]["Recovery1"] = 50;
                 UserRecovery = 0.5;
             }
