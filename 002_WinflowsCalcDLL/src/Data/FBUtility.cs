@@ -369,7 +369,7 @@ namespace WinflowsCalcDLL.Data
             }
             catch (Exception)
             {
-
+                throw;
             }
         }
 
@@ -554,7 +554,7 @@ namespace WinflowsCalcDLL.Data
             }
             catch (Exception)
             {
-
+                throw;
             }
         }
 
@@ -599,7 +599,7 @@ namespace WinflowsCalcDLL.Data
             }
             catch (Exception)
             {
-
+                throw;
             }
 
         }
@@ -652,7 +652,7 @@ namespace WinflowsCalcDLL.Data
             }
             catch (Exception)
             {
-
+                throw;
             }
         }
 
@@ -697,7 +697,7 @@ namespace WinflowsCalcDLL.Data
             }
             catch (Exception)
             {
-
+                throw;
             }
         }
 
@@ -847,7 +847,7 @@ namespace WinflowsCalcDLL.Data
             }
             catch (Exception)
             {
-
+                throw;
             }
         }
 
