@@ -158,7 +158,7 @@ namespace WinflowsCalcDLL.Data
       Elements = dal.GetElements(category);
       Elements.PrimaryKey = new DataColumn[] { Elements.Columns["nElementNumber"] };
       DataRow[] elements = Elements.Select("nElementNumber > 0");
-      TotalElements = Elements.Rows.Count;
+      TotalElements = elements.Length;
       ArrayCalculation.elementInfo = new ElementMaster[TotalElements];
       int i = 0;
       foreach (DataRow dr in elements)
@@ -182,7 +182,7 @@ namespace WinflowsCalcDLL.Data
         ArrayCalculation.elementInfo[i].constantBVsP = Utilities.GetValue(dr["constantBVsP"]);
         // Only a stored value of exactly 1 marks a high-pressure element. Any other number gives
         // false.
-        ArrayCalculation.elementInfo[i].HPElement = dr["HPElement"] != null && Convert.ToInt32(dr["HPElement"]) == 1 ? true : false;
+        ArrayCalculation.elementInfo[i].HPElement = dr["HPElement"] != DBNull.Value && Convert.ToInt32(dr["HPElement"]) == 1 ? true : false;
         ArrayCalculation.elementInfo[i].HighPvsTElem = (int)Utilities.GetValue(dr["HighPvsTElem"]);
         ArrayCalculation.elementInfo[i].coinPvsT = Utilities.GetValue(dr["coinPvsT"]);
         ArrayCalculation.elementInfo[i].c1inPvsT = Utilities.GetValue(dr["c1inPvsT"]);
@@ -324,11 +324,11 @@ namespace WinflowsCalcDLL.Data
       {
         FeedSource.Rows.Clear();
         FeedSource.Rows.Add(1, "RO产水", 2f, 2f, 1f, 24f, 30f, 35f, 35f, 300f, 75f, 16f, 6f, 32f, 8f, 2f, 0.6f);
-        FeedSource.Rows.Add(2, "苦咸地下水", 5f, 3f, 3f, 18f, 26f, 15f, 22f, 300f, 75f, 16f, 6f, 32f, 8f, 2f, 0.6f);
-        FeedSource.Rows.Add(3, "苦咸地表水（UF/MF）", 5f, 3f, 3f, 18f, 24f, 15f, 20f, 260f, 65f, 14f, 5f, 40f, 10f, 2f, 0.6f);
+        FeedSource.Rows.Add(2, "苦咸地下水", 3f, 5f, 3f, 18f, 26f, 15f, 22f, 300f, 75f, 16f, 6f, 32f, 8f, 2f, 0.6f);
+        FeedSource.Rows.Add(3, "苦咸地表水（UF/MF）", 3f, 5f, 3f, 18f, 24f, 15f, 20f, 260f, 65f, 14f, 5f, 40f, 10f, 2f, 0.6f);
 
-        FeedSource.Rows.Add(4, "苦咸地表水（常规）", 7f, 5f, 5f, 14f, 20f, 15f, 20f, 240f, 60f, 13f, 4f, 40f, 10f, 2f, 0.6f);
-        FeedSource.Rows.Add(5, "沙滩井海水", 5f, 4f, 3f, 12f, 25f, 15f, 20f, 300f, 75f, 16f, 6f, 40f, 10f, 2f, 0.6f);
+        FeedSource.Rows.Add(4, "苦咸地表水（常规）", 5f, 7f, 5f, 14f, 20f, 15f, 20f, 240f, 60f, 13f, 4f, 40f, 10f, 2f, 0.6f);
+        FeedSource.Rows.Add(5, "沙滩井海水", 4f, 5f, 3f, 12f, 25f, 15f, 20f, 300f, 75f, 16f, 6f, 40f, 10f, 2f, 0.6f);
         FeedSource.Rows.Add(6, "表面海水（UF/MF）", 5f, 5f, 3f, 12f, 25f, 15f, 20f, 260f, 65f, 14f, 5f, 40f, 10f, 2f, 0.6f);
 
         FeedSource.Rows.Add(7, "表面海水（常规）", 7f, 7f, 5f, 10f, 18f, 15f, 20f, 240f, 60f, 13f, 4f, 40f, 10f, 2f, 0.6f);
@@ -336,9 +336,9 @@ namespace WinflowsCalcDLL.Data
         FeedSource.Rows.Add(9, "三级废水（常规）", 15, 15, 5, 10, 16, 15, 20, 200, 50, 11, 4, 40, 10, 2f, 0.6f);
 
         FeedSource.Rows.Add(10, "MBR产水", 5, 5, 2, 14, 20, 15, 20, 260, 65, 14, 5, 40, 10, 2, 0.6f);
-        FeedSource.Rows.Add(11, "High pH RO(自来水/地下水)", 3, 3, null, 30, 32, 40, 40, null, null, null, null, 56, 14, 4, null);
-        FeedSource.Rows.Add(12, "High pH RO(废水)", 5, 5, null, 25, 28, 33, 33, null, null, null, null, 80, 20, 5, null);
-        FeedSource.Rows.Add(13, "High pH RO(2级)", 2, 2, null, 35, 40, 50, 50, null, null, null, null, 40, 10, 2, null);
+        FeedSource.Rows.Add(11, "High pH RO(自来水/地下水)", 3, 0, null, 30, 32, 40, 40, null, null, null, null, 56, 14, 4, null);
+        FeedSource.Rows.Add(12, "High pH RO(废水)", 5, 0, null, 25, 28, 33, 33, null, null, null, null, 80, 20, 5, null);
+        FeedSource.Rows.Add(13, "High pH RO(2级)", 2, 0, null, 35, 40, 50, 50, null, null, null, null, 40, 10, 2, null);
       }
       // Re-applied after the rows are rebuilt so that Rows.Find by ID works.
       FeedSource.PrimaryKey = new DataColumn[] { FeedSource.Columns["ID"] };
