@@ -705,8 +705,8 @@ namespace WinflowsCalcDLL.Data
 			{
 				// S2- is always 0, so all sulfide is split between HS- and H2S.
 				S = 0;
-				H2S = targetH2S / (1 + MasterData.PrincipalSpecies[STRM_3RD_PASS_NET_CONC,3]/molalH);
-				HS = targetH2S - H2S;
+				H2S = targetH2S;
+				HS = targetH2S * MasterData.PrincipalSpecies[STRM_3RD_PASS_NET_CONC,3] / molalH;
 			}
 			else
 			{
