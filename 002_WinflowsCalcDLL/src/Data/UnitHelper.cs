@@ -26,7 +26,7 @@ namespace WinflowsCalcDLL.Data
         public static short VolumeUnit;     // Volume Display Unit  1 - M3   2 - L   3 - Gal    4 - Ft3
 
         public const short MAX_PRES_UNITS = 12;     // Max number of pressure measurement units
-        public const short MAX_TEMP_UNITS = 2;      // Max number of temperature measurement units
+        public const short MAX_TEMP_UNITS = 4;      // Max number of temperature measurement units
         public const short MAX_FLOW_UNITS = 15;     // Max number of flow measurement units
         public const short MAX_FLUX_UNITS = 5;      // Max number of flux measurement units
         public const short MAX_POWER_UNITS = 4;     // Max number of power measurement units
