@@ -602,7 +602,7 @@ namespace WinflowsCalcDLL.Utility
 
                 // Values are mapped by position, so this order must match the FlowSpecification
                 // column order.
-                WinflowsData.FlowSpecification.Rows.Add(new object[] {permFlow, feedFlow, concFlow, nFlowSpec, floatBypassSpec, boolBypass, floatRecycleSpec, true, oldProductFlow, oldProductFlow2, 75, 0, 100, 0, 100 });  
+                WinflowsData.FlowSpecification.Rows.Add(new object[] {permFlow, feedFlow, concFlow, nFlowSpec, floatBypassSpec, boolBypass, floatRecycleSpec, boolRecycle, oldProductFlow, oldProductFlow2, 75, 0, 100, 0, 100 });  
 
 				return true;
 			}
