@@ -297,7 +297,7 @@ namespace WinflowsCalcDLL.Utility
 
                 iteration++;
 
-            } while ((double)Math.Abs((double)(prevIS - finalIS)) > (Math.Abs((double)prevIS * 0.0003)) && (double)(Math.Abs(prevpH - finalpH)) > 0.03);
+            } while ((double)Math.Abs((double)(prevIS - finalIS)) > (Math.Abs((double)prevIS * 0.0003)) || (double)(Math.Abs(prevpH - finalpH)) > 0.03);
         }
 
         #endregion
