@@ -455,7 +455,7 @@ namespace WinflowsCalcDLL.Utility
             }
             else if (FlowsheetData.isThreePass || FlowsheetData.isThreePassInter)
             {
-                // The three-pass layouts use slots 6 to 30. Slot 7 stays 0 unless pass 1 has split
+                // The three-pass layouts use slots 6 to 31. Slot 7 stays 0 unless pass 1 has split
                 // flow.
                 streams[6] = 9;
                 if (WinflowsData.ROData.Rows.Count > 0)
@@ -534,14 +534,13 @@ namespace WinflowsCalcDLL.Utility
                 }
                 if (FlowsheetData.isERI) //ERI
                 {
-                    streams[30] = 0;
-                    streams[30] = 38;
-                    j = 31;
+                    streams[31] = 0;
+                    streams[31] = 38;
+                    j = 32;
                 }
             }
             
-            // This runs after every layout and writes slot 30. In three-pass layouts that is also
-            // the ERI slot, so 54 replaces 38 there.
+            // This runs after every layout and writes slot 30, which no layout uses for ERI.
             if (FlowsheetData.isPermeateRecycle)
             {
                 streams[30] = 54;
@@ -638,6 +637,13 @@ namespace WinflowsCalcDLL.Utility
                 {
                     break;
                 }
+                // The group's first bank is moved into stage k so the groups sit in order.
+                if (sameElements[k, 0] > k + 1)
+                {
+                    var headStage = tempROData.stage[sameElements[k, 0] - 1];
+                    tempROData.stage[sameElements[k, 0] - 1] = tempROData.stage[k];
+                    tempROData.stage[k] = headStage;
+                }
 
                 j = 0;
                 for (; j < 5; j++)
@@ -720,6 +726,9 @@ namespace WinflowsCalcDLL.Utility
                 for (int j = 0; j < source.stage[i].module.Length; j++)
                 {
                     destination.stage[i].module[j].beta = source.stage[i].module[j].beta;
+                    destination.stage[i].module[j].feedAlkalinity = source.stage[i].module[j].feedAlkalinity;
+                    destination.stage[i].module[j].concAlkalinity = source.stage[i].module[j].concAlkalinity;
+                    destination.stage[i].module[j].permAlkalinity = source.stage[i].module[j].permAlkalinity;
                     Array.Copy(source.stage[i].module[j].concIons, destination.stage[i].module[j].concIons, 34);
                     destination.stage[i].module[j].concPH = source.stage[i].module[j].concPH;
                     destination.stage[i].module[j].dp = source.stage[i].module[j].dp;
