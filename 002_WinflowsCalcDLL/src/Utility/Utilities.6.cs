@@ -433,9 +433,9 @@ namespace WinflowsCalcDLL.Utility
                     List1[(int)i, 1] = CaPO4IP[(int)i];
                 }
                 // The dose at the design recovery is divided by that recovery's concentration
-                // factor and then multiplied by the factor at point i. The first factor uses int
-                // arithmetic: 100 / (100 - 70) gives 3, and 75 % gives exactly 4.
-                P = ASDose[recovery, ASChoice]/(100/(100 - recovery));
+                // factor and then multiplied by the factor at point i. The first factor uses
+                // floating-point arithmetic: 100 / (100 - 70) gives 3.33, and 75 % gives exactly 4.
+                P = ASDose[recovery, ASChoice]/(100.0/(100 - recovery));
                 P = P * 100/(100 - i);
                 if (Limit[ASChoice, nTypeMemb, saltID, 3] > 0.0)
                     X = Math.Pow(P / Limit[ASChoice, nTypeMemb, saltID, 3], 1.0 / Limit[ASChoice, nTypeMemb, saltID, 4]);
@@ -443,7 +443,7 @@ namespace WinflowsCalcDLL.Utility
                if (Limit[ASChoice, nTypeMemb, saltID, 5] > 0.0)
                     X = (P - Limit[ASChoice, nTypeMemb, saltID, 6]) / Limit[ASChoice, nTypeMemb, saltID, 5];
 
-                if (Limit[ASChoice, nTypeMemb, saltID, 8] < 0.0)
+                if (Limit[ASChoice, nTypeMemb, saltID, 8] < X)
                     X = Limit[ASChoice, nTypeMemb, saltID, 8];
 
                 // dtAntiscalants must hold a row for ASChoice, or the indexer throws. A design
