@@ -137,6 +137,28 @@ namespace AppUI.Tests
         }
 
         [Fact]
+        public void AStoredBalancedAnalysisReopensWithOKOffered()
+        {
+            // 1 meq/l each of sodium and chloride, no alkalinity: balanced as entered.
+            WaterAnalysisForm form = new WaterAnalysisForm(1, true, false);
+            form.Show();
+            Enter(form, 3, 22.99);
+            Enter(form, 12, 35.453);
+            Get<TextBox>(form, "txtTotalAlkalinity").Text = "0";
+            Get<TextBox>(form, "txtPh").Text = "7";
+            Click(form, "btnBalance_Click");
+            Click(form, "btnOK_Click");
+            form.Close();
+
+            using (WaterAnalysisForm again = new WaterAnalysisForm(1, true, false))
+            {
+                again.Show();
+                Assert.True(Get<Button>(again, "btnOK").Enabled);
+                Assert.False(Get<Button>(again, "btnBalance").Enabled);
+            }
+        }
+
+        [Fact]
         public void SaturationDataShowsEachIndexAndValueInItsGroup()
         {
             WaterAnalysisForm form = EnterBrackishFeed();
