@@ -112,6 +112,23 @@ namespace AppUI.Tests
         }
 
         [Fact]
+        public void ReopenedDosingKeepsEachPagesHardnessTarget()
+        {
+            // Feed pre-dosing: sulfuric acid to pH 6.5; after-feed: a softener to 2 ppm hardness.
+            WinflowsData.Dosing.Rows.Clear();
+            WinflowsData.Dosing.Rows.Add(1, 1, 1, 6.5, 0, 0, 0, 0, 0);
+            WinflowsData.Dosing.Rows.Add(2, 10, 2, 7, 2, 0, 0, 0, 0);
+            using (Dosing form = new Dosing(1, "SinglePass", 0))
+            {
+                form.Show();
+                Assert.False(Field<TextBox>(form, "txtPreHard").Enabled);
+                Assert.Equal("0", Field<TextBox>(form, "txtPreHard").Text);
+                Assert.True(Field<TextBox>(form, "txtAfterHard").Enabled);
+                Assert.Equal("2", Field<TextBox>(form, "txtAfterHard").Text);
+            }
+        }
+
+        [Fact]
         public void ProductStripperLowersCO2AndRaisesPH()
         {
             WinflowsData.Stripping.Rows.Clear();
