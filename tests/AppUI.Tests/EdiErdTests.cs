@@ -476,6 +476,25 @@ namespace AppUI.Tests
         }
 
         [Fact]
+        public void EdiFormTakesAClickOnTheFlowRowsUnit()
+        {
+            if (WinflowsData.FlowSpecification.Rows.Count == 0)
+                WinflowsData.FlowSpecification.Rows.Add(new object[] { 0, 0, 0, 0, 0, false, 0, true, 75, 75, 75, 0, 100, 0, 100 });
+            WinflowsData.EDI.Rows.Clear();
+            WinflowsData.EDILocator.Rows.Clear();
+            FlowsheetData.isEDIStandAlone = true;
+            using (EDI edi = new EDI(1, true, false, 1))
+            {
+                edi.Show();
+                DataGridView inputs = Field<DataGridView>(edi, "dgrdEDI1");
+                inputs.CurrentCell = inputs.Rows[1].Cells["Unit"];
+                inputs.CurrentCell = inputs.Rows[1].Cells["Value"];
+                Assert.Equal(1, inputs.CurrentCell.RowIndex);
+            }
+            FlowsheetData.isEDIStandAlone = false;
+        }
+
+        [Fact]
         public void FeedRequirementsShowTheChosenStacksLimits()
         {
             SelectModel("E-Cell-3X");
