@@ -138,6 +138,22 @@ namespace AppUI.Tests
             Assert.InRange(Number(Captioned(element, "pH", 0, block), 1), 4, 9);
         }
 
+        [Fact]
+        public void TwoPassExcelReportKeepsTheSpacerBelowTheFlowSpecifications()
+        {
+            SimulationTests.NewProject(SimulationTests.Layout.TwoPass, 10, new double[] { 75, 75 }, new[] { new[] { 2, 6, 1, 6 }, new[] { 2, 6, 1, 6 } });
+            Assert.Equal(DialogResult.OK, SimulationTests.RunSimulator());
+            Sections();
+            string file = Path.Combine(Folder, "twopass.xls");
+            Assert.Empty(TestProject.Answering(() => new ExcelReport().StartPoint(new Bitmap(400, 200), true), fileName: file));
+
+            Workbook(file, out HSSFWorkbook book);
+            ISheet input = book.GetSheet("Input Data Summary");
+            // Unused flow specification rows are removed, but not the blank row above the array data.
+            IRow spacer = input.GetRow(Captioned(input, "First Pass Array Data").RowNum - 1);
+            Assert.True(spacer == null || spacer.Cells.All(c => c.ToString() == ""));
+        }
+
         /// <summary>The row whose first cell (or the given column) reads caption.</summary>
         private static IRow Captioned(ISheet sheet, string caption, int col = 0, int from = 0)
         {
