@@ -178,6 +178,29 @@ namespace AppUI.Tests
         }
 
         [Fact]
+        public void PdfReportOfATurbochargedProjectListsTheTurboAndNotesWhereItSits()
+        {
+            SimulationTests.NewProject(SimulationTests.Layout.SingleStage, 100, new double[] { 75 }, new[] { new[] { 12, 6, 6, 6 } });
+            FlowsheetData.isTurbo = true;
+            Globals.TurboOnStage = 1;
+            try
+            {
+                Assert.Equal(DialogResult.OK, SimulationTests.RunSimulator());
+                Sections();
+                string file = Path.Combine(Folder, "turbo.pdf");
+                Assert.Empty(TestProject.Answering(() => Pdf(new Bitmap(400, 200)), fileName: file));
+
+                string text = PdfText(file);
+                Assert.Matches(@"Turbo Charger\s+Yes", text);
+                Assert.Contains("Note: Turbo Charger placed in front of 1st Stage", text);
+            }
+            finally
+            {
+                FlowsheetData.isTurbo = false;
+            }
+        }
+
+        [Fact]
         public void ASectionSwitchedOffIsLeftOutOfBothReports()
         {
             CalculatedProject();
