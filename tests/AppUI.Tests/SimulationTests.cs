@@ -295,6 +295,26 @@ namespace AppUI.Tests
         }
 
         [Fact]
+        public void OKWithTheInletPressureEmptiedStoresTheFeedPumpWithNoInletPressure()
+        {
+            NewProject(Layout.SingleStage, 10, new double[] { 75 }, new[] { new[] { 2, 6, 1, 6 } });
+            RunSimulator();
+            using (PumpSpecification pumps = new PumpSpecification(1, "SinglePass", 0))
+            {
+                pumps.Show();
+                BindingFlags members = BindingFlags.Instance | BindingFlags.NonPublic;
+                Func<string, Control> control = name => (Control)typeof(PumpSpecification).GetField(name, members).GetValue(pumps);
+                control("txtFDischargePressure").Text = "15";
+                // Emptied and confirmed with Enter: the box is not left, so nothing fills it again.
+                control("txtIPressFeed").Text = "";
+
+                typeof(PumpSpecification).GetMethod("btnOK_Click", members).Invoke(pumps, new object[] { null, EventArgs.Empty });
+                Assert.Equal(DialogResult.OK, pumps.DialogResult);
+            }
+            Assert.Equal(0, Convert.ToDouble(WinflowsData.Pump.Rows.Find(1)["InletPress"]));
+        }
+
+        [Fact]
         public void CartridgeFiltersAreSizedForTheFeedAndOKKeepsTheChoice()
         {
             NewProject(Layout.SingleStage, 10, new double[] { 75 }, new[] { new[] { 2, 6, 1, 6 } });
