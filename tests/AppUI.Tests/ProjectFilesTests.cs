@@ -163,6 +163,40 @@ namespace AppUI.Tests
         }
 
         [Fact]
+        public void FlowBoxesTakeAPartlyTypedOrEmptiedEntryWithoutFailing()
+        {
+            ((ToolStripMenuItem)Get<ToolStripMenuItem>(main, "newToolStripMenuItem")).PerformClick();
+            FlowSheetForm flowSheet = main.ActiveFlowSheet;
+
+            // Two pass: a recycle typed from its decimal separator on counts once it is a number.
+            Answering(Get<ToolStripButton>(flowSheet, "twoPassTSButton").PerformClick);
+            Exception error = null;
+            decimal maximum = 0;
+            Answering(Get<Button>(flowSheet, "btnFeed").PerformClick, onDialog: f =>
+            {
+                try
+                {
+                    Get<TextBox>(f, "txtRecycle21").Text = Globals.DecimalChar;
+                    Get<TextBox>(f, "txtRecycle21").Text = Globals.DecimalChar + "5";
+                    maximum = Get<NumericUpDown>(f, "txtRecovery").Maximum;
+                }
+                catch (Exception e) { error = e; }
+                f.Close();
+            });
+            Assert.Null(error);
+            Assert.Equal(1000, maximum);
+
+            // The diagram's flow boxes: an emptied feed is refused, a product that is no number
+            // is left alone.
+            messages.Clear();
+            Get<TextBox>(flowSheet, "txtFeedFlow").Text = "";
+            Answering(() => Click(flowSheet, "textBox3_Leave"));
+            Get<TextBox>(flowSheet, "txtProduct").Text = "ten";
+            Answering(() => Click(flowSheet, "txtProduct_Leave"));
+            Assert.Equal(new[] { "Flow rates should not be zero !" }, messages);
+        }
+
+        [Fact]
         public void FeedDoseReachesTheTargetPHAndADosePointWithoutAChemicalIsRefused()
         {
             FlowSheetForm flowSheet = DesignAndCalculate();
@@ -258,6 +292,22 @@ namespace AppUI.Tests
         }
 
         [Fact]
+        public void SavedPeltonWheelIsOnTheReopenedDiagram()
+        {
+            ((ToolStripMenuItem)Get<ToolStripMenuItem>(main, "newToolStripMenuItem")).PerformClick();
+            FlowSheetForm flowSheet = main.ActiveFlowSheet;
+            Answering(Get<ToolStripButton>(flowSheet, "PeltonTSButton").PerformClick);
+            string file = Path.Combine(folder, "pelton.win");
+            Answering(Get<ToolStripMenuItem>(flowSheet, "saveToolStripMenuItem").PerformClick, fileName: file);
+            Answering(flowSheet.Close, "No");
+
+            FlowSheetForm reopened = null;
+            Answering(() => reopened = main.OpenProject(file));
+            Assert.True(FlowsheetData.isPelton);
+            Assert.True(Get<ToolStripButton>(reopened, "PeltonTSButton").Checked);
+        }
+
+        [Fact]
         public void ClosingWithUnsavedChangesAsksToSave()
         {
             ((ToolStripMenuItem)Get<ToolStripMenuItem>(main, "newToolStripMenuItem")).PerformClick();
@@ -280,6 +330,24 @@ namespace AppUI.Tests
             DataSet saved = new DataSet();
             saved.ReadXml(file);
             Assert.Equal("A. Designer", saved.Tables["ProjectInfo"].Rows[0]["Engineer"]);
+        }
+
+        [Fact]
+        public void ClosingKeepsTheProjectWhoseSaveFails()
+        {
+            ((ToolStripMenuItem)Get<ToolStripMenuItem>(main, "newToolStripMenuItem")).PerformClick();
+            FlowSheetForm flowSheet = main.ActiveFlowSheet;
+            Answering(Get<ToolStripMenuItem>(flowSheet, "projectInfoToolStripMenuItem").PerformClick, onDialog: f =>
+            {
+                ((TextBox)f.Controls.Find("txtEngineer", true)[0]).Text = "A. Designer";
+                Click(f, "btnOK_Click");
+            });
+
+            // Yes, then a file that cannot be written: the failure is told and the design stays.
+            Answering(flowSheet.Close, "Yes", "/proc/asked.win");
+            Assert.Equal(2, messages.Count);
+            Assert.False(flowSheet.IsDisposed);
+            Assert.Equal("A. Designer", WinflowsData.ProjectInfo.Rows[0]["Engineer"]);
         }
     }
 }
