@@ -231,6 +231,21 @@ namespace AppUI.Tests
         }
 
         [Fact]
+        public void TargetFluxAboveTheMaximumGoesBackToTheSavedTarget()
+        {
+            using (ModalWatcher watcher = new ModalWatcher())
+            using (UFInputs form = OpenDesign(5000, 2, out int modules))
+            {
+                Handler(form, "btnSave_Click", form);
+                TextBox target = Field<TextBox>(form, "txtTargetInstaFlux");
+                target.Text = "60";
+                Handler(form, "txtTargetInstaFlux_Leave", target);
+                Assert.StartsWith("Target instantaneous flux cannot be greater than the Maximum flux (55.00", watcher.Messages.Single());
+                Assert.Equal("45.00", target.Text);
+            }
+        }
+
+        [Fact]
         public void PrintWritesTheOutputsToAWorkbook()
         {
             string file = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "Winflows UF Outputs.xls");
