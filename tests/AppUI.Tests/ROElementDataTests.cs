@@ -210,6 +210,14 @@ namespace AppUI.Tests
         }
 
         [Fact]
+        public void ApplicationListOffersTheLastApplicationOfTheCatalogueToo()
+        {
+            // Nanofiltration is the application of the catalogue's last element only.
+            DataGridView dg = Control<DataGridView>("dgvPass1");
+            Assert.Contains("Nanofiltration", ((DataGridViewComboBoxColumn)dg.Columns[14]).Items.Cast<object>());
+        }
+
+        [Fact]
         public void ElementAgeFromTheDialogIsSavedWithTheStages()
         {
             EnterStage(0, 4, 6, "AG-400");
