@@ -1,5 +1,7 @@
 using System;
 using System.Data;
+using System.IO;
+using WinflowsCalcDLL.Data;
 using WinflowsCalcDLL.Utility;
 using Xunit;
 
@@ -18,6 +20,15 @@ namespace WinflowsCalcDLL.Tests
             Assert.Equal(0f, Utilities.GetValue(""));
             Assert.Equal(0f, Utilities.GetValue("abc"));
             Assert.Equal(4, Utilities.Validate("4"));
+        }
+
+        [Fact]
+        public void TemperatureConvertsToRankineAndKelvin()
+        {
+            Environment.SetEnvironmentVariable(Connection.PathSetting, Path.Combine(Path.GetTempPath(), "winflows-units-" + Guid.NewGuid().ToString("N") + ".prd"));
+            // 25 °C is 77 °F: 536.67 °R and 298.15 K
+            Assert.Equal(536.67, UnitHelper.ConvertTemperature(25, UnitHelper.UNIT_DEGC, UnitHelper.UNIT_DEGR), 6);
+            Assert.Equal(298.15, UnitHelper.ConvertTemperature(25, UnitHelper.UNIT_DEGC, UnitHelper.UNIT_DEGK), 6);
         }
 
         [Fact]
