@@ -263,6 +263,31 @@ namespace AppUI.Tests
         }
 
         [Fact]
+        public void TwoStreamsOfOneWaterBlendAtThatWatersIonicStrength()
+        {
+            NewProject(Layout.SingleStage, 10, new double[] { 75 }, new[] { new[] { 2, 6, 1, 6 } });
+            RunSimulator();
+            // The raw water offered as the product and as RO1's upstream permeate: two streams
+            // of one water, each with the feed's ionic strength.
+            WinflowsData.ROData.Rows.Find(1)["SplitFlow"] = 1;
+            StreamsHelper.CopyStream(RawFeed, Product);
+            StreamsHelper.CopyStream(RawFeed, MixStreams.UpstreamPermRO1);
+
+            using (MixStreams form = new MixStreams())
+            {
+                form.Show();
+                CheckedListBox list = form.Controls.OfType<CheckedListBox>().Single();
+                for (int i = 0; i < list.Items.Count; i++)
+                    list.SetItemChecked(i, true);
+                form.Controls.OfType<Button>().First(b => b.Text == "OK").PerformClick();
+            }
+
+            // As the library's two-stream mixer blends them (stream 76 is unused).
+            StreamsHelper.MixStream(Product, MixStreams.UpstreamPermRO1, 76);
+            Assert.Equal(StreamsHelper.GetStreampH(76), StreamsHelper.GetStreampH(StreamsHelper.MIX_PRODUCT_STREAM), 2);
+        }
+
+        [Fact]
         public void FeedPumpPowerIsFlowTimesHeadOverTheEfficienciesAndOKStoresThePump()
         {
             NewProject(Layout.SingleStage, 10, new double[] { 75 }, new[] { new[] { 2, 6, 1, 6 } });
