@@ -58,6 +58,26 @@ namespace WinflowsCalcDLL.Tests
         }
 
         [Fact]
+        public void FeedSourceDefaultsDoNotDependOnTheLanguage()
+        {
+            try
+            {
+                Globals.cmbLanguage = "English";
+                MasterData.InitFeedSource();
+                object[][] english = MasterData.FeedSource.Rows.Cast<DataRow>().Select(r => new[] { r["ID"], r["A"], r["B"] }).ToArray();
+                Globals.cmbLanguage = "Chinese";
+                MasterData.InitFeedSource();
+                object[][] chinese = MasterData.FeedSource.Rows.Cast<DataRow>().Select(r => new[] { r["ID"], r["A"], r["B"] }).ToArray();
+                Assert.Equal(english, chinese);
+            }
+            finally
+            {
+                Globals.cmbLanguage = "English";
+                MasterData.InitFeedSource();
+            }
+        }
+
+        [Fact]
         public void EveryCatalogueReaderReturnsRows()
         {
             DAL dal = new DAL();
