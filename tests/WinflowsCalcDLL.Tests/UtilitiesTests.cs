@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.IO;
 using WinflowsCalcDLL.Data;
+using WinflowsCalcDLL.DataSources;
 using WinflowsCalcDLL.Utility;
 using Xunit;
 
@@ -49,6 +50,30 @@ namespace WinflowsCalcDLL.Tests
             Assert.Equal(1105.0, Utilities.CalculateTDS(ions, 2), 6);
             Assert.Equal(1105.0, Utilities.CalculateTDS(ions), 6);
             Assert.Equal(1100.0, Utilities.CalculateTDS_withCO3_Zero(ions, 2), 6);
+        }
+
+        [Fact]
+        public void ThreePassStreamListKeepsTheEnergyRecoveryStreamBesidePermeateRecycle()
+        {
+            DataSet2 project = WinflowsData.WinflowsDataBase;
+            try
+            {
+                WinflowsData.WinflowsDataBase = new DataSet2();
+                FlowsheetData.ResetFlowSheet();
+                FlowsheetData.isSingleStage = false;
+                FlowsheetData.isThreePass = true;
+                FlowsheetData.isERI = true;
+                FlowsheetData.isPermeateRecycle = true;
+
+                int[] streams = Utilities.FindStreams();
+                Assert.Contains(38, streams);
+                Assert.Contains(54, streams);
+            }
+            finally
+            {
+                FlowsheetData.ResetFlowSheet();
+                WinflowsData.WinflowsDataBase = project;
+            }
         }
     }
 }
