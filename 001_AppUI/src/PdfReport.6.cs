@@ -327,6 +327,10 @@ namespace AppUI
 						}
 						catch
 						{
+							// Saturation could not be calculated for this element: fill every read
+							// position so the cells show 0 and the report carries on.
+							tempList = new ArrayList(20);
+							for (int s = 0; s < 12; s++) tempList.Add((s == 4 || s == 10 || s == 11) ? (object)float.NaN : "0 %");
 						}
 						// Position 10 of the saturation list fills the conductivity row. NaN is
 						// printed as 0.00.
