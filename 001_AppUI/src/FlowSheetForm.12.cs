@@ -88,23 +88,23 @@ namespace AppUI
                 // does.
                 if (WinflowsData.ROData.Rows.Count > 0)
                 {
-                    // SecondRoFeed is still 0 at this point, so in this branch the second-pass
-                    // feed label shows zero flow. The next block then overwrites the first-pass
-                    // permeate label.
+                    // With a split flow the first-pass permeate label includes the split, and the
+                    // second-pass feed starts from the permeate alone.
                     if (Utilities.GetValue(WinflowsData.ROData.Rows[0]["SplitFlow"]) > 0)
                     {
                         lblRO2FeedFlow.Visible = true;
                         float newperm2 = FMData[10] + FMData[11];
                         lblRO1PermFlow.Text = UnitHelper.ToExtFlow(newperm2, UnitHelper.FlowUnit).ToString(formatStr) + " " + UnitName;
+                        SecondRoFeed = FMData[10];
                         lblRO2FeedFlow.Text = UnitHelper.ToExtFlow(SecondRoFeed, UnitHelper.FlowUnit).ToString(formatStr) + " " + UnitName;
                     }
-                    if (Utilities.GetValue(WinflowsData.ROData.Rows[0]["SplitFlow"]) > 0)
+                    if (Utilities.GetValue(WinflowsData.ROData.Rows[0]["SplitProduct"]) > 0)
                     {
                         if (Utilities.GetValue(WinflowsData.FlowSpecification.Rows[0]["Recycle2"]) > 0)
                             lblRO2FeedFlow.Visible = true;
                         else
                             lblRO2FeedFlow.Visible = false;
-                        // With a split, the first-pass permeate label shows only FMData[10].
+                        // With a split product, the first-pass permeate label shows only FMData[10].
                         // FMData[11] is excluded because it is the split flow, which is shown
                         // separately in label8.
                         SecondRoFeed = FMData[10];
