@@ -321,7 +321,7 @@ namespace WinflowsCalcDLL.Data
 
                 if (Convert.ToInt32(WinflowsData.DoseLocator.Rows.Find(1)[0]) == 46)
                 {
-                    WinflowsData.Dosing.Rows.Find(6)["AddedKGPCM"] = ChemicalTreatment.DoseStream(32, 49, (int)WinflowsCalcDLL.Utility.Utilities.GetValue(WinflowsData.Dosing.Rows.Find(6)["ChemicalID"]), (int)WinflowsCalcDLL.Utility.Utilities.GetValue(WinflowsData.Dosing.Rows.Find(6)["DosingOption"]), WinflowsCalcDLL.Utility.Utilities.GetValue(WinflowsData.Dosing.Rows.Find(6)["targetpH"]), WinflowsCalcDLL.Utility.Utilities.GetValue(WinflowsData.Dosing.Rows.Find(6)["TotalHardness"]), WinflowsCalcDLL.Utility.Utilities.GetValue(WinflowsData.Dosing.Rows.Find(6)["targetAlkalinity"]), WinflowsCalcDLL.Utility.Utilities.GetValue(WinflowsData.Dosing.Rows.Find(6)["targetLSI"]), out dInterStripperMassFlowRate, 6);
+                    WinflowsData.Dosing.Rows.Find(6)["AddedKGPCM"] = ChemicalTreatment.DoseStream(46, 49, (int)WinflowsCalcDLL.Utility.Utilities.GetValue(WinflowsData.Dosing.Rows.Find(6)["ChemicalID"]), (int)WinflowsCalcDLL.Utility.Utilities.GetValue(WinflowsData.Dosing.Rows.Find(6)["DosingOption"]), WinflowsCalcDLL.Utility.Utilities.GetValue(WinflowsData.Dosing.Rows.Find(6)["targetpH"]), WinflowsCalcDLL.Utility.Utilities.GetValue(WinflowsData.Dosing.Rows.Find(6)["TotalHardness"]), WinflowsCalcDLL.Utility.Utilities.GetValue(WinflowsData.Dosing.Rows.Find(6)["targetAlkalinity"]), WinflowsCalcDLL.Utility.Utilities.GetValue(WinflowsData.Dosing.Rows.Find(6)["targetLSI"]), out dInterStripperMassFlowRate, 6);
                     WinflowsData.Dosing.Rows.Find(6)["FlowRateKGPS"] = dInterStripperMassFlowRate;
                 }
                 else
