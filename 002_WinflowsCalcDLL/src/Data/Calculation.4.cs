@@ -277,6 +277,7 @@ namespace WinflowsCalcDLL.Data
 
                         // Applies Wegstein acceleration to stream 39 using the newly calculated
                         // stream 7, and returns true once they agree.
+                        StreamsHelper.SplitStream(8, 7, 10, Convert.ToBoolean(WinflowsData.FlowSpecification.Rows[0]["isRecyclePercent"]), Utilities.GetValue(WinflowsData.FlowSpecification.Rows[0]["Recycle"]));
                         boolFirstLaunch = recycle3Convergence2.RecycleConvergence(39, 7);
                         //repeat the recycle until the convergence is achieve.
                     }
