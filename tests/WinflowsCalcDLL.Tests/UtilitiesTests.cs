@@ -1,5 +1,8 @@
 using System;
 using System.Data;
+using System.IO;
+using WinflowsCalcDLL.Data;
+using WinflowsCalcDLL.DataSources;
 using WinflowsCalcDLL.Utility;
 using Xunit;
 
@@ -21,6 +24,15 @@ namespace WinflowsCalcDLL.Tests
         }
 
         [Fact]
+        public void TemperatureConvertsToRankineAndKelvin()
+        {
+            Environment.SetEnvironmentVariable(Connection.PathSetting, Path.Combine(Path.GetTempPath(), "winflows-units-" + Guid.NewGuid().ToString("N") + ".prd"));
+            // 25 °C is 77 °F: 536.67 °R and 298.15 K
+            Assert.Equal(536.67, UnitHelper.ConvertTemperature(25, UnitHelper.UNIT_DEGC, UnitHelper.UNIT_DEGR), 6);
+            Assert.Equal(298.15, UnitHelper.ConvertTemperature(25, UnitHelper.UNIT_DEGC, UnitHelper.UNIT_DEGK), 6);
+        }
+
+        [Fact]
         public void TdsSumsIonRowsWithoutTotalsAndCO2()
         {
             DataTable ions = new DataTable();
@@ -38,6 +50,30 @@ namespace WinflowsCalcDLL.Tests
             Assert.Equal(1105.0, Utilities.CalculateTDS(ions, 2), 6);
             Assert.Equal(1105.0, Utilities.CalculateTDS(ions), 6);
             Assert.Equal(1100.0, Utilities.CalculateTDS_withCO3_Zero(ions, 2), 6);
+        }
+
+        [Fact]
+        public void ThreePassStreamListKeepsTheEnergyRecoveryStreamBesidePermeateRecycle()
+        {
+            DataSet2 project = WinflowsData.WinflowsDataBase;
+            try
+            {
+                WinflowsData.WinflowsDataBase = new DataSet2();
+                FlowsheetData.ResetFlowSheet();
+                FlowsheetData.isSingleStage = false;
+                FlowsheetData.isThreePass = true;
+                FlowsheetData.isERI = true;
+                FlowsheetData.isPermeateRecycle = true;
+
+                int[] streams = Utilities.FindStreams();
+                Assert.Contains(38, streams);
+                Assert.Contains(54, streams);
+            }
+            finally
+            {
+                FlowsheetData.ResetFlowSheet();
+                WinflowsData.WinflowsDataBase = project;
+            }
         }
     }
 }
