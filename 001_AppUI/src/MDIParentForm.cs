@@ -214,7 +214,7 @@ namespace AppUI
             inputToolStripMenuItem.Name = "inputToolStripMenuItem";
             inputToolStripMenuItem.Text = "Input";
 
-            // Results: enabled by the flowsheet once a calculation has run (FlowSheetForm.2.cs).
+            // Results: enabled by the flowsheet once a calculation has run (FlowSheetForm.LoadSaveAndClose.cs).
             capexOpexToolStripMenuItem.Name = "capexOpexToolStripMenuItem";
             capexOpexToolStripMenuItem.Text = "CAPEX / OPEX";
             capexOpexToolStripMenuItem.Enabled = false;
