@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using Microsoft.Office.Interop.Excel;
 using WinflowsCalcDLL;
 using WinflowsCalcDLL.Data;
-using Excel9 = Microsoft.Office.Interop.Excel;
+using Excel = Microsoft.Office.Interop.Excel;
 
 namespace AppUI
 {

@@ -6,7 +6,7 @@ using WinflowsCalcDLL;
 using WinflowsCalcDLL.Data;
 using WinflowsCalcDLL.Utility;
 using Microsoft.Office.Interop.Excel;
-using Excel9 = Microsoft.Office.Interop.Excel;
+using Excel = Microsoft.Office.Interop.Excel;
 namespace AppUI
 {
     public partial class ExcelReport
@@ -16,13 +16,13 @@ namespace AppUI
         /// free row in RowAfterPumpSection. Columns: 1 label, 5 daily amount, 6 dose, 8 target
         /// kind, 9 target value.
         /// </summary>
-        private void ProcessDoseSection(Excel9.Worksheet ws, int row)
+        private void ProcessDoseSection(Excel.Worksheet ws, int row)
         {
 
             DataRow dRow = null;
             string became = string.Empty;
             string DosedValue;
-            Excel9.Range rng = null;
+            Excel.Range rng = null;
             float temp = 0;
             float dosedvalue = 0;
             string s1 = string.Empty;
@@ -337,7 +337,7 @@ namespace AppUI
         /// Fills the work-exchanger input and output blocks below the named ranges "WeXInput" and
         /// "WeXOutput". The sheet template must define both names, or the range lookup fails.
         /// </summary>
-        void WorkExchanger(Excel9.Worksheet ws)
+        void WorkExchanger(Excel.Worksheet ws)
         {
             int row = 6;
             int Dcol = 6;
@@ -518,7 +518,7 @@ namespace AppUI
         /// Fills the pressure-exchanger input and output blocks below the named ranges "TurboInput"
         /// and "TUrboOuput". The names must match the template exactly, including case.
         /// </summary>
-        void PressExchanger(Excel9.Worksheet ws)
+        void PressExchanger(Excel.Worksheet ws)
         {
             int row = 6;
             int Dcol = 6;
@@ -666,7 +666,7 @@ namespace AppUI
 
             // Only the note cell is made bold.
             Range c1 = (Range)ws.Cells[row, 1];
-            rng = (Excel9.Range)ws.Range[c1, c1];
+            rng = (Excel.Range)ws.Range[c1, c1];
             rng.Font.Bold = true; //cell address, bold
         }
     }

@@ -4,14 +4,14 @@ using System.Data;
 using System.Windows.Forms;
 using WinflowsCalcDLL;
 using WinflowsCalcDLL.Data;
-using Excel9 = Microsoft.Office.Interop.Excel;
+using Excel = Microsoft.Office.Interop.Excel;
 
 namespace AppUI
 {
     public partial class ExcelReport
     {
 
-        private void EDIFlows_Calculate(Excel9.Worksheet ws)
+        private void EDIFlows_Calculate(Excel.Worksheet ws)
         {
             string TDSPr;
             string PumpDesc = string.Empty;
@@ -20,7 +20,7 @@ namespace AppUI
             string StackPowerDesc;
             string RejPresDesc;
             double PumpPresInt = 0;
-            Excel9.Range nextRange;
+            Excel.Range nextRange;
             int rptModeRowOffset = 0;
             int rptModeColOffset = 0;
             // Works on a copy, so the shared EDI table is not touched by this method.
@@ -186,7 +186,7 @@ namespace AppUI
 
                 ws.Cells[rptModeRowOffset + 4, rptModeColOffset] = Globals.cmbLanguage == "English" ? "Max. Conc. outlet pressure= " + PumpDesc : "最大浓水出水压力= " + PumpDesc;
                 ws.Cells[rptModeRowOffset + 5, rptModeColOffset] = Globals.cmbLanguage == "English" ? "Conc.Bleed Flow= " + PumpFlow : "浓水出水流量= " + PumpFlow;
-                Excel9.Shape shp;
+                Excel.Shape shp;
                 // Shapes are looked up by name, so the template must contain "Line 172" and "Line
                 // 173". Setting their rotation to 0 re-points the flow arrows for co-current flow.
                 shp = ws.Shapes.Item("Line 172");

@@ -8,7 +8,7 @@ using System.Data;
 using WinflowsCalcDLL;
 using WinflowsCalcDLL.Data;
 using WinflowsCalcDLL.Utility;
-using Excel9 = Microsoft.Office.Interop.Excel;
+using Excel = Microsoft.Office.Interop.Excel;
 
 namespace AppUI
 {
@@ -27,9 +27,9 @@ namespace AppUI
             {
                 // In two-stage layouts the template's "Pass" wording is replaced with "RO"
                 // everywhere on the sheet, including partial matches inside longer labels.
-                ws.Cells.Replace("Pass", "RO", Excel9.XlLookAt.xlPart, Excel9.XlSearchOrder.xlByColumns, false, false);
+                ws.Cells.Replace("Pass", "RO", Excel.XlLookAt.xlPart, Excel.XlSearchOrder.xlByColumns, false, false);
             }
-            Excel9.Range tempRange;
+            Excel.Range tempRange;
             int headerRow = 0;
             // Number of pass blocks to keep: 1 for a single stage, 2 for two-stage or two-pass,
             // otherwise 3.
@@ -208,11 +208,11 @@ namespace AppUI
                         // Decimal format depends on the flux unit: one decimal for GFD and LMH,
                         // scientific notation for LMD, two decimals otherwise.
                         if (UnitHelper.FluxUnit == (uint)FluxUnits.GFD || UnitHelper.FluxUnit == (uint)FluxUnits.LMH)
-                            (ws.Cells[headerRow, rowColNum] as Excel9.Range).NumberFormat = "0.0";
+                            (ws.Cells[headerRow, rowColNum] as Excel.Range).NumberFormat = "0.0";
                         else if (UnitHelper.FluxUnit == (uint)FluxUnits.LMD)
-                            (ws.Cells[headerRow, rowColNum] as Excel9.Range).NumberFormat = "0.00E+00";
+                            (ws.Cells[headerRow, rowColNum] as Excel.Range).NumberFormat = "0.00E+00";
                         else
-                            (ws.Cells[headerRow, rowColNum] as Excel9.Range).NumberFormat = "0.00";
+                            (ws.Cells[headerRow, rowColNum] as Excel.Range).NumberFormat = "0.00";
 
                         //A-Value
                         headerRow = headerRow + 1;

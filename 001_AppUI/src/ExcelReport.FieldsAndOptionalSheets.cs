@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 using System.Data;
-using Excel9 = Microsoft.Office.Interop.Excel;
+using Excel = Microsoft.Office.Interop.Excel;
 using System.Windows.Forms;
 using WinflowsCalcDLL.Data;
 using WinflowsCalcDLL.Utility;
@@ -56,14 +56,14 @@ namespace AppUI
         private bool isUF = false;
 
         private ROData tempROData = new ROData(6);
-        private Excel9.Range rng = null; 
+        private Excel.Range rng = null; 
         #endregion
         #region HelperMethods
 
         /// <summary>
         /// Write Pelton Wheel
         /// </summary>
-        private void PeltonWheel(Excel9.Worksheet ws)
+        private void PeltonWheel(Excel.Worksheet ws)
         {
             int iRow = 6; int iCol = 6;
             double dValue = 0;
@@ -209,9 +209,9 @@ namespace AppUI
         /// <summary>
         /// Write CAPEX OPEX Columns
         /// </summary>
-        private void CapexOpexSheet(Excel9.Worksheet ws)
+        private void CapexOpexSheet(Excel.Worksheet ws)
         {
-            Excel9.Range rng1 = null;
+            Excel.Range rng1 = null;
             // Without both cost tables there is nothing to price, so the sheet stays as the
             // template left it.
             if (WinflowsData.WinflowsDataBase.CapexOthers.Rows.Count == 0) return;
@@ -241,8 +241,8 @@ namespace AppUI
                 // inserted so that the total and later sections shift down with it.
                 if (iRow > 12)
                 {
-                    rng1 = (ws.Cells[iRow, 1] as Excel9.Range).EntireRow;
-                    rng1.Insert(Excel9.XlInsertShiftDirection.xlShiftDown);
+                    rng1 = (ws.Cells[iRow, 1] as Excel.Range).EntireRow;
+                    rng1.Insert(Excel.XlInsertShiftDirection.xlShiftDown);
                 }
 
                 // ID 900 marks a cartridge filter entry, which has no element model and no housing
@@ -294,7 +294,7 @@ namespace AppUI
             ws.Cells[iRow, 9] = string.Format("=sum(I{0}:I{1})", iRowStart, iRow - 1);
             ws.Cells[iRow, 10] = string.Format("=sum(J{0}:J{1})", iRowStart, iRow - 1);
             ws.Cells[iRow, 11] = string.Format("=sum(k{0}:K{1})", iRowStart, iRow - 1);
-            (ws.Cells[iRow, 1] as Excel9.Range).Name = "MembTotalRow";
+            (ws.Cells[iRow, 1] as Excel.Range).Name = "MembTotalRow";
             #endregion
 
             //Chem Section....

@@ -2,7 +2,7 @@ using System;
 using WinflowsCalcDLL;
 using WinflowsCalcDLL.Data;
 using WinflowsCalcDLL.Utility;
-using Excel9 = Microsoft.Office.Interop.Excel;
+using Excel = Microsoft.Office.Interop.Excel;
 
 namespace AppUI
 {
@@ -15,7 +15,7 @@ namespace AppUI
         /// <summary>
         /// Process the pump section
         /// </summary>
-        void ProcessPumpSection(Excel9.Worksheet ws, int row, ref bool pagebreakAdded)
+        void ProcessPumpSection(Excel.Worksheet ws, int row, ref bool pagebreakAdded)
         {
             bool isERFactored = false;
             double power = 0;
@@ -392,19 +392,19 @@ namespace AppUI
                     // Without ERI, the fixed template rows 47 to 52 are removed when any booster
                     // exists, and 47 to 82 otherwise. The deletion shifts the rows below it up, so
                     // the total row later is counted from 47.
-                    Excel9.Range delrowStart = (Excel9.Range)ws.Cells[47, 1];
-                    Excel9.Range delrowEnd;
+                    Excel.Range delrowStart = (Excel.Range)ws.Cells[47, 1];
+                    Excel.Range delrowEnd;
                     if (pressureBoost > 0)
                     {
-                        delrowEnd = (Excel9.Range)ws.Cells[52, 1];
+                        delrowEnd = (Excel.Range)ws.Cells[52, 1];
                     }
                     else
                     {
-                        delrowEnd = (Excel9.Range)ws.Cells[82, 1];
+                        delrowEnd = (Excel.Range)ws.Cells[82, 1];
                     }
 
-                    Excel9.Range RowToDelete = ws.Range[delrowStart, delrowEnd].EntireRow;
-                    RowToDelete.Delete(Excel9.XlDeleteShiftDirection.xlShiftUp);
+                    Excel.Range RowToDelete = ws.Range[delrowStart, delrowEnd].EntireRow;
+                    RowToDelete.Delete(Excel.XlDeleteShiftDirection.xlShiftUp);
 
                     stageCount = 47;
                 }
@@ -598,45 +598,45 @@ namespace AppUI
                 if (Globals.numStage < RONumElePerStage[stageNo])
                     Globals.numStage = RONumElePerStage[stageNo];
             }
-            Excel9.Range rngLP = null, res4 = null, res5 = null;
+            Excel.Range rngLP = null, res4 = null, res5 = null;
             // Deletes the unused template rows from the end of the last used 6-row block through
             // row 82. For example, with 2 boosters and stageCount 47, rows 59 to 82 go and the
             // total lands on row 59. Counts above 5 delete nothing and leave stageCount unchanged.
             switch (Globals.numStage)
             {
                 case 1:
-                    res4 = (Excel9.Range)ws.Cells[stageCount + 6, 1];
-                    res5 = (Excel9.Range)ws.Cells[82, 1];
+                    res4 = (Excel.Range)ws.Cells[stageCount + 6, 1];
+                    res5 = (Excel.Range)ws.Cells[82, 1];
                     rngLP = ws.Range[res4, res5].EntireRow;
-                    rngLP.Delete(Excel9.XlDeleteShiftDirection.xlShiftUp);
+                    rngLP.Delete(Excel.XlDeleteShiftDirection.xlShiftUp);
                     stageCount = stageCount + 6;
                     break;
                 case 2:
-                    res4 = (Excel9.Range)ws.Cells[stageCount + 12, 1];
-                    res5 = (Excel9.Range)ws.Cells[82, 1];
+                    res4 = (Excel.Range)ws.Cells[stageCount + 12, 1];
+                    res5 = (Excel.Range)ws.Cells[82, 1];
                     rngLP = ws.Range[res4, res5].EntireRow;
-                    rngLP.Delete(Excel9.XlDeleteShiftDirection.xlShiftUp);
+                    rngLP.Delete(Excel.XlDeleteShiftDirection.xlShiftUp);
                     stageCount = stageCount + 12;
                     break;
                 case 3:
-                    res4 = (Excel9.Range)ws.Cells[stageCount + 18, 1];
-                    res5 = (Excel9.Range)ws.Cells[82, 1];
+                    res4 = (Excel.Range)ws.Cells[stageCount + 18, 1];
+                    res5 = (Excel.Range)ws.Cells[82, 1];
                     rngLP = ws.Range[res4, res5].EntireRow;
-                    rngLP.Delete(Excel9.XlDeleteShiftDirection.xlShiftUp);
+                    rngLP.Delete(Excel.XlDeleteShiftDirection.xlShiftUp);
                     stageCount = stageCount + 18;
                     break;
                 case 4:
-                    res4 = (Excel9.Range)ws.Cells[stageCount + 24, 1];
-                    res5 = (Excel9.Range)ws.Cells[82, 1];
+                    res4 = (Excel.Range)ws.Cells[stageCount + 24, 1];
+                    res5 = (Excel.Range)ws.Cells[82, 1];
                     rngLP = ws.Range[res4, res5].EntireRow;
-                    rngLP.Delete(Excel9.XlDeleteShiftDirection.xlShiftUp);
+                    rngLP.Delete(Excel.XlDeleteShiftDirection.xlShiftUp);
                     stageCount = stageCount + 24;
                     break;
                 case 5:
-                    res4 = (Excel9.Range)ws.Cells[stageCount + 30, 1];
-                    res5 = (Excel9.Range)ws.Cells[82, 1];
+                    res4 = (Excel.Range)ws.Cells[stageCount + 30, 1];
+                    res5 = (Excel.Range)ws.Cells[82, 1];
                     rngLP = ws.Range[res4, res5].EntireRow;
-                    rngLP.Delete(Excel9.XlDeleteShiftDirection.xlShiftUp);
+                    rngLP.Delete(Excel.XlDeleteShiftDirection.xlShiftUp);
                     stageCount = stageCount + 30;
                     break;
             }
@@ -653,7 +653,7 @@ namespace AppUI
             else
                 ws.Cells[stageCount, 1] = "总功耗";
 
-            Excel9.Range fmt2 = (Excel9.Range)ws.Cells[stageCount, 1];
+            Excel.Range fmt2 = (Excel.Range)ws.Cells[stageCount, 1];
             rngLP = ws.Range[fmt2, fmt2];
             rngLP.Font.Bold = true;
             ws.Cells[stageCount, 4] = UnitHelper.GetUnitName((short)5, UnitHelper.PowerUnit);
@@ -666,14 +666,14 @@ namespace AppUI
                 // The pdPass22 and pdPass32 named cells are removed for a single stage, and only
                 // pdPass32 for two passes or stages. Cells to the right shift left.
                 rngLP = ws.Range["pdPass22", "pdPass22"];
-                rngLP.Delete(Excel9.XlDeleteShiftDirection.xlShiftToLeft);
+                rngLP.Delete(Excel.XlDeleteShiftDirection.xlShiftToLeft);
                 rngLP = ws.Range["pdPass32", "pdPass32"];
-                rngLP.Delete(Excel9.XlDeleteShiftDirection.xlShiftToLeft);
+                rngLP.Delete(Excel.XlDeleteShiftDirection.xlShiftToLeft);
             }
             if (FlowsheetData.isTwoPass || FlowsheetData.isTwoStage)
             {
                 rngLP = ws.Range["pdPass32", "pdPass32"];
-                rngLP.Delete(Excel9.XlDeleteShiftDirection.xlShiftToLeft);
+                rngLP.Delete(Excel.XlDeleteShiftDirection.xlShiftToLeft);
             }
         }
 

@@ -1,6 +1,6 @@
 using System.Windows.Forms;
 
-using Excel9 = Microsoft.Office.Interop.Excel;
+using Excel = Microsoft.Office.Interop.Excel;
 using WinflowsCalcDLL;
 using WinflowsCalcDLL.Data;
 using WinflowsCalcDLL.Utility;
@@ -16,7 +16,7 @@ namespace AppUI
         /// to 7 hold passes 1 to 3. The row parameter hides the field of the same name, so the
         /// field is left unchanged.
         /// </summary>
-        private void ProcessROSection(Excel9.Worksheet ws, int row)
+        private void ProcessROSection(Excel.Worksheet ws, int row)
         {
             string RECOVERY_PASS1 = string.Empty;
             string RECOVERY_PASS2 = string.Empty;

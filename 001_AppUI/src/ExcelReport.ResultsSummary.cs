@@ -5,7 +5,7 @@ namespace AppUI
         using System.Data;
         using WinflowsCalcDLL.Data;
         using WinflowsCalcDLL.Utility;
-        using Excel9 = Microsoft.Office.Interop.Excel;
+        using Excel = Microsoft.Office.Interop.Excel;
         using Microsoft.Office.Interop.Excel;
         using Microsoft.Win32;
         using System.Windows.Forms;
@@ -19,7 +19,7 @@ public partial class ExcelReport
         /// warnings. Later steps look named ranges up again because rows are deleted and inserted
         /// along the way, which moves every range below them.
         /// </summary>
-        private void PrintFlowData(Excel9.Worksheet ws)
+        private void PrintFlowData(Excel.Worksheet ws)
         {
             double concVal = 0.0;
             double tVal = 0.0;
@@ -29,11 +29,11 @@ public partial class ExcelReport
             string str2 = string.Empty;
             string str3 = string.Empty;
             string str4 = string.Empty;
-            Excel9.Range o = null;
+            Excel.Range o = null;
             int row = 0;
-            o = (Excel9.Range)ws.get_Range("flowData", "flowData");
+            o = (Excel.Range)ws.get_Range("flowData", "flowData");
             row = o.Row;
-            o = (Excel9.Range)ws.get_Range("flowUnit", "flowUnit");
+            o = (Excel.Range)ws.get_Range("flowUnit", "flowUnit");
             ws.Cells[o.Row, o.Column] = flowUnit;
             rval = StreamsHelper.GetStreamFlow(0);
             iTmpValue = UnitHelper.ToExtFlow(rval, UnitHelper.FlowUnit);
@@ -61,8 +61,8 @@ public partial class ExcelReport
                     }
                     else
                     {
-                        o = (Excel9.Range)ws.get_Range("SplitPermeateFlow1", "SplitPermeateFlow1").EntireRow;
-                        o.Delete(Excel9.XlDeleteShiftDirection.xlShiftUp);
+                        o = (Excel.Range)ws.get_Range("SplitPermeateFlow1", "SplitPermeateFlow1").EntireRow;
+                        o.Delete(Excel.XlDeleteShiftDirection.xlShiftUp);
                     }
                     if (WinflowsData.ROData.Rows.Count > 1)
                     {
@@ -75,14 +75,14 @@ public partial class ExcelReport
                         }
                         else
                         {
-                            o = (Excel9.Range)ws.get_Range("SplitPermeateFlow2", "SplitPermeateFlow2").EntireRow;
-                            o.Delete(Excel9.XlDeleteShiftDirection.xlShiftUp);
+                            o = (Excel.Range)ws.get_Range("SplitPermeateFlow2", "SplitPermeateFlow2").EntireRow;
+                            o.Delete(Excel.XlDeleteShiftDirection.xlShiftUp);
                         }
                     }
                     else
                     {
-                        o = (Excel9.Range)ws.get_Range("SplitPermeateFlow2", "SplitPermeateFlow2").EntireRow;
-                        o.Delete(Excel9.XlDeleteShiftDirection.xlShiftUp);
+                        o = (Excel.Range)ws.get_Range("SplitPermeateFlow2", "SplitPermeateFlow2").EntireRow;
+                        o.Delete(Excel.XlDeleteShiftDirection.xlShiftUp);
                     }
                     // Resets row so that row+2 below lands on the concentrate line whether or not
                     // any split rows were kept.
@@ -98,9 +98,9 @@ public partial class ExcelReport
             iTmpValue = UnitHelper.ToExtFlow(rval, UnitHelper.FlowUnit);
             ws.Cells[row + 2, 3] = this.Get3digitVal(iTmpValue);
             ws.Cells[row + 2, 9] = StreamsHelper.GetStreamTDS(0x22);
-            o = (Excel9.Range)ws.get_Range("design", "design");
+            o = (Excel.Range)ws.get_Range("design", "design");
             ws.Cells[o.Row, o.Column] = designName;
-            o = (Excel9.Range)ws.get_Range("system", "system");
+            o = (Excel.Range)ws.get_Range("system", "system");
             row = o.Row;
             ws.Cells[row, 2] = tempUnit;
             ws.Cells[row, 3] = "RO-1:";
@@ -168,7 +168,7 @@ public partial class ExcelReport
                     Globals.Temperature = WinflowsData.streams[0x18].Temperature;
                 if (UnitHelper.FluxUnit == 4)
                 {
-                    ((Excel9.Range)ws.Cells[row, 2]).NumberFormat = "0.00E+00";
+                    ((Excel.Range)ws.Cells[row, 2]).NumberFormat = "0.00E+00";
                 }
                 if (k == 0)
                 {
@@ -281,7 +281,7 @@ public partial class ExcelReport
                     }
                     if (UnitHelper.FluxUnit == 4)
                     {
-                        ((Excel9.Range)ws.Cells[row, num4]).NumberFormat = "0.00E+00";
+                        ((Excel.Range)ws.Cells[row, num4]).NumberFormat = "0.00E+00";
                     }
                     ws.Cells[row, num4] = Convert.ToDouble(str5);
                 }
@@ -290,7 +290,7 @@ public partial class ExcelReport
             string str6 = "Pass";
             if (FlowsheetData.isTwoStage)
                 str6 = "RO";
-            o = (Excel9.Range)ws.get_Range("arrayHeader", "arrayHeader");
+            o = (Excel.Range)ws.get_Range("arrayHeader", "arrayHeader");
             row = o.Row;
             row -= 2;
             int num5 = FlowsheetData.isSingleStage ? 1 : ((FlowsheetData.isTwoPass || FlowsheetData.isTwoStage) ? 2 : 3);
@@ -329,7 +329,7 @@ public partial class ExcelReport
                         Globals.Temperature = WinflowsData.streams[0x18].Temperature;
                     // For the second and third passes, the sections are located through named
                     // ranges, because the rows inserted for the earlier pass have moved them.
-                    o = (Excel9.Range)ws.get_Range("arraySection" + (n + 1).ToString(), "arraySection" + (n + 1).ToString());
+                    o = (Excel.Range)ws.get_Range("arraySection" + (n + 1).ToString(), "arraySection" + (n + 1).ToString());
                     row = o.Row;
                     row++;
                 }
@@ -398,8 +398,8 @@ public partial class ExcelReport
                     // A row is inserted below the current one before each bank is written, so the
                     // template grows with the number of banks and the section below is pushed
                     // down.
-                    o = ((Excel9.Range)ws.Cells[row + 1, 1]).EntireRow;
-                    o.Insert(Excel9.XlInsertShiftDirection.xlShiftDown);
+                    o = ((Excel.Range)ws.Cells[row + 1, 1]).EntireRow;
+                    o.Insert(Excel.XlInsertShiftDirection.xlShiftDown);
                     ws.Cells[row, 1] = num9 + 1;
                     ws.Cells[row, 2] = RODataHelper.roData[n].stage[num9].numVessels;
                     ws.Cells[row, 3] = RODataHelper.roData[n].stage[num9].numElements * RODataHelper.roData[n].stage[num9].numVessels;
@@ -441,15 +441,15 @@ public partial class ExcelReport
             // have been filled, so the lookups by name above still found them.
             if (FlowsheetData.isSingleStage)
             {
-                o = (Excel9.Range)ws.get_Range("arraySection2", "arraySection2").EntireRow;
-                o.Delete(Excel9.XlDeleteShiftDirection.xlShiftUp);
-                o = (Excel9.Range)ws.get_Range("arraySection3", "arraySection3").EntireRow;
-                o.Delete(Excel9.XlDeleteShiftDirection.xlShiftUp);
+                o = (Excel.Range)ws.get_Range("arraySection2", "arraySection2").EntireRow;
+                o.Delete(Excel.XlDeleteShiftDirection.xlShiftUp);
+                o = (Excel.Range)ws.get_Range("arraySection3", "arraySection3").EntireRow;
+                o.Delete(Excel.XlDeleteShiftDirection.xlShiftUp);
             }
             if ((FlowsheetData.isTwoPass || FlowsheetData.isTwoStage))
             {
-                o = (Excel9.Range)ws.get_Range("arraySection3", "arraySection3").EntireRow;
-                o.Delete(Excel9.XlDeleteShiftDirection.xlShiftUp);
+                o = (Excel.Range)ws.get_Range("arraySection3", "arraySection3").EntireRow;
+                o.Delete(Excel.XlDeleteShiftDirection.xlShiftUp);
             }
             System.Data.DataTable table = StreamsHelper.GetStreamCompositionForOutput(StreamsHelper.GetStreamComposition(6));
             System.Data.DataTable table2 = StreamsHelper.GetStreamCompositionForOutput(StreamsHelper.GetStreamComposition(0x21));
@@ -481,7 +481,7 @@ public partial class ExcelReport
             {
                 ws.HPageBreaks.Add(ws.get_Range("A" + row.ToString(), System.Type.Missing));
             }
-            o = (Excel9.Range)ws.get_Range("analyticalDataCat", "analyticalDataCat");
+            o = (Excel.Range)ws.get_Range("analyticalDataCat", "analyticalDataCat");
             row = o.Row;
             int num11 = 9;
             // The first nine values go down columns B to D. Slots 9 and 22 are skipped. The
@@ -523,7 +523,7 @@ public partial class ExcelReport
             ws.Cells[row, 2] = (float)(Utilities.GetValue(saturations2[0]) * 100.0);
             ws.Cells[row, 3] = (float)(Utilities.GetValue(saturations1[0]) * 100.0);
             ws.Cells[row, 4] = (float)(Utilities.GetValue(saturations3[0]) * 100.0);
-            ((Excel9.Range)ws.Cells[row, 6]).HorizontalAlignment = Excel9.XlHAlign.xlHAlignLeft;
+            ((Excel.Range)ws.Cells[row, 6]).HorizontalAlignment = Excel.XlHAlign.xlHAlignLeft;
             ws.Cells[row, 7] = (float)(Utilities.GetValue(saturations2[1]) * 100.0);
             ws.Cells[row, 8] = (float)(Utilities.GetValue(saturations1[1]) * 100.0);
             ws.Cells[row, 9] = (float)(Utilities.GetValue(saturations3[1]) * 100.0);
@@ -591,7 +591,7 @@ public partial class ExcelReport
             row++;
             ws.Cells[row, 1] = "";
             ws.Cells[row, 6] = "";
-            o = (Excel9.Range)ws.get_Range("ResultWarnings", "ResultWarnings");
+            o = (Excel.Range)ws.get_Range("ResultWarnings", "ResultWarnings");
             if (PassType == 2)
             {
                 ws.HPageBreaks.Add(ws.get_Range("A" + o.Row.ToString(), System.Type.Missing));
@@ -609,7 +609,7 @@ public partial class ExcelReport
             {
                 if (Convert.ToInt32(ErrorHelper.dtDisplayWarnings.Rows[num14]["ID"]) == 0xa3)
                 {
-                    Excel9.Range warningRange = (Excel9.Range)ws.Range[ws.Cells[row, 1], ws.Cells[row, 9]];
+                    Excel.Range warningRange = (Excel.Range)ws.Range[ws.Cells[row, 1], ws.Cells[row, 9]];
                     warningRange.WrapText = true;
                     warningRange.Merge(System.Type.Missing);
                     warningRange.Style.VerticalAlignment = Microsoft.Office.Interop.Excel.XlVAlign.xlVAlignTop;
@@ -620,12 +620,12 @@ public partial class ExcelReport
                 else
                 {
                     ws.Cells[row++, 1] = ErrorHelper.dtDisplayWarnings.Rows[num14]["Error"].ToString();
-                    o = ((Excel9.Range)ws.Cells[row, 1]).EntireRow;
-                    o.Insert(Excel9.XlInsertShiftDirection.xlShiftDown);
+                    o = ((Excel.Range)ws.Cells[row, 1]).EntireRow;
+                    o.Insert(Excel.XlInsertShiftDirection.xlShiftDown);
                 }
             }
-            o = ((Excel9.Range)ws.Cells[row, 1]).EntireRow;
-            o.Insert(Excel9.XlInsertShiftDirection.xlShiftDown);
+            o = ((Excel.Range)ws.Cells[row, 1]).EntireRow;
+            o.Insert(Excel.XlInsertShiftDirection.xlShiftDown);
         }
     }
 }

@@ -4,7 +4,7 @@ using System.Data;
 using System.Drawing;
 using System.IO;
 using System.Reflection;
-using Excel9 = Microsoft.Office.Interop.Excel;
+using Excel = Microsoft.Office.Interop.Excel;
 
 using WinflowsCalcDLL;
 using WinflowsCalcDLL.Data;
@@ -17,7 +17,7 @@ namespace AppUI
     {
         //This subroutine fills in the streams in the Analysis Excel report//
         #region PrintStreams
-        private void PrintStreams(Excel9.Worksheet ws)
+        private void PrintStreams(Excel.Worksheet ws)
         {
             // Fills the stream section: one column per active stream in bands of four, then one
             // permeate table per RO pass with one column per stage. Everything below is placed
@@ -27,9 +27,9 @@ namespace AppUI
             streams = WinflowsCalcDLL.Utility.Utilities.FindStreams();
             double Sg;
             double Sgg;
-            Excel9.Range r = null;
-            Excel9.Range r1 = null;
-            Excel9.Range r2 = null;
+            Excel.Range r = null;
+            Excel.Range r1 = null;
+            Excel.Range r2 = null;
             string[] arr;
             int row = 0, col = 0;
             int ccol;
@@ -54,27 +54,27 @@ namespace AppUI
             if (count <= 4)
             {
                 r = ws.get_Range("siP2", "siP6").EntireRow;
-                r.Delete(Excel9.XlDeleteShiftDirection.xlShiftUp);
+                r.Delete(Excel.XlDeleteShiftDirection.xlShiftUp);
             }
             else if (count <= 8)
             {
                 r = ws.get_Range("siP3", "siP6").EntireRow;
-                r.Delete(Excel9.XlDeleteShiftDirection.xlShiftUp);
+                r.Delete(Excel.XlDeleteShiftDirection.xlShiftUp);
             }
             else if (count <= 12)
             {
                 r = ws.get_Range("siP4", "siP6").EntireRow;
-                r.Delete(Excel9.XlDeleteShiftDirection.xlShiftUp);
+                r.Delete(Excel.XlDeleteShiftDirection.xlShiftUp);
             }
             else if (count <= 16)
             {
                 r = ws.get_Range("siP5", "siP6").EntireRow;
-                r.Delete(Excel9.XlDeleteShiftDirection.xlShiftUp);
+                r.Delete(Excel.XlDeleteShiftDirection.xlShiftUp);
             }
             else if (count <= 20)
             {
                 r = ws.get_Range("siP6", "siP6").EntireRow;
-                r.Delete(Excel9.XlDeleteShiftDirection.xlShiftUp);
+                r.Delete(Excel.XlDeleteShiftDirection.xlShiftUp);
             }
             //Set up stream names//
             arr = new string[0];
@@ -124,7 +124,7 @@ namespace AppUI
             // and columns 1 and 2 hold labels and units.
             int numRow = 3;
 
-            Excel9.Range rangeStream = ws.get_Range("one", "one");
+            Excel.Range rangeStream = ws.get_Range("one", "one");
           
             row = rangeStream.Row;
             col = rangeStream.Column;

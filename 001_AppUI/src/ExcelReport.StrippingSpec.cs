@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 
-using Excel9 = Microsoft.Office.Interop.Excel;
 using Excel = Microsoft.Office.Interop.Excel;
 using System.Windows.Forms;
 
@@ -18,9 +17,9 @@ namespace AppUI
         /// stripper, starting just under the "StripSpec" named row. Stripping rows are keyed 1
         /// feed, 2 interstage, 3 pre-product, 4 product.
         /// </summary>
-        private void PrintStrippingSpec(Excel9.Worksheet workSheet)
+        private void PrintStrippingSpec(Excel.Worksheet workSheet)
         {
-            Excel9.Range range = workSheet.get_Range("StripSpec", "StripSpec");
+            Excel.Range range = workSheet.get_Range("StripSpec", "StripSpec");
 
             // With no stripper at all the header row is removed and the rows below shift up, so
             // the report has no empty section.

@@ -5,7 +5,6 @@ using WinflowsCalcDLL.Utility;
 using System.Windows.Forms;
 using System.IO;
 
-using Excel9 = Microsoft.Office.Interop.Excel;
 using Excel = Microsoft.Office.Interop.Excel;
 using System.Runtime.InteropServices;
 using System.Data;
@@ -21,7 +20,7 @@ namespace AppUI
     {
         private int row;
         private int PassType;
-        public static Excel9.Application app;
+        public static Excel.Application app;
 
         private void HideWorkSheet(string sheetName)
         {            
@@ -41,7 +40,7 @@ namespace AppUI
             Thread ct = Thread.CurrentThread;
             oldCI = ct.CurrentCulture;
 
-            Excel9.Workbook workBook = null;
+            Excel.Workbook workBook = null;
            
             try
             {
@@ -214,7 +213,7 @@ namespace AppUI
                 processBefore = Process.GetProcessesByName("EXCEL");
 
 
-                app = new Excel9.Application();
+                app = new Excel.Application();
                 processStarted = Process.GetProcessesByName("EXCEL");
 
 
@@ -229,11 +228,11 @@ namespace AppUI
                 // template itself is opened and never saved.
                 if (isExcelReport)
                     workBook = app.Workbooks.Open
-                       (fileName, 0, false, 5, "", "", true, Excel9.XlPlatform.xlWindows, "\t",
+                       (fileName, 0, false, 5, "", "", true, Excel.XlPlatform.xlWindows, "\t",
                        true, false, 0, true);
                 else
                     workBook = app.Workbooks.Open
-                      (path, 0, false, 5, "", "", true, Excel9.XlPlatform.xlWindows, "\t",
+                      (path, 0, false, 5, "", "", true, Excel.XlPlatform.xlWindows, "\t",
                       true, false, 0, true);
 
                 watch.Stop();
@@ -537,7 +536,7 @@ namespace AppUI
         /// section prints current values. The print steps run in the order the template lays them
         /// out.
         /// </summary>
-        private void InputSummarySheet(Excel9.Workbook workBook)
+        private void InputSummarySheet(Excel.Workbook workBook)
         {
             Excel.Worksheet oWorksheet;
 
@@ -577,7 +576,7 @@ namespace AppUI
         /// Fills the results summary sheet for the chosen language. The worksheet reference is
         /// released at the end.
         /// </summary>
-        private void ResultSummary(Excel9.Workbook workBook)
+        private void ResultSummary(Excel.Workbook workBook)
         {
             Excel.Worksheet oWorksheet;
 
@@ -600,7 +599,7 @@ namespace AppUI
         /// <summary>
         /// Fills the streams sheet and releases its COM reference once the sheet is written.
         /// </summary>
-        private void StreamsSection(Excel9.Workbook workBook)
+        private void StreamsSection(Excel.Workbook workBook)
         {
             Excel.Worksheet oWorksheet;
 
@@ -619,7 +618,7 @@ namespace AppUI
             oWorksheet = null;
         }
 
-        private void EDISection(Excel9.Workbook workBook)
+        private void EDISection(Excel.Workbook workBook)
         {
             Excel.Worksheet oWorksheet = (Excel.Worksheet)workBook.Sheets["EDI"];
 
@@ -637,7 +636,7 @@ namespace AppUI
         /// Fills the Work Exchanger sheet. StartPoint renames this sheet afterwards for PX devices,
         /// so it has to be looked up by its template name here.
         /// </summary>
-        private void WXSection(Excel9.Workbook workBook)
+        private void WXSection(Excel.Workbook workBook)
         {
             Excel.Worksheet oWorksheet;
 
@@ -661,7 +660,7 @@ namespace AppUI
         /// Fills the Turbo sheet. It is chosen when FlowsheetData.isTurbo is set, although the
         /// writer it calls is named PressExchanger.
         /// </summary>
-        private void PXSection(Excel9.Workbook workBook)
+        private void PXSection(Excel.Workbook workBook)
         {
             Excel.Worksheet oWorksheet;
 
@@ -681,7 +680,7 @@ namespace AppUI
             oWorksheet = null;
         }
 
-        private void PeltonWheelSection(Excel9.Workbook workBook)
+        private void PeltonWheelSection(Excel.Workbook workBook)
         {
             Excel.Worksheet oWorksheet;
 
@@ -701,7 +700,7 @@ namespace AppUI
             oWorksheet = null;
         }
 
-        private void ElementDetails(Excel9.Workbook workBook)
+        private void ElementDetails(Excel.Workbook workBook)
         {
             Excel.Worksheet oWorksheet = null;
 
@@ -726,7 +725,7 @@ namespace AppUI
         /// Fills the process data sheet. The image passed in to StartPoint is forwarded to the
         /// sheet writer.
         /// </summary>
-        private void ProcessData(Excel9.Workbook workBook, System.Drawing.Image img)
+        private void ProcessData(Excel.Workbook workBook, System.Drawing.Image img)
         {
             Excel.Worksheet oWorksheet;
 
@@ -749,7 +748,7 @@ namespace AppUI
         /// <summary>
         /// Fills the Capex-Opex sheet, which has a single name shared by both language templates.
         /// </summary>
-        private void CapexOpex(Excel9.Workbook workbook)
+        private void CapexOpex(Excel.Workbook workbook)
         {
             Excel.Worksheet oWorksheet = (Excel.Worksheet)workbook.Sheets["Capex-Opex"];
 
