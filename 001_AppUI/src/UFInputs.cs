@@ -6,10 +6,9 @@ using System.Windows.Forms;
 using WinflowsCalcDLL;
 using WinflowsCalcDLL.Data;
 using Excel = Microsoft.Office.Interop.Excel;
-using EA = WinflowsCalcDLL;
-using EASubWin = WinflowsCalcDLL.Data.WinflowsData;
-using EADatabase = WinflowsCalcDLL.Data;
-using EAUtility = WinflowsCalcDLL.Utility.Utilities;
+using WinflowsData = WinflowsCalcDLL.Data.WinflowsData;
+using Data = WinflowsCalcDLL.Data;
+using Utilities = WinflowsCalcDLL.Utility.Utilities;
 
 
 
@@ -117,7 +116,7 @@ namespace AppUI
                         // The save runs only after a successful calculation, so the stored record
                         // matches the inputs that produced the results.
                         btnSave_Click(sender, e);
-                        EADatabase.UFModule.GetInputParameters(
+                        Data.UFModule.GetInputParameters(
                             this.cmbUFModules.Text,
                             this.cmbRack.Text,
                             this.cmbRack2.Text,
@@ -148,7 +147,7 @@ namespace AppUI
                 // pretreatment choice otherwise.
                 if (FeedSourceIdx != this.cmbFeedSource.SelectedIndex)
                 {
-                    EADatabase.UFModule.FillFeedSourceQuality(this.cmbFeedSource.SelectedItem.ToString().Trim(), this.cmbSourceQuality);
+                    Data.UFModule.FillFeedSourceQuality(this.cmbFeedSource.SelectedItem.ToString().Trim(), this.cmbSourceQuality);
                     // Throws if the reloaded list is empty; the catch below then leaves the list
                     // and the remembered index unchanged.
                     cmbSourceQuality.SelectedIndex = 0;
@@ -196,8 +195,8 @@ namespace AppUI
             {
                 Globals.RackCategory = FlowsheetData.RackCategory;
 
-                EADatabase.DAL objDAL = new EADatabase.DAL();
-                EADatabase.MasterData.Rack = objDAL.GetRacks(); 
+                Data.DAL objDAL = new Data.DAL();
+                Data.MasterData.Rack = objDAL.GetRacks(); 
                 
 
                 // Must run before any control is filled: the module, rack, feed and temperature
@@ -207,9 +206,9 @@ namespace AppUI
 
 
                 cmbUFModules.Items.Clear();
-                for (int i = 0; i < EADatabase.MasterData.UFModuleDB.Rows.Count; i++)
+                for (int i = 0; i < Data.MasterData.UFModuleDB.Rows.Count; i++)
                 {
-                    cmbUFModules.Items.Add(EADatabase.MasterData.UFModuleDB.Rows[i][0].ToString().Trim());
+                    cmbUFModules.Items.Add(Data.MasterData.UFModuleDB.Rows[i][0].ToString().Trim());
                 }
 
                 try
@@ -226,7 +225,7 @@ namespace AppUI
                 catch { cmbUFModules.SelectedIndex = 0; }
 
 
-                cmbRack.DataSource = EADatabase.MasterData.Rack;
+                cmbRack.DataSource = Data.MasterData.Rack;
                 cmbRack.DisplayMember = "RackName";
                 cmbRack.ValueMember = "ID";
                 // The handler is attached after DataSource is set, so the binding's own first
@@ -245,7 +244,7 @@ namespace AppUI
                 // The rows are copied so the "None" entry goes only into the Rack 2 list. The
                 // shared rack table bound to cmbRack stays without it, so Rack 1 cannot be set to
                 // none from here.
-                dtRack = EADatabase.MasterData.Rack.Copy();                
+                dtRack = Data.MasterData.Rack.Copy();                
                 // The values must follow the rack table's column order: ID, then RackName, then
                 // the numeric columns. An ID of -1 is what cmbRack2_SelectedValueChanged reads as
                 // "no second rack".
@@ -263,16 +262,16 @@ namespace AppUI
                 // The source names written in the designer are replaced by the database list. The
                 // saved FeedSourceQuality index therefore refers to this row order.
                 cmbFeedSource.Items.Clear();
-                EADatabase.DAL objDAL1 = new EADatabase.DAL();
+                Data.DAL objDAL1 = new Data.DAL();
 
                 if (Globals.cmbLanguage == "English")
-                    EADatabase.MasterData.DistinctWaterSourceFluxTable = objDAL1.GetDistinctWaterSourceFluxTable();
+                    Data.MasterData.DistinctWaterSourceFluxTable = objDAL1.GetDistinctWaterSourceFluxTable();
                 else
-                    EADatabase.MasterData.DistinctWaterSourceFluxTable = objDAL1.GetDistinctWaterSourceFluxTable();
+                    Data.MasterData.DistinctWaterSourceFluxTable = objDAL1.GetDistinctWaterSourceFluxTable();
 
-                for (int i = 0; i < EADatabase.MasterData.DistinctWaterSourceFluxTable.Rows.Count; i++)
+                for (int i = 0; i < Data.MasterData.DistinctWaterSourceFluxTable.Rows.Count; i++)
                 {
-                    cmbFeedSource.Items.Add(EADatabase.MasterData.DistinctWaterSourceFluxTable.Rows[i][0].ToString().Trim());
+                    cmbFeedSource.Items.Add(Data.MasterData.DistinctWaterSourceFluxTable.Rows[i][0].ToString().Trim());
                 }
 
 
@@ -379,13 +378,13 @@ namespace AppUI
                     strMinFlux = strFlux[0].Trim();
                     strMaxFlux = strFlux[1].Trim();
                     //Typical Flux 
-                    flux = UnitHelper.ToIntFlux(EAUtility.GetValue(strMinFlux), 1);
-                    result = UnitHelper.ToExtFlux(EAUtility.GetValue(System.Convert.ToString(flux, UnitHelper.NumberFormat)), UnitHelper.FluxUnit).ToString("0.0");
+                    flux = UnitHelper.ToIntFlux(Utilities.GetValue(strMinFlux), 1);
+                    result = UnitHelper.ToExtFlux(Utilities.GetValue(System.Convert.ToString(flux, UnitHelper.NumberFormat)), UnitHelper.FluxUnit).ToString("0.0");
                     strMinFlux = result;
 
                     //Maximum flux
-                    flux = UnitHelper.ToIntFlux(EAUtility.GetValue(strMaxFlux), 1);
-                    result = UnitHelper.ToExtFlux(EAUtility.GetValue(System.Convert.ToString(flux, UnitHelper.NumberFormat)), UnitHelper.FluxUnit).ToString("0.0");
+                    flux = UnitHelper.ToIntFlux(Utilities.GetValue(strMaxFlux), 1);
+                    result = UnitHelper.ToExtFlux(Utilities.GetValue(System.Convert.ToString(flux, UnitHelper.NumberFormat)), UnitHelper.FluxUnit).ToString("0.0");
                     strMaxFlux = result;
 
                     TypicalFlux = strMinFlux + "-" + strMaxFlux;
@@ -417,7 +416,7 @@ namespace AppUI
 
             // The integrity test choices depend on the selected module, so the list must be filled
             // before its saved index is applied.
-            EADatabase.UFModule.FillIntegrityTest(cmbUFModules.SelectedItem.ToString().Trim(), this.cmbSystemIntegrityTest);
+            Data.UFModule.FillIntegrityTest(cmbUFModules.SelectedItem.ToString().Trim(), this.cmbSystemIntegrityTest);
             cmbSystemIntegrityTest.SelectedIndex = FlowSheetForm.UFClass.SystemIntegrityTest;
             this.txtHoursPerDay.Text = FlowSheetForm.UFClass.HoursPerDay.ToString();
             this.txtROTrain.Text = FlowSheetForm.UFClass.NoOfTrains.ToString();
@@ -442,12 +441,12 @@ namespace AppUI
             lblTargetFlux.Text = UnitHelper.GetUnitName(4, UnitHelper.FluxUnit);
 
             ss = FlowSheetForm.UFClass.MaxDesignTemperature;
-            ss = UnitHelper.ToExtTemp(EAUtility.GetValue(System.Convert.ToString(ss.ToString(), UnitHelper.NumberFormat)), UnitHelper.TempUnit);
+            ss = UnitHelper.ToExtTemp(Utilities.GetValue(System.Convert.ToString(ss.ToString(), UnitHelper.NumberFormat)), UnitHelper.TempUnit);
             result = ss.ToString("0.00", UnitHelper.NumberFormat);
             this.txtMaxDesignTemp.Text = result.ToString();
 
             ss= FlowSheetForm.UFClass.MinDesignTemperature;
-            ss = UnitHelper.ToExtTemp(EAUtility.GetValue(System.Convert.ToString(ss.ToString(), UnitHelper.NumberFormat)), UnitHelper.TempUnit);
+            ss = UnitHelper.ToExtTemp(Utilities.GetValue(System.Convert.ToString(ss.ToString(), UnitHelper.NumberFormat)), UnitHelper.TempUnit);
             result = ss.ToString("0.00", UnitHelper.NumberFormat);
             this.txtMinDesignTemp.Text = result.ToString();
 
@@ -488,58 +487,58 @@ namespace AppUI
         /// </summary>
         public void FillUFModuleClass()
         {
-            if (EASubWin.UFModule.Rows.Count > 0)
+            if (WinflowsData.UFModule.Rows.Count > 0)
             {
                 // A null flag leaves IsUFIntegated as it was.
-                if (EASubWin.UFModule.Rows[0]["IsROIntegrated"] != DBNull.Value)
-                    FlowSheetForm.UFClass.IsUFIntegated = Convert.ToBoolean(EASubWin.UFModule.Rows[0]["IsROIntegrated"]);
+                if (WinflowsData.UFModule.Rows[0]["IsROIntegrated"] != DBNull.Value)
+                    FlowSheetForm.UFClass.IsUFIntegated = Convert.ToBoolean(WinflowsData.UFModule.Rows[0]["IsROIntegrated"]);
 
-                FlowSheetForm.UFClass.RecommandedFlux = EAUtility.GetValue(EASubWin.UFModule.Rows[0]["RecommandedFlux"]).ToString();
-                FlowSheetForm.UFClass.MaximumFlux = EAUtility.GetValue(EASubWin.UFModule.Rows[0]["MaximumFlux"]);
-                FlowSheetForm.UFClass.MinDesignTemperature = EAUtility.GetValue(EASubWin.UFModule.Rows[0]["MinDesignTemperature"]);
-                FlowSheetForm.UFClass.SystemIntegrityTest = EAUtility.Validate(EASubWin.UFModule.Rows[0]["SystemIntegrityTest"]);
-                FlowSheetForm.UFClass.NetPermeateVolume = EAUtility.GetValue(EASubWin.UFModule.Rows[0]["NetPermeateVolume"]);
-                FlowSheetForm.UFClass.HoursPerDay = EAUtility.GetValue(EASubWin.UFModule.Rows[0]["HoursPerDay"]);
-                FlowSheetForm.UFClass.NoOfTrains = EAUtility.GetValue(EASubWin.UFModule.Rows[0]["NoOfTrains"]);
-                FlowSheetForm.UFClass.NoUFTrain = (int)EAUtility.Validate(EASubWin.UFModule.Rows[0]["NoOfUFTrain"]);
-                FlowSheetForm.UFClass.NoModuleTrain = (int)EAUtility.Validate(EASubWin.UFModule.Rows[0]["NoOfModulesPerTrain"]);
-                FlowSheetForm.UFClass.TimeForHeatingCIPSoln = EAUtility.GetValue(EASubWin.UFModule.Rows[0]["TimeForHeatingCIPSoln"]);
-                FlowSheetForm.UFClass.MaxDesignTemperature = EAUtility.GetValue(EASubWin.UFModule.Rows[0]["MaxDesignTemperature"]);
-                FlowSheetForm.UFClass.UFModules = EASubWin.UFModule.Rows[0]["UFModules"].ToString();
-                FlowSheetForm.UFClass.Rack = EAUtility.Validate(EASubWin.UFModule.Rows[0]["Rack"]);
-                FlowSheetForm.UFClass.Rack2 = EAUtility.Validate(EASubWin.UFModule.Rows[0]["Rack2"]);
-                FlowSheetForm.UFClass.FeedSourceQuality = (int)EAUtility.Validate(EASubWin.UFModule.Rows[0]["FeedSourceQuality"]);
+                FlowSheetForm.UFClass.RecommandedFlux = Utilities.GetValue(WinflowsData.UFModule.Rows[0]["RecommandedFlux"]).ToString();
+                FlowSheetForm.UFClass.MaximumFlux = Utilities.GetValue(WinflowsData.UFModule.Rows[0]["MaximumFlux"]);
+                FlowSheetForm.UFClass.MinDesignTemperature = Utilities.GetValue(WinflowsData.UFModule.Rows[0]["MinDesignTemperature"]);
+                FlowSheetForm.UFClass.SystemIntegrityTest = Utilities.Validate(WinflowsData.UFModule.Rows[0]["SystemIntegrityTest"]);
+                FlowSheetForm.UFClass.NetPermeateVolume = Utilities.GetValue(WinflowsData.UFModule.Rows[0]["NetPermeateVolume"]);
+                FlowSheetForm.UFClass.HoursPerDay = Utilities.GetValue(WinflowsData.UFModule.Rows[0]["HoursPerDay"]);
+                FlowSheetForm.UFClass.NoOfTrains = Utilities.GetValue(WinflowsData.UFModule.Rows[0]["NoOfTrains"]);
+                FlowSheetForm.UFClass.NoUFTrain = (int)Utilities.Validate(WinflowsData.UFModule.Rows[0]["NoOfUFTrain"]);
+                FlowSheetForm.UFClass.NoModuleTrain = (int)Utilities.Validate(WinflowsData.UFModule.Rows[0]["NoOfModulesPerTrain"]);
+                FlowSheetForm.UFClass.TimeForHeatingCIPSoln = Utilities.GetValue(WinflowsData.UFModule.Rows[0]["TimeForHeatingCIPSoln"]);
+                FlowSheetForm.UFClass.MaxDesignTemperature = Utilities.GetValue(WinflowsData.UFModule.Rows[0]["MaxDesignTemperature"]);
+                FlowSheetForm.UFClass.UFModules = WinflowsData.UFModule.Rows[0]["UFModules"].ToString();
+                FlowSheetForm.UFClass.Rack = Utilities.Validate(WinflowsData.UFModule.Rows[0]["Rack"]);
+                FlowSheetForm.UFClass.Rack2 = Utilities.Validate(WinflowsData.UFModule.Rows[0]["Rack2"]);
+                FlowSheetForm.UFClass.FeedSourceQuality = (int)Utilities.Validate(WinflowsData.UFModule.Rows[0]["FeedSourceQuality"]);
                 // RecommandedFluxValue holds the saved pretreatment index, as applied in Load and
                 // written back in Save.
-                FlowSheetForm.UFClass.RecommandedFluxValue = (int)EAUtility.Validate(EASubWin.UFModule.Rows[0]["FeedPretreatment"]);
-                FlowSheetForm.UFClass.FluxTargetInstant = EAUtility.GetValue(EASubWin.UFModule.Rows[0]["TargetInstantFlux"]);
-                FlowSheetForm.UFClass.MaxFluxAtMinTemp = EAUtility.GetValue(EASubWin.UFModule.Rows[0]["FluxAtMinTemp"]);
-                FlowSheetForm.UFClass.Rack1SizeNoTrain = (int)EAUtility.Validate(EASubWin.UFModule.Rows[0]["NoPerTrainRack1"]);
-                FlowSheetForm.UFClass.Rack2SizeNoTrain = (int)EAUtility.Validate(EASubWin.UFModule.Rows[0]["NoPerTrainRack2"]);
-                FlowSheetForm.UFClass.ModuleMaxSite = EAUtility.GetValue(EASubWin.UFModule.Rows[0]["MaxModuleSite"]);
+                FlowSheetForm.UFClass.RecommandedFluxValue = (int)Utilities.Validate(WinflowsData.UFModule.Rows[0]["FeedPretreatment"]);
+                FlowSheetForm.UFClass.FluxTargetInstant = Utilities.GetValue(WinflowsData.UFModule.Rows[0]["TargetInstantFlux"]);
+                FlowSheetForm.UFClass.MaxFluxAtMinTemp = Utilities.GetValue(WinflowsData.UFModule.Rows[0]["FluxAtMinTemp"]);
+                FlowSheetForm.UFClass.Rack1SizeNoTrain = (int)Utilities.Validate(WinflowsData.UFModule.Rows[0]["NoPerTrainRack1"]);
+                FlowSheetForm.UFClass.Rack2SizeNoTrain = (int)Utilities.Validate(WinflowsData.UFModule.Rows[0]["NoPerTrainRack2"]);
+                FlowSheetForm.UFClass.ModuleMaxSite = Utilities.GetValue(WinflowsData.UFModule.Rows[0]["MaxModuleSite"]);
                 //BW
-                FlowSheetForm.UFClass.PressureATM = EAUtility.GetValue(EASubWin.UFModule.Rows[0]["PressureATM"]);
-                FlowSheetForm.UFClass.BackPressureAir = EAUtility.GetValue(EASubWin.UFModule.Rows[0]["BackPressureAir"]);
+                FlowSheetForm.UFClass.PressureATM = Utilities.GetValue(WinflowsData.UFModule.Rows[0]["PressureATM"]);
+                FlowSheetForm.UFClass.BackPressureAir = Utilities.GetValue(WinflowsData.UFModule.Rows[0]["BackPressureAir"]);
                 //MC
-                FlowSheetForm.UFClass.NumberPerWeekNaOClMC = EAUtility.GetValue(EASubWin.UFModule.Rows[0]["NoPerWkNaOClMC"]);
-                FlowSheetForm.UFClass.NumberPerWeekCitAcidMC = EAUtility.GetValue(EASubWin.UFModule.Rows[0]["NoPerWkCitAcidMC"]);
-                FlowSheetForm.UFClass.MinutesMC = EAUtility.GetValue(EASubWin.UFModule.Rows[0]["MinutesMC"]);
-                FlowSheetForm.UFClass.HoldUpCIPPipe = EAUtility.GetValue(EASubWin.UFModule.Rows[0]["HoldUpCIPPipe"]);
-                FlowSheetForm.UFClass.VolCIPTank = EAUtility.GetValue(EASubWin.UFModule.Rows[0]["minLiquidVolInCIPTank"]);
-                FlowSheetForm.UFClass.TempCIP = EAUtility.GetValue(EASubWin.UFModule.Rows[0]["TempCIP"]);
-                FlowSheetForm.UFClass.MgPerLNaOClMC = EAUtility.GetValue(EASubWin.UFModule.Rows[0]["MgPerLNaOClMC"]);
-                FlowSheetForm.UFClass.MgPerLCitAcidMC = EAUtility.GetValue(EASubWin.UFModule.Rows[0]["MgPerLCitAcidMC"]);
-                FlowSheetForm.UFClass.SecondsAddBW = EAUtility.GetValue(EASubWin.UFModule.Rows[0]["SecondsAddBW"]);
+                FlowSheetForm.UFClass.NumberPerWeekNaOClMC = Utilities.GetValue(WinflowsData.UFModule.Rows[0]["NoPerWkNaOClMC"]);
+                FlowSheetForm.UFClass.NumberPerWeekCitAcidMC = Utilities.GetValue(WinflowsData.UFModule.Rows[0]["NoPerWkCitAcidMC"]);
+                FlowSheetForm.UFClass.MinutesMC = Utilities.GetValue(WinflowsData.UFModule.Rows[0]["MinutesMC"]);
+                FlowSheetForm.UFClass.HoldUpCIPPipe = Utilities.GetValue(WinflowsData.UFModule.Rows[0]["HoldUpCIPPipe"]);
+                FlowSheetForm.UFClass.VolCIPTank = Utilities.GetValue(WinflowsData.UFModule.Rows[0]["minLiquidVolInCIPTank"]);
+                FlowSheetForm.UFClass.TempCIP = Utilities.GetValue(WinflowsData.UFModule.Rows[0]["TempCIP"]);
+                FlowSheetForm.UFClass.MgPerLNaOClMC = Utilities.GetValue(WinflowsData.UFModule.Rows[0]["MgPerLNaOClMC"]);
+                FlowSheetForm.UFClass.MgPerLCitAcidMC = Utilities.GetValue(WinflowsData.UFModule.Rows[0]["MgPerLCitAcidMC"]);
+                FlowSheetForm.UFClass.SecondsAddBW = Utilities.GetValue(WinflowsData.UFModule.Rows[0]["SecondsAddBW"]);
                 //RC
-                FlowSheetForm.UFClass.NumberPerYrNaOClRC = EAUtility.GetValue(EASubWin.UFModule.Rows[0]["NumberPerYrNaOClRC"]);
-                FlowSheetForm.UFClass.NumberPerYrCitAcidRC = EAUtility.GetValue(EASubWin.UFModule.Rows[0]["NumberPerYrCitAcidRC"]);
-                FlowSheetForm.UFClass.MgPerLNaOClRC = EAUtility.GetValue(EASubWin.UFModule.Rows[0]["MgPerLNaOClRC"]);
-                FlowSheetForm.UFClass.MgPerLCitAcidRC = EAUtility.GetValue(EASubWin.UFModule.Rows[0]["MgPerLCitAcidRC"]);
+                FlowSheetForm.UFClass.NumberPerYrNaOClRC = Utilities.GetValue(WinflowsData.UFModule.Rows[0]["NumberPerYrNaOClRC"]);
+                FlowSheetForm.UFClass.NumberPerYrCitAcidRC = Utilities.GetValue(WinflowsData.UFModule.Rows[0]["NumberPerYrCitAcidRC"]);
+                FlowSheetForm.UFClass.MgPerLNaOClRC = Utilities.GetValue(WinflowsData.UFModule.Rows[0]["MgPerLNaOClRC"]);
+                FlowSheetForm.UFClass.MgPerLCitAcidRC = Utilities.GetValue(WinflowsData.UFModule.Rows[0]["MgPerLCitAcidRC"]);
                 //Cleaning NaOCL,CitAcid
-                string strWtNaOCl = EAUtility.GetValue(EASubWin.UFModule.Rows[0]["WtNaOCl"]).ToString("0.00");
+                string strWtNaOCl = Utilities.GetValue(WinflowsData.UFModule.Rows[0]["WtNaOCl"]).ToString("0.00");
                 FlowSheetForm.UFClass.WtNaOCl = System.Convert.ToDouble(strWtNaOCl);
 
-                FlowSheetForm.UFClass.WtCitAcid = EAUtility.GetValue(EASubWin.UFModule.Rows[0]["WtCitAcid"]);
+                FlowSheetForm.UFClass.WtCitAcid = Utilities.GetValue(WinflowsData.UFModule.Rows[0]["WtCitAcid"]);
 
             }
         }
@@ -559,22 +558,22 @@ namespace AppUI
                     double flux = 0.00;
                     string result =string.Empty;
 
-                    EADatabase.UFModule.FillTypicalMaxFluxValue(cmbSourceQuality.SelectedItem.ToString().Trim(), ref TypicalFlux, ref MaxFlux, ref MinRecovery);
+                    Data.UFModule.FillTypicalMaxFluxValue(cmbSourceQuality.SelectedItem.ToString().Trim(), ref TypicalFlux, ref MaxFlux, ref MinRecovery);
 
 
                     // Recovery comes from the pretreatment lookup and overwrites the field. The
                     // field is disabled in the designer, so this is how it gets its value.
-                    this.txtUFPermeateRecovery.Text = EAUtility.GetValue(System.Convert.ToString(MinRecovery, UnitHelper.NumberFormat)).ToString();
-                    FlowSheetForm.UFClass.PermeateRecovery = EAUtility.GetValue(System.Convert.ToString(MinRecovery, UnitHelper.NumberFormat));
+                    this.txtUFPermeateRecovery.Text = Utilities.GetValue(System.Convert.ToString(MinRecovery, UnitHelper.NumberFormat)).ToString();
+                    FlowSheetForm.UFClass.PermeateRecovery = Utilities.GetValue(System.Convert.ToString(MinRecovery, UnitHelper.NumberFormat));
 
                     this.txtTypicalFlux.Text = GetTypicalFlux(TypicalFlux);
                     FlowSheetForm.UFClass.RecommandedFlux = this.txtTypicalFlux.Text;
 
                     // The maximum flux from the lookup is read as flux unit code 1 and shown in
                     // the user's flux unit with two decimals.
-                    flux = UnitHelper.ToIntFlux(EAUtility.GetValue(MaxFlux), 1);
-                    result = UnitHelper.ToExtFlux(EAUtility.GetValue(System.Convert.ToString(flux, UnitHelper.NumberFormat)), UnitHelper.FluxUnit).ToString();
-                    this.txtMaxFlux.Text = EAUtility.GetValue(System.Convert.ToString(result, UnitHelper.NumberFormat)).ToString("0.00", UnitHelper.NumberFormat);
+                    flux = UnitHelper.ToIntFlux(Utilities.GetValue(MaxFlux), 1);
+                    result = UnitHelper.ToExtFlux(Utilities.GetValue(System.Convert.ToString(flux, UnitHelper.NumberFormat)), UnitHelper.FluxUnit).ToString();
+                    this.txtMaxFlux.Text = Utilities.GetValue(System.Convert.ToString(result, UnitHelper.NumberFormat)).ToString("0.00", UnitHelper.NumberFormat);
 
 
                     // Both branches recompute the target flux at minimum temperature. Only the
@@ -617,9 +616,9 @@ namespace AppUI
             Double res = 0.0;
             string result = string.Empty;
 
-            tcf = EADatabase.UFModule.Calculate_tcfUF(txtMinDesignTemp.Text);
-            res = EAUtility.GetValue(TargetInstFlux) * tcf;
-            result = EAUtility.GetValue(System.Convert.ToString(res, UnitHelper.NumberFormat)).ToString("0.00", UnitHelper.NumberFormat);
+            tcf = Data.UFModule.Calculate_tcfUF(txtMinDesignTemp.Text);
+            res = Utilities.GetValue(TargetInstFlux) * tcf;
+            result = Utilities.GetValue(System.Convert.ToString(res, UnitHelper.NumberFormat)).ToString("0.00", UnitHelper.NumberFormat);
             return result;
         }
 
@@ -632,22 +631,22 @@ namespace AppUI
                     // The entry is converted to internal units and compared with DefaultMaxTEmp
                     // read as unit code 2. Above it, the field is reset to that limit in the unit
                     // shown.
-                    if (UnitHelper.ToIntTemp(EAUtility.GetValue(txtMaxDesignTemp.Text), UnitHelper.TempUnit) > UnitHelper.ToIntTemp(EAUtility.GetValue(FlowSheetForm.UFClass.DefaultMaxTEmp), 2))
+                    if (UnitHelper.ToIntTemp(Utilities.GetValue(txtMaxDesignTemp.Text), UnitHelper.TempUnit) > UnitHelper.ToIntTemp(Utilities.GetValue(FlowSheetForm.UFClass.DefaultMaxTEmp), 2))
                     {
                         if (UnitHelper.GetUnitName(1, UnitHelper.TempUnit) == "°C")
                         {
                             if (Globals.cmbLanguage == "English")
-                                MessageBox.Show("Max temperature cannot be more than " + UnitHelper.ToIntTemp(EAUtility.GetValue(FlowSheetForm.UFClass.DefaultMaxTEmp), 2).ToString() + "°" + UnitHelper.GetUnitName(1, 2), "Winflows", MessageBoxButtons.OK, MessageBoxIcon.Asterisk); else
-                            MessageBox.Show("最高温度不超过 " + UnitHelper.ToIntTemp(EAUtility.GetValue(FlowSheetForm.UFClass.DefaultMaxTEmp), 2).ToString() + "°" + UnitHelper.GetUnitName(1, 2), "Winflows", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                                MessageBox.Show("Max temperature cannot be more than " + UnitHelper.ToIntTemp(Utilities.GetValue(FlowSheetForm.UFClass.DefaultMaxTEmp), 2).ToString() + "°" + UnitHelper.GetUnitName(1, 2), "Winflows", MessageBoxButtons.OK, MessageBoxIcon.Asterisk); else
+                            MessageBox.Show("最高温度不超过 " + UnitHelper.ToIntTemp(Utilities.GetValue(FlowSheetForm.UFClass.DefaultMaxTEmp), 2).ToString() + "°" + UnitHelper.GetUnitName(1, 2), "Winflows", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                             
-                            this.txtMaxDesignTemp.Text = UnitHelper.ToIntTemp(EAUtility.GetValue(FlowSheetForm.UFClass.DefaultMaxTEmp), 2).ToString("0.00");
+                            this.txtMaxDesignTemp.Text = UnitHelper.ToIntTemp(Utilities.GetValue(FlowSheetForm.UFClass.DefaultMaxTEmp), 2).ToString("0.00");
                         }
                         else if (UnitHelper.GetUnitName(1, UnitHelper.TempUnit) == "F")
                         {
                             if (Globals.cmbLanguage == "English")
-                                MessageBox.Show("Max temperature cannot be more than " + UnitHelper.ToExtTemp(EAUtility.GetValue(FlowSheetForm.UFClass.DefaultMaxTEmp), 1).ToString() + "°" + UnitHelper.GetUnitName(1, 1), "Winflows", MessageBoxButtons.OK, MessageBoxIcon.Asterisk); else
-                            MessageBox.Show("最高温度不超过 " + UnitHelper.ToExtTemp(EAUtility.GetValue(FlowSheetForm.UFClass.DefaultMaxTEmp), 1).ToString() + "°" + UnitHelper.GetUnitName(1, 1), "Winflows", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-                            this.txtMaxDesignTemp.Text = UnitHelper.ToExtTemp(EAUtility.GetValue(FlowSheetForm.UFClass.DefaultMaxTEmp), 1).ToString("0.00");
+                                MessageBox.Show("Max temperature cannot be more than " + UnitHelper.ToExtTemp(Utilities.GetValue(FlowSheetForm.UFClass.DefaultMaxTEmp), 1).ToString() + "°" + UnitHelper.GetUnitName(1, 1), "Winflows", MessageBoxButtons.OK, MessageBoxIcon.Asterisk); else
+                            MessageBox.Show("最高温度不超过 " + UnitHelper.ToExtTemp(Utilities.GetValue(FlowSheetForm.UFClass.DefaultMaxTEmp), 1).ToString() + "°" + UnitHelper.GetUnitName(1, 1), "Winflows", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                            this.txtMaxDesignTemp.Text = UnitHelper.ToExtTemp(Utilities.GetValue(FlowSheetForm.UFClass.DefaultMaxTEmp), 1).ToString("0.00");
                         }
                     }
                 }
@@ -701,8 +700,8 @@ namespace AppUI
                     {
                         // The module count and target flux are recomputed unless the upper limit
                         // was just applied.
-                        double MinReqModules = EADatabase.UFModule.Calculate_MinNoModule(this.txtNetPermeateVolume.Text, this.txtTargetInstaFlux.Text, this.txtMinDesignTemp.Text, this.txtHoursPerDay.Text, FlowSheetForm.UFClass);
-                        this.txtMinNoModuleReq.Text = EAUtility.CheckValue(System.Convert.ToString(MinReqModules, UnitHelper.NumberFormat)).ToString("0.00");
+                        double MinReqModules = Data.UFModule.Calculate_MinNoModule(this.txtNetPermeateVolume.Text, this.txtTargetInstaFlux.Text, this.txtMinDesignTemp.Text, this.txtHoursPerDay.Text, FlowSheetForm.UFClass);
+                        this.txtMinNoModuleReq.Text = Utilities.CheckValue(System.Convert.ToString(MinReqModules, UnitHelper.NumberFormat)).ToString("0.00");
                         this.txtTargetFluxAtMinTemp.Text = SetTargetFluxAtMinTemp(this.txtTargetInstaFlux.Text);
                     }
                     // The label is refreshed in every case, so it follows a clamped value too.
@@ -723,21 +722,21 @@ namespace AppUI
             try
             {
                 //Rack 1 could be none, so the check is required.
-                if (EAUtility.Validate(cmbRack.SelectedValue) != 0)
+                if (Utilities.Validate(cmbRack.SelectedValue) != 0)
                 {
                     // The saved sub-window data (source code 1) is used only for the rack that was
                     // saved. Any other rack takes its values from the master rack table (code 3).
                     // Column 2 of RackAndModule belongs to Rack 1.
-                    if (EASubWin.UFSubWinData.Rows.Count > 0 && EAUtility.Validate(this.cmbRack.SelectedValue) == FlowSheetForm.UFClass.Rack)
+                    if (WinflowsData.UFSubWinData.Rows.Count > 0 && Utilities.Validate(this.cmbRack.SelectedValue) == FlowSheetForm.UFClass.Rack)
                     {
-                        FlowSheetForm.UFClass.FillRackValues(EAUtility.Validate(this.cmbRack.SelectedValue), EASubWin.UFSubWinData, 2, 1, FlowSheetForm.UFClass);
+                        FlowSheetForm.UFClass.FillRackValues(Utilities.Validate(this.cmbRack.SelectedValue), WinflowsData.UFSubWinData, 2, 1, FlowSheetForm.UFClass);
                     }
                     else
                     {
-                        FlowSheetForm.UFClass.FillRackValues(EAUtility.Validate(cmbRack.SelectedValue), EADatabase.MasterData.Rack, 2, 3, FlowSheetForm.UFClass);
+                        FlowSheetForm.UFClass.FillRackValues(Utilities.Validate(cmbRack.SelectedValue), Data.MasterData.Rack, 2, 3, FlowSheetForm.UFClass);
                     }
 
-                    FlowSheetForm.UFClass.Rack = EAUtility.Validate(this.cmbRack.SelectedValue);
+                    FlowSheetForm.UFClass.Rack = Utilities.Validate(this.cmbRack.SelectedValue);
 
                     // The combo is the sender, so module sites are recomputed without the space
                     // warning.
@@ -754,10 +753,10 @@ namespace AppUI
             try
             {
                 // 0 comes from the intermediate assignment in Load and is ignored.
-                if (EAUtility.Validate(this.cmbRack2.SelectedValue) == 0)
+                if (Utilities.Validate(this.cmbRack2.SelectedValue) == 0)
                     return;
 
-                if (EAUtility.Validate(this.cmbRack2.SelectedValue) == -1)
+                if (Utilities.Validate(this.cmbRack2.SelectedValue) == -1)
                 {
                     //to disable rack2 size 
                     this.txtNoRackSize2.Enabled = false;
@@ -769,7 +768,7 @@ namespace AppUI
                         FlowSheetForm.UFClass.RackAndModule[i, 3] = "0.0";
 
 
-                    FlowSheetForm.UFClass.Rack2 = EAUtility.Validate(this.cmbRack2.SelectedValue);
+                    FlowSheetForm.UFClass.Rack2 = Utilities.Validate(this.cmbRack2.SelectedValue);
                     this.txtNoModuleTrain_Leave(sender, e);
                     
                 }
@@ -780,13 +779,13 @@ namespace AppUI
 
                     // Convert.ToInt32 throws on a non-numeric value; the catch then shows the load
                     // warning.
-                    if (EASubWin.UFSubWinData.Rows.Count > 0 && Convert.ToInt32(cmbRack2.SelectedValue) == FlowSheetForm.UFClass.Rack2)
+                    if (WinflowsData.UFSubWinData.Rows.Count > 0 && Convert.ToInt32(cmbRack2.SelectedValue) == FlowSheetForm.UFClass.Rack2)
                     {
-                        FlowSheetForm.UFClass.FillRackValues(Convert.ToInt32(this.cmbRack2.SelectedValue), EASubWin.UFSubWinData, 3, 1, FlowSheetForm.UFClass);
+                        FlowSheetForm.UFClass.FillRackValues(Convert.ToInt32(this.cmbRack2.SelectedValue), WinflowsData.UFSubWinData, 3, 1, FlowSheetForm.UFClass);
                     }
                     else
                     {
-                        FlowSheetForm.UFClass.FillRackValues(Convert.ToInt32(this.cmbRack2.SelectedValue), EADatabase.MasterData.Rack, 3, 3, FlowSheetForm.UFClass);
+                        FlowSheetForm.UFClass.FillRackValues(Convert.ToInt32(this.cmbRack2.SelectedValue), Data.MasterData.Rack, 3, 3, FlowSheetForm.UFClass);
                     }
 
                     FlowSheetForm.UFClass.Rack2 = Convert.ToInt32(this.cmbRack2.SelectedValue);
@@ -821,8 +820,8 @@ namespace AppUI
                 }
                 else
                 {
-                    double MinReqModules = EADatabase.UFModule.Calculate_MinNoModule(this.txtNetPermeateVolume.Text, this.txtTargetInstaFlux.Text, this.txtMinDesignTemp.Text, this.txtHoursPerDay.Text, FlowSheetForm.UFClass);
-                    this.txtMinNoModuleReq.Text = EAUtility.CheckValue(System.Convert.ToString(MinReqModules, UnitHelper.NumberFormat)).ToString("0.00");
+                    double MinReqModules = Data.UFModule.Calculate_MinNoModule(this.txtNetPermeateVolume.Text, this.txtTargetInstaFlux.Text, this.txtMinDesignTemp.Text, this.txtHoursPerDay.Text, FlowSheetForm.UFClass);
+                    this.txtMinNoModuleReq.Text = Utilities.CheckValue(System.Convert.ToString(MinReqModules, UnitHelper.NumberFormat)).ToString("0.00");
                     this.txtTargetFluxAtMinTemp.Text = SetTargetFluxAtMinTemp(this.txtTargetInstaFlux.Text);
                 }
 
@@ -839,7 +838,7 @@ namespace AppUI
         /// </summary>
         private void cmbUFModules_SelectedIndexChanged(object sender, EventArgs e)
         {
-            EADatabase.UFModule.InitializeDatabaseValues(FlowSheetForm.UFClass.BackWash, FlowSheetForm.UFClass.MaintainanceCleaning, FlowSheetForm.UFClass.CleaningSoulution, FlowSheetForm.UFClass.RackAndModule, FlowSheetForm.UFClass.RecoveryCleaning, FlowSheetForm.UFClass.Module, cmbUFModules.SelectedItem.ToString(), FlowSheetForm.UFClass);
+            Data.UFModule.InitializeDatabaseValues(FlowSheetForm.UFClass.BackWash, FlowSheetForm.UFClass.MaintainanceCleaning, FlowSheetForm.UFClass.CleaningSoulution, FlowSheetForm.UFClass.RackAndModule, FlowSheetForm.UFClass.RecoveryCleaning, FlowSheetForm.UFClass.Module, cmbUFModules.SelectedItem.ToString(), FlowSheetForm.UFClass);
         }
 
         private void btnSave_Click(object sender, EventArgs e)
@@ -860,54 +859,54 @@ namespace AppUI
 
                 FlowSheetForm.UFClass.IsUFIntegated = optIntegrated.Checked;
                 // Displayed values are converted back to internal units before they are stored.
-                FlowSheetForm.UFClass.MaximumFlux = UnitHelper.ToIntFlux(EAUtility.GetValue(txtMaxFlux.Text), UnitHelper.FluxUnit);
-                FlowSheetForm.UFClass.FluxTargetInstant = UnitHelper.ToIntFlux(EAUtility.GetValue(this.txtTargetInstaFlux.Text), UnitHelper.FluxUnit);
-                FlowSheetForm.UFClass.MaxFluxAtMinTemp = UnitHelper.ToIntFlux(EAUtility.GetValue(this.txtTargetFluxAtMinTemp.Text), UnitHelper.FluxUnit);
+                FlowSheetForm.UFClass.MaximumFlux = UnitHelper.ToIntFlux(Utilities.GetValue(txtMaxFlux.Text), UnitHelper.FluxUnit);
+                FlowSheetForm.UFClass.FluxTargetInstant = UnitHelper.ToIntFlux(Utilities.GetValue(this.txtTargetInstaFlux.Text), UnitHelper.FluxUnit);
+                FlowSheetForm.UFClass.MaxFluxAtMinTemp = UnitHelper.ToIntFlux(Utilities.GetValue(this.txtTargetFluxAtMinTemp.Text), UnitHelper.FluxUnit);
                 FlowSheetForm.UFClass.UFModules = this.cmbUFModules.SelectedItem.ToString();
-                FlowSheetForm.UFClass.Rack = EAUtility.Validate(cmbRack.SelectedValue);
-                FlowSheetForm.UFClass.Rack2 = EAUtility.Validate(cmbRack2.SelectedValue);
+                FlowSheetForm.UFClass.Rack = Utilities.Validate(cmbRack.SelectedValue);
+                FlowSheetForm.UFClass.Rack2 = Utilities.Validate(cmbRack2.SelectedValue);
                 // Indices rather than texts are stored, so they stay valid only while the list
                 // order is unchanged.
-                FlowSheetForm.UFClass.FeedSourceQuality = EAUtility.Validate(this.cmbFeedSource.SelectedIndex);
-                FlowSheetForm.UFClass.RecommandedFluxValue = EAUtility.Validate(this.cmbSourceQuality.SelectedIndex);
-                FlowSheetForm.UFClass.MinDesignTemperature = UnitHelper.ToIntTemp(EAUtility.GetValue(txtMinDesignTemp.Text), UnitHelper.TempUnit);
-                FlowSheetForm.UFClass.SystemIntegrityTest = EAUtility.Validate(this.cmbSystemIntegrityTest.SelectedIndex);
-                FlowSheetForm.UFClass.NetPermeateVolume = UnitHelper.ToIntVolume(EAUtility.GetValue(this.txtNetPermeateVolume.Text), UnitHelper.VolumeUnit);
-                FlowSheetForm.UFClass.HoursPerDay = EAUtility.GetValue(this.txtHoursPerDay.Text);
-                FlowSheetForm.UFClass.NoOfTrains = EAUtility.GetValue(this.txtROTrain.Text);
-                FlowSheetForm.UFClass.NoUFTrain = EAUtility.Validate(txtNoOfTrains.Text);
-                FlowSheetForm.UFClass.NoModuleTrain = EAUtility.Validate(this.txtNoModuleTrain.Text);
-                FlowSheetForm.UFClass.ModuleMaxSite = EAUtility.GetValue(this.txtModuleMaxSites.Text);
-                FlowSheetForm.UFClass.Rack1SizeNoTrain = EAUtility.Validate(this.txtNoRackSize1.Text);
-                FlowSheetForm.UFClass.Rack2SizeNoTrain = EAUtility.Validate(this.txtNoRackSize2.Text);
-                FlowSheetForm.UFClass.TimeForHeatingCIPSoln = EAUtility.GetValue(this.txtTimeForHeatingCIP.Text);
-                FlowSheetForm.UFClass.MaxDesignTemperature = UnitHelper.ToIntTemp(EAUtility.GetValue(this.txtMaxDesignTemp.Text), UnitHelper.TempUnit);
+                FlowSheetForm.UFClass.FeedSourceQuality = Utilities.Validate(this.cmbFeedSource.SelectedIndex);
+                FlowSheetForm.UFClass.RecommandedFluxValue = Utilities.Validate(this.cmbSourceQuality.SelectedIndex);
+                FlowSheetForm.UFClass.MinDesignTemperature = UnitHelper.ToIntTemp(Utilities.GetValue(txtMinDesignTemp.Text), UnitHelper.TempUnit);
+                FlowSheetForm.UFClass.SystemIntegrityTest = Utilities.Validate(this.cmbSystemIntegrityTest.SelectedIndex);
+                FlowSheetForm.UFClass.NetPermeateVolume = UnitHelper.ToIntVolume(Utilities.GetValue(this.txtNetPermeateVolume.Text), UnitHelper.VolumeUnit);
+                FlowSheetForm.UFClass.HoursPerDay = Utilities.GetValue(this.txtHoursPerDay.Text);
+                FlowSheetForm.UFClass.NoOfTrains = Utilities.GetValue(this.txtROTrain.Text);
+                FlowSheetForm.UFClass.NoUFTrain = Utilities.Validate(txtNoOfTrains.Text);
+                FlowSheetForm.UFClass.NoModuleTrain = Utilities.Validate(this.txtNoModuleTrain.Text);
+                FlowSheetForm.UFClass.ModuleMaxSite = Utilities.GetValue(this.txtModuleMaxSites.Text);
+                FlowSheetForm.UFClass.Rack1SizeNoTrain = Utilities.Validate(this.txtNoRackSize1.Text);
+                FlowSheetForm.UFClass.Rack2SizeNoTrain = Utilities.Validate(this.txtNoRackSize2.Text);
+                FlowSheetForm.UFClass.TimeForHeatingCIPSoln = Utilities.GetValue(this.txtTimeForHeatingCIP.Text);
+                FlowSheetForm.UFClass.MaxDesignTemperature = UnitHelper.ToIntTemp(Utilities.GetValue(this.txtMaxDesignTemp.Text), UnitHelper.TempUnit);
 
                 //BW
-                FlowSheetForm.UFClass.PressureATM = UnitHelper.ToIntPres(EAUtility.GetValue(FlowSheetForm.UFClass.BackWash[0, 2]), UnitHelper.PresUnit);
-                FlowSheetForm.UFClass.BackPressureAir = UnitHelper.ToIntPres(EAUtility.GetValue(FlowSheetForm.UFClass.BackWash[1, 2]), UnitHelper.PresUnit);
-                FlowSheetForm.UFClass.SecondsAddBW = EAUtility.GetValue(FlowSheetForm.UFClass.BackWash[7, 2]);
+                FlowSheetForm.UFClass.PressureATM = UnitHelper.ToIntPres(Utilities.GetValue(FlowSheetForm.UFClass.BackWash[0, 2]), UnitHelper.PresUnit);
+                FlowSheetForm.UFClass.BackPressureAir = UnitHelper.ToIntPres(Utilities.GetValue(FlowSheetForm.UFClass.BackWash[1, 2]), UnitHelper.PresUnit);
+                FlowSheetForm.UFClass.SecondsAddBW = Utilities.GetValue(FlowSheetForm.UFClass.BackWash[7, 2]);
 
                 //MC
-                FlowSheetForm.UFClass.NumberPerWeekNaOClMC = EAUtility.GetValue(FlowSheetForm.UFClass.MaintainanceCleaning[0, 2]);
-                FlowSheetForm.UFClass.NumberPerWeekCitAcidMC = EAUtility.GetValue(FlowSheetForm.UFClass.MaintainanceCleaning[1, 2]);
-                FlowSheetForm.UFClass.MinutesMC = EAUtility.GetValue(FlowSheetForm.UFClass.MaintainanceCleaning[2, 2]);
-                FlowSheetForm.UFClass.HoldUpCIPPipe = UnitHelper.ToIntVolume(EAUtility.GetValue(FlowSheetForm.UFClass.MaintainanceCleaning[4, 2]), UnitHelper.VolumeUnit);
-                FlowSheetForm.UFClass.VolCIPTank = UnitHelper.ToIntVolume(EAUtility.GetValue(FlowSheetForm.UFClass.MaintainanceCleaning[5, 2]), UnitHelper.VolumeUnit);
-                FlowSheetForm.UFClass.TempCIP = UnitHelper.ToIntTemp(EAUtility.GetValue(FlowSheetForm.UFClass.MaintainanceCleaning[6, 2]), UnitHelper.TempUnit);
-                FlowSheetForm.UFClass.MgPerLNaOClMC = EAUtility.GetValue(FlowSheetForm.UFClass.MaintainanceCleaning[7, 2]);
-                FlowSheetForm.UFClass.MgPerLCitAcidMC = EAUtility.GetValue(FlowSheetForm.UFClass.MaintainanceCleaning[8, 2]);
+                FlowSheetForm.UFClass.NumberPerWeekNaOClMC = Utilities.GetValue(FlowSheetForm.UFClass.MaintainanceCleaning[0, 2]);
+                FlowSheetForm.UFClass.NumberPerWeekCitAcidMC = Utilities.GetValue(FlowSheetForm.UFClass.MaintainanceCleaning[1, 2]);
+                FlowSheetForm.UFClass.MinutesMC = Utilities.GetValue(FlowSheetForm.UFClass.MaintainanceCleaning[2, 2]);
+                FlowSheetForm.UFClass.HoldUpCIPPipe = UnitHelper.ToIntVolume(Utilities.GetValue(FlowSheetForm.UFClass.MaintainanceCleaning[4, 2]), UnitHelper.VolumeUnit);
+                FlowSheetForm.UFClass.VolCIPTank = UnitHelper.ToIntVolume(Utilities.GetValue(FlowSheetForm.UFClass.MaintainanceCleaning[5, 2]), UnitHelper.VolumeUnit);
+                FlowSheetForm.UFClass.TempCIP = UnitHelper.ToIntTemp(Utilities.GetValue(FlowSheetForm.UFClass.MaintainanceCleaning[6, 2]), UnitHelper.TempUnit);
+                FlowSheetForm.UFClass.MgPerLNaOClMC = Utilities.GetValue(FlowSheetForm.UFClass.MaintainanceCleaning[7, 2]);
+                FlowSheetForm.UFClass.MgPerLCitAcidMC = Utilities.GetValue(FlowSheetForm.UFClass.MaintainanceCleaning[8, 2]);
 
                 //RC
-                FlowSheetForm.UFClass.NumberPerYrNaOClRC = EAUtility.GetValue(FlowSheetForm.UFClass.RecoveryCleaning[0, 2]);
-                FlowSheetForm.UFClass.NumberPerYrCitAcidRC = EAUtility.GetValue(FlowSheetForm.UFClass.RecoveryCleaning[1, 2]);
-                FlowSheetForm.UFClass.MgPerLNaOClRC = EAUtility.GetValue(FlowSheetForm.UFClass.RecoveryCleaning[2, 2]);
-                FlowSheetForm.UFClass.MgPerLCitAcidRC = EAUtility.GetValue(FlowSheetForm.UFClass.RecoveryCleaning[3, 2]);
+                FlowSheetForm.UFClass.NumberPerYrNaOClRC = Utilities.GetValue(FlowSheetForm.UFClass.RecoveryCleaning[0, 2]);
+                FlowSheetForm.UFClass.NumberPerYrCitAcidRC = Utilities.GetValue(FlowSheetForm.UFClass.RecoveryCleaning[1, 2]);
+                FlowSheetForm.UFClass.MgPerLNaOClRC = Utilities.GetValue(FlowSheetForm.UFClass.RecoveryCleaning[2, 2]);
+                FlowSheetForm.UFClass.MgPerLCitAcidRC = Utilities.GetValue(FlowSheetForm.UFClass.RecoveryCleaning[3, 2]);
 
                 //Cleaning NaOCL,CitAcid
-                string strWtNaOCl = EAUtility.GetValue(FlowSheetForm.UFClass.CleaningSoulution[0, 2]).ToString("0.00");
+                string strWtNaOCl = Utilities.GetValue(FlowSheetForm.UFClass.CleaningSoulution[0, 2]).ToString("0.00");
                 FlowSheetForm.UFClass.WtNaOCl = System.Convert.ToDouble(strWtNaOCl);
-                FlowSheetForm.UFClass.WtCitAcid = EAUtility.GetValue(FlowSheetForm.UFClass.CleaningSoulution[1, 2]);
+                FlowSheetForm.UFClass.WtCitAcid = Utilities.GetValue(FlowSheetForm.UFClass.CleaningSoulution[1, 2]);
 
                 FlowSheetForm.UFClass.SaveUFModule(FlowSheetForm.UFClass);
             }
@@ -953,32 +952,32 @@ namespace AppUI
             // With a single train there is no idle case, so column 2 is left empty.
             if (FlowSheetForm.UFClass.NoUFTrain == 1)
             {
-                outputs[1, 1] = EAUtility.CheckValue(System.Convert.ToString(FlowSheetForm.UFClass.FluxRecomMinTemp, UnitHelper.NumberFormat)).ToString("0.00", UnitHelper.NumberFormat);
-                outputs[2, 1] = EAUtility.CheckValue(System.Convert.ToString(FlowSheetForm.UFClass.MaxFluxAtMinTemp, UnitHelper.NumberFormat)).ToString("0.00", UnitHelper.NumberFormat);
-                outputs[3, 1] = EAUtility.CheckValue(System.Convert.ToString(FlowSheetForm.UFClass.FluxAllNet, UnitHelper.NumberFormat)).ToString("0.00", UnitHelper.NumberFormat);
-                outputs[4, 1] = EAUtility.CheckValue(System.Convert.ToString(FlowSheetForm.UFClass.FluxAllInstant, UnitHelper.NumberFormat)).ToString("0.00", UnitHelper.NumberFormat);
-                outputs[5, 1] = EAUtility.CheckValue(System.Convert.ToString(FlowSheetForm.UFClass.FluxAllInstantfluxAllNet, UnitHelper.NumberFormat)).ToString("0.00", UnitHelper.NumberFormat);
-                outputs[6, 1] = EAUtility.CheckValue(System.Convert.ToString(FlowSheetForm.UFClass.MinutesCyclePermeation, UnitHelper.NumberFormat)).ToString("0.00", UnitHelper.NumberFormat);
-                outputs[7, 1] = EAUtility.CheckValue(System.Convert.ToString(FlowSheetForm.UFClass.RatioModuleSpaceFree, UnitHelper.NumberFormat)).ToString("0.00", UnitHelper.NumberFormat);
+                outputs[1, 1] = Utilities.CheckValue(System.Convert.ToString(FlowSheetForm.UFClass.FluxRecomMinTemp, UnitHelper.NumberFormat)).ToString("0.00", UnitHelper.NumberFormat);
+                outputs[2, 1] = Utilities.CheckValue(System.Convert.ToString(FlowSheetForm.UFClass.MaxFluxAtMinTemp, UnitHelper.NumberFormat)).ToString("0.00", UnitHelper.NumberFormat);
+                outputs[3, 1] = Utilities.CheckValue(System.Convert.ToString(FlowSheetForm.UFClass.FluxAllNet, UnitHelper.NumberFormat)).ToString("0.00", UnitHelper.NumberFormat);
+                outputs[4, 1] = Utilities.CheckValue(System.Convert.ToString(FlowSheetForm.UFClass.FluxAllInstant, UnitHelper.NumberFormat)).ToString("0.00", UnitHelper.NumberFormat);
+                outputs[5, 1] = Utilities.CheckValue(System.Convert.ToString(FlowSheetForm.UFClass.FluxAllInstantfluxAllNet, UnitHelper.NumberFormat)).ToString("0.00", UnitHelper.NumberFormat);
+                outputs[6, 1] = Utilities.CheckValue(System.Convert.ToString(FlowSheetForm.UFClass.MinutesCyclePermeation, UnitHelper.NumberFormat)).ToString("0.00", UnitHelper.NumberFormat);
+                outputs[7, 1] = Utilities.CheckValue(System.Convert.ToString(FlowSheetForm.UFClass.RatioModuleSpaceFree, UnitHelper.NumberFormat)).ToString("0.00", UnitHelper.NumberFormat);
 
             }
             else
             {
-                outputs[1, 1] = EAUtility.CheckValue(System.Convert.ToString(FlowSheetForm.UFClass.FluxRecomMinTemp, UnitHelper.NumberFormat)).ToString("0.00", UnitHelper.NumberFormat);
-                outputs[2, 1] = EAUtility.CheckValue(System.Convert.ToString(FlowSheetForm.UFClass.MaxFluxAtMinTemp, UnitHelper.NumberFormat)).ToString("0.00", UnitHelper.NumberFormat);
-                outputs[3, 1] = EAUtility.CheckValue(System.Convert.ToString(FlowSheetForm.UFClass.FluxAllNet, UnitHelper.NumberFormat)).ToString("0.00", UnitHelper.NumberFormat);
-                outputs[4, 1] = EAUtility.CheckValue(System.Convert.ToString(FlowSheetForm.UFClass.FluxAllInstant, UnitHelper.NumberFormat)).ToString("0.00", UnitHelper.NumberFormat);
-                outputs[5, 1] = EAUtility.CheckValue(System.Convert.ToString(FlowSheetForm.UFClass.FluxAllInstantfluxAllNet, UnitHelper.NumberFormat)).ToString("0.00", UnitHelper.NumberFormat);
-                outputs[6, 1] = EAUtility.CheckValue(System.Convert.ToString(FlowSheetForm.UFClass.MinutesCyclePermeation, UnitHelper.NumberFormat)).ToString("0.00", UnitHelper.NumberFormat);
-                outputs[7, 1] = EAUtility.CheckValue(System.Convert.ToString(FlowSheetForm.UFClass.RatioModuleSpaceFree, UnitHelper.NumberFormat)).ToString("0.00", UnitHelper.NumberFormat);
+                outputs[1, 1] = Utilities.CheckValue(System.Convert.ToString(FlowSheetForm.UFClass.FluxRecomMinTemp, UnitHelper.NumberFormat)).ToString("0.00", UnitHelper.NumberFormat);
+                outputs[2, 1] = Utilities.CheckValue(System.Convert.ToString(FlowSheetForm.UFClass.MaxFluxAtMinTemp, UnitHelper.NumberFormat)).ToString("0.00", UnitHelper.NumberFormat);
+                outputs[3, 1] = Utilities.CheckValue(System.Convert.ToString(FlowSheetForm.UFClass.FluxAllNet, UnitHelper.NumberFormat)).ToString("0.00", UnitHelper.NumberFormat);
+                outputs[4, 1] = Utilities.CheckValue(System.Convert.ToString(FlowSheetForm.UFClass.FluxAllInstant, UnitHelper.NumberFormat)).ToString("0.00", UnitHelper.NumberFormat);
+                outputs[5, 1] = Utilities.CheckValue(System.Convert.ToString(FlowSheetForm.UFClass.FluxAllInstantfluxAllNet, UnitHelper.NumberFormat)).ToString("0.00", UnitHelper.NumberFormat);
+                outputs[6, 1] = Utilities.CheckValue(System.Convert.ToString(FlowSheetForm.UFClass.MinutesCyclePermeation, UnitHelper.NumberFormat)).ToString("0.00", UnitHelper.NumberFormat);
+                outputs[7, 1] = Utilities.CheckValue(System.Convert.ToString(FlowSheetForm.UFClass.RatioModuleSpaceFree, UnitHelper.NumberFormat)).ToString("0.00", UnitHelper.NumberFormat);
 
-                outputs[1, 2] = EAUtility.CheckValue(System.Convert.ToString(FlowSheetForm.UFClass.FluxRecomMinTemp, UnitHelper.NumberFormat)).ToString("0.00", UnitHelper.NumberFormat);
-                outputs[2, 2] = EAUtility.CheckValue(System.Convert.ToString(FlowSheetForm.UFClass.MaxFluxAtMinTemp, UnitHelper.NumberFormat)).ToString("0.00", UnitHelper.NumberFormat);
-                outputs[3, 2] = EAUtility.CheckValue(System.Convert.ToString(FlowSheetForm.UFClass.Flux1idleNet, UnitHelper.NumberFormat)).ToString("0.00", UnitHelper.NumberFormat);
-                outputs[4, 2] = EAUtility.CheckValue(System.Convert.ToString(FlowSheetForm.UFClass.Flux1idleInstant, UnitHelper.NumberFormat)).ToString("0.00", UnitHelper.NumberFormat);
-                outputs[5, 2] = EAUtility.CheckValue(System.Convert.ToString(FlowSheetForm.UFClass.FluxN1AllInstantfluxAllNet, UnitHelper.NumberFormat)).ToString("0.00", UnitHelper.NumberFormat);
-                outputs[6, 2] = EAUtility.CheckValue(System.Convert.ToString(FlowSheetForm.UFClass.MinutesCyclePermeation, UnitHelper.NumberFormat)).ToString("0.00", UnitHelper.NumberFormat);
-                outputs[7, 2] = EAUtility.CheckValue(System.Convert.ToString(FlowSheetForm.UFClass.RatioModuleSpaceFree, UnitHelper.NumberFormat)).ToString("0.00", UnitHelper.NumberFormat);
+                outputs[1, 2] = Utilities.CheckValue(System.Convert.ToString(FlowSheetForm.UFClass.FluxRecomMinTemp, UnitHelper.NumberFormat)).ToString("0.00", UnitHelper.NumberFormat);
+                outputs[2, 2] = Utilities.CheckValue(System.Convert.ToString(FlowSheetForm.UFClass.MaxFluxAtMinTemp, UnitHelper.NumberFormat)).ToString("0.00", UnitHelper.NumberFormat);
+                outputs[3, 2] = Utilities.CheckValue(System.Convert.ToString(FlowSheetForm.UFClass.Flux1idleNet, UnitHelper.NumberFormat)).ToString("0.00", UnitHelper.NumberFormat);
+                outputs[4, 2] = Utilities.CheckValue(System.Convert.ToString(FlowSheetForm.UFClass.Flux1idleInstant, UnitHelper.NumberFormat)).ToString("0.00", UnitHelper.NumberFormat);
+                outputs[5, 2] = Utilities.CheckValue(System.Convert.ToString(FlowSheetForm.UFClass.FluxN1AllInstantfluxAllNet, UnitHelper.NumberFormat)).ToString("0.00", UnitHelper.NumberFormat);
+                outputs[6, 2] = Utilities.CheckValue(System.Convert.ToString(FlowSheetForm.UFClass.MinutesCyclePermeation, UnitHelper.NumberFormat)).ToString("0.00", UnitHelper.NumberFormat);
+                outputs[7, 2] = Utilities.CheckValue(System.Convert.ToString(FlowSheetForm.UFClass.RatioModuleSpaceFree, UnitHelper.NumberFormat)).ToString("0.00", UnitHelper.NumberFormat);
             }
         
        
@@ -1025,20 +1024,20 @@ namespace AppUI
         /// </summary>
         private void txtNetPermeateVolume_KeyPress(object sender, KeyPressEventArgs e)
         {
-            EADatabase.UFModule.NumericValidation(sender, e);
+            Data.UFModule.NumericValidation(sender, e);
 
         }
 
         private void txtNetPermeateVolume_Leave(object sender, EventArgs e)
         {
-            double MinReqModules = EADatabase.UFModule.Calculate_MinNoModule(this.txtNetPermeateVolume.Text, this.txtTargetInstaFlux.Text, this.txtMinDesignTemp.Text, this.txtHoursPerDay.Text, FlowSheetForm.UFClass);
-            this.txtMinNoModuleReq.Text = EAUtility.CheckValue(System.Convert.ToString(MinReqModules, UnitHelper.NumberFormat)).ToString("0.00");
+            double MinReqModules = Data.UFModule.Calculate_MinNoModule(this.txtNetPermeateVolume.Text, this.txtTargetInstaFlux.Text, this.txtMinDesignTemp.Text, this.txtHoursPerDay.Text, FlowSheetForm.UFClass);
+            this.txtMinNoModuleReq.Text = Utilities.CheckValue(System.Convert.ToString(MinReqModules, UnitHelper.NumberFormat)).ToString("0.00");
         }
 
         private void txtHoursPerDay_Leave(object sender, EventArgs e)
         {
-            double MinReqModules = EADatabase.UFModule.Calculate_MinNoModule(this.txtNetPermeateVolume.Text, this.txtTargetInstaFlux.Text, this.txtMinDesignTemp.Text, this.txtHoursPerDay.Text, FlowSheetForm.UFClass);
-            this.txtMinNoModuleReq.Text = EAUtility.CheckValue(System.Convert.ToString(MinReqModules, UnitHelper.NumberFormat)).ToString("0.00");
+            double MinReqModules = Data.UFModule.Calculate_MinNoModule(this.txtNetPermeateVolume.Text, this.txtTargetInstaFlux.Text, this.txtMinDesignTemp.Text, this.txtHoursPerDay.Text, FlowSheetForm.UFClass);
+            this.txtMinNoModuleReq.Text = Utilities.CheckValue(System.Convert.ToString(MinReqModules, UnitHelper.NumberFormat)).ToString("0.00");
         }
 
         private void txtUFPermeateRecovery_Leave(object sender, EventArgs e)
@@ -1079,14 +1078,14 @@ namespace AppUI
                     // Net permeate is derived from the RO train count and becomes read-only. A
                     // blank count is treated as 0.
                     if (txtROTrain.Text != "" && txtROTrain.Text != " ")
-                        this.txtNetPermeateVolume.Text = EADatabase.UFModule.NetPermeateROIntegration(Convert.ToDouble(this.txtROTrain.Text));
+                        this.txtNetPermeateVolume.Text = Data.UFModule.NetPermeateROIntegration(Convert.ToDouble(this.txtROTrain.Text));
                     else
-                        this.txtNetPermeateVolume.Text = EADatabase.UFModule.NetPermeateROIntegration(0.0);
+                        this.txtNetPermeateVolume.Text = Data.UFModule.NetPermeateROIntegration(0.0);
                     this.txtNetPermeateVolume.Enabled = false;
                     this.txtROTrain.Enabled = true;
 
-                    double MinReqModules = EADatabase.UFModule.Calculate_MinNoModule(this.txtNetPermeateVolume.Text, this.txtTargetInstaFlux.Text, this.txtMinDesignTemp.Text, this.txtHoursPerDay.Text, FlowSheetForm.UFClass);
-                    this.txtMinNoModuleReq.Text = EAUtility.CheckValue(System.Convert.ToString(MinReqModules, UnitHelper.NumberFormat)).ToString("0.00");
+                    double MinReqModules = Data.UFModule.Calculate_MinNoModule(this.txtNetPermeateVolume.Text, this.txtTargetInstaFlux.Text, this.txtMinDesignTemp.Text, this.txtHoursPerDay.Text, FlowSheetForm.UFClass);
+                    this.txtMinNoModuleReq.Text = Utilities.CheckValue(System.Convert.ToString(MinReqModules, UnitHelper.NumberFormat)).ToString("0.00");
                 }
                 else
                 {
@@ -1098,8 +1097,8 @@ namespace AppUI
             {
                 // Runs when Integrated is unchecked, that is when Standalone is chosen. The volume
                 // becomes editable again and the module count is refreshed.
-                double MinReqModules = EADatabase.UFModule.Calculate_MinNoModule(this.txtNetPermeateVolume.Text, this.txtTargetInstaFlux.Text, this.txtMinDesignTemp.Text, this.txtHoursPerDay.Text, FlowSheetForm.UFClass);
-                this.txtMinNoModuleReq.Text = EAUtility.CheckValue(System.Convert.ToString(MinReqModules, UnitHelper.NumberFormat)).ToString("0.00");
+                double MinReqModules = Data.UFModule.Calculate_MinNoModule(this.txtNetPermeateVolume.Text, this.txtTargetInstaFlux.Text, this.txtMinDesignTemp.Text, this.txtHoursPerDay.Text, FlowSheetForm.UFClass);
+                this.txtMinNoModuleReq.Text = Utilities.CheckValue(System.Convert.ToString(MinReqModules, UnitHelper.NumberFormat)).ToString("0.00");
 
                 this.txtNetPermeateVolume.Enabled = true;
                 this.txtROTrain.Enabled = false;
@@ -1119,7 +1118,7 @@ namespace AppUI
             if (optIntegrated.Checked)
             {
                 if (txtROTrain.Text != "" && txtROTrain.Text != " ")
-                    this.txtNetPermeateVolume.Text = EADatabase.UFModule.NetPermeateROIntegration(Convert.ToDouble(this.txtROTrain.Text));
+                    this.txtNetPermeateVolume.Text = Data.UFModule.NetPermeateROIntegration(Convert.ToDouble(this.txtROTrain.Text));
                 else
                     this.txtNetPermeateVolume.Text = "0";
             }
@@ -1149,19 +1148,19 @@ namespace AppUI
         {
 
             double RackSiteLeft;
-            Int32 rackValue = EAUtility.Validate(cmbRack.SelectedValue);
-            Int32 rack2Value = EAUtility.Validate(cmbRack2.SelectedValue);
+            Int32 rackValue = Utilities.Validate(cmbRack.SelectedValue);
+            Int32 rack2Value = Utilities.Validate(cmbRack2.SelectedValue);
 
             // RackSiteLeft receives the number of module sites still available in the chosen
             // racks.
-            txtModuleMaxSites.Text = EADatabase.UFModule.CalculateMaxModuleSites(rackValue, rack2Value, txtNoModuleTrain.Text, txtNoRackSize1.Text, txtNoRackSize2.Text, out RackSiteLeft, FlowSheetForm.UFClass).ToString("0.00");
+            txtModuleMaxSites.Text = Data.UFModule.CalculateMaxModuleSites(rackValue, rack2Value, txtNoModuleTrain.Text, txtNoRackSize1.Text, txtNoRackSize2.Text, out RackSiteLeft, FlowSheetForm.UFClass).ToString("0.00");
             //Show warning if no. of modules are greater than the available space
 
             if (sender.GetType() == typeof(TextBox) && (sender as TextBox).Name == "txtNoModuleTrain")
             {
                 // More modules than the available space only produces a warning; the entry is
                 // kept.
-                if (EAUtility.GetValue(txtNoModuleTrain.Text) > RackSiteLeft)
+                if (Utilities.GetValue(txtNoModuleTrain.Text) > RackSiteLeft)
                 {
                     // No warning is shown when neither rack is selected.
                     if ((rackValue !=(int)RacksList.None) || (rack2Value != (int)RacksList.None))
