@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using WinflowsCalcDLL;
 using WinflowsCalcDLL.Data;
 using WinflowsCalcDLL.Utility;
-using buisness = AppUI.Properties;
 using System.IO;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
@@ -362,7 +361,7 @@ namespace AppUI
             // create table of two column
             PdfPTable pdfHeaderTable = new PdfPTable(2);
 
-            iTextSharp.text.Image logoImage = iTextSharp.text.Image.GetInstance(PngBytes(buisness.Resources.prironex_logo));
+            iTextSharp.text.Image logoImage = iTextSharp.text.Image.GetInstance(PngBytes(Properties.Resources.prironex_logo));
 
             // The logo is placed at fixed page coordinates, 500 and 800 points from the
             // bottom-left corner, near the top-right of an A4 page. ScalePercent(2.8) draws it at
