@@ -248,7 +248,7 @@ namespace AppUI.Tests
         {
             for (DirectoryInfo dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); dir != null; dir = dir.Parent)
             {
-                string src = Path.Combine(dir.FullName, "001_AppUI", "src");
+                string src = Path.Combine(dir.FullName, "AppUI", "src");
                 if (Directory.Exists(src))
                     return src;
             }

@@ -29,11 +29,11 @@ namespace AppUI.Tests
         static ReportTests()
         {
             string repo = AppDomain.CurrentDomain.BaseDirectory;
-            while (!Directory.Exists(Path.Combine(repo, "001_AppUI")))
+            while (!Directory.Exists(Path.Combine(repo, "AppUI")))
                 repo = Path.GetDirectoryName(repo.TrimEnd(Path.DirectorySeparatorChar));
             string parent = Directory.GetParent(Application.StartupPath).FullName;
             Directory.CreateDirectory(Path.Combine(parent, "Report"));
-            foreach (string template in Directory.GetFiles(Path.Combine(repo, "001_AppUI", "Report"), "*.xls"))
+            foreach (string template in Directory.GetFiles(Path.Combine(repo, "AppUI", "Report"), "*.xls"))
                 File.Copy(template, Path.Combine(parent, "Report", Path.GetFileName(template)), true);
             Directory.CreateDirectory(Path.Combine(parent, "ChineseFont"));
             File.Copy("/usr/share/fonts/truetype/droid/DroidSansFallbackFull.ttf", Path.Combine(parent, "ChineseFont", "ARIALUNI.TTF"), true);
