@@ -26,9 +26,9 @@ public partial class ExcelReport
             double rval = 0;
             string s = "";
             double iTmpValue = 0.0;
-            string str2 = string.Empty;
-            string str3 = string.Empty;
-            string str4 = string.Empty;
+            string pass1Recovery = string.Empty;
+            string pass2Recovery = string.Empty;
+            string pass3Recovery = string.Empty;
             Excel.Range o = null;
             int row = 0;
             o = (Excel.Range)ws.get_Range("flowData", "flowData");
@@ -46,18 +46,18 @@ public partial class ExcelReport
             {
                 if (WinflowsData.ROData.Rows.Count > 0)
                 {
-                    int num2 = 0;
-                    num2 = row + 1;
+                    int lastFlowRow = 0;
+                    lastFlowRow = row + 1;
                     // The split-permeate rows are filled only when the RO row has a positive
                     // SplitFlow. Otherwise the template row is deleted and the rows below shift
                     // up. If an RO row or a column is missing, the exception is swallowed and the
                     // fixed row offsets are used.
                     if (Utilities.GetValue(WinflowsData.ROData.Rows.Find(1)["SplitFlow"]) > 0.0)
                     {
-                        num2++;
+                        lastFlowRow++;
                         iTmpValue = UnitHelper.ToExtFlow((double) StreamsHelper.GetStreamFlow(0x2e), UnitHelper.FlowUnit);
-                        ws.Cells[num2, 3] = this.Get3digitVal(iTmpValue);
-                        ws.Cells[num2, 9] = StreamsHelper.GetStreamTDS(0x2e);
+                        ws.Cells[lastFlowRow, 3] = this.Get3digitVal(iTmpValue);
+                        ws.Cells[lastFlowRow, 9] = StreamsHelper.GetStreamTDS(0x2e);
                     }
                     else
                     {
@@ -68,10 +68,10 @@ public partial class ExcelReport
                     {
                         if (Utilities.GetValue(WinflowsData.ROData.Rows.Find(2)["SplitFlow"]) > 0.0)
                         {
-                            num2++;
+                            lastFlowRow++;
                             iTmpValue = UnitHelper.ToExtFlow((double) StreamsHelper.GetStreamFlow(0x2f), UnitHelper.FlowUnit);
-                            ws.Cells[num2, 3] = this.Get3digitVal(iTmpValue);
-                            ws.Cells[num2, 9] = StreamsHelper.GetStreamTDS(0x2f);
+                            ws.Cells[lastFlowRow, 3] = this.Get3digitVal(iTmpValue);
+                            ws.Cells[lastFlowRow, 9] = StreamsHelper.GetStreamTDS(0x2f);
                         }
                         else
                         {
@@ -86,7 +86,7 @@ public partial class ExcelReport
                     }
                     // Resets row so that row+2 below lands on the concentrate line whether or not
                     // any split rows were kept.
-                    row = num2 - 1;
+                    row = lastFlowRow - 1;
                 }
             }
             catch (System.Exception ex)
@@ -144,9 +144,9 @@ public partial class ExcelReport
                 ws.Cells[row, 2] = "平均";
             }
             // Number of passes or stages reported: 1 for single stage, 2 for two pass or two
-            // stage, and 3 otherwise. The same count is used again for num5 below.
-            int num3 = FlowsheetData.isSingleStage ? 1 : ((FlowsheetData.isTwoPass || FlowsheetData.isTwoStage) ? 2 : 3);
-            for (int k = 0; k < num3; k++)
+            // stage, and 3 otherwise. The same count is used again for passCount below.
+            int fluxPassCount = FlowsheetData.isSingleStage ? 1 : ((FlowsheetData.isTwoPass || FlowsheetData.isTwoStage) ? 2 : 3);
+            for (int k = 0; k < fluxPassCount; k++)
             {
                 row++;
                 if (k == 0)
@@ -214,17 +214,17 @@ public partial class ExcelReport
                         ws.Cells[row, 1] = "三级";
                     ws.Cells[row, 2] = Globals.Pass3_Flux;
                 }
-                int num4 = 3;
+                int stageColumn = 3;
                 for (int m = 0; m < RODataHelper.roData[k].numBanks; m++)
                 {
                     double number = RODataHelper.GetROStagePermFlow(RODataHelper.roData[k], m);
                     double gNum = Chemistry.WeightPercentSolute(Chemistry.CalculateGramSolutePerKgWater(RODataHelper.GetROStagePermIons(RODataHelper.roData[k], m)));
-                    double num7 = Chemistry.DensityFromMolal(gNum, Globals.Temperature);
+                    double density = Chemistry.DensityFromMolal(gNum, Globals.Temperature);
                     // Converts the stage permeate flow using solution density and the solute
                     // weight fraction. For example, with 0.5 weight percent solute and a density
                     // of 0.998, 10 becomes 10 / 0.998 / 0.995, about 10.07. The 0.01f literal is a
                     // float, so the factor carries float precision.
-                    number = (number / num7) / (1.0 - (0.01f * gNum));
+                    number = (number / density) / (1.0 - (0.01f * gNum));
                     // A NaN from the density or composition step is written as zero so that the
                     // cell is never left without a number.
                     if (double.IsNaN(number))
@@ -250,67 +250,67 @@ public partial class ExcelReport
                     // that is shown. Flux units 1 and 2 use two decimals and the others use
                     // scientific notation. The string is parsed back to a double before it is
                     // written.
-                    string str5 = number2.ToString("0.00");
+                    string fluxText = number2.ToString("0.00");
                     if ((UnitHelper.FluxUnit == 1) || (UnitHelper.FluxUnit == 2))
                     {
-                        str5 = number2.ToString("0.00");
+                        fluxText = number2.ToString("0.00");
                     }
                     else
-                        str5 = number2.ToString("0.00E+00");
-                    num4++;
+                        fluxText = number2.ToString("0.00E+00");
+                    stageColumn++;
                     if (Globals.cmbLanguage == "English")
                     {
                         // Stage headings go in the header row of the flux table. That row sits k+1
                         // rows above the current pass row, because one pass row is added for each
                         // k.
                         if (k == 0)
-                            ws.Cells[row - 1, num4] = "Stage " + (m + 1).ToString();
+                            ws.Cells[row - 1, stageColumn] = "Stage " + (m + 1).ToString();
                         else if (k == 1)
-                            ws.Cells[row - 2, num4] = "Stage " + (m + 1).ToString();
+                            ws.Cells[row - 2, stageColumn] = "Stage " + (m + 1).ToString();
                         else if (k == 2)
-                            ws.Cells[row - 3, num4] = "Stage " + (m + 1).ToString();
+                            ws.Cells[row - 3, stageColumn] = "Stage " + (m + 1).ToString();
                     }
                     else
                     {
                         if (k == 0)
-                            ws.Cells[row - 1, num4] = (m + 1).ToString() + "段";
+                            ws.Cells[row - 1, stageColumn] = (m + 1).ToString() + "段";
                         else if (k == 1)
-                            ws.Cells[row - 2, num4] = (m + 1).ToString() + "段";
+                            ws.Cells[row - 2, stageColumn] = (m + 1).ToString() + "段";
                         else if (k == 2)
-                            ws.Cells[row - 3, num4] = (m + 1).ToString() + "段";
+                            ws.Cells[row - 3, stageColumn] = (m + 1).ToString() + "段";
                     }
                     if (UnitHelper.FluxUnit == 4)
                     {
-                        ((Excel.Range)ws.Cells[row, num4]).NumberFormat = "0.00E+00";
+                        ((Excel.Range)ws.Cells[row, stageColumn]).NumberFormat = "0.00E+00";
                     }
-                    ws.Cells[row, num4] = Convert.ToDouble(str5);
+                    ws.Cells[row, stageColumn] = Convert.ToDouble(fluxText);
                 }
             }
             row++;
-            string str6 = "Pass";
+            string passLabel = "Pass";
             if (FlowsheetData.isTwoStage)
-                str6 = "RO";
+                passLabel = "RO";
             o = (Excel.Range)ws.get_Range("arrayHeader", "arrayHeader");
             row = o.Row;
             row -= 2;
-            int num5 = FlowsheetData.isSingleStage ? 1 : ((FlowsheetData.isTwoPass || FlowsheetData.isTwoStage) ? 2 : 3);
+            int passCount = FlowsheetData.isSingleStage ? 1 : ((FlowsheetData.isTwoPass || FlowsheetData.isTwoStage) ? 2 : 3);
             float flowSheetRecovery = 0f;
             // Recovery strings for each pass come back by reference. When the single-stage system
             // uses pump discharge pressure, the first string is replaced with the flowsheet
             // recovery, formatted to one decimal.
-            Utilities.GetRecovery(ref flowSheetRecovery, ref str2, ref str3, ref str4);
-            if (num5 == 1)
+            Utilities.GetRecovery(ref flowSheetRecovery, ref pass1Recovery, ref pass2Recovery, ref pass3Recovery);
+            if (passCount == 1)
             {
                 if (Globals.isRO1PumpDischargePressure)
                 {
                     if (WinflowsData.streams != null)
                     {
                         flowSheetRecovery = Utilities.GetFlowSheetRecovery();
-                        str2 = string.Format("{0:0.0}", flowSheetRecovery);
+                        pass1Recovery = string.Format("{0:0.0}", flowSheetRecovery);
                     }
                 }
             }
-            for (int n = 0; n < num5; n++)
+            for (int n = 0; n < passCount; n++)
             {
                 if (n == 0)
                 {
@@ -333,20 +333,20 @@ public partial class ExcelReport
                     row = o.Row;
                     row++;
                 }
-                ws.Cells[row - 1, 9] = str6 + " " + (n + 1).ToString();
+                ws.Cells[row - 1, 9] = passLabel + " " + (n + 1).ToString();
                 if (Globals.cmbLanguage == "English")
                     ws.Cells[row, 1] = "Recovery %:";
                 else
                     ws.Cells[row, 1] = " 回收率 %:";
                 if (n == 0)
-                    ws.Cells[row, 2] = str2;
+                    ws.Cells[row, 2] = pass1Recovery;
                 else if (n == 1)
-                    ws.Cells[row, 2] = str3;
+                    ws.Cells[row, 2] = pass2Recovery;
                 else if (n == 2)
-                    ws.Cells[row, 2] = str4;
+                    ws.Cells[row, 2] = pass3Recovery;
                 if (RODataHelper.roData[n].numBanks != 0)
                 {
-                    if (num5 == 1)
+                    if (passCount == 1)
                     {
                         ws.Cells[row, 5] = StreamsHelper.GetStreamTDS(0x22);
                     }
@@ -379,10 +379,10 @@ public partial class ExcelReport
                     ws.Cells[row, 9] = flowUnit;
                 }
                 row += 4;
-                int num8 = row;
-                for (int num9 = 0; num9 < RODataHelper.roData[n].numBanks; num9++)
+                int firstBankRow = row;
+                for (int bank = 0; bank < RODataHelper.roData[n].numBanks; bank++)
                 {
-                    if (num9 == 0)
+                    if (bank == 0)
                     {
                         if (Globals.cmbLanguage == "English")
                         {
@@ -400,23 +400,23 @@ public partial class ExcelReport
                     // down.
                     o = ((Excel.Range)ws.Cells[row + 1, 1]).EntireRow;
                     o.Insert(Excel.XlInsertShiftDirection.xlShiftDown);
-                    ws.Cells[row, 1] = num9 + 1;
-                    ws.Cells[row, 2] = RODataHelper.roData[n].stage[num9].numVessels;
-                    ws.Cells[row, 3] = RODataHelper.roData[n].stage[num9].numElements * RODataHelper.roData[n].stage[num9].numVessels;
-                    ws.Cells[row, 4] = ArrayCalculation.elementInfo[MasterData.FindElement(RODataHelper.GetROStageElementID(RODataHelper.roData[n], num9))].model;
-                    rval = RODataHelper.roData[n].stage[num9].feedFlow;
-                    concVal = Chemistry.WeightPercentSolute(Chemistry.CalculateGramSolutePerKgWater(RODataHelper.GetROStageFeedIons(RODataHelper.roData[n], num9)));
+                    ws.Cells[row, 1] = bank + 1;
+                    ws.Cells[row, 2] = RODataHelper.roData[n].stage[bank].numVessels;
+                    ws.Cells[row, 3] = RODataHelper.roData[n].stage[bank].numElements * RODataHelper.roData[n].stage[bank].numVessels;
+                    ws.Cells[row, 4] = ArrayCalculation.elementInfo[MasterData.FindElement(RODataHelper.GetROStageElementID(RODataHelper.roData[n], bank))].model;
+                    rval = RODataHelper.roData[n].stage[bank].feedFlow;
+                    concVal = Chemistry.WeightPercentSolute(Chemistry.CalculateGramSolutePerKgWater(RODataHelper.GetROStageFeedIons(RODataHelper.roData[n], bank)));
                     tVal = Chemistry.DensityFromMolal(concVal, Globals.Temperature);
                     rval = (rval / tVal) / (1.0 - (0.01f * concVal));
                     ws.Cells[row, 5] = UnitHelper.ToExtFlow(rval, UnitHelper.FlowUnit);
-                    rval = RODataHelper.roData[n].stage[num9].permFlow;
-                    concVal = Chemistry.WeightPercentSolute(Chemistry.CalculateGramSolutePerKgWater(RODataHelper.GetROStagePermIons(RODataHelper.roData[n], num9)));
+                    rval = RODataHelper.roData[n].stage[bank].permFlow;
+                    concVal = Chemistry.WeightPercentSolute(Chemistry.CalculateGramSolutePerKgWater(RODataHelper.GetROStagePermIons(RODataHelper.roData[n], bank)));
                     tVal = Chemistry.DensityFromMolal(concVal, Globals.Temperature);
                     rval = (rval / tVal) / (1.0 - (0.01f * concVal));
                     ws.Cells[row, 6] = UnitHelper.ToExtFlow(rval, UnitHelper.FlowUnit);
-                    ws.Cells[row, 7] = UnitHelper.ToExtPres((double)RODataHelper.roData[n].stage[num9].feedPress, UnitHelper.PresUnit);
-                    ws.Cells[row, 8] = UnitHelper.ToExtPres((double)RODataHelper.roData[n].stage[num9].dp, UnitHelper.PresUnit);
-                    ws.Cells[row, 9] = GetBankTDS(RODataHelper.roData[n].stage[num9].permIons);
+                    ws.Cells[row, 7] = UnitHelper.ToExtPres((double)RODataHelper.roData[n].stage[bank].feedPress, UnitHelper.PresUnit);
+                    ws.Cells[row, 8] = UnitHelper.ToExtPres((double)RODataHelper.roData[n].stage[bank].dp, UnitHelper.PresUnit);
+                    ws.Cells[row, 9] = GetBankTDS(RODataHelper.roData[n].stage[bank].permIons);
                     // Pass permeate totals accumulate into fields and are never reset here.
                     // Running this again on the same instance adds to the earlier values.
                     if (n == 0)
@@ -431,10 +431,10 @@ public partial class ExcelReport
                     ws.Cells[row, 1] = "总数";
                 else if (Globals.cmbLanguage == "English")
                     ws.Cells[row, 1] = "Total";
-                // The sum formulas cover only the rows of this pass's banks, from num8 to the row
+                // The sum formulas cover only the rows of this pass's banks, from firstBankRow to the row
                 // just before the total row.
-                ws.Cells[row, 2] = "=Sum(B" + num8.ToString() + ":B" + (row - 1).ToString() + ")";
-                ws.Cells[row, 3] = "=Sum(C" + num8.ToString() + ":C" + (row - 1).ToString() + ")";
+                ws.Cells[row, 2] = "=Sum(B" + firstBankRow.ToString() + ":B" + (row - 1).ToString() + ")";
+                ws.Cells[row, 3] = "=Sum(C" + firstBankRow.ToString() + ":C" + (row - 1).ToString() + ")";
                 row++;
             }
             // Array sections that the flowsheet does not use are deleted only after all the tables
@@ -454,7 +454,7 @@ public partial class ExcelReport
             System.Data.DataTable table = StreamsHelper.GetStreamCompositionForOutput(StreamsHelper.GetStreamComposition(6));
             System.Data.DataTable table2 = StreamsHelper.GetStreamCompositionForOutput(StreamsHelper.GetStreamComposition(0x21));
             System.Data.DataTable table3 = StreamsHelper.GetStreamCompositionForOutput(StreamsHelper.GetStreamComposition(0x22));
-            int num10 = 0;
+            int nextSlot = 0;
             // Each composition table fills at most 23 slots. A table with more rows than that
             // would throw an IndexOutOfRangeException.
             double[] numArray = new double[0x17];
@@ -462,20 +462,20 @@ public partial class ExcelReport
             double[] numArray3 = new double[0x17];
             foreach (DataRow row4 in table.Rows)
             {
-                numArray[num10] = Convert.ToDouble(row4["mg/L"]);
-                num10++;
+                numArray[nextSlot] = Convert.ToDouble(row4["mg/L"]);
+                nextSlot++;
             }
-            num10 = 0;
+            nextSlot = 0;
             foreach (DataRow row5 in table2.Rows)
             {
-                numArray2[num10] = Convert.ToDouble(row5["mg/L"]);
-                num10++;
+                numArray2[nextSlot] = Convert.ToDouble(row5["mg/L"]);
+                nextSlot++;
             }
-            num10 = 0;
+            nextSlot = 0;
             foreach (DataRow row6 in table3.Rows)
             {
-                numArray3[num10] = Convert.ToDouble(row6["mg/L"]);
-                num10++;
+                numArray3[nextSlot] = Convert.ToDouble(row6["mg/L"]);
+                nextSlot++;
             }
             if (PassType > 2)
             {
@@ -483,31 +483,31 @@ public partial class ExcelReport
             }
             o = (Excel.Range)ws.get_Range("analyticalDataCat", "analyticalDataCat");
             row = o.Row;
-            int num11 = 9;
+            int rowOffset = 9;
             // The first nine values go down columns B to D. Slots 9 and 22 are skipped. The
-            // remaining slots go into columns G to I, starting back at the top row: num11 counts
+            // remaining slots go into columns G to I, starting back at the top row: rowOffset counts
             // down from 9, so the row offset shrinks by one after each entry.
-            for (int num12 = 0; num12 < 0x17; num12++)
+            for (int slot = 0; slot < 0x17; slot++)
             {
-                if (num12 == 9 || num12 == 0x16) { continue; }
-                if (num12 < 9)
+                if (slot == 9 || slot == 0x16) { continue; }
+                if (slot < 9)
                 {
-                    ws.Cells[row, 2] = numArray2[num12];
-                    ws.Cells[row, 3] = numArray[num12];
-                    ws.Cells[row, 4] = numArray3[num12];
+                    ws.Cells[row, 2] = numArray2[slot];
+                    ws.Cells[row, 3] = numArray[slot];
+                    ws.Cells[row, 4] = numArray3[slot];
                     row++;
                 }
                 else
                 {
-                    ws.Cells[row - num11, 7] = numArray2[num12];
-                    ws.Cells[row - num11, 8] = numArray[num12];
-                    ws.Cells[row - num11, 9] = numArray3[num12];
-                    num11--;
+                    ws.Cells[row - rowOffset, 7] = numArray2[slot];
+                    ws.Cells[row - rowOffset, 8] = numArray[slot];
+                    ws.Cells[row - rowOffset, 9] = numArray3[slot];
+                    rowOffset--;
                 }
             }
             // Steps back to the row just below the analysis block. The TDS and pH rows sit two
             // rows and one row above that point.
-            row -= num11 + 1;
+            row -= rowOffset + 1;
             ws.Cells[row - 2, 2] = StreamsHelper.GetStreamTDS(0x21);
             ws.Cells[row - 2, 3] = StreamsHelper.GetStreamTDS(6);
             ws.Cells[row - 2, 4] = StreamsHelper.GetStreamTDS(0x22);
@@ -597,29 +597,22 @@ public partial class ExcelReport
                 ws.HPageBreaks.Add(ws.get_Range("A" + o.Row.ToString(), System.Type.Missing));
             }
             row = o.Row + 1;
-            int num13 = 0;
-            // num13 records whether the calculation was marked bad, but it is not used later in
-            // this method.
-            if (Globals.boolBadCalc)
-                num13 = 1;
-            else
-                num13 = 2;
             CalcErrors.DisplayList(false);
-            for (int num14 = 0; num14 < ErrorHelper.dtDisplayWarnings.Rows.Count; num14++)
+            for (int warningIndex = 0; warningIndex < ErrorHelper.dtDisplayWarnings.Rows.Count; warningIndex++)
             {
-                if (Convert.ToInt32(ErrorHelper.dtDisplayWarnings.Rows[num14]["ID"]) == 0xa3)
+                if (Convert.ToInt32(ErrorHelper.dtDisplayWarnings.Rows[warningIndex]["ID"]) == 0xa3)
                 {
                     Excel.Range warningRange = (Excel.Range)ws.Range[ws.Cells[row, 1], ws.Cells[row, 9]];
                     warningRange.WrapText = true;
                     warningRange.Merge(System.Type.Missing);
                     warningRange.Style.VerticalAlignment = Microsoft.Office.Interop.Excel.XlVAlign.xlVAlignTop;
-                    ws.Cells[row++, 1] = ErrorHelper.dtDisplayWarnings.Rows[num14]["Error"].ToString();
+                    ws.Cells[row++, 1] = ErrorHelper.dtDisplayWarnings.Rows[warningIndex]["Error"].ToString();
                     warningRange.EntireRow.AutoFit();
                     warningRange.RowHeight = 35;
                 }
                 else
                 {
-                    ws.Cells[row++, 1] = ErrorHelper.dtDisplayWarnings.Rows[num14]["Error"].ToString();
+                    ws.Cells[row++, 1] = ErrorHelper.dtDisplayWarnings.Rows[warningIndex]["Error"].ToString();
                     o = ((Excel.Range)ws.Cells[row, 1]).EntireRow;
                     o.Insert(Excel.XlInsertShiftDirection.xlShiftDown);
                 }
