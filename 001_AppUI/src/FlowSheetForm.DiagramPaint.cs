@@ -119,15 +119,15 @@ namespace AppUI
 				}
 			}
 			float x3 = this.btnWaterAnalysis.Right;
-			float num2;
-			float y2 = num2 = (float)(this.btnWaterAnalysis.Top + this.btnWaterAnalysis.Height / 2);
+			float endY;
+			float y2 = endY = (float)(this.btnWaterAnalysis.Top + this.btnWaterAnalysis.Height / 2);
 			float x2_ = this.btnFeed.Left;
-			FreeArrow freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Black, true, false, null);
+			FreeArrow freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Black, true, false, null);
 			freeArrow2.PaintArrow(e.Graphics);
 			x3 = this.btnFeed.Right;
-			y2 = num2 = (float)(this.btnFeed.Top + this.btnFeed.Height / 2);
+			y2 = endY = (float)(this.btnFeed.Top + this.btnFeed.Height / 2);
 			x2_ = this.btnPump.Left;
-			freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Black, true, false, null);
+			freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Black, true, false, null);
 			freeArrow2.PaintArrow(e.Graphics);
 			if (this.productDoseToolStripButton.Checked)
 			{
@@ -140,8 +140,8 @@ namespace AppUI
 				}
 				x2_ = x3 = (float)(this.btnProductDose.Left + this.btnProductDose.Width / 2);
 				y2 = (float)(this.btnProductDose.Bottom - 2);
-				num2 = this.GetDoseValue(dataRow);
-				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Blue, true, false, null);
+				endY = this.GetDoseValue(dataRow);
+				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Blue, true, false, null);
 				freeArrow2.PaintArrow(e.Graphics);
 			}
 			if (this.product_1DoseToolStripButton.Checked)
@@ -155,8 +155,8 @@ namespace AppUI
 				}
 				x2_ = x3 = (float)(this.btnProduct1Dose.Left + this.btnProduct1Dose.Width / 2);
 				y2 = (float)(this.btnProduct1Dose.Bottom - 2);
-				num2 = this.GetDoseValue(dataRow2);
-				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Blue, true, false, null);
+				endY = this.GetDoseValue(dataRow2);
+				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Blue, true, false, null);
 				freeArrow2.PaintArrow(e.Graphics);
 			}
 			if (this.TurboTSButton.Checked)
@@ -167,27 +167,27 @@ namespace AppUI
                 if (Globals.TurboOnStage > 1)
                 {
                     x3 = (float)this.btnPump.Right;
-                    y2 = num2 = (float)(this.btnPump.Top + this.btnPump.Height / 2);
+                    y2 = endY = (float)(this.btnPump.Top + this.btnPump.Height / 2);
                     x2_ = this.btnRO1.Left;
-                    freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Black, true, false, null);
+                    freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Black, true, false, null);
                     freeArrow2.PaintArrow(e.Graphics);
                     x3 = (float)this.btnRO1.Left;
-                    y2 = num2 = (float)(this.btnRO1.Top + this.btnRO1.Height / 2);
+                    y2 = endY = (float)(this.btnRO1.Top + this.btnRO1.Height / 2);
                     // This is a 4-pixel stub at RO1's left edge so that the drop that follows
                     // starts just inside the button.
                     x2_ = x3 + 4f;
-                    freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Black, true, false, null);
+                    freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Black, true, false, null);
                     freeArrow2.PaintArrow(e.Graphics);
                     x3 = x2_;
-                    y2 = num2;
+                    y2 = endY;
                     // This drop goes down to RO1.Top + 2 × Height, i.e. one full button height
                     // below RO1's bottom.
-                    num2 = (float)(this.btnRO1.Top + this.btnRO1.Height * 2);
-                    freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Black, true, false, null, false);
+                    endY = (float)(this.btnRO1.Top + this.btnRO1.Height * 2);
+                    freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Black, true, false, null, false);
                     freeArrow2.PaintArrow(e.Graphics);
                     x3 = x2_;
-                    num2 = (float)(this.btnRO1.Top + this.btnRO1.Height * 2);
-                    y2 = num2;
+                    endY = (float)(this.btnRO1.Top + this.btnRO1.Height * 2);
+                    y2 = endY;
                     // In three-pass layouts the return runs 60 left of RO1 instead of 70, so it
                     // lines up with the narrower spacing there.
                     if (FlowsheetData.isThreePass || FlowsheetData.isThreePassInter)
@@ -198,89 +198,89 @@ namespace AppUI
                     {
                         x2_ = (float)this.btnRO1.Left - 70;
                     }
-                    freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Black, true, false, null, false);
+                    freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Black, true, false, null, false);
                     freeArrow2.PaintArrow(e.Graphics);
                     x3 = x2_;
-                    y2 = num2;
-                    num2 = (float)(this.btnTurbo.Top + this.btnTurbo.Height / 2);
-                    freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Black, true, false, null, false);
+                    y2 = endY;
+                    endY = (float)(this.btnTurbo.Top + this.btnTurbo.Height / 2);
+                    freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Black, true, false, null, false);
                     freeArrow2.PaintArrow(e.Graphics);
                     x3 = x2_;
-                    y2 = num2;
+                    y2 = endY;
                     x2_ = (float)this.btnTurbo.Left;
-                    freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Black, true, false, null, true);
+                    freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Black, true, false, null, true);
                     freeArrow2.PaintArrow(e.Graphics);
                     x3 = (float)this.btnTurbo.Right + 15f;
                     // These are integer operations, so an odd turbo height is truncated before it
                     // is converted to float.
                     y2 = this.btnTurbo.Top - this.btnTurbo.Height / 2;
-                    num2 = (float)(this.btnRO1.Top + this.btnRO1.Height);
+                    endY = (float)(this.btnRO1.Top + this.btnRO1.Height);
                     x2_ = x3;
-                    freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Black, true, false, null, true);
+                    freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Black, true, false, null, true);
                     freeArrow2.PaintArrow(e.Graphics);
                     x3 = x2_;
-                    num2 = (float)(this.btnTurbo.Top - this.btnTurbo.Height / 2);
-                    y2 = num2;
+                    endY = (float)(this.btnTurbo.Top - this.btnTurbo.Height / 2);
+                    y2 = endY;
                     x2_ = (float)(this.btnRO1.Left - 35);
-                    freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Black, true, false, null, false);
+                    freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Black, true, false, null, false);
                     freeArrow2.PaintArrow(e.Graphics);
                     x3 = x2_;
-                    y2 = num2;
-                    num2 = (float)this.btnTurbo.Top;
-                    freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Black, true, false, null, false);
+                    y2 = endY;
+                    endY = (float)this.btnTurbo.Top;
+                    freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Black, true, false, null, false);
                     freeArrow2.PaintArrow(e.Graphics);
                 }
                 else
                 {
                     x3 = (float)this.btnPump.Right;
-                    y2 = num2 = (float)(this.btnPump.Top + this.btnPump.Height / 2);
+                    y2 = endY = (float)(this.btnPump.Top + this.btnPump.Height / 2);
                     x2_ = x3 + 4f;
-                    freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Black, true, false, null);
+                    freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Black, true, false, null);
                     freeArrow2.PaintArrow(e.Graphics);
                     x3 = x2_;
-                    y2 = num2;
+                    y2 = endY;
                     // In the stage-1 turbo route the line drops to 10 above the turbo button, then
                     // runs back past the pump's left edge (−12) and enters the turbo at its
                     // midline.
-                    num2 = (float)this.btnTurbo.Top - 10f;
-                    freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Black, true, false, null, false);
+                    endY = (float)this.btnTurbo.Top - 10f;
+                    freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Black, true, false, null, false);
                     freeArrow2.PaintArrow(e.Graphics);
                     x3 = x2_;
-                    y2 = num2;
+                    y2 = endY;
                     x2_ = (float)this.btnPump.Left - 12f;
-                    freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Black, true, false, null, false);
+                    freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Black, true, false, null, false);
                     freeArrow2.PaintArrow(e.Graphics);
                     x3 = x2_;
-                    y2 = num2;
-                    num2 = (float)(this.btnTurbo.Top + this.btnTurbo.Height / 2);
-                    freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Black, true, false, null, false);
+                    y2 = endY;
+                    endY = (float)(this.btnTurbo.Top + this.btnTurbo.Height / 2);
+                    freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Black, true, false, null, false);
                     freeArrow2.PaintArrow(e.Graphics);
                     x3 = x2_;
-                    y2 = num2;
+                    y2 = endY;
                     x2_ = (float)this.btnTurbo.Left;
-                    freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Black, true, false, null, true);
+                    freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Black, true, false, null, true);
                     freeArrow2.PaintArrow(e.Graphics);
                     // The turbo outlet rises from 13 inside its right edge up to the pump midline
                     // and then joins RO1's inlet.
                     x3 = (float)this.btnTurbo.Right - 13f;
                     y2 = (float)this.btnTurbo.Top;
-                    num2 = (float)(this.btnPump.Top + this.btnPump.Height / 2);
+                    endY = (float)(this.btnPump.Top + this.btnPump.Height / 2);
                     x2_ = x3;
-                    freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Black, true, false, null, true);
+                    freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Black, true, false, null, true);
                     freeArrow2.PaintArrow(e.Graphics);
                     x3 = x2_;
-                    y2 = num2;
+                    y2 = endY;
                     x2_ = (float)this.btnRO1.Left;
-                    freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Black, true, false, null, false);
+                    freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Black, true, false, null, false);
                     freeArrow2.PaintArrow(e.Graphics);
                 }
 			}
 			else
 			{
 				x3 = (float)this.btnPump.Right;
-				y2 = num2 = (float)(this.btnPump.Top + this.btnPump.Height / 2);
+				y2 = endY = (float)(this.btnPump.Top + this.btnPump.Height / 2);
 				x2_ = (float)this.btnRO1.Left;
-				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Black, true, false, null);
+				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Black, true, false, null);
 				freeArrow2.PaintArrow(e.Graphics);
 			}
 			if (this.singlePassTSButton.Checked)
@@ -289,18 +289,18 @@ namespace AppUI
 				x2_ = x3;
 				y2 = (float)this.btnRO1.Top;
 				// The product riser is 82 pixels. Two-pass and three-pass risers use 80.
-				num2 = y2 - 82f;
-				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Blue, true, false, null, false);
+				endY = y2 - 82f;
+				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Blue, true, false, null, false);
 				freeArrow2.PaintArrow(e.Graphics);
 				x2_ = (float)(this.label6.Left + this.label6.Width / 2 + 7);
-				y2 = num2;
+				y2 = endY;
 				if (Globals.cmbLanguage == "English")
 				{
-					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Blue, true, true, "  Product");
+					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Blue, true, true, "  Product");
 				}
 				else
 				{
-					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Blue, true, true, "  产水");
+					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Blue, true, true, "  产水");
 				}
 				freeArrow2.PaintArrow(e.Graphics);
 				if (this.btnEDI.Visible)
@@ -314,45 +314,45 @@ namespace AppUI
 					y2 = (float)this.btnEDI.Bottom;
 					// EDI concentrate descends to RO1.Bottom + 54 in every layout, so it runs
 					// between the RO buttons and the main concentrate line at +135.
-					num2 = this.btnRO1.Bottom + 54;
-					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Firebrick, true, false, null, false);
+					endY = this.btnRO1.Bottom + 54;
+					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Firebrick, true, false, null, false);
 					freeArrow2.PaintArrow(e.Graphics);
 					if (FlowsheetData.EDIRecycle)
 					{
-						y2 = num2;
+						y2 = endY;
 						// The recycle line runs 225 left and then rises 72 back into the feed
 						// side. The two-pass and two-stage layouts use 465 and three-pass uses
 						// 650, because the EDI button sits further right in those layouts.
 						x2_ = x3 - 225f;
-						freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Firebrick, true, false, null, false);
+						freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Firebrick, true, false, null, false);
 						freeArrow2.PaintArrow(e.Graphics);
 						x3 = x2_;
-						num2 = y2 - 72f;
-						freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Firebrick, true, true, null, true);
+						endY = y2 - 72f;
+						freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Firebrick, true, true, null, true);
 						freeArrow2.PaintArrow(e.Graphics);
 					}
 					else
 					{
-						y2 = num2;
+						y2 = endY;
 						x2_ = (float)(this.label5.Left + this.label5.Width / 2 + 60);
 						if (Globals.cmbLanguage == "English")
 						{
 							if (FlowsheetData.EDIRecycle)
 							{
-								freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Firebrick, true, true, "EDI Concentrate", true);
+								freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Firebrick, true, true, "EDI Concentrate", true);
 							}
 							else
 							{
-								freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Firebrick, true, true, "EDI Conc. + Electrode Solution", true);
+								freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Firebrick, true, true, "EDI Conc. + Electrode Solution", true);
 							}
 						}
 						else if (FlowsheetData.EDIRecycle)
 						{
-							freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Firebrick, true, true, "EDI浓水", true);
+							freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Firebrick, true, true, "EDI浓水", true);
 						}
 						else
 						{
-							freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Firebrick, true, true, "EDI浓水. + 电极溶液", true);
+							freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Firebrick, true, true, "EDI浓水. + 电极溶液", true);
 						}
 						freeArrow2.PaintArrow(e.Graphics);
 					}
@@ -365,46 +365,46 @@ namespace AppUI
 				x2_ = x3;
 				// The permeate line turns 5 below the interstage stripper's midline and runs right
 				// to label2's right edge before dropping to RO2's midline.
-				num2 = (float)(this.btnInterPassStripper.Top + this.btnInterPassStripper.Height / 2 + 5);
-				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Blue, true, false, null, false);
+				endY = (float)(this.btnInterPassStripper.Top + this.btnInterPassStripper.Height / 2 + 5);
+				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Blue, true, false, null, false);
 				freeArrow2.PaintArrow(e.Graphics);
 				x3 = x2_;
-				y2 = num2;
+				y2 = endY;
 				x2_ = (float)this.label2.Right;
-				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Blue, true, false, null, false);
+				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Blue, true, false, null, false);
 				freeArrow2.PaintArrow(e.Graphics);
 				x3 = x2_;
-				num2 = (float)(this.btnRO2.Top + this.btnRO2.Height / 2);
-				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Blue, true, false, null, false);
+				endY = (float)(this.btnRO2.Top + this.btnRO2.Height / 2);
+				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Blue, true, false, null, false);
 				freeArrow2.PaintArrow(e.Graphics);
-				y2 = num2;
+				y2 = endY;
 				// With an interpass pump the line ends at the pump. The pump-to-RO2 segment is
 				// drawn next on the same y.
 				x2_ = (float)(this.interpassPumpTSButton.Checked ? this.btnInterpassPump.Left : this.btnRO2.Left);
-				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Blue, true, false, null);
+				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Blue, true, false, null);
 				freeArrow2.PaintArrow(e.Graphics);
 				if (this.interpassPumpTSButton.Checked)
 				{
 					x3 = (float)this.btnInterpassPump.Right;
 					x2_ = (float)this.btnRO2.Left;
-					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Blue, true, false, null);
+					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Blue, true, false, null);
 					freeArrow2.PaintArrow(e.Graphics);
 				}
 				x3 = (float)(this.btnRO2.Left + this.btnRO2.Width / 2);
 				y2 = (float)this.btnRO2.Top;
 				x2_ = x3;
-				num2 = this.btnRO2.Top - 80;
-				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Blue, true, false, null, false);
+				endY = this.btnRO2.Top - 80;
+				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Blue, true, false, null, false);
 				freeArrow2.PaintArrow(e.Graphics);
-				y2 = num2;
+				y2 = endY;
 				x2_ = (float)(this.label6.Left + this.label6.Width / 2 + 7);
 				if (Globals.cmbLanguage == "English")
 				{
-					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Blue, true, true, "Product");
+					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Blue, true, true, "Product");
 				}
 				else
 				{
-					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Blue, true, true, "产水");
+					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Blue, true, true, "产水");
 				}
 				freeArrow2.PaintArrow(e.Graphics);
 				x3 = (float)(this.btnRO2.Left + this.btnRO2.Width / 2);
@@ -416,31 +416,31 @@ namespace AppUI
 				// 137 drop in the other branch but leaves a gap under the vertical.
 				if (Convert.ToBoolean(Data.WinflowsData.FlowSpecification.Rows[0]["isRecyclePercent"]) && Utilities.GetValue(Data.WinflowsData.FlowSpecification.Rows[0]["Recycle2"]) + Utilities.GetValue(Data.WinflowsData.FlowSpecification.Rows[0]["Recycle3"]) == 100f)
 				{
-					num2 = y2 + 105f;
+					endY = y2 + 105f;
 				}
 				else
 				{
-					num2 = y2 + 137f;
+					endY = y2 + 137f;
 				}
-				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Firebrick, true, false, null, false);
+				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Firebrick, true, false, null, false);
 				freeArrow2.PaintArrow(e.Graphics);
 				x2_ = (float)(this.label5.Left + this.label5.Width / 2 + 7);
 				if (Convert.ToBoolean(Data.WinflowsData.FlowSpecification.Rows[0]["isRecyclePercent"]) && Utilities.GetValue(Data.WinflowsData.FlowSpecification.Rows[0]["Recycle2"]) + Utilities.GetValue(Data.WinflowsData.FlowSpecification.Rows[0]["Recycle3"]) == 100f)
 				{
-					y2 = num2 + 32f;
-					num2 = y2;
+					y2 = endY + 32f;
+					endY = y2;
 				}
 				else
 				{
-					y2 = num2;
+					y2 = endY;
 				}
 				if (Globals.cmbLanguage == "English")
 				{
-					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Firebrick, true, true, "Concentrate", true);
+					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Firebrick, true, true, "Concentrate", true);
 				}
 				else
 				{
-					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Firebrick, true, true, "浓水", true);
+					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Firebrick, true, true, "浓水", true);
 				}
 				freeArrow2.PaintArrow(e.Graphics);
 				if (this.btnEDI.Visible)
@@ -451,42 +451,42 @@ namespace AppUI
 					x3 = this.btnEDI.Left + this.btnEDI.Width / 2 + 3;
 					x2_ = x3;
 					y2 = (float)this.btnEDI.Bottom;
-					num2 = this.btnRO1.Bottom + 54;
-					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Firebrick, true, false, null, false);
+					endY = this.btnRO1.Bottom + 54;
+					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Firebrick, true, false, null, false);
 					freeArrow2.PaintArrow(e.Graphics);
 					if (FlowsheetData.EDIRecycle)
 					{
-						y2 = num2;
+						y2 = endY;
 						x2_ = x3 - 465f;
-						freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Firebrick, true, false, null, false);
+						freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Firebrick, true, false, null, false);
 						freeArrow2.PaintArrow(e.Graphics);
 						x3 = x2_;
-						num2 = y2 - 72f;
-						freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Firebrick, true, true, null, true);
+						endY = y2 - 72f;
+						freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Firebrick, true, true, null, true);
 						freeArrow2.PaintArrow(e.Graphics);
 					}
 					else
 					{
-						y2 = num2;
+						y2 = endY;
 						x2_ = (float)(this.label5.Left + this.label5.Width / 2 + 50);
 						if (Globals.cmbLanguage == "English")
 						{
 							if (FlowsheetData.EDIRecycle)
 							{
-								freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Firebrick, true, true, "EDI Concentrate", true);
+								freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Firebrick, true, true, "EDI Concentrate", true);
 							}
 							else
 							{
-								freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Firebrick, true, true, "EDI Conc. + Electrode Solution", true);
+								freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Firebrick, true, true, "EDI Conc. + Electrode Solution", true);
 							}
 						}
 						else if (FlowsheetData.EDIRecycle)
 						{
-							freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Firebrick, true, true, "EDI浓水", true);
+							freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Firebrick, true, true, "EDI浓水", true);
 						}
 						else
 						{
-							freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Firebrick, true, true, "EDI浓水. + 电极溶液", true);
+							freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Firebrick, true, true, "EDI浓水. + 电极溶液", true);
 						}
 						freeArrow2.PaintArrow(e.Graphics);
 					}
@@ -497,19 +497,19 @@ namespace AppUI
 				x3 = (float)(this.btnRO1.Left + this.btnRO1.Width / 2);
 				x2_ = x3;
 				y2 = (float)this.btnRO1.Top;
-				num2 = y2 - 82f;
-				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Blue, true, false, null, false);
+				endY = y2 - 82f;
+				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Blue, true, false, null, false);
 				freeArrow2.PaintArrow(e.Graphics);
 				x3 = x2_;
-				y2 = num2;
+				y2 = endY;
 				x2_ = (float)(this.label6.Left + this.label6.Width / 2 + 7);
 				if (Globals.cmbLanguage == "English")
 				{
-					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Blue, true, true, "Product    ");
+					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Blue, true, true, "Product    ");
 				}
 				else
 				{
-					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Blue, true, true, "产水    ");
+					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Blue, true, true, "产水    ");
 				}
 				freeArrow2.PaintArrow(e.Graphics);
 				x3 = (float)(this.btnRO1.Left + this.btnRO1.Width / 2);
@@ -518,57 +518,57 @@ namespace AppUI
 				// These assignments overwrite each other. The only values used are a start at the
 				// interstage stripper's right edge + 85 and y = RO1.Bottom + 135, so the riser
 				// starts where the stage-1 concentrate line (drawn further down) ends.
-				num2 = y2 + 135f;
+				endY = y2 + 135f;
 				x3 = x2_;
-				y2 = num2;
+				y2 = endY;
 				x2_ = (float)this.btnInterPassStripper.Right + 85;
 				x3 = x2_;
-				y2 = num2;
-				num2 = (float)(this.btnInterpassPump.Top + this.btnInterpassPump.Height / 2);
+				y2 = endY;
+				endY = (float)(this.btnInterpassPump.Top + this.btnInterpassPump.Height / 2);
 				if (Globals.cmbLanguage == "English")
 				{
 					// The stage-1 concentrate riser carries its label without an arrowhead (fifth
 					// argument false).
-					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Firebrick, true, false, "Concentrate", false);
+					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Firebrick, true, false, "Concentrate", false);
 				}
 				else
 				{
-					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Firebrick, true, false, "浓水", false);
+					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Firebrick, true, false, "浓水", false);
 				}
 				freeArrow2.PaintArrow(e.Graphics);
-				y2 = num2;
+				y2 = endY;
 				x2_ = (float)(this.interpassPumpTSButton.Checked ? this.btnInterpassPump.Left : this.btnRO2.Left);
-				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Firebrick, true, false, null);
+				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Firebrick, true, false, null);
 				freeArrow2.PaintArrow(e.Graphics);
 				if (this.interpassPumpTSButton.Checked)
 				{
 					x3 = (float)this.btnInterpassPump.Right;
 					x2_ = (float)this.btnRO2.Left;
-					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Firebrick, true, false, null);
+					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Firebrick, true, false, null);
 					freeArrow2.PaintArrow(e.Graphics);
 				}
 				x3 = (float)(this.btnRO2.Left + this.btnRO2.Width / 2);
 				x2_ = x3;
 				y2 = (float)this.btnRO2.Top;
-				num2 = y2 - 80f;
-				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Blue, true, false, null, false);
+				endY = y2 - 80f;
+				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Blue, true, false, null, false);
 				freeArrow2.PaintArrow(e.Graphics);
 				x3 = (float)(this.btnRO2.Left + this.btnRO2.Width / 2);
 				x2_ = x3;
 				y2 = (float)this.btnRO2.Bottom;
-				num2 = y2 + 135f;
-				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Firebrick, true, false, null, false);
+				endY = y2 + 135f;
+				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Firebrick, true, false, null, false);
 				freeArrow2.PaintArrow(e.Graphics);
 				x3 = x2_;
-				y2 = num2;
+				y2 = endY;
 				x2_ = (float)(this.label5.Left + this.label5.Width / 2 + 7);
 				if (Globals.cmbLanguage == "English")
 				{
-					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Firebrick, true, true, "Concentrate");
+					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Firebrick, true, true, "Concentrate");
 				}
 				else
 				{
-					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Firebrick, true, true, "浓水");
+					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Firebrick, true, true, "浓水");
 				}
 				freeArrow2.PaintArrow(e.Graphics);
 				if (this.btnEDI.Visible)
@@ -578,31 +578,31 @@ namespace AppUI
 					x3 = this.btnEDI.Left + this.btnEDI.Width / 2 + 3;
 					x2_ = x3;
 					y2 = (float)this.btnEDI.Bottom;
-					num2 = this.btnRO1.Bottom + 54;
-					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Firebrick, true, false, null, false);
+					endY = this.btnRO1.Bottom + 54;
+					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Firebrick, true, false, null, false);
 					freeArrow2.PaintArrow(e.Graphics);
 					if (FlowsheetData.EDIRecycle)
 					{
-						y2 = num2;
+						y2 = endY;
 						x2_ = x3 - 465f;
-						freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Firebrick, true, false, null, false);
+						freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Firebrick, true, false, null, false);
 						freeArrow2.PaintArrow(e.Graphics);
 						x3 = x2_;
-						num2 = y2 - 72f;
-						freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Firebrick, true, true, null, true);
+						endY = y2 - 72f;
+						freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Firebrick, true, true, null, true);
 						freeArrow2.PaintArrow(e.Graphics);
 					}
 					else
 					{
-						y2 = num2;
+						y2 = endY;
 						x2_ = (float)(this.label5.Left + this.label5.Width / 2 + 7);
 						if (Globals.cmbLanguage == "English")
 						{
-							freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Firebrick, true, true, "EDI concentrate", true);
+							freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Firebrick, true, true, "EDI concentrate", true);
 						}
 						else
 						{
-							freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Firebrick, true, true, "EDI 浓水", true);
+							freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Firebrick, true, true, "EDI 浓水", true);
 						}
 						freeArrow2.PaintArrow(e.Graphics);
 					}
@@ -613,52 +613,52 @@ namespace AppUI
 				x3 = (float)(this.btnRO1.Left + this.btnRO1.Width / 2);
 				y2 = (float)this.btnRO1.Top;
 				x2_ = x3;
-				num2 = (float)(this.btnInterPassStripper.Top + this.btnInterPassStripper.Height / 2 + 5);
-				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Blue, true, false, null, false);
+				endY = (float)(this.btnInterPassStripper.Top + this.btnInterPassStripper.Height / 2 + 5);
+				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Blue, true, false, null, false);
 				freeArrow2.PaintArrow(e.Graphics);
 				x3 = x2_;
-				y2 = num2;
+				y2 = endY;
 				x2_ = (float)this.label2.Right;
-				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Blue, true, false, null, false);
+				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Blue, true, false, null, false);
 				freeArrow2.PaintArrow(e.Graphics);
 				x3 = x2_;
-				num2 = (float)(this.btnRO2.Top + this.btnRO2.Height / 2);
-				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Blue, true, false, null, false);
+				endY = (float)(this.btnRO2.Top + this.btnRO2.Height / 2);
+				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Blue, true, false, null, false);
 				freeArrow2.PaintArrow(e.Graphics);
-				y2 = num2;
+				y2 = endY;
 				x2_ = (float)(this.interpassPumpTSButton.Checked ? this.btnInterpassPump.Left : this.btnRO2.Left);
-				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Blue, true, false, null);
+				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Blue, true, false, null);
 				freeArrow2.PaintArrow(e.Graphics);
 				if (this.interpassPumpTSButton.Checked)
 				{
 					x3 = (float)this.btnInterpassPump.Right;
 					x2_ = (float)this.btnRO2.Left;
-					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Blue, true, false, null);
+					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Blue, true, false, null);
 					freeArrow2.PaintArrow(e.Graphics);
 				}
 				x3 = (float)(this.btnRO2.Left + this.btnRO2.Width / 2);
 				y2 = (float)this.btnRO2.Top;
 				x2_ = x3;
-				num2 = (float)(this.btnPreProductStripper.Top + this.btnPreProductStripper.Height / 2 + 4);
-				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Blue, true, false, null, false);
+				endY = (float)(this.btnPreProductStripper.Top + this.btnPreProductStripper.Height / 2 + 4);
+				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Blue, true, false, null, false);
 				freeArrow2.PaintArrow(e.Graphics);
-				y2 = num2;
+				y2 = endY;
 				x2_ = (float)this.lblArrRecovery2.Right + 2f;
-				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Blue, true, false, null, false);
+				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Blue, true, false, null, false);
 				freeArrow2.PaintArrow(e.Graphics);
 				x3 = x2_;
-				num2 = (float)(this.btnRO3.Top + this.btnRO3.Height / 2);
-				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Blue, true, false, null, false);
+				endY = (float)(this.btnRO3.Top + this.btnRO3.Height / 2);
+				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Blue, true, false, null, false);
 				freeArrow2.PaintArrow(e.Graphics);
-				y2 = num2;
+				y2 = endY;
 				x2_ = (float)(this.preProductPumpTSButton.Checked ? this.btnProductPump.Left : this.btnRO3.Left);
-				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Blue, true, false, null);
+				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Blue, true, false, null);
 				freeArrow2.PaintArrow(e.Graphics);
 				if (this.preProductPumpTSButton.Checked)
 				{
 					x3 = (float)this.btnProductPump.Right;
 					x2_ = (float)this.btnRO3.Left;
-					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Blue, true, false, null);
+					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Blue, true, false, null);
 					freeArrow2.PaintArrow(e.Graphics);
 				}
 				x3 = (float)(this.btnRO2.Left + this.btnRO2.Width / 2);
@@ -668,41 +668,41 @@ namespace AppUI
 				// 32 offset, which lands the horizontal at 137, the height used otherwise.
 				if (Convert.ToBoolean(Data.WinflowsData.FlowSpecification.Rows[0]["isRecyclePercent"]) && Utilities.GetValue(Data.WinflowsData.FlowSpecification.Rows[0]["Recycle2"]) + Utilities.GetValue(Data.WinflowsData.FlowSpecification.Rows[0]["Recycle3"]) == 100f)
 				{
-					num2 = y2 + 105f;
+					endY = y2 + 105f;
 				}
 				else
 				{
-					num2 = y2 + 137f;
+					endY = y2 + 137f;
 				}
-				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Firebrick, true, false, null, false);
+				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Firebrick, true, false, null, false);
 				freeArrow2.PaintArrow(e.Graphics);
 				if (Convert.ToBoolean(Data.WinflowsData.FlowSpecification.Rows[0]["isRecyclePercent"]) && Utilities.GetValue(Data.WinflowsData.FlowSpecification.Rows[0]["Recycle2"]) + Utilities.GetValue(Data.WinflowsData.FlowSpecification.Rows[0]["Recycle3"]) == 100f)
 				{
-					y2 = num2 + 32f;
-					num2 = y2;
+					y2 = endY + 32f;
+					endY = y2;
 				}
 				else
 				{
-					y2 = num2;
+					y2 = endY;
 				}
 				x2_ = (float)(this.btnRO3.Left + this.btnRO3.Width / 2);
-				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Firebrick, true, false, null, true);
+				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Firebrick, true, false, null, true);
 				freeArrow2.PaintArrow(e.Graphics);
 				x3 = (float)(this.btnRO3.Left + this.btnRO3.Width / 2);
 				y2 = (float)this.btnRO3.Top;
 				x2_ = x3;
-				num2 = this.btnRO3.Top - 80;
-				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Blue, true, false, null, false);
+				endY = this.btnRO3.Top - 80;
+				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Blue, true, false, null, false);
 				freeArrow2.PaintArrow(e.Graphics);
-				y2 = num2;
+				y2 = endY;
 				x2_ = (float)(this.label6.Left + this.label6.Width / 2 + 7);
 				if (Globals.cmbLanguage == "English")
 				{
-					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Blue, true, true, " Product");
+					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Blue, true, true, " Product");
 				}
 				else
 				{
-					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Blue, true, true, " 产水");
+					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Blue, true, true, " 产水");
 				}
 				freeArrow2.PaintArrow(e.Graphics);
 				x3 = (float)(this.btnRO3.Left + this.btnRO3.Width / 2);
@@ -713,31 +713,31 @@ namespace AppUI
 				// sits at 137 below RO3.
 				if (Convert.ToBoolean(Data.WinflowsData.FlowSpecification.Rows[0]["isRecyclePercent"]) && Utilities.GetValue(Data.WinflowsData.FlowSpecification.Rows[0]["Recycle4"]) + Utilities.GetValue(Data.WinflowsData.FlowSpecification.Rows[0]["Recycle5"]) == 100f)
 				{
-					num2 = y2 + 122f;
+					endY = y2 + 122f;
 				}
 				else
 				{
-					num2 = y2 + 137f;
+					endY = y2 + 137f;
 				}
-				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Firebrick, true, false, null, false);
+				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Firebrick, true, false, null, false);
 				freeArrow2.PaintArrow(e.Graphics);
 				if (Convert.ToBoolean(Data.WinflowsData.FlowSpecification.Rows[0]["isRecyclePercent"]) && Utilities.GetValue(Data.WinflowsData.FlowSpecification.Rows[0]["Recycle4"]) + Utilities.GetValue(Data.WinflowsData.FlowSpecification.Rows[0]["Recycle5"]) == 100f)
 				{
-					y2 = num2 + 15f;
-					num2 = y2;
+					y2 = endY + 15f;
+					endY = y2;
 				}
 				else
 				{
-					y2 = num2;
+					y2 = endY;
 				}
 				x2_ = (float)(this.label5.Left + this.label5.Width / 2 + 7);
 				if (Globals.cmbLanguage == "English")
 				{
-					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Firebrick, true, true, "Concentrate", true);
+					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Firebrick, true, true, "Concentrate", true);
 				}
 				else
 				{
-					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Firebrick, true, true, "浓水", true);
+					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Firebrick, true, true, "浓水", true);
 				}
 				freeArrow2.PaintArrow(e.Graphics);
 				if (this.btnEDI.Visible)
@@ -748,31 +748,31 @@ namespace AppUI
 					x3 = this.btnEDI.Left + this.btnEDI.Width / 2 + 0.35f;
 					x2_ = x3;
 					y2 = (float)this.btnEDI.Bottom;
-					num2 = this.btnRO1.Bottom + 54;
-					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Firebrick, true, false, null, false);
+					endY = this.btnRO1.Bottom + 54;
+					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Firebrick, true, false, null, false);
 					freeArrow2.PaintArrow(e.Graphics);
 					if (FlowsheetData.EDIRecycle)
 					{
-						y2 = num2;
+						y2 = endY;
 						x2_ = x3 - 650f;
-						freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Firebrick, true, false, null, false);
+						freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Firebrick, true, false, null, false);
 						freeArrow2.PaintArrow(e.Graphics);
 						x3 = x2_;
-						num2 = y2 - 72f;
-						freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Firebrick, true, true, null, true);
+						endY = y2 - 72f;
+						freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Firebrick, true, true, null, true);
 						freeArrow2.PaintArrow(e.Graphics);
 					}
 					else
 					{
-						y2 = num2;
+						y2 = endY;
 						x2_ = (float)(this.label5.Left + this.label5.Width / 2 + 7);
 						if (Globals.cmbLanguage == "English")
 						{
-							freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Firebrick, true, true, "EDI Conc.", true);
+							freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Firebrick, true, true, "EDI Conc.", true);
 						}
 						else
 						{
-							freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Firebrick, true, true, "EDI浓水", true);
+							freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Firebrick, true, true, "EDI浓水", true);
 						}
 						freeArrow2.PaintArrow(e.Graphics);
 					}
@@ -789,14 +789,14 @@ namespace AppUI
 					y2 = (float)this.btnRO1.Top;
 					// The split-flow line runs at a fixed y of 56 from the panel top. RO2 uses 95,
 					// so the two lines stay apart.
-					num2 = 56f;
+					endY = 56f;
 					if (Globals.cmbLanguage == "English")
 					{
-						freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Blue, true, true, "    Upstream Perm 1", false);
+						freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Blue, true, true, "    Upstream Perm 1", false);
 					}
 					else
 					{
-						freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Blue, true, true, "    上游产水 1", false);
+						freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Blue, true, true, "    上游产水 1", false);
 					}
 					freeArrow2.PaintArrow(e.Graphics);
 					// When toolStripButton15 is checked, the line stops at btnEDI.Right + 4 and
@@ -804,14 +804,14 @@ namespace AppUI
 					if (this.toolStripButton15.Checked)
 					{
 						x2_ = (float)(this.btnEDI.Right + 4);
-						y2 = num2;
-						freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Blue, true, false, null, false);
+						y2 = endY;
+						freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Blue, true, false, null, false);
 						freeArrow2.PaintArrow(e.Graphics);
 						x3 = x2_ + 9f;
 					}
 					x2_ = (float)(this.label6.Left + this.label6.Width / 2 + 7);
-					y2 = num2;
-					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Blue, true, false, "");
+					y2 = endY;
+					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Blue, true, false, "");
 					freeArrow2.PaintArrow(e.Graphics);
 					this.label8.Visible = true;
 					this.label8.Top = 58;
@@ -826,8 +826,8 @@ namespace AppUI
 					// EDI located at 46 is switched off.
 					if (FlowsheetData.isProductStripper && Data.WinflowsData.StripperLocator.Rows.Count > 0)
 					{
-						int num3 = Convert.ToInt32(Data.WinflowsData.StripperLocator.Rows[0][0]);
-						if (num3 == 46)
+						int stripperLocator = Convert.ToInt32(Data.WinflowsData.StripperLocator.Rows[0][0]);
+						if (stripperLocator == 46)
 						{
 							FlowsheetData.isProductStripper = false;
 							this.productStripperToolStripButton.Checked = false;
@@ -835,8 +835,8 @@ namespace AppUI
 					}
 					if (Data.WinflowsData.EDILocator.Rows.Count > 0)
 					{
-						int num4 = Convert.ToInt32(Data.WinflowsData.EDILocator.Rows[0][0]);
-						if (num4 == 46)
+						int ediLocator = Convert.ToInt32(Data.WinflowsData.EDILocator.Rows[0][0]);
+						if (ediLocator == 46)
 						{
 							FlowsheetData.isEDI = false;
 						}
@@ -866,27 +866,27 @@ namespace AppUI
 						x3 = (float)(this.btnRO2.Left + 10);
 						x2_ = x3;
 						y2 = (float)this.btnRO2.Top;
-						num2 = 95f;
+						endY = 95f;
 						if (Globals.cmbLanguage == "English")
 						{
-							freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Blue, true, true, "    Upstream Perm 2", false);
+							freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Blue, true, true, "    Upstream Perm 2", false);
 						}
 						else
 						{
-							freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Blue, true, true, "    上游产水 2", false);
+							freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Blue, true, true, "    上游产水 2", false);
 						}
 						freeArrow2.PaintArrow(e.Graphics);
 						if (this.toolStripButton15.Checked)
 						{
 							x2_ = (float)(this.btnEDI.Right + 4);
-							y2 = num2;
-							freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Blue, true, false, null, false);
+							y2 = endY;
+							freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Blue, true, false, null, false);
 							freeArrow2.PaintArrow(e.Graphics);
 							x3 = x2_ + 9f;
 						}
 						x2_ = (float)(this.label6.Left + this.label6.Width / 2 + 7);
-						y2 = num2;
-						freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Blue, true, false, "");
+						y2 = endY;
+						freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Blue, true, false, "");
 						freeArrow2.PaintArrow(e.Graphics);
 						this.label9.Visible = true;
 						this.label9.Top = 95;
@@ -898,8 +898,8 @@ namespace AppUI
 						// This mirrors the RO1 cleanup: locator value 47 and stream 53.
 						if (FlowsheetData.isProductStripper && Data.WinflowsData.StripperLocator.Rows.Count > 0)
 						{
-							int num5 = Convert.ToInt32(Data.WinflowsData.StripperLocator.Rows[0][0]);
-							if (num5 == 47)
+							int stripperLocator = Convert.ToInt32(Data.WinflowsData.StripperLocator.Rows[0][0]);
+							if (stripperLocator == 47)
 							{
 								FlowsheetData.isProductStripper = false;
 								this.productStripperToolStripButton.Checked = false;
@@ -907,8 +907,8 @@ namespace AppUI
 						}
 						if (Data.WinflowsData.EDILocator.Rows.Count > 0)
 						{
-							int num6 = Convert.ToInt32(Data.WinflowsData.EDILocator.Rows[0][0]);
-							if (num6 == 47)
+							int ediLocator = Convert.ToInt32(Data.WinflowsData.EDILocator.Rows[0][0]);
+							if (ediLocator == 47)
 							{
 								FlowsheetData.isEDI = false;
 							}
@@ -961,27 +961,27 @@ namespace AppUI
 					x3 = (float)(this.btnRO1.Left + 32);
 					x2_ = x3;
 					y2 = (float)(this.btnRO1.Top + 15);
-					num2 = 56f;
+					endY = 56f;
 					if (Globals.cmbLanguage == "English")
 					{
-						freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Blue, true, true, " ByPass Perm 1", false);
+						freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Blue, true, true, " ByPass Perm 1", false);
 					}
 					else
 					{
-						freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Blue, true, true, " 产水1勾兑", false);
+						freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Blue, true, true, " 产水1勾兑", false);
 					}
 					freeArrow2.PaintArrow(e.Graphics);
 					if (this.toolStripButton15.Checked)
 					{
 						x2_ = (float)(this.btnEDI.Right + 4);
-						y2 = num2;
-						freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Blue, true, false, null, false);
+						y2 = endY;
+						freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Blue, true, false, null, false);
 						freeArrow2.PaintArrow(e.Graphics);
 						x3 = x2_ + 9f;
 					}
 					x2_ = (float)(this.label6.Left + this.label6.Width / 2 + 7);
-					y2 = num2;
-					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Blue, true, true, " ");
+					y2 = endY;
+					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Blue, true, true, " ");
 					freeArrow2.PaintArrow(e.Graphics);
 					this.label11.Visible = true;
 					this.label11.Top = 58;
@@ -999,27 +999,27 @@ namespace AppUI
 						x3 = (float)(this.btnRO2.Left + 32);
 						x2_ = x3;
 						y2 = (float)(this.btnRO2.Top + 15);
-						num2 = 95f;
+						endY = 95f;
 						if (Globals.cmbLanguage == "English")
 						{
-							freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Blue, true, true, " ByPass Perm 2", false);
+							freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Blue, true, true, " ByPass Perm 2", false);
 						}
 						else
 						{
-							freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Blue, true, true, " 产水2勾兑", false);
+							freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Blue, true, true, " 产水2勾兑", false);
 						}
 						freeArrow2.PaintArrow(e.Graphics);
 						if (this.toolStripButton15.Checked)
 						{
 							x2_ = (float)(this.btnEDI.Right + 4);
-							y2 = num2;
-							freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Blue, true, false, null, false);
+							y2 = endY;
+							freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Blue, true, false, null, false);
 							freeArrow2.PaintArrow(e.Graphics);
 							x3 = x2_ + 9f;
 						}
 						x2_ = (float)(this.label6.Left + this.label6.Width / 2 + 7);
-						y2 = num2;
-						freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Blue, true, false, "");
+						y2 = endY;
+						freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Blue, true, false, "");
 						freeArrow2.PaintArrow(e.Graphics);
 						this.label12.Visible = true;
 						this.label12.Top = 95;
@@ -1044,67 +1044,67 @@ namespace AppUI
 			// only if an ERD locator row exists, and otherwise it falls back to the straight drop.
 			if (!this.ERITSButton.Checked && !this.TurboTSButton.Checked && !this.PeltonTSButton.Checked)
 			{
-				num2 = y2 + 135f;
-				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Firebrick, true, false, null, false);
+				endY = y2 + 135f;
+				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Firebrick, true, false, null, false);
 				freeArrow2.PaintArrow(e.Graphics);
 			}
 			else if (!this.ERITSButton.Checked)
 			{
-				num2 = (float)(this.btnERI.Top + 5);
-				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Firebrick, true, false, null, false);
+				endY = (float)(this.btnERI.Top + 5);
+				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Firebrick, true, false, null, false);
 				freeArrow2.PaintArrow(e.Graphics);
-				y2 = num2;
+				y2 = endY;
 				x3 = x2_;
 				// The loop returns from the turbo's or the Pelton's right edge, whichever is
 				// selected.
 				x2_ = (float)(this.TurboTSButton.Checked ? this.btnTurbo.Right : this.btnPelton.Right);
-				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Firebrick, true, false, null, true);
+				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Firebrick, true, false, null, true);
 				freeArrow2.PaintArrow(e.Graphics);
 				y2 = (float)(this.btnERI.Bottom - 5);
-				num2 = y2;
+				endY = y2;
 				x3 = x2_;
 				x2_ = (float)(this.btnRO1.Left + this.btnRO1.Width / 2);
-				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Firebrick, true, false, null, true);
+				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Firebrick, true, false, null, true);
 				freeArrow2.PaintArrow(e.Graphics);
 				x3 = x2_;
-				y2 = num2;
+				y2 = endY;
 				// After the loop the line drops 61 more, which keeps it within the band used by
 				// the straight drop.
-				num2 = y2 + 61f;
-				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Firebrick, true, false, null, false);
+				endY = y2 + 61f;
+				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Firebrick, true, false, null, false);
 				freeArrow2.PaintArrow(e.Graphics);
 			}
 			else if (Data.WinflowsData.ERDLocator.Rows.Count > 0)
 			{
-				num2 = (float)(this.btnERI.Top + 5);
-				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Firebrick, true, false, null, false);
+				endY = (float)(this.btnERI.Top + 5);
+				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Firebrick, true, false, null, false);
 				freeArrow2.PaintArrow(e.Graphics);
-				y2 = num2;
+				y2 = endY;
 				x3 = x2_;
 				x2_ = (float)this.btnERI.Right;
-				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Firebrick, true, false, null, true);
+				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Firebrick, true, false, null, true);
 				freeArrow2.PaintArrow(e.Graphics);
 				y2 = (float)(this.btnERI.Bottom - 5);
-				num2 = y2;
+				endY = y2;
 				x3 = x2_;
 				x2_ = (float)(this.btnRO1.Left + this.btnRO1.Width / 2);
-				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Firebrick, true, false, null, true);
+				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Firebrick, true, false, null, true);
 				freeArrow2.PaintArrow(e.Graphics);
 				x3 = x2_;
-				y2 = num2;
-				num2 = y2 + 61f;
-				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Firebrick, true, false, null, false);
+				y2 = endY;
+				endY = y2 + 61f;
+				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Firebrick, true, false, null, false);
 				freeArrow2.PaintArrow(e.Graphics);
 			}
 			else
 			{
-				num2 = y2 + 135f;
-				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Firebrick, true, false, null, false);
+				endY = y2 + 135f;
+				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Firebrick, true, false, null, false);
 				freeArrow2.PaintArrow(e.Graphics);
 			}
 			// The concentrate horizontal starts at the end of whichever drop was drawn above.
 			x3 = x2_;
-			y2 = num2;
+			y2 = endY;
 			if (FlowsheetData.isSingleStage)
 			{
 				x2_ = (float)(this.label5.Left + this.label5.Width / 2 + 7);
@@ -1123,11 +1123,11 @@ namespace AppUI
 			{
 				// Only a single-stage concentrate gets an arrowhead. In the other modes this line
 				// feeds another riser instead of leaving the sheet.
-				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Firebrick, true, FlowsheetData.isSingleStage, "Concentrate");
+				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Firebrick, true, FlowsheetData.isSingleStage, "Concentrate");
 			}
 			else
 			{
-				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Firebrick, true, FlowsheetData.isSingleStage, "浓水");
+				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Firebrick, true, FlowsheetData.isSingleStage, "浓水");
 			}
 			freeArrow2.PaintArrow(e.Graphics);
 			if (Data.WinflowsData.FlowSpecification.Rows.Count > 0)
@@ -1150,14 +1150,14 @@ namespace AppUI
 					// concentrate line, and returns to the pump midline at btnFeedStripper.Right +
 					// 40.
 					y2 = (float)this.btnRO1.Bottom + 135;
-					num2 = y2;
+					endY = y2;
 					x2_ = (float)this.btnFeedStripper.Right + 40;
-					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Firebrick, true, true, null, false);
+					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Firebrick, true, true, null, false);
 					freeArrow2.PaintArrow(e.Graphics);
 					x3 = x2_;
-					y2 = num2;
-					num2 = (float)(this.btnPump.Top + this.btnPump.Height / 2);
-					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Firebrick, true, false, null);
+					y2 = endY;
+					endY = (float)(this.btnPump.Top + this.btnPump.Height / 2);
+					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Firebrick, true, false, null);
 					freeArrow2.PaintArrow(e.Graphics);
 				}
 				if (Utilities.GetValue(Data.WinflowsData.FlowSpecification.Rows[0]["Recycle2"]) > 0f && (FlowsheetData.isTwoPass || FlowsheetData.isThreePass || FlowsheetData.isThreePassInter))
@@ -1165,14 +1165,14 @@ namespace AppUI
 					x3 = (float)(this.btnRO2.Left + this.btnRO2.Width / 2);
 					// Recycle2 returns RO2 concentrate at 50 below RO2 to the interpass pump.
 					y2 = (float)this.btnRO2.Bottom + 50;
-					num2 = y2;
+					endY = y2;
 					x2_ = this.btnInterpassPump.Left - 13;
-					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Firebrick, true, true, null, false);
+					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Firebrick, true, true, null, false);
 					freeArrow2.PaintArrow(e.Graphics);
 					x3 = x2_;
-					y2 = num2;
-					num2 = (float)(this.btnInterpassPump.Top + this.btnInterpassPump.Height / 2);
-					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Firebrick, true, false, null);
+					y2 = endY;
+					endY = (float)(this.btnInterpassPump.Top + this.btnInterpassPump.Height / 2);
+					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Firebrick, true, false, null);
 					freeArrow2.PaintArrow(e.Graphics);
 				}
 				if (Utilities.GetValue(Data.WinflowsData.FlowSpecification.Rows[0]["Recycle3"]) > 0f && (FlowsheetData.isTwoPass || FlowsheetData.isThreePass || FlowsheetData.isThreePassInter))
@@ -1182,32 +1182,32 @@ namespace AppUI
 					// Recycle3 runs at +105. It stops 5 short of RO1's centre on each side,
 					// leaving a 10-pixel crossing gap, then reaches the pump at FeedStripper + 30.
 					y2 = (float)this.btnRO2.Bottom + 105;
-					num2 = y2;
+					endY = y2;
 					x2_ = (float)(this.btnRO1.Left + this.btnRO1.Width / 2 + 5);
-					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Firebrick, true, true, null, false);
+					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Firebrick, true, true, null, false);
 					freeArrow2.PaintArrow(e.Graphics);
 					x3 = (float)(this.btnRO1.Left + this.btnRO1.Width / 2 - 5);
 					x2_ = (float)this.btnFeedStripper.Right + 30;
-					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Firebrick, true, true, null, false);
+					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Firebrick, true, true, null, false);
 					freeArrow2.PaintArrow(e.Graphics);
 					x3 = x2_;
-					y2 = num2;
-					num2 = (float)(this.btnPump.Top + this.btnPump.Height / 2);
-					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Firebrick, true, false, null);
+					y2 = endY;
+					endY = (float)(this.btnPump.Top + this.btnPump.Height / 2);
+					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Firebrick, true, false, null);
 					freeArrow2.PaintArrow(e.Graphics);
 				}
 				if (Utilities.GetValue(Data.WinflowsData.FlowSpecification.Rows[0]["Recycle4"]) > 0f && (FlowsheetData.isThreePass || FlowsheetData.isThreePassInter))
 				{
 					x3 = (float)(this.btnRO3.Left + this.btnRO3.Width / 2);
 					y2 = (float)this.btnRO3.Bottom + 50;
-					num2 = y2;
+					endY = y2;
 					x2_ = (float)this.btnProductPump.Left - 20;
-					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Firebrick, true, true, null, false);
+					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Firebrick, true, true, null, false);
 					freeArrow2.PaintArrow(e.Graphics);
 					x3 = x2_;
-					y2 = num2;
-					num2 = (float)(this.btnProductPump.Top + this.btnProductPump.Height / 2);
-					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Firebrick, true, false, null);
+					y2 = endY;
+					endY = (float)(this.btnProductPump.Top + this.btnProductPump.Height / 2);
+					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Firebrick, true, false, null);
 					freeArrow2.PaintArrow(e.Graphics);
 				}
 				if (Utilities.GetValue(Data.WinflowsData.FlowSpecification.Rows[0]["Recycle5"]) > 0f && (FlowsheetData.isThreePass || FlowsheetData.isThreePassInter))
@@ -1216,7 +1216,7 @@ namespace AppUI
 					// Recycle5 runs at 120 below RO3. Where it crosses the RO2 or RO1 centre lines
 					// it breaks 5 on each side.
 					y2 = (float)this.btnRO3.Bottom + 120;
-					num2 = y2;
+					endY = y2;
 					if (FlowsheetData.isThreePassInter)
 					{
 						// With Recycle3 at exactly 100 percent, no stage-2 concentrate line exists
@@ -1224,64 +1224,64 @@ namespace AppUI
 						if (Convert.ToBoolean(Data.WinflowsData.FlowSpecification.Rows[0]["isRecyclePercent"]) && Utilities.GetValue(Data.WinflowsData.FlowSpecification.Rows[0]["Recycle3"]) == 100f)
 						{
 							x2_ = (float)this.btnInterpassPump.Left - 30;
-							freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Firebrick, true, true, null, false);
+							freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Firebrick, true, true, null, false);
 							freeArrow2.PaintArrow(e.Graphics);
 						}
 						else
 						{
 							x2_ = (float)(this.btnRO2.Left + this.btnRO2.Width / 2 + 5);
-							freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Firebrick, true, true, null, false);
+							freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Firebrick, true, true, null, false);
 							freeArrow2.PaintArrow(e.Graphics);
 							x3 = (float)(this.btnRO2.Left + this.btnRO2.Width / 2);
 							x2_ = (float)this.btnInterpassPump.Left - 30;
-							freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Firebrick, true, true, null, false);
+							freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Firebrick, true, true, null, false);
 							freeArrow2.PaintArrow(e.Graphics);
 						}
 					}
 					else if (Convert.ToBoolean(Data.WinflowsData.FlowSpecification.Rows[0]["isRecyclePercent"]) && Utilities.GetValue(Data.WinflowsData.FlowSpecification.Rows[0]["Recycle3"]) == 100f)
 					{
 						x2_ = (float)(this.btnRO1.Left + this.btnRO1.Width / 2 + 5);
-						freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Firebrick, true, true, null, false);
+						freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Firebrick, true, true, null, false);
 						freeArrow2.PaintArrow(e.Graphics);
 						x3 = (float)(this.btnRO1.Left + this.btnRO1.Width / 2 - 5);
 						// The return x values step down (+40, +30, +20) so that the Recycle,
 						// Recycle3 and Recycle5 verticals don't overlap.
 						x2_ = (float)this.btnFeedStripper.Right + 20;
-						freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Firebrick, true, true, null, false);
+						freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Firebrick, true, true, null, false);
 						freeArrow2.PaintArrow(e.Graphics);
 					}
 					else
 					{
 						x2_ = (float)(this.btnRO2.Left + this.btnRO2.Width / 2 + 5);
-						freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Firebrick, true, true, null, false);
+						freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Firebrick, true, true, null, false);
 						freeArrow2.PaintArrow(e.Graphics);
 						x3 = (float)(this.btnRO2.Left + this.btnRO2.Width / 2 - 5);
 						x2_ = (float)(this.btnRO1.Left + this.btnRO1.Width / 2 + 5);
-						freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Firebrick, true, true, null, false);
+						freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Firebrick, true, true, null, false);
 						freeArrow2.PaintArrow(e.Graphics);
 						x3 = (float)(this.btnRO1.Left + this.btnRO1.Width / 2 - 5);
 						x2_ = (float)this.btnFeedStripper.Right + 20;
-						freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Firebrick, true, true, null, false);
+						freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Firebrick, true, true, null, false);
 						freeArrow2.PaintArrow(e.Graphics);
 					}
 					x3 = x2_;
-					y2 = num2;
+					y2 = endY;
 					if (FlowsheetData.isThreePassInter)
 					{
-						num2 = y2 - 10f;
-						freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Firebrick, true, false, null, false);
+						endY = y2 - 10f;
+						freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Firebrick, true, false, null, false);
 						freeArrow2.PaintArrow(e.Graphics);
 						// A further 10-pixel break leaves a gap where the line crosses at this
 						// height before it reaches the interpass pump.
-						y2 = num2 - 10f;
-						num2 = (float)(this.btnInterpassPump.Top + this.btnInterpassPump.Height / 2);
-						freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Firebrick, true, false, null);
+						y2 = endY - 10f;
+						endY = (float)(this.btnInterpassPump.Top + this.btnInterpassPump.Height / 2);
+						freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Firebrick, true, false, null);
 						freeArrow2.PaintArrow(e.Graphics);
 					}
 					else
 					{
-						num2 = (float)(this.btnPump.Top + this.btnPump.Height / 2);
-						freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Firebrick, true, false, null);
+						endY = (float)(this.btnPump.Top + this.btnPump.Height / 2);
+						freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Firebrick, true, false, null);
 						freeArrow2.PaintArrow(e.Graphics);
 					}
 				}
@@ -1290,14 +1290,14 @@ namespace AppUI
 					x3 = (float)(this.btnFeed.Right - this.btnFeed.Width / 2);
 					x2_ = x3;
 					y2 = (float)this.btnFeed.Top;
-					num2 = 38f;
+					endY = 38f;
 					if (Globals.cmbLanguage == "English")
 					{
-						freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Black, true, true, "Feed Bypass", false);
+						freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Black, true, true, "Feed Bypass", false);
 					}
 					else
 					{
-						freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Black, true, true, "进水勾兑", false);
+						freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Black, true, true, "进水勾兑", false);
 					}
 					freeArrow2.PaintArrow(e.Graphics);
 					if (Data.WinflowsData.DoseLocator.Rows.Count > 0)
@@ -1309,8 +1309,8 @@ namespace AppUI
 						{
 							x3 = x2_;
 							x2_ = (float)(this.btnProductStripper.Right - 2 + 8 - 5);
-							y2 = num2;
-							freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Black, true, false, null, false);
+							y2 = endY;
+							freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Black, true, false, null, false);
 							freeArrow2.PaintArrow(e.Graphics);
 							x2_ += 9f;
 						}
@@ -1319,22 +1319,22 @@ namespace AppUI
 						{
 							x3 = x2_;
 							x2_ = (float)(this.btnProductStripper.Right - 2 + 8 - 5);
-							y2 = num2;
-							freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Black, true, false, null, false);
+							y2 = endY;
+							freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Black, true, false, null, false);
 							freeArrow2.PaintArrow(e.Graphics);
 							x2_ += 9f;
 						}
 					}
 					x3 = x2_;
-					y2 = num2;
+					y2 = endY;
 					x2_ = (float)(this.btnEDI.Right + 8);
-					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Black, true, false, null, false);
+					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Black, true, false, null, false);
 					freeArrow2.PaintArrow(e.Graphics);
 					x3 = x2_;
-					y2 = num2;
+					y2 = endY;
 					// Feed bypass drops down to RO1.Top − 82, the height of the product line.
-					num2 = (float)(this.btnRO1.Top - 82);
-					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Black, true, false, null);
+					endY = (float)(this.btnRO1.Top - 82);
+					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Black, true, false, null);
 					freeArrow2.PaintArrow(e.Graphics);
 				}
 				if (this.feedPreDoseToolStripButton.Checked)
@@ -1342,8 +1342,8 @@ namespace AppUI
 					x3 = (float)(this.btnFeedPreDose.Left + this.btnFeedPreDose.Width / 2);
 					y2 = (float)this.btnFeedPreDose.Bottom;
 					x2_ = x3;
-					num2 = (float)(this.btnFeed.Top + this.btnFeed.Height / 2);
-					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Black, true, false, null);
+					endY = (float)(this.btnFeed.Top + this.btnFeed.Height / 2);
+					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Black, true, false, null);
 					freeArrow2.PaintArrow(e.Graphics);
 				}
 				if (this.feedAfterDoseToolStripButton.Checked)
@@ -1351,8 +1351,8 @@ namespace AppUI
 					x3 = (float)(this.btnFeedAfterDose.Left + this.btnFeedAfterDose.Width / 2);
 					y2 = (float)this.btnFeedAfterDose.Bottom;
 					x2_ = x3;
-					num2 = (float)(this.btnFeed.Top + this.btnFeed.Height / 2);
-					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Black, true, false, null);
+					endY = (float)(this.btnFeed.Top + this.btnFeed.Height / 2);
+					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Black, true, false, null);
 					freeArrow2.PaintArrow(e.Graphics);
 				}
 				if (this.CFTSButton.Checked)
@@ -1360,8 +1360,8 @@ namespace AppUI
 					x3 = (float)(this.btnCF.Left + this.btnCF.Width / 2);
 					y2 = (float)this.btnCF.Bottom;
 					x2_ = x3;
-					num2 = (float)(this.btnFeed.Top + this.btnFeed.Height / 2);
-					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Black, true, false, null);
+					endY = (float)(this.btnFeed.Top + this.btnFeed.Height / 2);
+					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Black, true, false, null);
 					freeArrow2.PaintArrow(e.Graphics);
 				}
 				if (this.UFButton.Checked)
@@ -1391,18 +1391,18 @@ namespace AppUI
 				{
 					x3 = (x2_ = (float)(this.btnInterpassDosing.Left + this.btnInterpassDosing.Width / 2));
 					y2 = (float)(this.btnInterpassDosing.Bottom - 2);
-					num2 = (float)(this.btnInterpassPump.Top + this.btnInterpassPump.Height / 2 - 1);
+					endY = (float)(this.btnInterpassPump.Top + this.btnInterpassPump.Height / 2 - 1);
 					// In two-stage mode the interpass line carries concentrate, so the dosing
 					// arrow is Firebrick. Otherwise it is the blue used for permeate.
-					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), this.twoStageTSButton.Checked ? Color.Firebrick : Color.Blue, true, false, null);
+					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), this.twoStageTSButton.Checked ? Color.Firebrick : Color.Blue, true, false, null);
 					freeArrow2.PaintArrow(e.Graphics);
 				}
 				if (this.preProductDoseToolStripButton.Checked)
 				{
 					x3 = (x2_ = (float)(this.btnPreProductDosing.Left + this.btnPreProductDosing.Width / 2));
 					y2 = (float)(this.btnPreProductDosing.Bottom - 2);
-					num2 = (float)(this.btnProductPump.Top + this.btnProductPump.Height / 2 - 1);
-					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), this.twoStageTSButton.Checked ? Color.Firebrick : Color.Blue, true, false, null);
+					endY = (float)(this.btnProductPump.Top + this.btnProductPump.Height / 2 - 1);
+					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), this.twoStageTSButton.Checked ? Color.Firebrick : Color.Blue, true, false, null);
 					freeArrow2.PaintArrow(e.Graphics);
 				}
 				if (this.argoAnalyzerToolStripButton.Checked)
@@ -1410,8 +1410,8 @@ namespace AppUI
 					x3 = (float)(this.btnArgoAnalyzer.Left + this.btnArgoAnalyzer.Width / 2);
 					y2 = (float)this.btnArgoAnalyzer.Bottom - 2f;
 					x2_ = x3;
-					num2 = (float)(this.btnFeed.Top + this.btnFeed.Height / 2);
-					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Black, true, false, null);
+					endY = (float)(this.btnFeed.Top + this.btnFeed.Height / 2);
+					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Black, true, false, null);
 					freeArrow2.PaintArrow(e.Graphics);
 				}
 				if (Data.WinflowsData.ERDLocator.Rows.Count > 0 && this.ERITSButton.Checked)
@@ -1422,34 +1422,34 @@ namespace AppUI
 					x3 = (float)(this.btnPump.Left - 12);
 					y2 = (float)(this.btnPump.Top + this.btnPump.Height / 2);
 					x2_ = x3;
-					num2 = (float)(this.btnERI.Bottom - 5);
-					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Black, true, false, null, false);
+					endY = (float)(this.btnERI.Bottom - 5);
+					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Black, true, false, null, false);
 					freeArrow2.PaintArrow(e.Graphics);
-					y2 = num2;
+					y2 = endY;
 					x3 = x2_;
 					x2_ = (float)this.btnERI.Left;
-					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Black, true, false, null, true);
+					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Black, true, false, null, true);
 					freeArrow2.PaintArrow(e.Graphics);
 					x3 = (float)this.btnERI.Left;
 					x2_ = (float)this.btnPump.Left;
 					y2 = (float)(this.btnERI.Top + 10);
-					num2 = y2;
-					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Black, true, false, null, false);
+					endY = y2;
+					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Black, true, false, null, false);
 					freeArrow2.PaintArrow(e.Graphics);
 					x3 = x2_;
-					y2 = num2;
-					num2 -= 25f;
-					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Black, true, false, null, false);
+					y2 = endY;
+					endY -= 25f;
+					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Black, true, false, null, false);
 					freeArrow2.PaintArrow(e.Graphics);
 					x3 = x2_;
-					y2 = num2;
+					y2 = endY;
 					x2_ = (float)(this.btnPump.Right + 5);
-					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Black, true, false, null, false);
+					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Black, true, false, null, false);
 					freeArrow2.PaintArrow(e.Graphics);
 					x3 = x2_;
-					y2 = num2;
-					num2 = (float)(this.btnPump.Top + this.btnPump.Height / 2);
-					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Black, true, false, null, true);
+					y2 = endY;
+					endY = (float)(this.btnPump.Top + this.btnPump.Height / 2);
+					freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Black, true, false, null, true);
 					freeArrow2.PaintArrow(e.Graphics);
 				}
 				if (this.PeltonTSButton.Checked)
@@ -1458,8 +1458,8 @@ namespace AppUI
 					// on the left part of the ERI button.
 					x3 = (x2_ = (float)this.btnERI.Left + 9.5f);
 					y2 = (float)this.btnERI.Top;
-					num2 = (float)this.btnPump.Bottom;
-					e.Graphics.DrawLine(new Pen(Color.Black, 9f), new PointF(x3, y2), new PointF(x2_, num2));
+					endY = (float)this.btnPump.Bottom;
+					e.Graphics.DrawLine(new Pen(Color.Black, 9f), new PointF(x3, y2), new PointF(x2_, endY));
 				}
 			}
 			if (FlowsheetData.isPermeateRecycle)
@@ -1469,14 +1469,14 @@ namespace AppUI
 				x3 = (float)this.btnRO1.Right - 5f;
 				x2_ = x3;
 				y2 = (float)this.btnRO1.Top;
-				num2 = y2 - 78f;
-				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Blue, true, false, null, false);
+				endY = y2 - 78f;
+				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Blue, true, false, null, false);
 				freeArrow2.PaintArrow(e.Graphics);
-				y2 = num2 - 7f;
-				num2 = y2 - 30f;
-				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Blue, true, false, null, false);
+				y2 = endY - 7f;
+				endY = y2 - 30f;
+				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Blue, true, false, null, false);
 				freeArrow2.PaintArrow(e.Graphics);
-				y2 = num2;
+				y2 = endY;
 				if (Data.WinflowsData.ROData.Rows.Count > 0)
 				{
 					// With RO1 split flow, the path breaks 7 pixels before the split-flow vertical
@@ -1484,7 +1484,7 @@ namespace AppUI
 					if (Utilities.GetValue(Data.WinflowsData.ROData.Rows.Find(1)["SplitFlow"]) > 0f)
 					{
 						x2_ = (float)(this.btnRO1.Left + 14);
-						freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Blue, true, false, null, false);
+						freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Blue, true, false, null, false);
 						freeArrow2.PaintArrow(e.Graphics);
 						x3 = x2_ - 7f;
 						x2_ = (float)(this.btnCF.Right + 5);
@@ -1494,14 +1494,14 @@ namespace AppUI
 						x2_ = (float)(this.btnCF.Right + 5);
 					}
 				}
-				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Blue, true, false, null, false);
+				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Blue, true, false, null, false);
 				freeArrow2.PaintArrow(e.Graphics);
-				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Blue, true, false, null, false);
+				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Blue, true, false, null, false);
 				freeArrow2.PaintArrow(e.Graphics);
 				x3 = x2_;
-				y2 = num2;
-				num2 = (float)(this.btnPump.Top + this.btnPump.Height / 2);
-				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, num2), Color.Blue, true, false, null, true);
+				y2 = endY;
+				endY = (float)(this.btnPump.Top + this.btnPump.Height / 2);
+				freeArrow2 = new FreeArrow(new PointF(x3, y2), new PointF(x2_, endY), Color.Blue, true, false, null, true);
 				freeArrow2.PaintArrow(e.Graphics);
 			}
 			e.Dispose();
