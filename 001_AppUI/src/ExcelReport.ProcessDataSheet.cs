@@ -25,7 +25,7 @@ namespace AppUI
             Range value = null;
             Range value2 = null;
             bool flag = false;
-            int num2 = 0;
+            int softenerId = 0;
             try
             {
                 // Clipboard work sits inside an empty catch, so if the image cannot be pasted the
@@ -170,7 +170,7 @@ namespace AppUI
                 if (SoftnerID[j] == 10)
                 {
                     // A softener ID of 10 triggers the NaCl resin-regeneration note further down.
-                    num2 = 10;
+                    softenerId = 10;
                     break;
                 }
             }
@@ -238,7 +238,7 @@ namespace AppUI
                         }
                     }
                 }
-                if (num2 == 10)
+                if (softenerId == 10)
                 {
                     intRow += 1;
                     ws.Cells[intRow, 1] = ((Globals.cmbLanguage == "English") ? "# This is the amount of NaCl added to the stream. 2-3 times as much NaCl might be needed for resin regeneration." : "# 这是水中加入NaCl的量。树脂再生可能需要2-3倍NaCl的理论剂量。");
@@ -289,7 +289,7 @@ namespace AppUI
             }
             else
             {
-                if (num2 == 10)
+                if (softenerId == 10)
                 {
                     intRow += 1;
                     ws.Cells[intRow, 1] = ((Globals.cmbLanguage == "English") ? "# This is the amount of NaCl added to the stream. 2-3 times as much NaCl might be needed for resin regeneration." : "# 这是水中加入NaCl的量。树脂再生可能需要2-3倍NaCl的理论剂量。");
