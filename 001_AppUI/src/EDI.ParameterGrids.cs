@@ -467,8 +467,8 @@ namespace AppUI
 						// Rows 0 and 1 of the composition are summed as total hardness in ppm as
 						// CaCO3. Below 0.1 there is nothing to soften, so calculation is disabled,
 						// but the row still passes.
-						double num2 = System.Convert.ToDouble(dtStreamComposition.Rows[0]["ppm as CaCO3"]) + System.Convert.ToDouble(dtStreamComposition.Rows[1]["ppm as CaCO3"]);
-						if (num2 < 0.1)
+						double totalHardness = System.Convert.ToDouble(dtStreamComposition.Rows[0]["ppm as CaCO3"]) + System.Convert.ToDouble(dtStreamComposition.Rows[1]["ppm as CaCO3"]);
+						if (totalHardness < 0.1)
 						{
 							if (Globals.cmbLanguage == "English")
 								lblWarningNote.Text = "No softening required as Hardness is < 0.1";
