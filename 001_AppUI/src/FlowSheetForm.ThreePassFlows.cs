@@ -82,7 +82,6 @@ namespace AppUI
                 lblRO3PermFlow.Text = UnitHelper.ToExtFlow(FMData[29], UnitHelper.FlowUnit).ToString(formatStr) + " " + UnitName;
 
                 float retentFlowByPass = 0;
-                string strabablab = "";
                 // ROData row 0 describes pass 1 and row 1 describes pass 2. The pass-2 checks
                 // below index Rows[1], so they assume at least two rows exist whenever any row
                 // does.
@@ -122,8 +121,6 @@ namespace AppUI
                     //RO2
                     if (Utilities.GetValue(WinflowsData.ROData.Rows[1]["SplitProduct"]) > 0)
                     {
-                        // temp3pass is assigned here but never read.
-                        float temp3pass = SecondRoFeed;
                         if (Utilities.GetValue(WinflowsData.FlowSpecification.Rows[0]["Recycle2"]) == 0 &&
                             Utilities.GetValue(WinflowsData.FlowSpecification.Rows[0]["Recycle3"]) == 0)
                         {
@@ -199,15 +196,12 @@ namespace AppUI
                         if (Utilities.GetValue(WinflowsData.FlowSpecification.Rows[0]["Recycle4"]) == 0 && Utilities.GetValue(WinflowsData.FlowSpecification.Rows[0]["Recycle5"]) == 0)
                         {
                             lblRO3FeedFlow.Visible = true;
-                            // strabablab is assigned here but never read.
-                            strabablab = UnitHelper.ToExtFlow(SecondRoFeed, UnitHelper.FlowUnit).ToString(formatStr) + " " + UnitName;
                             SecondRoFeed = Calculation.UpdateByPassPermeateFlows(SecondRoFeed, 2, out ByPassPerm);
                             lblRO3FeedFlow.Text = UnitHelper.ToExtFlow(SecondRoFeed, UnitHelper.FlowUnit).ToString(formatStr) + " " + UnitName;
                         }
                     }
                     if (Utilities.GetValue(WinflowsData.ROData.Rows[1]["SplitFlow"]) > 0)
                     {
-                        float temp3pass = SecondRoFeed;
                         if (Utilities.GetValue(WinflowsData.FlowSpecification.Rows[0]["Recycle2"]) == 0 &&
                             Utilities.GetValue(WinflowsData.FlowSpecification.Rows[0]["Recycle3"]) == 0)
                         {
