@@ -309,9 +309,9 @@ namespace AppUI
 						{
 							if (dr["Ion"].ToString().Contains("Total"))
 								continue;
-							double kkk;
-							kkk = System.Convert.ToDouble(dr["mg/L"]);
-							arrlist2.Add(kkk.ToString("0.00"));
+							double permeateConc;
+							permeateConc = System.Convert.ToDouble(dr["mg/L"]);
+							arrlist2.Add(permeateConc.ToString("0.00"));
 						}
 						float tds = GetBankTDS(feedArray);
 						arrlist2.Add(tds.ToString("0.00"));
