@@ -1376,8 +1376,8 @@ namespace AppUI
             al = Utilities.CalculateSaturation(dgrdWater.DataSource as DataTable, fTemp, fpH, R, 0);
 
             lblBaSO4.Text = al[0].ToString() == float.NaN.ToString() ? "0.00 %" : al[0].ToString();
-            string temp1 = lblBaSO4.Text.Replace("%", string.Empty);
-            if (Utilities.GetValue(temp1) > 100)
+            string saturationText = lblBaSO4.Text.Replace("%", string.Empty);
+            if (Utilities.GetValue(saturationText) > 100)
             {
                 lblBaSO4.Font = label7.Font = new Font(lblBaSO4.Font, FontStyle.Bold);
             }
@@ -1387,8 +1387,8 @@ namespace AppUI
             }
 
             lblCaF2.Text = al[1].ToString() == float.NaN.ToString() ? "0.00 %" : al[1].ToString();
-            temp1 = lblCaF2.Text.Replace("%", string.Empty);
-            if (Utilities.GetValue(temp1) > 100)
+            saturationText = lblCaF2.Text.Replace("%", string.Empty);
+            if (Utilities.GetValue(saturationText) > 100)
             {
                 lblCaF2.Font = label9.Font = new Font(lblCaF2.Font, FontStyle.Bold);
             }
@@ -1398,8 +1398,8 @@ namespace AppUI
             }
 
             lblSiO2.Text = al[2].ToString() == float.NaN.ToString() ? "0.00 %" : al[2].ToString();
-            temp1 = lblSiO2.Text.Replace("%", string.Empty);
-            if (Utilities.GetValue(temp1) > 100)
+            saturationText = lblSiO2.Text.Replace("%", string.Empty);
+            if (Utilities.GetValue(saturationText) > 100)
             {
                 lblSiO2.Font = label6.Font = new Font(lblSiO2.Font, FontStyle.Bold);
             }
@@ -1409,8 +1409,8 @@ namespace AppUI
             }
 
             lblSrSO4.Text = al[3].ToString() == float.NaN.ToString() ? "0.00 %" : al[3].ToString();
-            temp1 = lblSrSO4.Text.Replace("%", string.Empty);
-            if (Utilities.GetValue(temp1) > 100)
+            saturationText = lblSrSO4.Text.Replace("%", string.Empty);
+            if (Utilities.GetValue(saturationText) > 100)
             {
                 lblSrSO4.Font = label5.Font = new Font(lblSrSO4.Font, FontStyle.Bold);
             }
@@ -1424,8 +1424,8 @@ namespace AppUI
             Globals.f_LSI = Convert.ToSingle(lblLSI.Text);
 
             lblCaSO4.Text = al[5].ToString() == float.NaN.ToString() ? "0.00 %" : al[5].ToString();
-            temp1 = lblCaSO4.Text.Replace("%", string.Empty);
-            if (Utilities.GetValue(temp1) > 100)
+            saturationText = lblCaSO4.Text.Replace("%", string.Empty);
+            if (Utilities.GetValue(saturationText) > 100)
             {
                 lblCaSO4.Font = label8.Font = new Font(lblCaSO4.Font, FontStyle.Bold);
             }
@@ -1435,8 +1435,8 @@ namespace AppUI
             }
 
             lblCaPO4.Text = al[6].ToString() == float.NaN.ToString() ? "0.00 %" : al[6].ToString();
-            temp1 = lblCaPO4.Text.Replace("%", string.Empty);
-            if (Utilities.GetValue(temp1) > 100)
+            saturationText = lblCaPO4.Text.Replace("%", string.Empty);
+            if (Utilities.GetValue(saturationText) > 100)
             {
                 lblCaPO4.Font = label26.Font = new Font(lblCaPO4.Font, FontStyle.Bold);
             }
@@ -1446,8 +1446,8 @@ namespace AppUI
             }
 
             lblStruvite.Text = al[7].ToString() == float.NaN.ToString() ? "0.00 %" : al[7].ToString();
-            temp1 = lblStruvite.Text.Replace("%", string.Empty);
-            if (Utilities.GetValue(temp1) > 100)
+            saturationText = lblStruvite.Text.Replace("%", string.Empty);
+            if (Utilities.GetValue(saturationText) > 100)
             {
                 lblStruvite.Font = label19.Font = new Font(lblStruvite.Font, FontStyle.Bold);
             }
