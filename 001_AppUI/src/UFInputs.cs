@@ -410,7 +410,7 @@ namespace AppUI
         public void InitializeControls()
         {
             string result = string.Empty;
-            double ss;
+            double displayValue;
             txtModuleMaxSites.Enabled = false;
             txtMinNoModuleReq.Enabled = false;
 
@@ -440,20 +440,20 @@ namespace AppUI
             lblTempMinUnit.Text = "°" + UnitHelper.GetUnitName(1, UnitHelper.TempUnit);
             lblTargetFlux.Text = UnitHelper.GetUnitName(4, UnitHelper.FluxUnit);
 
-            ss = FlowSheetForm.UFClass.MaxDesignTemperature;
-            ss = UnitHelper.ToExtTemp(Utilities.GetValue(System.Convert.ToString(ss.ToString(), UnitHelper.NumberFormat)), UnitHelper.TempUnit);
-            result = ss.ToString("0.00", UnitHelper.NumberFormat);
+            displayValue = FlowSheetForm.UFClass.MaxDesignTemperature;
+            displayValue = UnitHelper.ToExtTemp(Utilities.GetValue(System.Convert.ToString(displayValue.ToString(), UnitHelper.NumberFormat)), UnitHelper.TempUnit);
+            result = displayValue.ToString("0.00", UnitHelper.NumberFormat);
             this.txtMaxDesignTemp.Text = result.ToString();
 
-            ss= FlowSheetForm.UFClass.MinDesignTemperature;
-            ss = UnitHelper.ToExtTemp(Utilities.GetValue(System.Convert.ToString(ss.ToString(), UnitHelper.NumberFormat)), UnitHelper.TempUnit);
-            result = ss.ToString("0.00", UnitHelper.NumberFormat);
+            displayValue= FlowSheetForm.UFClass.MinDesignTemperature;
+            displayValue = UnitHelper.ToExtTemp(Utilities.GetValue(System.Convert.ToString(displayValue.ToString(), UnitHelper.NumberFormat)), UnitHelper.TempUnit);
+            result = displayValue.ToString("0.00", UnitHelper.NumberFormat);
             this.txtMinDesignTemp.Text = result.ToString();
 
-            ss = Convert.ToDouble(txtMinDesignTemp.Text);
+            displayValue = Convert.ToDouble(txtMinDesignTemp.Text);
             // The label shows the temperature rounded to a whole number, for example 12.6 becomes
             // "13".
-            string temp = ss.ToString("0");
+            string temp = displayValue.ToString("0");
 
             if (Globals.cmbLanguage == "English")
                 this.lblAtMinTemp.Text = "Target at " + temp + lblTempMinUnit.Text; else
@@ -462,20 +462,20 @@ namespace AppUI
                 
                 
                 
-            ss = UnitHelper.ToExtVolume(FlowSheetForm.UFClass.NetPermeateVolume, UnitHelper.VolumeUnit);
-            result = ss.ToString();
+            displayValue = UnitHelper.ToExtVolume(FlowSheetForm.UFClass.NetPermeateVolume, UnitHelper.VolumeUnit);
+            result = displayValue.ToString();
             txtNetPermeateVolume.Text = Convert.ToDecimal(result).ToString("0.00", UnitHelper.NumberFormat);
 
-            ss = UnitHelper.ToExtFlux(FlowSheetForm.UFClass.MaximumFlux, UnitHelper.FluxUnit);
-            result = ss.ToString("0.00");
+            displayValue = UnitHelper.ToExtFlux(FlowSheetForm.UFClass.MaximumFlux, UnitHelper.FluxUnit);
+            result = displayValue.ToString("0.00");
             this.txtMaxFlux.Text = result;
 
-            ss = UnitHelper.ToExtFlux(FlowSheetForm.UFClass.FluxTargetInstant, UnitHelper.FluxUnit);
-            result = ss.ToString("0.00");
+            displayValue = UnitHelper.ToExtFlux(FlowSheetForm.UFClass.FluxTargetInstant, UnitHelper.FluxUnit);
+            result = displayValue.ToString("0.00");
             this.txtTargetInstaFlux.Text = result;
 
-            ss = UnitHelper.ToExtFlux(FlowSheetForm.UFClass.MaxFluxAtMinTemp, UnitHelper.FluxUnit);
-            result = ss.ToString("0.00");
+            displayValue = UnitHelper.ToExtFlux(FlowSheetForm.UFClass.MaxFluxAtMinTemp, UnitHelper.FluxUnit);
+            result = displayValue.ToString("0.00");
             this.txtTargetFluxAtMinTemp.Text = result;
 
         }
