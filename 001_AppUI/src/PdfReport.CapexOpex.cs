@@ -197,11 +197,11 @@ namespace AppUI
                         string chemDetails = Convert.ToString(WinflowsData.CF.Rows[0][1]);
                         if (chemDetails.Trim().Length > 0)
                         {
-                            string temp1 = chemDetails.Substring(0, chemDetails.IndexOf(" "));
-                            // The first space's index equals temp1.Length, so this keeps the text
+                            string firstWord = chemDetails.Substring(0, chemDetails.IndexOf(" "));
+                            // The first space's index equals firstWord.Length, so this keeps the text
                             // from the first space (leading space included) up to " Filter
                             // Cartridges at ".
-                            desc = chemDetails.Substring(chemDetails.IndexOf(" "), chemDetails.IndexOf(" Filter Cartridges at ") - temp1.Length);
+                            desc = chemDetails.Substring(chemDetails.IndexOf(" "), chemDetails.IndexOf(" Filter Cartridges at ") - firstWord.Length);
                         }
                     }
 
