@@ -352,7 +352,7 @@ namespace AppUI
                 {
                     DataTable theData = new DataTable();
                     theData = WinflowsData.WAComposition;
-                    int ii = 0;
+                    int nextSlot = 0;
                     foreach (DataRow row2 in theData.Rows)
                     {
                         if (row2["Ion"].ToString().Contains("Total"))
@@ -362,8 +362,8 @@ namespace AppUI
                         {
                             string val = string.Empty;
                             val = row2["Ion"].ToString();
-                            arrr[ii] = val;
-                            ii++;
+                            arrr[nextSlot] = val;
+                            nextSlot++;
                         }
                     }
                 }
