@@ -25,7 +25,7 @@ namespace WinflowsCalcDLL.Data
             // Passed by ref to every CalcArray call, so any change CalcArray makes carries into
             // later calls. It is set false after the first full pass through the outer loop, so
             // later outer iterations call CalcArray with false.
-            bool bbb = true;
+            bool isFirstOuterIteration = true;
             // Each recycle loop has its own Wegstein object so that one loop's iteration history
             // never feeds another loop's acceleration. wegsteinControl tracks the outer pass 1 /
             // pass 2 loop, wegsteinControl1 the pass 3 to pass 2 loop, wegsteinControl2 the pass 2
@@ -164,7 +164,7 @@ namespace WinflowsCalcDLL.Data
                     StreamsHelper.MixStream(5, 39, 6);
                     if (!Globals.IsStepUpFunction)
                         WinflowsData.streams[6].Temperature = Utilities.GetValue(UnitHelper.ToIntTemp(Globals.RO1Temp, UnitHelper.TempUnit));
-                    ArrayCalculation.CalcArray(0, ref bbb, ref feedpress, worker);
+                    ArrayCalculation.CalcArray(0, ref isFirstOuterIteration, ref feedpress, worker);
                     // Runs the energy-recovery branch when ERI, Turbo or Pelton is on. If none of
                     // them is on, the simple recycle branch runs instead.
                     if (!(!FlowsheetData.isERI && !FlowsheetData.isTurbo) || FlowsheetData.isPelton)
@@ -179,7 +179,7 @@ namespace WinflowsCalcDLL.Data
                                 // concentrate agree.
                                 StreamsHelper.CopyStream(8, 43, false);
                                 CalcsHelper.CalculateWorkExchanger(WinflowsData.WorkExchanger);
-                                ArrayCalculation.CalcArray(0, ref bbb, ref feedpress, worker);
+                                ArrayCalculation.CalcArray(0, ref isFirstOuterIteration, ref feedpress, worker);
                                 convergence = wegsteinControl4.RecycleConvergence(43, 8);
                             } while (!convergence);
                         }
@@ -189,16 +189,16 @@ namespace WinflowsCalcDLL.Data
                             // The multi-stage turbo has no convergence test. It always runs
                             // MAXVALUES fixed iterations of copying the concentrate, updating the
                             // turbo and re-solving the array.
-                            int ii = 0;
+                            int turboIteration = 0;
                             int iMaxIterate = MAXVALUES;
                             do
                             {
                                 StreamsHelper.CopyStream(8, 43, false);
                                 CalcsHelper.CalculateTurbo(WinflowsData.PressureExchanger);
-                                ArrayCalculation.CalcArray(0, ref bbb, ref feedpress, worker);
-                                ii += 1;
+                                ArrayCalculation.CalcArray(0, ref isFirstOuterIteration, ref feedpress, worker);
+                                turboIteration += 1;
                             }
-                            while (ii < iMaxIterate);
+                            while (turboIteration < iMaxIterate);
                         }
                         else if (FlowsheetData.isTurbo && Globals.TurboOnStage == 1)
                         {
@@ -293,7 +293,7 @@ namespace WinflowsCalcDLL.Data
                         StreamsHelper.MixStream(13, 41, 14);
                         if (!Globals.IsStepUpFunction)
                             WinflowsData.streams[14].Temperature = Utilities.GetValue(UnitHelper.ToIntTemp(Globals.RO2Temp, UnitHelper.TempUnit));
-                        ArrayCalculation.CalcArray(1, ref bbb, ref feedpress, worker);
+                        ArrayCalculation.CalcArray(1, ref isFirstOuterIteration, ref feedpress, worker);
                         if (Utilities.GetValue(WinflowsData.FlowSpecification.Rows[0]["Recycle2"]) > 0)
                             StreamsHelper.SplitStream(15, 16, 17, Convert.ToBoolean(WinflowsData.FlowSpecification.Rows[0]["isRecyclePercent"]), Utilities.GetValue(WinflowsData.FlowSpecification.Rows[0]["Recycle2"]));
                         else
@@ -370,7 +370,7 @@ namespace WinflowsCalcDLL.Data
                         StreamsHelper.MixStream(23, 42, 24);
                         if (!Globals.IsStepUpFunction)
                             WinflowsData.streams[24].Temperature = Utilities.GetValue(UnitHelper.ToIntTemp(Globals.RO3Temp, UnitHelper.TempUnit));
-                        ArrayCalculation.CalcArray(2, ref bbb, ref feedpress, worker);
+                        ArrayCalculation.CalcArray(2, ref isFirstOuterIteration, ref feedpress, worker);
                         if (Utilities.GetValue(WinflowsData.FlowSpecification.Rows[0]["Recycle4"]) > 0)
                             StreamsHelper.SplitStream(25, 26, 27, Convert.ToBoolean(WinflowsData.FlowSpecification.Rows[0]["isRecyclePercent"]), Utilities.GetValue(WinflowsData.FlowSpecification.Rows[0]["Recycle4"]));
                         else
@@ -425,7 +425,7 @@ namespace WinflowsCalcDLL.Data
                 else
                     convergence = true;
                 // All outer iterations after the first call CalcArray with this flag false.
-                bbb = false;
+                isFirstOuterIteration = false;
                 int iBanks = 0;
                 // Without an interpass pump, every pass 1 bank gets a back pressure equal to the
                 // pass 2 stage 1 feed pressure. The value goes into both roData and the element
