@@ -2952,16 +2952,16 @@ namespace WinflowsCalcDLL.Data
                 j = 10 * cations_1meq_perl;
                 v1_Err = 0;
                 Err21 = 0;
-                for (int jj = 0; jj < TDS.GetUpperBound(0); jj++)
+                for (int pointIndex = 0; pointIndex < TDS.GetUpperBound(0); pointIndex++)
                 {
-                    if (TDS[jj] != -99999 && TDS[jj] != 0)
+                    if (TDS[pointIndex] != -99999 && TDS[pointIndex] != 0)
                     {
-                        Err21 = TDS[jj] / cations_1meq_perl;
+                        Err21 = TDS[pointIndex] / cations_1meq_perl;
                         if (System.Math.Abs(1 - Err21) <
                             System.Math.Abs(1 - j / cations_1meq_perl))
                         {
-                            j = TDS[jj];
-                            v1_Err = jj;
+                            j = TDS[pointIndex];
+                            v1_Err = pointIndex;
                         }
                     }
                 }    //took minimum from all elements
