@@ -225,7 +225,7 @@ namespace WinflowsCalcDLL.Data
         /// </summary>
         public static void CalcBank(int pass, int stage, BackgroundWorker worker)
         {
-            short ii = 0;
+            short elementIndex = 0;
             int iElementsPerStage = 0;
             int i = MasterData.FindElement(tempROData.stage[stage].elementID);
 
@@ -286,9 +286,9 @@ namespace WinflowsCalcDLL.Data
 
             // Elements run in flow order because each one takes its feed from the previous
             // element's concentrate.
-            for (ii = 0; ii < iElementsPerStage; ii++)
+            for (elementIndex = 0; elementIndex < iElementsPerStage; elementIndex++)
             {
-                ElementCalculation(pass, stage, ii, worker);
+                ElementCalculation(pass, stage, elementIndex, worker);
             }
             UpdateStage(pass, stage);
             stagecounter++;
@@ -920,7 +920,7 @@ namespace WinflowsCalcDLL.Data
         /// </summary>
         private static float CalcCurrentFlow()
         {
-            int ii = tempROData.numBanks;
+            int bankCount = tempROData.numBanks;
             float QP = 0, CC = 0, PH = 0, alc_P = 0, totalQp_Alc_ph = 0, deQp = 0, sSDI = 0;
             double alc = 0;
             double[] pIsIon = new double[34];
@@ -928,9 +928,9 @@ namespace WinflowsCalcDLL.Data
             double[] permIonsPass = new double[19];
             double[] permIonsCalculate = new double[19];
 
-            for (int i = 0; i < ii; i++)
+            for (int i = 0; i < bankCount; i++)
             {
-                if (i == (ii - 1) && FlowsheetData.isPermeateRecycle && FlowsheetData.RecycleStagePermID == 2)
+                if (i == (bankCount - 1) && FlowsheetData.isPermeateRecycle && FlowsheetData.RecycleStagePermID == 2)
                     continue;
                 else
                 {
