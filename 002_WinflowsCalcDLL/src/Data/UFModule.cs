@@ -1323,14 +1323,14 @@ namespace WinflowsCalcDLL.Data
             }
 
             // The fluxes are stored in internal units and converted to the display flux unit here.
-            double tt = Convert.ToDouble(UFClass.FluxRecomMinTemp);
-            outputs[1, 1] = Utility.Utilities.GetValue(UnitHelper.ToExtFlux(tt, UnitHelper.FluxUnit)).ToString("0.00");
+            double internalFlux = Convert.ToDouble(UFClass.FluxRecomMinTemp);
+            outputs[1, 1] = Utility.Utilities.GetValue(UnitHelper.ToExtFlux(internalFlux, UnitHelper.FluxUnit)).ToString("0.00");
 
-            tt = Convert.ToDouble(UFClass.FluxAllNet);
-            outputs[2, 1] = Utility.Utilities.GetValue(UnitHelper.ToExtFlux(tt, UnitHelper.FluxUnit)).ToString("0.00"); 
+            internalFlux = Convert.ToDouble(UFClass.FluxAllNet);
+            outputs[2, 1] = Utility.Utilities.GetValue(UnitHelper.ToExtFlux(internalFlux, UnitHelper.FluxUnit)).ToString("0.00"); 
             
-            tt = Convert.ToDouble(UFClass.FluxAllInstant);
-            outputs[3, 1] = Utility.Utilities.GetValue(UnitHelper.ToExtFlux(tt, UnitHelper.FluxUnit)).ToString("0.00");
+            internalFlux = Convert.ToDouble(UFClass.FluxAllInstant);
+            outputs[3, 1] = Utility.Utilities.GetValue(UnitHelper.ToExtFlux(internalFlux, UnitHelper.FluxUnit)).ToString("0.00");
 
             // The instantaneous factor is a plain ratio with no unit. For example, 58.0 / 50.0
             // gives 1.16.
