@@ -543,7 +543,7 @@ namespace WinflowsCalcDLL.Data
             double[] gj = new double[(int)ArrayCalculation.MAX_PAIRS];
             double[] ws_wf = new double[(int)ArrayCalculation.MAX_PAIRS];
             double[] ds_df = new double[(int)ArrayCalculation.MAX_PAIRS];
-            double[] tt = new double[34];
+            double[] recycleIons = new double[34];
 
             // Permeate includes the split flow, so the recovery used below covers both permeate
             // outlets.
@@ -598,16 +598,16 @@ namespace WinflowsCalcDLL.Data
                                         / (fFeedFlow + fRecycleFlow + fRecycleFlow * fPermFlow * gj[j] / fConcFlow));
             }
 
-            double[] tFinalCMolal = Chemistry.DecodePairs(ws_wf, tt, Globals.Temperature);
+            double[] tFinalCMolal = Chemistry.DecodePairs(ws_wf, recycleIons, Globals.Temperature);
 
             float fpH = 0;
-            tt = StreamsHelper.ChargeBalance(tFinalCMolal, initialCMolal[0], fISTest, out fpH);
+            recycleIons = StreamsHelper.ChargeBalance(tFinalCMolal, initialCMolal[0], fISTest, out fpH);
 
             int k = 0;
             WinflowsData.streams[recycleStream].PH = fpH;
-            // Only the first 34 ion slots are copied, which matches the length of tt.
+            // Only the first 34 ion slots are copied, which matches the length of recycleIons.
             for (k = 0; k < 34; k++)
-            	WinflowsData.streams[recycleStream].Ions[k] = tt[k];
+            	WinflowsData.streams[recycleStream].Ions[k] = recycleIons[k];
         }
 
         //These can be passed back to TFP by frmCalc_PrintDetail ----
