@@ -576,22 +576,22 @@ namespace WinflowsCalcDLL.Data
             {
                 // The stripper locator works the same way, picking among 46, 47 and 32 and giving
                 // the others a zero strip.
-                int ss = System.Convert.ToInt32(WinflowsData.StripperLocator.Rows[0][0]);
-                if (ss == 46)
+                int stripperStream = System.Convert.ToInt32(WinflowsData.StripperLocator.Rows[0][0]);
+                if (stripperStream == 46)
                 {
                     ChemicalTreatment.StripStream(49, 48, 4, System.Convert.ToDouble(WinflowsData.Stripping.Rows.Find((object)4)["CO2Concentration"]), System.Convert.ToDouble(WinflowsData.Stripping.Rows.Find((object)4)["H2SConcentration"]), System.Convert.ToDouble(WinflowsData.Stripping.Rows.Find((object)4)["NH3Concentration"]));
                 }
                 else
                     ChemicalTreatment.StripStream(49, 48, 4, 0, 0, 0);
 
-                if (ss == 47)
+                if (stripperStream == 47)
                 {
                     ChemicalTreatment.StripStream(52, 51, 4, System.Convert.ToDouble(WinflowsData.Stripping.Rows.Find((object)4)["CO2Concentration"]), System.Convert.ToDouble(WinflowsData.Stripping.Rows.Find((object)4)["H2SConcentration"]), System.Convert.ToDouble(WinflowsData.Stripping.Rows.Find((object)4)["NH3Concentration"]));
                 }
                 else
                     ChemicalTreatment.StripStream(52, 51, 4, 0, 0, 0);
 
-                if (ss == 32)
+                if (stripperStream == 32)
                     ChemicalTreatment.StripStream(32, 31, 4, System.Convert.ToDouble(WinflowsData.Stripping.Rows.Find((object)4)["CO2Concentration"]), System.Convert.ToDouble(WinflowsData.Stripping.Rows.Find((object)4)["H2SConcentration"]), System.Convert.ToDouble(WinflowsData.Stripping.Rows.Find((object)4)["NH3Concentration"]));
                 else
                     ChemicalTreatment.StripStream(32, 31, 4, 0, 0, 0);
