@@ -75,30 +75,30 @@ namespace WinflowsCalcDLL.Data
 
 			double x1 = Chemistry.WeightPercentSolute(Chemistry.CalculateGramSolutePerKgWater(WinflowsData.streams[stream1].Ions));
 			density_1 = Chemistry.DensityFromMolal(x1, WinflowsData.streams[stream1].Temperature);
-			// ss1 is the water mass flow of stream 1. For example, flow 10 at density 1000 with 2
+			// waterMassFlow1 is the water mass flow of stream 1. For example, flow 10 at density 1000 with 2
 			// % solute gives 10 x 1000 x 0.98 = 9800.
-			double ss1 = WinflowsData.streams[stream1].Flow * density_1 * (1.0 - 0.01f * x1);
+			double waterMassFlow1 = WinflowsData.streams[stream1].Flow * density_1 * (1.0 - 0.01f * x1);
 
-			// A NaN, infinite or non-positive ss1 is clamped to 0, so stream 1 then contributes
+			// A NaN, infinite or non-positive waterMassFlow1 is clamped to 0, so stream 1 then contributes
 			// nothing to the weighted averages.
-			if (!(!double.IsNaN(ss1) && !double.IsInfinity(ss1)) || ss1 <= 0)
-				ss1 = 0;
+			if (!(!double.IsNaN(waterMassFlow1) && !double.IsInfinity(waterMassFlow1)) || waterMassFlow1 <= 0)
+				waterMassFlow1 = 0;
 
 			double x2 = Chemistry.WeightPercentSolute(Chemistry.CalculateGramSolutePerKgWater(WinflowsData.streams[stream2].Ions));
 			density_2 = Chemistry.DensityFromMolal(x2 , WinflowsData.streams[stream2].Temperature);
-			double ss2 = WinflowsData.streams[stream2].Flow * density_2 * (1.0 - 0.01f * x2);
+			double waterMassFlow2 = WinflowsData.streams[stream2].Flow * density_2 * (1.0 - 0.01f * x2);
 
 			// When stream 2 has no water mass, destination becomes a plain copy of stream 1 and
-			// keeps its own name. If ss1 is also 0 on the other branch, the divisions by ss1 + ss2
+			// keeps its own name. If waterMassFlow1 is also 0 on the other branch, the divisions by waterMassFlow1 + waterMassFlow2
 			// give NaN.
-			if (ss2 == 0 || double.IsNaN(ss2))
+			if (waterMassFlow2 == 0 || double.IsNaN(waterMassFlow2))
 			{
 				CopyStream(stream1,destination,false);
 			}
 			else
 			{				
-				if (!(!double.IsNaN(ss2) && !double.IsInfinity(ss2)) || ss2 <= 0)
-					ss2 = 0;
+				if (!(!double.IsNaN(waterMassFlow2) && !double.IsInfinity(waterMassFlow2)) || waterMassFlow2 <= 0)
+					waterMassFlow2 = 0;
 
 				double[] totalSpecies = new double[19];
 				double[] totalSpecies2 = new double[19];
@@ -108,15 +108,15 @@ namespace WinflowsCalcDLL.Data
 				// Totals are mixed, not individual species, because speciation changes with pH.
 				// Charge balance re-speciates the mixture afterwards.
 				for (int i = 0; i < 19; i++)
-					totalSpeciesMix[i] = (totalSpecies[i]*ss1 + totalSpecies2[i]*ss2)/(ss1 + ss2);
+					totalSpeciesMix[i] = (totalSpecies[i]*waterMassFlow1 + totalSpecies2[i]*waterMassFlow2)/(waterMassFlow1 + waterMassFlow2);
 
-				// Temperature is weighted by total solution mass (ss divided by the water
+				// Temperature is weighted by total solution mass (water mass flow divided by the water
 				// fraction). For example, 100 kg at 20 and 300 kg at 30 give (2000 + 9000) / 400 =
 				// 27.5.
-				temperature = (float)((WinflowsData.streams[stream1].Temperature*ss1/(1.0 - 0.01f * x1)+WinflowsData.streams[stream2].Temperature*ss2/(1.0 - 0.01f * x2))/(ss1/(1.0 - 0.01f * x1) + ss2/(1.0 - 0.01f * x2)));
+				temperature = (float)((WinflowsData.streams[stream1].Temperature*waterMassFlow1/(1.0 - 0.01f * x1)+WinflowsData.streams[stream2].Temperature*waterMassFlow2/(1.0 - 0.01f * x2))/(waterMassFlow1/(1.0 - 0.01f * x1) + waterMassFlow2/(1.0 - 0.01f * x2)));
 
 				tds_1 = StreamsHelper.CalculateStreamIS(WinflowsData.streams[stream1].Ions);
-				// Ionic strength is clamped to 0 when it is invalid, the same way as ss.
+				// Ionic strength is clamped to 0 when it is invalid, the same way as the water mass flows.
 				if (!(!double.IsNaN(tds_1) && !double.IsInfinity(tds_1)) || tds_1 <= 0)
 					tds_1 = 0;
 
@@ -124,7 +124,7 @@ namespace WinflowsCalcDLL.Data
 				if (!(!double.IsNaN(tds_2) && !double.IsInfinity(tds_2)) || tds_2 <= 0)
 					tds_2 = 0;
 
-				double tdsMix = (tds_1*ss1 + tds_2*ss2) / (ss1 + ss2) ;
+				double tdsMix = (tds_1*waterMassFlow1 + tds_2*waterMassFlow2) / (waterMassFlow1 + waterMassFlow2) ;
 
 				double alk_1 = 0, alk_2 = 0, alkCaCO3 = 0;
 
@@ -150,7 +150,7 @@ namespace WinflowsCalcDLL.Data
 				// The initial pH estimate is an alkalinity- and mass-weighted mean. For example,
 				// equal masses at pH 7 (alk 2) and pH 9 (alk 1) give (14 + 9) / 3 = 7.67. It only
 				// seeds the charge balance.
-				double pHMix = (alk_1*WinflowsData.streams[stream1].PH*ss1 + alk_2*WinflowsData.streams[stream2].PH*ss2)/(ss2*alk_2+ss1*alk_1);
+				double pHMix = (alk_1*WinflowsData.streams[stream1].PH*waterMassFlow1 + alk_2*WinflowsData.streams[stream2].PH*waterMassFlow2)/(waterMassFlow2*alk_2+waterMassFlow1*alk_1);
 
 				// Activity coefficients and constants are refreshed for the mixture before
 				// MasterData.PrincipalSpecies is read on the next line.
@@ -173,7 +173,7 @@ namespace WinflowsCalcDLL.Data
 				double z3 = Chemistry.DensityFromMolal(x3 , temperature);
 				
 				// The volumetric flow is rebuilt from each input's own density, not from z3.
-				double flowMix = ss1 / density_1 / (1.0 - 0.01 * x1) + ss2 / density_2 / (1.0 - 0.01 * x2);
+				double flowMix = waterMassFlow1 / density_1 / (1.0 - 0.01 * x1) + waterMassFlow2 / density_2 / (1.0 - 0.01 * x2);
 
 				if (double.IsNaN(flowMix))
 					flowMix = 0;
