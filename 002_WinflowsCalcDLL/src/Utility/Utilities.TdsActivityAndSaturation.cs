@@ -301,16 +301,16 @@ namespace WinflowsCalcDLL.Utility
         /// The multiple-feed grid holds three feeds side by side, each with mg/l, meq/l, ppm as
         /// CaCO3 and molal (columns 5-8, 9-12 and 13-16). Recomputes the other unit columns of
         /// one ion row of the feed that column col belongs to, from the value in col, at that
-        /// feed's temperature (temp1-3) and density, as the single-feed UpdateRowValues does.
+        /// feed's temperature (temperature1-3) and density, as the single-feed UpdateRowValues does.
         /// colIndex, the column last edited in the grid, is not needed: col names the feed.
         /// </summary>
-        public static void UpdateRowValues(int row, int col, DataTable dtWater, string temp1, string temp2, string temp3, int colIndex)
+        public static void UpdateRowValues(int row, int col, DataTable dtWater, string temperature1, string temperature2, string temperature3, int colIndex)
         {
             int feed = (col - 5) / 4;
             if (col < 5 || feed > 2)
                 return;
             int mgCol = 5 + 4 * feed;
-            string temp = feed == 0 ? temp1 : (feed == 1 ? temp2 : temp3);
+            string temp = feed == 0 ? temperature1 : (feed == 1 ? temperature2 : temperature3);
             int ionID = Convert.ToInt32(dtWater.Rows[row]["IonID"]);
             float ionMass = IonHelper.GetIonMolWt(ionID);
             float charge = dtWater.Columns["charge"] != null ? Math.Abs(GetValue(dtWater.Rows[row]["charge"])) : 0;
