@@ -177,10 +177,10 @@ namespace WinflowsCalcDLL.Utility
             aValue = aValue * CalcsHelper.AValueCompaction(elementID, (float)GetValue(DataHelper.GetElementData(elementID, "Compaction")), (float)RODataHelper.GetROStageElementAge(RODataHelper.roData[pass], stage), 3f);
             // Back pressure is converted to external units so it can be subtracted from feedPress
             // in the same units.
-            double temp1 = UnitHelper.ToExtPres(RODataHelper.GetROStageBackPress(RODataHelper.roData[pass], stage), UnitHelper.PresUnit);
+            double backPress = UnitHelper.ToExtPres(RODataHelper.GetROStageBackPress(RODataHelper.roData[pass], stage), UnitHelper.PresUnit);
             // Net driving pressure is feed minus back pressure minus half the pressure drop. For
             // example, 15 − 1 − 2/2 = 13.
-            temp = feedPress - temp1 - (deltaPress / 2.0);
+            temp = feedPress - backPress - (deltaPress / 2.0);
             // The pressure goes back to internal units because AValueP takes it that way. The temp
             // parameter returns this pressure, not a temperature.
             temp = UnitHelper.ToIntPres(temp, UnitHelper.PresUnit);
