@@ -3,7 +3,7 @@ namespace AppUI
     public partial class FlowSheetForm
     {
         /// <summary>
-        /// Shows a design the main window's jobs changed (wizard, auto design, units) as the
+        /// Shows a design the main window's menu commands changed (wizard, auto design, units) as the
         /// input dialogs do when they close with OK, laid out again for the layout they chose.
         /// </summary>
         internal void ShowDesignChanges()

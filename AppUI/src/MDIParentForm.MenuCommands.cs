@@ -9,7 +9,7 @@ using WinflowsCalcDLL.Utility;
 namespace AppUI
 {
     /// <summary>
-    /// The main window's design and option jobs: the new-project wizard, auto design, CAPEX /
+    /// The main window's design and option commands: the new-project wizard, auto design, CAPEX /
     /// OPEX, the options dialog, design guidelines, the password-guarded element, RO machine and
     /// antiscalant categories, the update checks and About.
     /// </summary>

@@ -16,18 +16,18 @@ using Utilities = WinflowsCalcDLL.Utility.Utilities;
 namespace AppUI.Tests
 {
     /// <summary>
-    /// The main window's jobs: auto design, CAPEX / OPEX, units, the guarded categories and the
+    /// The main window's commands: auto design, CAPEX / OPEX, units, the guarded categories and the
     /// update check.
     /// </summary>
-    public class MainWindowJobsTests
+    public class MainWindowCommandsTests
     {
         private const int Product = 33;
         private const short FlowM3h = 14, FlowGpm = 5;
 
-        static MainWindowJobsTests()
+        static MainWindowCommandsTests()
         {
             Environment.SetEnvironmentVariable(Connection.PathSetting,
-                Path.Combine(Path.GetTempPath(), "winflows-jobs-" + Guid.NewGuid().ToString("N") + ".prd"));
+                Path.Combine(Path.GetTempPath(), "winflows-commands-" + Guid.NewGuid().ToString("N") + ".prd"));
         }
 
         private static T Field<T>(object form, string name)
