@@ -71,7 +71,7 @@ namespace WinflowsCalcDLL.Data
 
 			float temperature;
 			double density_1, density_2;
-			double tds_1, tds_2;
+			double ionicStrength1, ionicStrength2;
 
 			double x1 = Chemistry.WeightPercentSolute(Chemistry.CalculateGramSolutePerKgWater(WinflowsData.streams[stream1].Ions));
 			density_1 = Chemistry.DensityFromMolal(x1, WinflowsData.streams[stream1].Temperature);
@@ -115,16 +115,16 @@ namespace WinflowsCalcDLL.Data
 				// 27.5.
 				temperature = (float)((WinflowsData.streams[stream1].Temperature*waterMassFlow1/(1.0 - 0.01f * x1)+WinflowsData.streams[stream2].Temperature*waterMassFlow2/(1.0 - 0.01f * x2))/(waterMassFlow1/(1.0 - 0.01f * x1) + waterMassFlow2/(1.0 - 0.01f * x2)));
 
-				tds_1 = StreamsHelper.CalculateStreamIS(WinflowsData.streams[stream1].Ions);
+				ionicStrength1 = StreamsHelper.CalculateStreamIS(WinflowsData.streams[stream1].Ions);
 				// Ionic strength is clamped to 0 when it is invalid, the same way as the water mass flows.
-				if (!(!double.IsNaN(tds_1) && !double.IsInfinity(tds_1)) || tds_1 <= 0)
-					tds_1 = 0;
+				if (!(!double.IsNaN(ionicStrength1) && !double.IsInfinity(ionicStrength1)) || ionicStrength1 <= 0)
+					ionicStrength1 = 0;
 
-				tds_2 = StreamsHelper.CalculateStreamIS(WinflowsData.streams[stream2].Ions);
-				if (!(!double.IsNaN(tds_2) && !double.IsInfinity(tds_2)) || tds_2 <= 0)
-					tds_2 = 0;
+				ionicStrength2 = StreamsHelper.CalculateStreamIS(WinflowsData.streams[stream2].Ions);
+				if (!(!double.IsNaN(ionicStrength2) && !double.IsInfinity(ionicStrength2)) || ionicStrength2 <= 0)
+					ionicStrength2 = 0;
 
-				double tdsMix = (tds_1*waterMassFlow1 + tds_2*waterMassFlow2) / (waterMassFlow1 + waterMassFlow2) ;
+				double ionicStrengthMix = (ionicStrength1*waterMassFlow1 + ionicStrength2*waterMassFlow2) / (waterMassFlow1 + waterMassFlow2) ;
 
 				double alk_1 = 0, alk_2 = 0, alkCaCO3 = 0;
 
@@ -154,7 +154,7 @@ namespace WinflowsCalcDLL.Data
 
 				// Activity coefficients and constants are refreshed for the mixture before
 				// MasterData.PrincipalSpecies is read on the next line.
-				Utilities.CalculateActCoefAndKii(tdsMix, temperature, true);
+				Utilities.CalculateActCoefAndKii(ionicStrengthMix, temperature, true);
 
 				// Converts the pH estimate into a molal H+ guess by dividing the activity by the
 				// H+ activity coefficient in PrincipalSpecies[0,5].
@@ -167,7 +167,7 @@ namespace WinflowsCalcDLL.Data
 				// before that call.
 				Globals.Temperature = temperature;
 
-				ionsMix = ChargeBalance(totalSpeciesMix,molalHMix,(float)tdsMix, out pHMix1);
+				ionsMix = ChargeBalance(totalSpeciesMix,molalHMix,(float)ionicStrengthMix, out pHMix1);
 
 				double x3 = Chemistry.WeightPercentSolute(Chemistry.CalculateGramSolutePerKgWater(ionsMix));
 				double z3 = Chemistry.DensityFromMolal(x3 , temperature);
