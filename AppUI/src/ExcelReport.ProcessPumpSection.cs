@@ -62,7 +62,7 @@ namespace AppUI
                     if (WinflowsData.WorkExchanger.Rows.Count > 0)
                     {
                         // Feed Flow value updated with ERD flow
-                        inletFlow = UnitHelper.ToExtFlow(Convert.ToDouble(WinflowsData.WorkExchanger.Rows[7]["Value"]), (short)13) + UnitHelper.ToExtFlow(Convert.ToDouble(WinflowsData.WorkExchanger.Rows[15]["Value"]), (short)13);
+                        inletFlow = UnitHelper.ToExtFlow(Convert.ToDouble(WinflowsData.WorkExchanger.Rows[7]["Value"]), UnitHelper.UNIT_CMS) + UnitHelper.ToExtFlow(Convert.ToDouble(WinflowsData.WorkExchanger.Rows[15]["Value"]), UnitHelper.UNIT_CMS);
 
                         FlowPass1 = inletFlow;
                         ws.Cells[row, 5] = UnitHelper.ToExtFlow(inletFlow, UnitHelper.FlowUnit);
@@ -72,7 +72,7 @@ namespace AppUI
                 {
                     if (WinflowsData.WorkExchanger.Rows.Count > 0)
                     {
-                        inletFlow = UnitHelper.ToExtFlow(Convert.ToDouble(WinflowsData.WorkExchanger.Rows[7]["Value"]), (short)13);
+                        inletFlow = UnitHelper.ToExtFlow(Convert.ToDouble(WinflowsData.WorkExchanger.Rows[7]["Value"]), UnitHelper.UNIT_CMS);
 
                         FlowPass1 = inletFlow;
                         ws.Cells[row, 5] = UnitHelper.ToExtFlow(inletFlow, UnitHelper.FlowUnit);
@@ -275,7 +275,7 @@ namespace AppUI
                 // The pressure rise across the work exchanger goes to internal units, then to unit
                 // code 9. That is the unit the power formula below expects.
                 float workExchangerPressureIncrease = Convert.ToSingle(UnitHelper.ToIntPres(pressPass2 - pressPass1, UnitHelper.PresUnit));
-                workExchangerPressureIncrease = Convert.ToSingle(UnitHelper.ToExtPres(workExchangerPressureIncrease, (short)9));
+                workExchangerPressureIncrease = Convert.ToSingle(UnitHelper.ToExtPres(workExchangerPressureIncrease, UnitHelper.UNIT_BAR));
                 // When a work exchanger exists, this value replaces both the horsepower and the
                 // Pelton value. effFactorCalc is already a percentage here, so dividing by 100
                 // turns it into a fraction.
@@ -576,7 +576,7 @@ namespace AppUI
                                     double extPowerFun = 0;
                                     // The boost is converted to unit code 9 and the efficiency to
                                     // a fraction, matching the work exchanger formula at line 254.
-                                    pressurePass = UnitHelper.ToExtPres(pressureBoost, (short)9);
+                                    pressurePass = UnitHelper.ToExtPres(pressureBoost, UnitHelper.UNIT_BAR);
                                     effFactorCalc = effFactorCalc / 100;
                                     extPowerFun = (100 * pressurePass * inletFlowDummy1) / effFactorCalc;
                                     extPowerFun = UnitHelper.ToExtPower(extPowerFun, UnitHelper.PowerUnit);

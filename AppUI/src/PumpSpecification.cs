@@ -310,7 +310,7 @@ namespace AppUI
 					// above and is shown with two decimals.
 					if (Data.WinflowsData.WorkExchanger.Rows.Count > 0)
 					{
-						en_flow = UnitHelper.ToExtFlow(Convert.ToDouble(Data.WinflowsData.WorkExchanger.Rows[7]["Value"]),(short)13) + UnitHelper.ToExtFlow(Convert.ToDouble(Data.WinflowsData.WorkExchanger.Rows[15]["Value"]), (short)13);
+						en_flow = UnitHelper.ToExtFlow(Convert.ToDouble(Data.WinflowsData.WorkExchanger.Rows[7]["Value"]), UnitHelper.UNIT_CMS) + UnitHelper.ToExtFlow(Convert.ToDouble(Data.WinflowsData.WorkExchanger.Rows[15]["Value"]), UnitHelper.UNIT_CMS);
                         txtFlowRate.Text = (UnitHelper.ToExtFlow(en_flow, UnitHelper.FlowUnit)).ToString("0.00");
 					}
 				}
@@ -318,7 +318,7 @@ namespace AppUI
 				{
 					if (Data.WinflowsData.WorkExchanger.Rows.Count > 0)
 					{
-                        en_flow = UnitHelper.ToExtFlow(Convert.ToDouble(Data.WinflowsData.WorkExchanger.Rows[7]["Value"]),(short)13);		
+                        en_flow = UnitHelper.ToExtFlow(Convert.ToDouble(Data.WinflowsData.WorkExchanger.Rows[7]["Value"]), UnitHelper.UNIT_CMS);		
 						txtFlowRate.Text = (UnitHelper.ToExtFlow(en_flow, UnitHelper.FlowUnit)).ToString("0.00");
 					}
 				}

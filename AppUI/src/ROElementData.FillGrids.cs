@@ -358,7 +358,7 @@ namespace AppUI
                         double ApermFlow = 0;
                         // The catalogue permeate flow is first read as flow unit code 5 into
                         // internal units, then shown in the user's flow unit.
-                        ApermFlow = UnitHelper.ToIntFlow(Utilities.GetValue(MasterData.ROMachData[ctr].ApproxPremFlow), (short)5);
+                        ApermFlow = UnitHelper.ToIntFlow(Utilities.GetValue(MasterData.ROMachData[ctr].ApproxPremFlow), UnitHelper.UNIT_GPM);
                         txtAproxPermFlow.Text = UnitHelper.ToExtFlow(Utilities.GetValue(ApermFlow), UnitHelper.FlowUnit).ToString("0.00");
                         lblAppPerm1Unit.Text = UnitHelper.GetUnitName((short)UnitType.tflow, UnitHelper.FlowUnit);
                     }
@@ -385,7 +385,7 @@ namespace AppUI
                             DataGrid.Rows[3].Cells[2].Value = MasterData.ROMachData[ctr].Pass2ElementStage4;
                         }
                         double ApermFlow = 0;
-                        ApermFlow = UnitHelper.ToIntFlow(Utilities.GetValue(MasterData.ROMachData[ctr].ApproxPremFlow), (short)5);
+                        ApermFlow = UnitHelper.ToIntFlow(Utilities.GetValue(MasterData.ROMachData[ctr].ApproxPremFlow), UnitHelper.UNIT_GPM);
                         txtAproxPermFlow2.Text = UnitHelper.ToExtFlow(Utilities.GetValue(ApermFlow), UnitHelper.FlowUnit).ToString("0.00");
                         lblAppPerm2Unit.Text = UnitHelper.GetUnitName((short)UnitType.tflow, UnitHelper.FlowUnit);
                     }
