@@ -97,6 +97,16 @@ namespace WinflowsCalcDLL.Tests
         }
 
         [Fact]
+        public void AProfileThatCannotBeSavedOrDeletedLeavesTheMasterDataFileWhole()
+        {
+            DAL dal = new DAL();
+            int tables = dal.GetPRDDataSet().Tables.Count;
+            Assert.False(dal.SaveCustomLibrary(new DataTable(), "No such profile", false, 5));
+            Assert.False(dal.DeleteCustomLibrary("No such profile"));
+            Assert.Equal(tables, dal.GetPRDDataSet().Tables.Count);
+        }
+
+        [Fact]
         public void IonTablesMatchHowTheEngineIndexesThem()
         {
             // Key constants at 25 C: water, carbonic acid K1 and K2.

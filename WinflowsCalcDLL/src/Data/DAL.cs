@@ -90,7 +90,7 @@ namespace WinflowsCalcDLL.Data
             int ionLibraryID = 0;
             int ionCounter = 0;
 
-            FileStream sqlStream = new FileStream(Connection.GetPRDPath(), FileMode.Create, FileAccess.Write);
+            FileStream sqlStream = null;
             try
             {
                 if (isNew)     /*To save new ion Library*/
@@ -125,6 +125,7 @@ namespace WinflowsCalcDLL.Data
                     }
 
                     BinaryFormatter sqlReader = new BinaryFormatter();
+                    sqlStream = new FileStream(Connection.GetPRDPath(), FileMode.Create, FileAccess.Write);
                     sqlReader.Serialize(sqlStream, myDS);
                     sqlStream.Close();
                     iOperationSuccess = true;
@@ -166,6 +167,7 @@ namespace WinflowsCalcDLL.Data
                     }
 
                     BinaryFormatter sqlReader = new BinaryFormatter();
+                    sqlStream = new FileStream(Connection.GetPRDPath(), FileMode.Create, FileAccess.Write);
                     sqlReader.Serialize(sqlStream, myDS);
                     sqlStream.Close();
                     iOperationSuccess = true;
@@ -174,11 +176,11 @@ namespace WinflowsCalcDLL.Data
             }
             catch (Exception ex)
             {
-                sqlStream.Close();
+                sqlStream?.Close();
             }
             finally
             {
-                sqlStream.Close();
+                sqlStream?.Close();
             }
             return iOperationSuccess;
         }
@@ -1097,7 +1099,7 @@ namespace WinflowsCalcDLL.Data
             DataSet myDS = GetPRDDataSet();
             int ionLibraryID = 0;
 
-            FileStream sqlStream = new FileStream(Connection.GetPRDPath(), FileMode.Create, FileAccess.Write);
+            FileStream sqlStream = null;
             try
             {
                 ionLibraryID = Convert.ToInt32(myDS.Tables["CustomIonLibrary"].Select("Name = '" + EscapeFilterValue(LibraryName) + "'")[0]["IonLibraryId"]);
@@ -1115,6 +1117,7 @@ namespace WinflowsCalcDLL.Data
 
                 //serialize and dump it into PRD
                 BinaryFormatter sqlReader = new BinaryFormatter();
+                sqlStream = new FileStream(Connection.GetPRDPath(), FileMode.Create, FileAccess.Write);
                 sqlReader.Serialize(sqlStream, myDS);
                 sqlStream.Close();
 
@@ -1124,11 +1127,11 @@ namespace WinflowsCalcDLL.Data
             }
             catch (Exception ex)
             {
-                sqlStream.Close();
+                sqlStream?.Close();
             }
             finally
             {
-                sqlStream.Close();
+                sqlStream?.Close();
             }
             return iOperationSuccess;
         }
