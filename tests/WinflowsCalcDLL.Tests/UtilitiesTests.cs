@@ -53,6 +53,40 @@ namespace WinflowsCalcDLL.Tests
         }
 
         [Fact]
+        public void BalanceTakesAnOvershootOffTheChosenIonAtThatIonsMolarMass()
+        {
+            Environment.SetEnvironmentVariable(Connection.PathSetting, Path.Combine(Path.GetTempPath(), "winflows-balance-" + Guid.NewGuid().ToString("N") + ".prd"));
+            DataTable ions = new DataTable();
+            ions.Columns.Add("IonID", typeof(int));
+            ions.Columns.Add("mg/l", typeof(double));
+            ions.Columns.Add("meq/l", typeof(double));
+            ions.Columns.Add("ppm as CaCO3", typeof(double));
+            ions.Columns.Add("molal", typeof(double));
+            ions.Rows.Add(3, 100.0, 0.0, 0.0, 0.0);
+            ions.Rows.Add(12, 100.0, 0.0, 0.0, 0.0);
+            DataRow imbalance = MasterData.IonLibraryMolal.Rows.Find(35);
+            try
+            {
+                // Chloride balanced an earlier pass; this pass is 0.001 mol short of cations.
+                Globals.isNACL = "CL";
+                imbalance["ChargeBalance"] = -0.001;
+                Utilities.UpdateIonMeqAndCaCO3Values(ions, 1.0, 1, out double tds);
+                Assert.Equal(100 - 35.453, Convert.ToDouble(ions.Rows[1][1]), 2);
+
+                // Sodium balanced an earlier pass; this pass is 0.001 mol short of anions.
+                Globals.isNACL = "NA";
+                imbalance["ChargeBalance"] = 0.001;
+                Utilities.UpdateIonMeqAndCaCO3Values(ions, 1.0, 1, out tds);
+                Assert.Equal(100 - 22.99, Convert.ToDouble(ions.Rows[0][1]), 2);
+            }
+            finally
+            {
+                Globals.isNACL = string.Empty;
+                imbalance["ChargeBalance"] = 0.0;
+            }
+        }
+
+        [Fact]
         public void ThreePassStreamListKeepsTheEnergyRecoveryStreamBesidePermeateRecycle()
         {
             DataSet2 project = WinflowsData.WinflowsDataBase;

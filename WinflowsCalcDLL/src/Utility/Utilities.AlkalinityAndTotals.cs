@@ -268,9 +268,9 @@ namespace WinflowsCalcDLL.Utility
                 {
                     chargeBalance = -chargeBalance;
                     double molwt = IonHelper.GetIonMolWt(
-                       Convert.ToInt32(ions.Select("IonID = 3")[0]["IonID"]));
+                       Convert.ToInt32(ions.Select("IonID = 12")[0]["IonID"]));
                     double charge = IonHelper.GetIonCharge(
-                       Convert.ToInt32(ions.Select("IonID = 3")[0]["IonID"]));
+                       Convert.ToInt32(ions.Select("IonID = 12")[0]["IonID"]));
 
                     ions.Select("IonID = 12")[0][col] = Convert.ToDouble(
                        ions.Select("IonID = 12")[0][col]) -
@@ -340,7 +340,7 @@ namespace WinflowsCalcDLL.Utility
                 else if (Globals.isNACL == "NA")
                 {
                     double molwt = IonHelper.GetIonMolWt(
-                       Convert.ToInt32(ions.Select("IonID = 12")[0]["IonID"]));
+                       Convert.ToInt32(ions.Select("IonID = 3")[0]["IonID"]));
                     double charge = IonHelper.GetIonCharge(
                        Convert.ToInt32(ions.Select("IonID = 12")[0]["IonID"]));
                     ions.Select("IonID = 3")[0][col] = Convert.ToDouble(
