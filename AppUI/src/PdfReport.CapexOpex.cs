@@ -328,16 +328,16 @@ namespace AppUI
                 ptTableDosingArrayList.Add("Cost/kg ($)");
                 ptTableDosingArrayList.Add("Consumption (kg/hr)");
                 ptTableDosingArrayList.Add("Cost/m3 ($)");
-                // One row per chemical. Misc and Cost are multiplied below, so their order in the
-                // display does not change the result.
+                // One row per chemical: Cost holds the price per kg and Misc the consumption, as
+                // the cost estimate form saves them.
                 DataRow[] rowDosing = WinflowsData.CapexOthers.Select("item = 'Chem'");
 
                 float totDos = 0;
                 foreach (DataRow dr2 in rowDosing)
                 {
                     ptTableDosingArrayList.Add(Convert.ToString(dr2["Name"]));
-                    ptTableDosingArrayList.Add(Utilities.GetValue(dr2["Misc"]).ToString("0.00"));
                     ptTableDosingArrayList.Add(Utilities.GetValue(dr2["Cost"]).ToString("0.00"));
+                    ptTableDosingArrayList.Add(Utilities.GetValue(dr2["Misc"]).ToString("0.00"));
                     // kg/hr times $/kg gives $/hr, and dividing by m3/hr gives $/m3. Example: 2
                     // kg/hr * 1.5 $/kg / 100 m3/hr = 0.03.
                     float calc = Utilities.GetValue(dr2["Misc"]) * Utilities.GetValue(dr2["Cost"]) / Convert.ToSingle(flow);
@@ -539,8 +539,8 @@ namespace AppUI
                 foreach (DataRow dr2 in rowDosing)
                 {
                     ptTableDosingArrayList.Add(Convert.ToString(dr2["Name"]));
-                    ptTableDosingArrayList.Add(Utilities.GetValue(dr2["Misc"]).ToString("0.00"));
                     ptTableDosingArrayList.Add(Utilities.GetValue(dr2["Cost"]).ToString("0.00"));
+                    ptTableDosingArrayList.Add(Utilities.GetValue(dr2["Misc"]).ToString("0.00"));
                     float calc = Utilities.GetValue(dr2["Misc"]) * Utilities.GetValue(dr2["Cost"]) / Convert.ToSingle(flow);
                     ptTableDosingArrayList.Add(calc.ToString("0.00"));
                     totDos += calc;
