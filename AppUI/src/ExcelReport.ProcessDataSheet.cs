@@ -123,8 +123,7 @@ namespace AppUI
             sdata = ws.Range["pdpass11", "pdPass11"];
             intRow = sdata.Row + 1;
             ProcessPumpSection(ws, intRow, ref flag);
-            // The pump section reports where it stopped. Both the chemical block and the
-            // antiscalant block start from this row.
+            // The pump section reports where it stopped. The chemical block starts from this row.
             intRow = RowAfterPumpSection;
             if (FlowsheetData.isFeedPreDose || FlowsheetData.isFeedAfterDose || FlowsheetData.isPreProductDose || FlowsheetData.isProduct1Dose || FlowsheetData.isProductDose || FlowsheetData.isInterDose || FlowsheetData.isArgoAnalyzer || FlowsheetData.isArgoConc)
             {
@@ -174,8 +173,8 @@ namespace AppUI
                     break;
                 }
             }
-            // The antiscalant rows restart at the row after the pump section, not after the dose
-            // rows, so they share the template area that follows.
+            // ProcessDoseSection leaves the row after its last dose row in RowAfterPumpSection, so
+            // the antiscalant rows follow the dose rows.
             intRow = RowAfterPumpSection;
             if (FlowsheetData.isArgoAnalyzer || FlowsheetData.isArgoConc)
             {

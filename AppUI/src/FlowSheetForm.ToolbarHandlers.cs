@@ -215,8 +215,7 @@ namespace AppUI {
 			FlowsheetData.Product = 1;//1st product chemicals
 			DataRow rw = WinflowsData.DoseLocator.Rows.Find(FlowsheetData.Product);
 			if (rw != null) {
-				// rw[0] is the primary key, which Find just matched against FlowsheetData.Product
-				// (1). So this test compares the key value itself with the locator codes.
+				// rw[0] is the locator code; Find matched the row by its owner (column 1).
 				if (Convert.ToInt32(rw[0]) == 32) {
 					if (FlowsheetData.isTwoPass || FlowsheetData.isTwoStage) {
 						btnProduct1Dose.Top = btnRO2.Top - 182;

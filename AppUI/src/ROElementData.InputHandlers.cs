@@ -472,8 +472,10 @@ namespace AppUI
             //It will be used if un-check the ro-machine selection
             //Otherwise row flowsheet data beomes zero and some other values
             FlowsheetData.isDataLoaded = false;
-            // The current flowsheet tables are snapshotted once, before the first machine is
-            // applied. FillTempData can then restore them when the selection goes back to index 0.
+            // With the flag cleared, each machine choice snapshots the saved flowsheet tables
+            // again; a choice changes only the grid until OK, so each snapshot holds the tables as
+            // the dialog opened with them. FillTempData restores them when the selection goes
+            // back to index 0.
             IsDataReset = true;
             try
             {                
