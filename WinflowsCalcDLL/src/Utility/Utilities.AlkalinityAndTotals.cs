@@ -341,6 +341,7 @@ namespace WinflowsCalcDLL.Utility
                 {
                     double molwt = IonHelper.GetIonMolWt(
                        Convert.ToInt32(ions.Select("IonID = 3")[0]["IonID"]));
+                    // Chloride's charge (-1) gives the sign that lowers sodium's meq/l below.
                     double charge = IonHelper.GetIonCharge(
                        Convert.ToInt32(ions.Select("IonID = 12")[0]["IonID"]));
                     ions.Select("IonID = 3")[0][col] = Convert.ToDouble(
