@@ -26,6 +26,11 @@ namespace AppUI
         private int FeedSourceIdx = -1;
         private int FeedPretreatIdx = -1;
 
+        /// <summary>
+        /// Set by btnSave_Click once the inputs are stored; Calculate stops when it is false.
+        /// </summary>
+        private bool isSaved;
+
         #endregion Private Declaration
 
         #region Constructor
@@ -116,6 +121,8 @@ namespace AppUI
                         // The save runs only after a successful calculation, so the stored record
                         // matches the inputs that produced the results.
                         btnSave_Click(sender, e);
+                        if (!isSaved)
+                            return;
                         Data.UFModule.GetInputParameters(
                             this.cmbUFModules.Text,
                             this.cmbRack.Text,
@@ -305,7 +312,7 @@ namespace AppUI
             }
             catch (Exception ex)
             {
-                // Load is the only handler here that reports its exception. The others swallow
+                // Load, Save and Print report their exceptions. Most other handlers here swallow
                 // errors silently.
                 MessageBox.Show(ex.Message);
             }
@@ -843,6 +850,7 @@ namespace AppUI
 
         private void btnSave_Click(object sender, EventArgs e)
         {
+            isSaved = false;
             try
             {
                 // Same train-count gate as Calculate, which calls this method as well.
@@ -909,9 +917,11 @@ namespace AppUI
                 FlowSheetForm.UFClass.WtCitAcid = Utilities.GetValue(FlowSheetForm.UFClass.CleaningSoulution[1, 2]);
 
                 FlowSheetForm.UFClass.SaveUFModule(FlowSheetForm.UFClass);
+                isSaved = true;
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message, "Winflows UF", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
 
         }

@@ -169,6 +169,12 @@ namespace AppUI.Tests
                         Assert.Equal(DialogResult.OK, sub.DialogResult);
                     }
                     Assert.Equal("20", FlowSheetForm.UFClass.BackWash[7, 2]);
+                    // a train count that is not whole stores nothing, and says so
+                    Field<TextBox>(form, "txtNoOfTrains").Text = "2.5";
+                    Handler(form, "btnSave_Click", form);
+                    Assert.Single(watcher.Messages);
+                    Assert.Equal(0, WinflowsData.UFModule.Rows.Count);
+                    Field<TextBox>(form, "txtNoOfTrains").Text = "2";
                     Handler(form, "btnSave_Click", form);
                 }
                 Assert.Equal("12", WinflowsData.UFSubWinData.Rows[0]["MaxModulesRack"]);
@@ -188,7 +194,7 @@ namespace AppUI.Tests
                     Assert.Equal("2", Field<TextBox>(form, "txtNoRackSize1").Text);
                     Assert.Equal("20", FlowSheetForm.UFClass.BackWash[7, 2]);
                 }
-                Assert.Empty(watcher.Messages);
+                Assert.Single(watcher.Messages);
             }
         }
 
